@@ -1,0 +1,11 @@
+using Rhino;
+
+namespace VELBEREX
+{
+    public static class FENSABEX_TEXTSIZE_Config
+    {
+        public static void Log(string msg)
+        {
+        }
+    }
+}
