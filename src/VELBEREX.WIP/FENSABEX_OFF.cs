@@ -32,7 +32,7 @@ public class FENSABEX_OFF : Command
         {
             if (doc == null)
             {
-                global::A.k.A(ql.sc.Nc(), ql.sc.r());
+                VELBEREX.Logging.LayerLog.Error(ql.sc.Nc(), ql.sc.r());
                 return Result.Failure;
             }
 
@@ -46,7 +46,7 @@ public class FENSABEX_OFF : Command
                 }
                 doc.Objects.UnselectAll(true);
                 doc.Views.Redraw();
-                global::A.k.A(ql.sc.of() + selectedObjects.Count + ql.sc.NW());
+                VELBEREX.Logging.LayerLog.Info(ql.sc.of() + selectedObjects.Count + ql.sc.NW());
                 return Result.Success;
             }
 
@@ -62,7 +62,7 @@ public class FENSABEX_OFF : Command
                 var pickedObject = getObject.Object(0)?.Object();
                 if (pickedObject == null || pickedObject.Attributes == null)
                 {
-                    global::A.k.a(ql.sc.NX());
+                    VELBEREX.Logging.LayerLog.Warn(ql.sc.NX());
                     continue;
                 }
                 HideLayer(pickedObject.Attributes.LayerIndex, doc);
@@ -73,8 +73,8 @@ public class FENSABEX_OFF : Command
         }
         catch (Exception ex)
         {
-            global::A.k.A(ql.sc.Nc(), ex.Message);
-            global::A.k.C(ql.sc.Nx());
+            VELBEREX.Logging.LayerLog.Error(ql.sc.Nc(), ex.Message);
+            VELBEREX.Logging.LayerLog.Hint(ql.sc.Nx());
             return Result.Failure;
         }
     }
@@ -94,22 +94,22 @@ public class FENSABEX_OFF : Command
             }
             if (layerIndex < 0 || layerIndex >= doc.Layers.Count)
             {
-                global::A.k.A(ql.sc.og(), ql.sc.Ny() + layerIndex);
+                VELBEREX.Logging.LayerLog.Error(ql.sc.og(), ql.sc.Ny() + layerIndex);
                 return;
             }
             Layer layer = doc.Layers[layerIndex];
             int current = doc.Layers.CurrentLayerIndex;
             if (layerIndex == current)
             {
-                global::A.k.B(ql.sc.oH());
+                VELBEREX.Logging.LayerLog.Notice(ql.sc.oH());
                 return;
             }
             layer.IsVisible = false;
-            global::A.k.b(ql.sc.oh() + layer.FullPath);
+            VELBEREX.Logging.LayerLog.Debug(ql.sc.oh() + layer.FullPath);
         }
         catch (Exception ex)
         {
-            global::A.k.A(ql.sc.og(), ex.Message);
+            VELBEREX.Logging.LayerLog.Error(ql.sc.og(), ex.Message);
         }
     }
 }

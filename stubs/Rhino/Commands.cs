@@ -1,0 +1,176 @@
+// Stand-in for the Rhino program (not Rhino): a few of Rhino's own commands, for making input and reading results.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Rhino;
+using Rhino.Commands;
+using Rhino.DocObjects;
+using Rhino.Geometry;
+using Rhino.Input;
+using Rhino.Input.Custom;
+
+namespace RhinoHost
+{
+    static class Ask
+    {
+        internal static bool Point(string prompt, out Point3d point, bool acceptNothing = false)
+        {
+            var gp = new GetPoint();
+            gp.SetCommandPrompt(prompt);
+            gp.AcceptNothing(acceptNothing);
+            var r = gp.Get();
+            point = gp.Point();
+            return r == GetResult.Point;
+        }
+    }
+
+    public class Line : Command
+    {
+        public override string EnglishName => "Line";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            if (!Ask.Point("Start of line", out var a) || !Ask.Point("End of line", out var b)) return Result.Cancel;
+            doc.Objects.AddLine(a, b);
+            return Result.Success;
+        }
+    }
+
+    public class Point : Command
+    {
+        public override string EnglishName => "Point";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            if (!Ask.Point("Location of point object", out var p)) return Result.Cancel;
+            doc.Objects.AddPoint(p);
+            return Result.Success;
+        }
+    }
+
+    public class Polyline : Command
+    {
+        public override string EnglishName => "Polyline";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            var points = new List<Point3d>();
+            while (true)
+            {
+                var gp = new GetPoint();
+                gp.SetCommandPrompt(points.Count == 0 ? "Start of polyline" : "Next point of polyline. Press Enter when done");
+                gp.AcceptNothing(points.Count >= 2);
+                int close = points.Count >= 3 ? gp.AddOption("Close") : -1;
+                var r = gp.Get();
+                if (r == GetResult.Point) { points.Add(gp.Point()); continue; }
+                if (r == GetResult.Option && gp.OptionIndex() == close) { points.Add(points[0]); break; }
+                if (r == GetResult.Nothing) break;
+                return Result.Cancel;
+            }
+            doc.Objects.AddPolyline(points);
+            return Result.Success;
+        }
+    }
+
+    /// <summary>Layer NAME: finds or creates the layer (A::B makes parents too) and makes it current.</summary>
+    public class Layer : Command
+    {
+        public override string EnglishName => "Layer";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            var gs = new GetString();
+            gs.SetCommandPrompt("Name of layer to make current");
+            if (gs.Get() != GetResult.String) return Result.Cancel;
+            int index = -1;
+            Guid parent = Guid.Empty;
+            foreach (var name in gs.StringResult().Split(new[] { "::" }, StringSplitOptions.None))
+            {
+                var layer = doc.Layers.FindName(name, parent);
+                index = layer?.Index ?? doc.Layers.Add(new Rhino.DocObjects.Layer { Name = name, ParentLayerId = parent });
+                if (index < 0) { RhinoApp.WriteLine("Invalid layer name: " + name); return Result.Failure; }
+                parent = doc.Layers[index].Id;
+            }
+            doc.Layers.SetCurrentLayerIndex(index, true);
+            return Result.Success;
+        }
+    }
+
+    public class SelAll : Command
+    {
+        public override string EnglishName => "SelAll";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            foreach (var o in doc.Objects) o.Select(true);
+            return Result.Success;
+        }
+    }
+
+    public class SelNone : Command
+    {
+        public override string EnglishName => "SelNone";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            doc.Objects.UnselectAll();
+            return Result.Success;
+        }
+    }
+
+    public class SelLast : Command
+    {
+        public override string EnglishName => "SelLast";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            doc.Objects.UnselectAll();
+            doc.Objects.LastOrDefault()?.Select(true);
+            return Result.Success;
+        }
+    }
+
+    public class Delete : Command
+    {
+        public override string EnglishName => "Delete";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            var go = new GetObject();
+            go.SetCommandPrompt("Select objects to delete");
+            if (go.GetMultiple(1, 0) != GetResult.Object) return Result.Cancel;
+            foreach (var r in go.Objects()) doc.Objects.Delete(r.ObjectId, true);
+            return Result.Success;
+        }
+    }
+
+    /// <summary>Every object with its number, type, layer, name and geometry in numbers; then the tables.</summary>
+    public class List : Command
+    {
+        public override string EnglishName => "List";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            RhinoApp.WriteLine("Objects:");
+            foreach (var o in doc.Objects)
+            {
+                var layer = doc.Layers[o.Attributes.LayerIndex];
+                RhinoApp.WriteLine("  #" + o.RuntimeSerialNumber + " " + o.Geometry.GetType().Name + " layer=" + layer.FullPath +
+                    (string.IsNullOrEmpty(o.Attributes.Name) ? "" : " name=\"" + o.Attributes.Name + "\"") +
+                    (o.IsSelected(false) > 0 ? " selected" : "") + " " + Describe(o.Geometry));
+            }
+            RhinoApp.WriteLine("Layers:");
+            foreach (var l in doc.Layers.Where(l => !l.IsDeleted))
+                RhinoApp.WriteLine("  " + l.Index + " " + l.FullPath + (l.Index == doc.Layers.CurrentLayerIndex ? " current" : "") +
+                    (l.IsVisible ? "" : " hidden") + (l.IsLocked ? " locked" : ""));
+            RhinoApp.WriteLine("Aliases:");
+            foreach (var a in Rhino.ApplicationSettings.CommandAliasList.GetNames().OrderBy(n => n, StringComparer.OrdinalIgnoreCase))
+                RhinoApp.WriteLine("  " + a + " = " + Rhino.ApplicationSettings.CommandAliasList.GetMacro(a));
+            return Result.Success;
+        }
+
+        static string Describe(GeometryBase g)
+        {
+            switch (g)
+            {
+                case Rhino.Geometry.Point p: return p.Location.ToString();
+                case LineCurve l: return l.Line.From + " " + l.Line.To;
+                case PolylineCurve pl: return string.Join(" ", pl.ToPolyline());
+                default:
+                    var box = g.GetBoundingBox(true);
+                    return "box " + box.Min + " " + box.Max;
+            }
+        }
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in for Eto.Forms' Window, Dialog and Form (not the real library): showing one runs it on the stand-in command line.
+using System;
+using Eto.Drawing;
+
+namespace Eto.Forms
+{
+    public abstract class Window : Panel
+    {
+        public string Title { get; set; } = "";
+        public Size ClientSize { get => Size; set => Size = value; }
+        public bool Resizable { get; set; }
+        public bool Topmost { get; set; }
+        internal bool IsOpen;
+
+        public event EventHandler<EventArgs> Closed;
+
+        public virtual void Close()
+        {
+            if (!IsOpen) return;
+            IsOpen = false;
+            Closed?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal virtual void Abort() => Close();
+        internal virtual Button Default => null;
+        internal virtual Button Abortion => null;
+    }
+
+    public class Dialog : Window
+    {
+        public Button DefaultButton { get; set; }
+        public Button AbortButton { get; set; }
+        internal override Button Default => DefaultButton;
+        internal override Button Abortion => AbortButton;
+
+        public void ShowModal() => DialogDriver.Run(this);
+        public void ShowModal(Control owner) => DialogDriver.Run(this);
+    }
+
+    public class Dialog<T> : Dialog
+    {
+        public T Result { get; set; }
+
+        public new T ShowModal() { DialogDriver.Run(this); return Result; }
+        public new T ShowModal(Control owner) => ShowModal();
+
+        public void Close(T result)
+        {
+            Result = result;
+            Close();
+        }
+    }
+
+    public class Form : Window
+    {
+        public void Show() => DialogDriver.Run(this);
+    }
+}

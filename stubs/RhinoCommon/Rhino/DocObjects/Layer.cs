@@ -1,0 +1,30 @@
+// Stand-in for RhinoCommon's Layer (not the real library): a layer of the document's layer table.
+using System;
+
+namespace Rhino.DocObjects
+{
+    public class Layer
+    {
+        internal Tables.LayerTable Table;
+
+        public string Name { get; set; } = "";
+        public int Index { get; internal set; } = -1;
+        public Guid Id { get; internal set; } = Guid.NewGuid();
+        public Guid ParentLayerId { get; set; } = Guid.Empty;
+        public bool IsVisible { get; set; } = true;
+        public bool IsLocked { get; set; }
+        public bool IsDeleted { get; internal set; }
+        public System.Drawing.Color Color { get; set; } = System.Drawing.Color.Black;
+
+        internal Layer Copy() => (Layer)MemberwiseClone();
+
+        public string FullPath
+        {
+            get
+            {
+                var parent = ParentLayerId == Guid.Empty ? null : Table?.FindId(ParentLayerId);
+                return parent == null ? Name : parent.FullPath + "::" + Name;
+            }
+        }
+    }
+}

@@ -1,0 +1,72 @@
+// Stand-in for RhinoCommon's BoundingBox and Interval (not the real library).
+using System;
+using System.Collections.Generic;
+
+namespace Rhino.Geometry
+{
+    public struct BoundingBox
+    {
+        public Point3d Min, Max;
+        bool valid;
+
+        public BoundingBox(Point3d min, Point3d max) { Min = min; Max = max; valid = min.X <= max.X && min.Y <= max.Y && min.Z <= max.Z; }
+
+        public BoundingBox(IEnumerable<Point3d> points) : this()
+        {
+            foreach (var p in points) Union(p);
+        }
+
+        public static BoundingBox Empty => new BoundingBox();
+        public static BoundingBox Unset => new BoundingBox();
+        public bool IsValid => valid;
+        public Point3d Center => (Min + Max) / 2;
+        public Vector3d Diagonal => Max - Min;
+
+        public void Union(Point3d p)
+        {
+            if (!valid) { Min = Max = p; valid = true; return; }
+            Min = new Point3d(Math.Min(Min.X, p.X), Math.Min(Min.Y, p.Y), Math.Min(Min.Z, p.Z));
+            Max = new Point3d(Math.Max(Max.X, p.X), Math.Max(Max.Y, p.Y), Math.Max(Max.Z, p.Z));
+        }
+
+        public void Union(BoundingBox other)
+        {
+            if (!other.valid) return;
+            Union(other.Min); Union(other.Max);
+        }
+
+        public static BoundingBox Union(BoundingBox a, BoundingBox b) { a.Union(b); return a; }
+
+        public Point3d[] GetCorners()
+        {
+            if (!valid) return null;
+            var c = new Point3d[8];
+            for (int i = 0; i < 8; i++)
+                c[i] = new Point3d((i & 1) == 0 ? Min.X : Max.X, (i & 2) == 0 ? Min.Y : Max.Y, (i & 4) == 0 ? Min.Z : Max.Z);
+            return c;
+        }
+
+        public bool Contains(Point3d p) => valid && p.X >= Min.X && p.X <= Max.X && p.Y >= Min.Y && p.Y <= Max.Y && p.Z >= Min.Z && p.Z <= Max.Z;
+
+        public bool Transform(Transform xform)
+        {
+            if (!valid) return false;
+            var corners = GetCorners();
+            valid = false;
+            foreach (var c in corners) Union(xform * c);
+            return true;
+        }
+    }
+
+    public struct Interval
+    {
+        public double T0, T1;
+        public Interval(double t0, double t1) { T0 = t0; T1 = t1; }
+        public double Min => Math.Min(T0, T1);
+        public double Max => Math.Max(T0, T1);
+        public double Length => T1 - T0;
+        public double Mid => (T0 + T1) / 2;
+        public bool IncludesParameter(double t) => t >= Min && t <= Max;
+        public double ParameterAt(double normalizedParameter) => T0 + normalizedParameter * (T1 - T0);
+    }
+}

@@ -1,0 +1,116 @@
+// Stand-in for RhinoCommon's Rhino.Input.Custom.GetBaseClass (not the real library): prompts on the stand-in command line.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Rhino.Commands;
+using Rhino.Runtime;
+
+namespace Rhino.Input.Custom
+{
+    public abstract class GetBaseClass : IDisposable
+    {
+        internal readonly List<CommandLineOption> options = new List<CommandLineOption>();
+        string prompt = "";
+        string promptDefault;
+        bool acceptNothing;
+        bool acceptNumber;
+        internal GetResult result = GetResult.NoResult;
+        CommandLineOption chosen;
+        internal double number = RhinoMath.UnsetValue;
+
+        public void SetCommandPrompt(string prompt) { this.prompt = prompt ?? ""; }
+        public void SetCommandPromptDefault(string defaultValue) { promptDefault = defaultValue; }
+        public void AcceptNothing(bool enable) { acceptNothing = enable; }
+        public void AcceptNumber(bool enable, bool acceptZero) { acceptNumber = enable; }
+        public void ClearCommandOptions() => options.Clear();
+
+        public int AddOption(string englishOption) => AddOption(englishOption, null);
+
+        public int AddOption(string englishOption, string englishOptionValue)
+        {
+            options.Add(new CommandLineOption(options.Count + 1, englishOption) { Value = englishOptionValue });
+            return options.Count;
+        }
+
+        public GetResult Result() => result;
+        public CommandLineOption Option() => chosen;
+        public int OptionIndex() => chosen?.Index ?? -1;
+        public double Number() => number;
+
+        public Result CommandResult()
+        {
+            switch (result)
+            {
+                case GetResult.Cancel: return Commands.Result.Cancel;
+                case GetResult.Nothing: return Commands.Result.Nothing;
+                case GetResult.NoResult: return Commands.Result.Failure;
+                default: return Commands.Result.Success;
+            }
+        }
+
+        public void Dispose() { }
+
+        string PromptText()
+        {
+            var sb = new StringBuilder(prompt);
+            if (!string.IsNullOrEmpty(promptDefault)) sb.Append(" <" + promptDefault + ">");
+            if (options.Count > 0)
+                sb.Append(" ( " + string.Join("  ", options.Select(o => o.Describe())) + " )");
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Prints the prompt and takes tokens until one is an answer: _Enter, _Cancel/Esc, an option, a number when
+        /// numbers are accepted, or what <paramref name="take"/> accepts (it returns null for a token it refuses).
+        /// </summary>
+        internal GetResult Ask(Func<string, GetResult?> take)
+        {
+            chosen = null;
+            while (true)
+            {
+                string token = CommandLine.Next(PromptText());
+                if (CommandLine.IsCancel(token)) return result = GetResult.Cancel;
+                if (CommandLine.IsEnter(token)) return result = acceptNothing ? GetResult.Nothing : GetResult.Cancel;
+                var option = FindOption(token, out string value);
+                if (option != null)
+                {
+                    if (value != null && !option.SetValue(value))
+                    {
+                        RhinoApp.WriteLine("Invalid value for " + option.EnglishName + ": " + value);
+                        continue;
+                    }
+                    chosen = option;
+                    return result = GetResult.Option;
+                }
+                var taken = take(token);
+                if (taken.HasValue) return result = taken.Value;
+                if (acceptNumber && double.TryParse(token, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                    return result = GetResult.Number;
+                RhinoApp.WriteLine("Unknown input: " + token);
+            }
+        }
+
+        CommandLineOption FindOption(string token, out string value)
+        {
+            value = null;
+            string name = token.TrimStart('_');
+            int eq = name.IndexOf('=');
+            if (eq > 0) { value = name.Substring(eq + 1); name = name.Substring(0, eq); }
+            return options.FirstOrDefault(o => string.Equals(o.EnglishName, name, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+
+    public class CommandLineOption
+    {
+        internal CommandLineOption(int index, string englishName) { Index = index; EnglishName = englishName; }
+        public int Index { get; }
+        public string EnglishName { get; }
+        public string LocalName => EnglishName;
+        internal string Value;
+
+        internal virtual string Describe() => Value == null ? EnglishName : EnglishName + "=" + Value;
+        internal virtual bool SetValue(string value) => string.Equals(value, Value, StringComparison.OrdinalIgnoreCase);
+    }
+}

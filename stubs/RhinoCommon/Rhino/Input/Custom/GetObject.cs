@@ -1,0 +1,87 @@
+// Stand-in for RhinoCommon's GetObject (not the real library): takes all, last or #3,#5 on the stand-in command line.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Rhino.DocObjects;
+
+namespace Rhino.Input.Custom
+{
+    public class GetObject : GetBaseClass
+    {
+        readonly List<ObjRef> picked = new List<ObjRef>();
+        bool preSelect = true;
+
+        public ObjectType GeometryFilter { get; set; } = ObjectType.AnyObject;
+        public bool SubObjectSelect { get; set; } = true;
+        public bool GroupSelect { get; set; }
+
+        public void EnablePreSelect(bool enable, bool ignoreUnacceptablePreselectedObjects) { preSelect = enable; }
+        public void DisablePreSelect() { preSelect = false; }
+
+        public int ObjectCount => picked.Count;
+        public ObjRef Object(int index) => picked[index];
+        public ObjRef[] Objects() => picked.ToArray();
+
+        public GetResult Get() => GetMultiple(1, 1);
+
+        public GetResult GetMultiple(int minimumNumber, int maximumNumber)
+        {
+            picked.Clear();
+            var doc = RhinoDoc.ActiveDoc;
+            if (doc == null) return result = GetResult.Cancel;
+            if (preSelect)
+            {
+                var pre = doc.Objects.GetSelectedObjects(false, false).Where(Accepts).ToList();
+                if (pre.Count > 0)
+                {
+                    picked.AddRange(pre.Select(o => new ObjRef(o)));
+                    return result = GetResult.Object;
+                }
+            }
+            return Ask(token =>
+            {
+                var found = Parse(doc, token, maximumNumber == 1);
+                if (found == null) return null;
+                picked.AddRange(found.Select(o => new ObjRef(o)));
+                return GetResult.Object;
+            });
+        }
+
+        List<RhinoObject> Parse(RhinoDoc doc, string token, bool single)
+        {
+            var list = new List<RhinoObject>();
+            if (string.Equals(token, "all", StringComparison.OrdinalIgnoreCase))
+                list.AddRange(doc.Objects.Where(Accepts));
+            else if (string.Equals(token, "last", StringComparison.OrdinalIgnoreCase))
+            {
+                var last = doc.Objects.Where(Accepts).LastOrDefault();
+                if (last != null) list.Add(last);
+            }
+            else if (token.StartsWith("#"))
+            {
+                foreach (var part in token.Split(','))
+                {
+                    if (!uint.TryParse(part.Trim().TrimStart('#'), NumberStyles.None, CultureInfo.InvariantCulture, out uint n)) return null;
+                    var obj = doc.Objects.FindBySerialNumber(n);
+                    if (obj == null || !Accepts(obj))
+                    {
+                        RhinoApp.WriteLine("Object " + part.Trim() + " is not accepted here.");
+                        return null;
+                    }
+                    if (!list.Contains(obj)) list.Add(obj);
+                }
+            }
+            else return null;
+            if (list.Count == 0)
+            {
+                RhinoApp.WriteLine("No objects accepted.");
+                return null;
+            }
+            if (single) list.RemoveRange(1, list.Count - 1);
+            return list;
+        }
+
+        bool Accepts(RhinoObject obj) => obj.IsPickable() && (GeometryFilter & obj.ObjectType) != 0;
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using Rhino;
+using Rhino.ApplicationSettings;
+using RhinoHost;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VELBEREX.Tests
+{
+    /// <summary>
+    /// Each test gets a new document and an empty alias list, on the plug-in that the host loaded once;
+    /// config files go to a temporary HOME.
+    /// </summary>
+    public abstract class PlugInTest : IDisposable
+    {
+        static PlugInTest()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "velberex-tests-" + Environment.ProcessId);
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("HOME", home);
+            Host.Load();
+        }
+
+        readonly TextWriter console = Console.Out;
+        readonly StringWriter output = new StringWriter();
+        protected readonly RhinoDoc Doc;
+
+        protected PlugInTest()
+        {
+            Doc = Host.NewDocument();
+            CommandAliasList.Clear();
+            Console.SetOut(output);
+        }
+
+        /// <summary>Runs the macro as RhinoApp.RunScript does and returns what it printed.</summary>
+        protected string Run(string macro)
+        {
+            output.GetStringBuilder().Clear();
+            RhinoApp.RunScript(macro, false);
+            return output.ToString();
+        }
+
+        public void Dispose() => Console.SetOut(console);
+    }
+}
