@@ -7,6 +7,6 @@ namespace VELBEREX;
 // ============================================================
 public static class FENSABEX_TJ_Config
 {
-    public static void Hint(string msg)  => RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.a() + msg);
-    public static void Error(string msg) => RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.B() + msg);
+    public static void Hint(string msg)  => RhinoApp.WriteLine(ql.sc.a() + msg);
+    public static void Error(string msg) => RhinoApp.WriteLine(ql.sc.B() + msg);
 }

@@ -20,7 +20,7 @@ namespace VELBEREX;
 
 public class FENSABEX_TE : Command
 {
-    public override string EnglishName => VELBEREX_BLL.VELBEREX_String.pG();
+    public override string EnglishName => ql.sc.pG();
 
     protected override Result RunCommand(RhinoDoc doc, RunMode mode)
     {
@@ -28,13 +28,13 @@ public class FENSABEX_TE : Command
         {
             if (doc == null)
             {
-                RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.pP());
+                RhinoApp.WriteLine(ql.sc.pP());
                 return Result.Failure;
             }
 
             // 1. 객체 picking — Annotation 필터
             var go = new Rhino.Input.Custom.GetObject();
-            go.SetCommandPrompt(VELBEREX_BLL.VELBEREX_String.pp());
+            go.SetCommandPrompt(ql.sc.pp());
             go.GeometryFilter      = Rhino.DocObjects.ObjectType.Annotation;
             go.SubObjectSelect     = false;
             go.GroupSelect         = true;
@@ -56,12 +56,12 @@ public class FENSABEX_TE : Command
             }
             if (texts.Count == 0)
             {
-                RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.pQ());
+                RhinoApp.WriteLine(ql.sc.pQ());
                 return Result.Nothing;
             }
 
             // 3. 다이얼로그 — seed = 첫 객체 텍스트
-            string first = texts[0].te.PlainText ?? VELBEREX_BLL.VELBEREX_String.J();
+            string first = texts[0].te.PlainText ?? ql.sc.J();
             var dlg = new FENSABEX_TE_FindReplaceDialog(first, first);
             if (!dlg.ShowModal(Rhino.UI.RhinoEtoApp.MainWindow)) return Result.Cancel;
 
@@ -69,7 +69,7 @@ public class FENSABEX_TE : Command
             string replace = dlg.ReplaceText;
             if (string.IsNullOrEmpty(find))
             {
-                RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.pq());
+                RhinoApp.WriteLine(ql.sc.pq());
                 return Result.Cancel;
             }
 
@@ -80,7 +80,7 @@ public class FENSABEX_TE : Command
             {
                 foreach (var (ro, te) in texts)
                 {
-                    string cur = te.PlainText ?? VELBEREX_BLL.VELBEREX_String.J();
+                    string cur = te.PlainText ?? ql.sc.J();
                     if (!cur.Contains(find)) { notFound++; continue; }
 
                     string updated = cur.Replace(find, replace);
@@ -97,8 +97,8 @@ public class FENSABEX_TE : Command
         }
         catch (Exception ex)
         {
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.pR() + ex.Message);
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.pr());
+            RhinoApp.WriteLine(ql.sc.pR() + ex.Message);
+            RhinoApp.WriteLine(ql.sc.pr());
             return Result.Failure;
         }
     }

@@ -14,22 +14,22 @@ public class FENSABEX_TE_FindReplaceDialog : Eto.Forms.Dialog<bool>
     private Eto.Forms.TextBox _txtReplace;
     private Eto.Forms.Button  _btnReplace;
 
-    public string FindText    => _txtFind?.Text    ?? VELBEREX_BLL.VELBEREX_String.J();
-    public string ReplaceText => _txtReplace?.Text ?? VELBEREX_BLL.VELBEREX_String.J();
+    public string FindText    => _txtFind?.Text    ?? ql.sc.J();
+    public string ReplaceText => _txtReplace?.Text ?? ql.sc.J();
 
     public FENSABEX_TE_FindReplaceDialog(string seedFind, string seedReplace)
     {
-        Title          = VELBEREX_BLL.VELBEREX_String.pn();
+        Title          = ql.sc.pn();
         Resizable      = false;
         Padding        = new Eto.Drawing.Padding(12);
 
-        _txtFind    = new Eto.Forms.TextBox { Text = seedFind    ?? VELBEREX_BLL.VELBEREX_String.J(), Width = 360 };
-        _txtReplace = new Eto.Forms.TextBox { Text = seedReplace ?? VELBEREX_BLL.VELBEREX_String.J(), Width = 360 };
+        _txtFind    = new Eto.Forms.TextBox { Text = seedFind    ?? ql.sc.J(), Width = 360 };
+        _txtReplace = new Eto.Forms.TextBox { Text = seedReplace ?? ql.sc.J(), Width = 360 };
 
-        _btnReplace = new Eto.Forms.Button { Text = VELBEREX_BLL.VELBEREX_String.bM() };
+        _btnReplace = new Eto.Forms.Button { Text = ql.sc.bM() };
         _btnReplace.Click += (s, _) => { Result = true;  Close(true);  };
 
-        var btnCancel = new Eto.Forms.Button { Text = VELBEREX_BLL.VELBEREX_String.n() };
+        var btnCancel = new Eto.Forms.Button { Text = ql.sc.n() };
         btnCancel.Click += (s, _) => { Result = false; Close(false); };
 
         _txtFind.TextChanged += (s, _) => UpdateReplaceEnabled();
@@ -44,7 +44,7 @@ public class FENSABEX_TE_FindReplaceDialog : Eto.Forms.Dialog<bool>
             Orientation = Eto.Forms.Orientation.Horizontal,
             Spacing     = 8,
             VerticalContentAlignment = VerticalAlignment.Top,
-            Items = { new Eto.Forms.StackLayoutItem(new Eto.Forms.Label { Text = VELBEREX_BLL.VELBEREX_String.pO(), Width = 60 }, expand: false),
+            Items = { new Eto.Forms.StackLayoutItem(new Eto.Forms.Label { Text = ql.sc.pO(), Width = 60 }, expand: false),
                       new Eto.Forms.StackLayoutItem(_txtFind, expand: false) }
         };
         var replaceRow = new Eto.Forms.StackLayout
@@ -52,7 +52,7 @@ public class FENSABEX_TE_FindReplaceDialog : Eto.Forms.Dialog<bool>
             Orientation = Eto.Forms.Orientation.Horizontal,
             Spacing     = 8,
             VerticalContentAlignment = VerticalAlignment.Top,
-            Items = { new Eto.Forms.StackLayoutItem(new Eto.Forms.Label { Text = VELBEREX_BLL.VELBEREX_String.po(), Width = 60 }, expand: false),
+            Items = { new Eto.Forms.StackLayoutItem(new Eto.Forms.Label { Text = ql.sc.po(), Width = 60 }, expand: false),
                       new Eto.Forms.StackLayoutItem(_txtReplace, expand: false) }
         };
         var buttonBar = new Eto.Forms.StackLayout

@@ -16,15 +16,15 @@ namespace VELBEREX;
 // ============================================================
 public class FENSABEX_TGM : Command
 {
-    public override string EnglishName => VELBEREX_BLL.VELBEREX_String.pK();
+    public override string EnglishName => ql.sc.pK();
 
     protected override Result RunCommand(RhinoDoc doc, RunMode mode)
     {
         var active = RhinoDoc.ActiveDoc;
         if (active == null)
         {
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.B() + EnglishName + VELBEREX_BLL.VELBEREX_String.EH());
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.Eh());
+            RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.EH());
+            RhinoApp.WriteLine(ql.sc.Eh());
             return Result.Failure;
         }
 
@@ -32,7 +32,7 @@ public class FENSABEX_TGM : Command
         {
             // (1) 객체
             var go = new GetObject();
-            go.SetCommandPrompt(VELBEREX_BLL.VELBEREX_String.pU());
+            go.SetCommandPrompt(ql.sc.pU());
             go.GeometryFilter  = ObjectType.Annotation;
             go.GroupSelect     = true;
             go.SubObjectSelect = false;
@@ -53,12 +53,12 @@ public class FENSABEX_TGM : Command
             }
             if (pickedObjects.Count == 0)
             {
-                RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.B() + EnglishName + VELBEREX_BLL.VELBEREX_String.Ei());
-                RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.pu());
+                RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.Ei());
+                RhinoApp.WriteLine(ql.sc.pu());
                 return Result.Failure;
             }
             if (skippedCenterMark > 0)
-                RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.a() + EnglishName + VELBEREX_BLL.VELBEREX_String.pV() + skippedCenterMark + VELBEREX_BLL.VELBEREX_String.pv());
+                RhinoApp.WriteLine(ql.sc.a() + EnglishName + ql.sc.pV() + skippedCenterMark + ql.sc.pv());
 
             // (2) 다이얼로그
             var dlg = new FENSABEX_TGM_Dialog();
@@ -120,7 +120,7 @@ public class FENSABEX_TGM : Command
                     catch (Exception ex)
                     {
                         failed++;
-                        RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.B() + EnglishName + VELBEREX_BLL.VELBEREX_String.Ej() + ex.Message);
+                        RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.Ej() + ex.Message);
                     }
                 }
             }
@@ -130,14 +130,14 @@ public class FENSABEX_TGM : Command
             }
             active.Views.Redraw();
             if (failed > 0)
-                RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.a() + EnglishName + VELBEREX_BLL.VELBEREX_String.b() + failed + VELBEREX_BLL.VELBEREX_String.EK());
+                RhinoApp.WriteLine(ql.sc.a() + EnglishName + ql.sc.b() + failed + ql.sc.EK());
 
             return Result.Success;
         }
         catch (Exception ex)
         {
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.B() + EnglishName + VELBEREX_BLL.VELBEREX_String.Ek() + ex.Message);
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.EL());
+            RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.Ek() + ex.Message);
+            RhinoApp.WriteLine(ql.sc.EL());
             return Result.Failure;
         }
     }

@@ -26,7 +26,7 @@ public class FENSABEX_TGM_Dialog : Eto.Forms.Dialog<bool>
     {
         _userCancelled = true;
 
-        Title          = VELBEREX_BLL.VELBEREX_String.pS();
+        Title          = ql.sc.pS();
         Resizable      = false;
         Padding        = new Eto.Drawing.Padding(12);
         ClientSize     = new Eto.Drawing.Size(480, 130);
@@ -34,10 +34,10 @@ public class FENSABEX_TGM_Dialog : Eto.Forms.Dialog<bool>
         // 흰색 고정 + 첫/후 일관 표시 보장.
         BackgroundColor = FENSABEX_TGM_Tokens.DialogBg;
 
-        var btnBg  = new Eto.Forms.Button { Text = VELBEREX_BLL.VELBEREX_String.ps(),   Height = 45 };
-        var btnCus = new Eto.Forms.Button { Text = VELBEREX_BLL.VELBEREX_String.pT(),Height = 45 };
-        var btnRem = new Eto.Forms.Button { Text = VELBEREX_BLL.VELBEREX_String.pt(),    Height = 45 };
-        var btnCan = new Eto.Forms.Button { Text = VELBEREX_BLL.VELBEREX_String.n(),  Height = 40, Width = 140 };
+        var btnBg  = new Eto.Forms.Button { Text = ql.sc.ps(),   Height = 45 };
+        var btnCus = new Eto.Forms.Button { Text = ql.sc.pT(),Height = 45 };
+        var btnRem = new Eto.Forms.Button { Text = ql.sc.pt(),    Height = 45 };
+        var btnCan = new Eto.Forms.Button { Text = ql.sc.n(),  Height = 40, Width = 140 };
 
         btnBg.Click  += (_, __) => Done(FENSABEX_TGM_Mode.Background);
         btnCus.Click += (_, __) => Done(FENSABEX_TGM_Mode.Custom);

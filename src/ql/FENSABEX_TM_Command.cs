@@ -16,14 +16,14 @@ namespace VELBEREX;
 [CommandStyle(Style.ScriptRunner)]
 public class FENSABEX_TEXT : Command
 {
-    public override string EnglishName => VELBEREX_BLL.VELBEREX_String.Mw();
+    public override string EnglishName => ql.sc.Mw();
 
     protected override Result RunCommand(RhinoDoc doc, RunMode mode)
     {
         if (RhinoDoc.ActiveDoc == null)
         {
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.B() + EnglishName + VELBEREX_BLL.VELBEREX_String.bu());
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.bV() + EnglishName + VELBEREX_BLL.VELBEREX_String.Bc());
+            RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.bu());
+            RhinoApp.WriteLine(ql.sc.bV() + EnglishName + ql.sc.Bc());
             return Result.Failure;
         }
 
@@ -37,7 +37,7 @@ public class FENSABEX_TEXT : Command
             {
                 case FENSABEX_TM_MainAction.OpenChild:
                     // 다이얼로그는 이미 Close 완료 → 명령어로 실행 시작.
-                    RhinoApp.RunScript(VELBEREX_BLL.VELBEREX_String.v() + res.ChildCommand, echo: true);
+                    RhinoApp.RunScript(ql.sc.v() + res.ChildCommand, echo: true);
                     return Result.Success;
 
                 default:
@@ -46,8 +46,8 @@ public class FENSABEX_TEXT : Command
         }
         catch (Exception ex)
         {
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.B() + EnglishName + VELBEREX_BLL.VELBEREX_String.bv() + ex.Message);
-            RhinoApp.WriteLine(VELBEREX_BLL.VELBEREX_String.pN());
+            RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.bv() + ex.Message);
+            RhinoApp.WriteLine(ql.sc.pN());
             return Result.Failure;
         }
     }

@@ -42,7 +42,7 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
 
         try
         {
-            Title      = VELBEREX_BLL.VELBEREX_String.MW();
+            Title      = ql.sc.MW();
             Padding    = new Eto.Drawing.Padding(6);
             Topmost    = true;
             Resizable  = false;   // 창 크기는 사용자 조정 불가
@@ -54,7 +54,7 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
         }
         catch (Exception ex)
         {
-            FENSABEX_TM_Config.Error(VELBEREX_BLL.VELBEREX_String.bO(), ex.Message);
+            FENSABEX_TM_Config.Error(ql.sc.bO(), ex.Message);
         }
     }
 
@@ -70,7 +70,7 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
         }
         catch (Exception ex)
         {
-            FENSABEX_TM_Config.Error(VELBEREX_BLL.VELBEREX_String.bo(), ex.Message);
+            FENSABEX_TM_Config.Error(ql.sc.bo(), ex.Message);
             return new Eto.Drawing.Point(OFFSET_X, OFFSET_Y);
         }
     }
@@ -109,9 +109,9 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
         }
 
         // OK Button = 옵션 열기, Cancel Button = 다이얼로그 닫기.
-        var okBtn     = new Eto.Forms.Button { Text = VELBEREX_BLL.VELBEREX_String.bP(), Size = new Eto.Drawing.Size(52, 30) };
+        var okBtn     = new Eto.Forms.Button { Text = ql.sc.bP(), Size = new Eto.Drawing.Size(52, 30) };
         okBtn.Click += OnOpenOptions;
-        var cancelBtn = new Eto.Forms.Button { Text = VELBEREX_BLL.VELBEREX_String.n(), Size = new Eto.Drawing.Size(52, 30) };
+        var cancelBtn = new Eto.Forms.Button { Text = ql.sc.n(), Size = new Eto.Drawing.Size(52, 30) };
         cancelBtn.Click += OnCancel;
         AbortButton = cancelBtn;
 
@@ -147,7 +147,7 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
         iconBtn.Clicked += (s, e) =>
         {
             try { Close(FENSABEX_TM_MainResult.MakeChild(capturedName)); }
-            catch (Exception ex) { FENSABEX_TM_Config.Error(VELBEREX_BLL.VELBEREX_String.QZ(), ex.Message); }
+            catch (Exception ex) { FENSABEX_TM_Config.Error(ql.sc.QZ(), ex.Message); }
         };
 
         var label = new Eto.Forms.Label
@@ -178,7 +178,7 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
         var iconBtn = new FENSABEX_TM_IconButton(enabled: false, iconKind: FENSABEX_TM_IconKind.TTT);
         var label = new Eto.Forms.Label
         {
-            Text = VELBEREX_BLL.VELBEREX_String.bp(),
+            Text = ql.sc.bp(),
             TextColor = FENSABEX_TM_DesignTokens.TextColor,
             TextAlignment = Eto.Forms.TextAlignment.Center,
         };
@@ -214,26 +214,26 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
                 if (skipped is { Count: > 0 } list)
                 {
                     FENSABEX_TM_Config.Alias(
-                        list.Count + VELBEREX_BLL.VELBEREX_String.bQ());
+                        list.Count + ql.sc.bQ());
                     foreach (var row in list)
                     {
                         Rhino.RhinoApp.WriteLine(
-                            VELBEREX_BLL.VELBEREX_String.bq() + row.FullName.PadRight(13) +
-                            VELBEREX_BLL.VELBEREX_String.bR() + row.AttemptedLabel + VELBEREX_BLL.VELBEREX_String.br() + row.ExistingMacro + VELBEREX_BLL.VELBEREX_String.bS());
+                            ql.sc.bq() + row.FullName.PadRight(13) +
+                            ql.sc.bR() + row.AttemptedLabel + ql.sc.br() + row.ExistingMacro + ql.sc.bS());
                     }
-                    FENSABEX_TM_Config.Hint(VELBEREX_BLL.VELBEREX_String.bs());
+                    FENSABEX_TM_Config.Hint(ql.sc.bs());
                 }
             }
         }
         catch (Exception ex)
         {
-            FENSABEX_TM_Config.Error(VELBEREX_BLL.VELBEREX_String.bT(), ex.Message);
+            FENSABEX_TM_Config.Error(ql.sc.bT(), ex.Message);
         }
     }
 
     private void OnCancel(object sender, EventArgs e)
     {
         try   { Close(FENSABEX_TM_MainResult.MakeCancel()); }
-        catch (Exception ex) { FENSABEX_TM_Config.Error(VELBEREX_BLL.VELBEREX_String.bt(), ex.Message); }
+        catch (Exception ex) { FENSABEX_TM_Config.Error(ql.sc.bt(), ex.Message); }
     }
 }
