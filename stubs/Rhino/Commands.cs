@@ -92,6 +92,22 @@ namespace RhinoHost
         }
     }
 
+    /// <summary>SetActiveViewport NAME: makes the view Top, Front, Right or Perspective active.</summary>
+    public class SetActiveViewport : Command
+    {
+        public override string EnglishName => "SetActiveViewport";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            var gs = new GetString();
+            gs.SetCommandPrompt("Viewport to make active");
+            if (gs.Get() != GetResult.String) return Result.Cancel;
+            var view = doc.Views.Find(gs.StringResult(), false);
+            if (view == null) { RhinoApp.WriteLine("Viewport not found: " + gs.StringResult()); return Result.Failure; }
+            doc.Views.ActiveView = view;
+            return Result.Success;
+        }
+    }
+
     public class SelAll : Command
     {
         public override string EnglishName => "SelAll";

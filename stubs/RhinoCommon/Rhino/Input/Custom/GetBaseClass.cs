@@ -14,6 +14,7 @@ namespace Rhino.Input.Custom
         internal readonly List<CommandLineOption> options = new List<CommandLineOption>();
         string prompt = "";
         string promptDefault;
+        string defaultToken;
         bool acceptNothing;
         bool acceptNumber;
         internal GetResult result = GetResult.NoResult;
@@ -22,6 +23,10 @@ namespace Rhino.Input.Custom
 
         public void SetCommandPrompt(string prompt) { this.prompt = prompt ?? ""; }
         public void SetCommandPromptDefault(string defaultValue) { promptDefault = defaultValue; }
+
+        /// <summary>Shows the default in the prompt; _Enter gives it where the prompt takes a number.</summary>
+        public void SetDefaultInteger(int defaultValue) => SetDefault(defaultValue.ToString(CultureInfo.InvariantCulture));
+        internal void SetDefault(string token) { promptDefault = defaultToken = token; }
         public void AcceptNothing(bool enable) { acceptNothing = enable; }
         public void AcceptNumber(bool enable, bool acceptZero) { acceptNumber = enable; }
         public void ClearCommandOptions() => options.Clear();
@@ -31,6 +36,12 @@ namespace Rhino.Input.Custom
         public int AddOption(string englishOption, string englishOptionValue)
         {
             options.Add(new CommandLineOption(options.Count + 1, englishOption) { Value = englishOptionValue });
+            return options.Count;
+        }
+
+        public int AddOptionToggle(string englishName, ref OptionToggle toggleValue)
+        {
+            options.Add(new ToggleOption(options.Count + 1, englishName, toggleValue));
             return options.Count;
         }
 
@@ -63,7 +74,8 @@ namespace Rhino.Input.Custom
 
         /// <summary>
         /// Prints the prompt and takes tokens until one is an answer: _Enter, _Cancel/Esc, an option, a number when
-        /// numbers are accepted, or what <paramref name="take"/> accepts (it returns null for a token it refuses).
+        /// numbers are accepted, or what <paramref name="take"/> accepts (it returns null for a token it does not know,
+        /// NoResult for one it refused with its own message). _Enter gives the default, if one is set and taken.
         /// </summary>
         internal GetResult Ask(Func<string, GetResult?> take)
         {
@@ -72,11 +84,17 @@ namespace Rhino.Input.Custom
             {
                 string token = CommandLine.Next(PromptText());
                 if (CommandLine.IsCancel(token)) return result = GetResult.Cancel;
-                if (CommandLine.IsEnter(token)) return result = acceptNothing ? GetResult.Nothing : GetResult.Cancel;
+                if (CommandLine.IsEnter(token))
+                {
+                    var byDefault = defaultToken == null ? null : take(defaultToken);
+                    if (byDefault.HasValue && byDefault != GetResult.NoResult) return result = byDefault.Value;
+                    return result = acceptNothing ? GetResult.Nothing : GetResult.Cancel;
+                }
                 var option = FindOption(token, out string value);
                 if (option != null)
                 {
-                    if (value != null && !option.SetValue(value))
+                    if (value == null) option.Choose();
+                    else if (!option.SetValue(value))
                     {
                         RhinoApp.WriteLine("Invalid value for " + option.EnglishName + ": " + value);
                         continue;
@@ -85,6 +103,7 @@ namespace Rhino.Input.Custom
                     return result = GetResult.Option;
                 }
                 var taken = take(token);
+                if (taken == GetResult.NoResult) continue;
                 if (taken.HasValue) return result = taken.Value;
                 if (acceptNumber && double.TryParse(token, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
                     return result = GetResult.Number;
@@ -112,5 +131,36 @@ namespace Rhino.Input.Custom
 
         internal virtual string Describe() => Value == null ? EnglishName : EnglishName + "=" + Value;
         internal virtual bool SetValue(string value) => string.Equals(value, Value, StringComparison.OrdinalIgnoreCase);
+        internal virtual void Choose() { }
+    }
+
+    public class OptionToggle
+    {
+        internal readonly string Off, On;
+
+        public OptionToggle(bool initialValue, string offValue, string onValue)
+        {
+            CurrentValue = initialValue; Off = offValue; On = onValue;
+        }
+
+        public bool CurrentValue { get; set; }
+    }
+
+    /// <summary>A toggle option: its name flips it, Name=OnValue or Name=OffValue sets it.</summary>
+    class ToggleOption : CommandLineOption
+    {
+        readonly OptionToggle toggle;
+        internal ToggleOption(int index, string englishName, OptionToggle toggle) : base(index, englishName) { this.toggle = toggle; }
+
+        internal override string Describe() => EnglishName + "=" + (toggle.CurrentValue ? toggle.On : toggle.Off);
+        internal override void Choose() => toggle.CurrentValue = !toggle.CurrentValue;
+
+        internal override bool SetValue(string value)
+        {
+            bool on = string.Equals(value, toggle.On, StringComparison.OrdinalIgnoreCase);
+            if (!on && !string.Equals(value, toggle.Off, StringComparison.OrdinalIgnoreCase)) return false;
+            toggle.CurrentValue = on;
+            return true;
+        }
     }
 }

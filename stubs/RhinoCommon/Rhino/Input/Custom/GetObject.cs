@@ -11,13 +11,18 @@ namespace Rhino.Input.Custom
     {
         readonly List<ObjRef> picked = new List<ObjRef>();
         bool preSelect = true;
+        bool clearOnEntry = true;
 
         public ObjectType GeometryFilter { get; set; } = ObjectType.AnyObject;
         public bool SubObjectSelect { get; set; } = true;
         public bool GroupSelect { get; set; }
+        public bool DeselectAllBeforePostSelect { get; set; } = true;
+        public bool AlreadySelectedObjectSelect { get; set; }
 
-        public void EnablePreSelect(bool enable, bool ignoreUnacceptablePreselectedObjects) { preSelect = enable; }
+        public void EnablePreSelect(bool preSelect, bool allowSelectionGrips) { this.preSelect = preSelect; }
         public void DisablePreSelect() { preSelect = false; }
+        public void EnableClearObjectsOnEntry(bool enable) { clearOnEntry = enable; }
+        public void EnableSelPrevious(bool enable) { }
 
         public int ObjectCount => picked.Count;
         public ObjRef Object(int index) => picked[index];
@@ -27,7 +32,7 @@ namespace Rhino.Input.Custom
 
         public GetResult GetMultiple(int minimumNumber, int maximumNumber)
         {
-            picked.Clear();
+            if (clearOnEntry) picked.Clear();
             var doc = RhinoDoc.ActiveDoc;
             if (doc == null) return result = GetResult.Cancel;
             if (preSelect)
@@ -39,6 +44,7 @@ namespace Rhino.Input.Custom
                     return result = GetResult.Object;
                 }
             }
+            if (DeselectAllBeforePostSelect) doc.Objects.UnselectAll();
             return Ask(token =>
             {
                 var found = Parse(doc, token, maximumNumber == 1);
@@ -52,10 +58,10 @@ namespace Rhino.Input.Custom
         {
             var list = new List<RhinoObject>();
             if (string.Equals(token, "all", StringComparison.OrdinalIgnoreCase))
-                list.AddRange(doc.Objects.Where(Accepts));
+                list.AddRange(doc.Objects.Where(PostAccepts));
             else if (string.Equals(token, "last", StringComparison.OrdinalIgnoreCase))
             {
-                var last = doc.Objects.Where(Accepts).LastOrDefault();
+                var last = doc.Objects.Where(PostAccepts).LastOrDefault();
                 if (last != null) list.Add(last);
             }
             else if (token.StartsWith("#"))
@@ -64,7 +70,7 @@ namespace Rhino.Input.Custom
                 {
                     if (!uint.TryParse(part.Trim().TrimStart('#'), NumberStyles.None, CultureInfo.InvariantCulture, out uint n)) return null;
                     var obj = doc.Objects.FindBySerialNumber(n);
-                    if (obj == null || !Accepts(obj))
+                    if (obj == null || !PostAccepts(obj))
                     {
                         RhinoApp.WriteLine("Object " + part.Trim() + " is not accepted here.");
                         return null;
@@ -83,5 +89,6 @@ namespace Rhino.Input.Custom
         }
 
         bool Accepts(RhinoObject obj) => obj.IsPickable() && (GeometryFilter & obj.ObjectType) != 0;
+        bool PostAccepts(RhinoObject obj) => Accepts(obj) && (AlreadySelectedObjectSelect || obj.IsSelected(false) == 0);
     }
 }

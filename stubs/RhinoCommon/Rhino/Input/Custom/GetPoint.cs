@@ -1,19 +1,74 @@
-// Stand-in for RhinoCommon's GetPoint (not the real library): takes x,y,z or x,y on the stand-in command line.
+// Stand-in for RhinoCommon's GetPoint (not the real library): takes a typed point on the stand-in command line:
+// x,y,z or x,y in the active construction plane, w-prefixed in world coordinates, or @-prefixed relative to the base
+// point (or else to the last point taken).
+// Before Get returns a point it runs the dynamic draw once with that point; a line or plane constraint projects it.
+using System;
+using Rhino.Display;
 using Rhino.Geometry;
 
 namespace Rhino.Input.Custom
 {
+    public class GetPointDrawEventArgs : EventArgs
+    {
+        internal GetPointDrawEventArgs(GetPoint source, RhinoViewport viewport, Point3d point)
+        {
+            Source = source; Viewport = viewport; CurrentPoint = point;
+        }
+
+        public GetPoint Source { get; }
+        public RhinoViewport Viewport { get; }
+        public Point3d CurrentPoint { get; }
+        public DisplayPipeline Display { get; } = new DisplayPipeline();
+    }
+
     public class GetPoint : GetBaseClass
     {
         Point3d point = Point3d.Unset;
+        Point3d basePoint = Point3d.Unset;
+        static Point3d lastPoint = Point3d.Unset;
+        Func<Point3d, Point3d> constraint;
+
+        public event EventHandler<GetPointDrawEventArgs> DynamicDraw;
 
         public Point3d Point() => point;
+        public RhinoView View() => RhinoDoc.ActiveDoc?.Views.ActiveView;
+
+        public void SetBasePoint(Point3d basePoint, bool showDistanceInStatusBar) { this.basePoint = basePoint; }
+        public void DrawLineFromPoint(Point3d startPoint, bool showDrawLine) { }
+        public void PermitOrthoSnap(bool permit) { }
+
+        public bool Constrain(Line line)
+        {
+            constraint = p => line.ClosestPoint(p, false);
+            return line.IsValid;
+        }
+
+        public bool Constrain(Plane plane, bool allowElevator)
+        {
+            constraint = p => plane.ClosestPoint(p);
+            return plane.IsValid;
+        }
+
+        protected virtual void OnDynamicDraw(GetPointDrawEventArgs e) => DynamicDraw?.Invoke(this, e);
 
         public GetResult Get() => Ask(token =>
         {
-            if (!Point3d.TryParse(token, out var p)) return null;
-            point = p;
+            if (!TryParse(token, out var p)) return null;
+            lastPoint = point = constraint == null ? p : constraint(p);
+            var view = View();
+            if (view != null) OnDynamicDraw(new GetPointDrawEventArgs(this, view.ActiveViewport, point));
             return GetResult.Point;
         });
+
+        bool TryParse(string token, out Point3d p)
+        {
+            var cplane = View()?.ActiveViewport.ConstructionPlane() ?? Plane.WorldXY;
+            bool world = token.StartsWith("w", StringComparison.OrdinalIgnoreCase);
+            var from = basePoint.IsValid ? basePoint : lastPoint;
+            bool relative = token.StartsWith("@") && from.IsValid;
+            if (!Point3d.TryParse(world || relative ? token.Substring(1) : token, out var c)) { p = Point3d.Unset; return false; }
+            p = world ? c : relative ? from + cplane.XAxis * c.X + cplane.YAxis * c.Y + cplane.ZAxis * c.Z : cplane.PointAt(c.X, c.Y, c.Z);
+            return true;
+        }
     }
 }
