@@ -10,9 +10,8 @@ namespace Rhino.Display
 
     public class RhinoView
     {
-        internal RhinoView(RhinoDoc doc, RhinoViewport viewport) { Document = doc; ActiveViewport = viewport; }
+        internal RhinoView(RhinoViewport viewport) { ActiveViewport = viewport; }
 
-        public RhinoDoc Document { get; }
         public RhinoViewport ActiveViewport { get; }
 
         public void Redraw() => DisplayConduit.Draw(this);
@@ -35,7 +34,6 @@ namespace Rhino.Display
         public string Name { get; }
         public bool IsPerspectiveProjection { get; }
         public Rectangle Bounds { get; } = new Rectangle(0, 0, 800, 600);
-        public Vector3d CameraDirection => -camera.ZAxis;
 
         public Plane ConstructionPlane() => cplane.Plane;
         public ConstructionPlane GetConstructionPlane() => new ConstructionPlane { Plane = cplane.Plane };

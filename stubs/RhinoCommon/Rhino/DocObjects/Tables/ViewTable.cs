@@ -21,7 +21,7 @@ namespace Rhino.DocObjects.Tables
                 new RhinoViewport("Front", front, front, false),
                 new RhinoViewport("Right", Plane.WorldYZ, Plane.WorldYZ, false),
                 new RhinoViewport("Perspective", new Plane(Point3d.Origin, new Vector3d(1, 1, 0), new Vector3d(-1, 1, 2)), Plane.WorldXY, true),
-            }.Select(vp => new RhinoView(doc, vp)).ToArray();
+            }.Select(vp => new RhinoView(vp)).ToArray();
             ActiveView = views[0];
         }
 

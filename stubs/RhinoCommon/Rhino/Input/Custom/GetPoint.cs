@@ -10,12 +10,8 @@ namespace Rhino.Input.Custom
 {
     public class GetPointDrawEventArgs : EventArgs
     {
-        internal GetPointDrawEventArgs(GetPoint source, RhinoViewport viewport, Point3d point)
-        {
-            Source = source; Viewport = viewport; CurrentPoint = point;
-        }
+        internal GetPointDrawEventArgs(RhinoViewport viewport, Point3d point) { Viewport = viewport; CurrentPoint = point; }
 
-        public GetPoint Source { get; }
         public RhinoViewport Viewport { get; }
         public Point3d CurrentPoint { get; }
         public DisplayPipeline Display { get; } = new DisplayPipeline();
@@ -56,7 +52,7 @@ namespace Rhino.Input.Custom
             if (!TryParse(token, out var p)) return null;
             lastPoint = point = constraint == null ? p : constraint(p);
             var view = View();
-            if (view != null) OnDynamicDraw(new GetPointDrawEventArgs(this, view.ActiveViewport, point));
+            if (view != null) OnDynamicDraw(new GetPointDrawEventArgs(view.ActiveViewport, point));
             return GetResult.Point;
         });
 
