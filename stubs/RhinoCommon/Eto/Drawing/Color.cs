@@ -50,5 +50,6 @@ namespace Eto.Drawing
         public static Color Transparent => Color.FromArgb(0, 0, 0, 0);
         public static Color White => Color.FromArgb(255, 255, 255);
         public static Color Black => Color.FromArgb(0, 0, 0);
+        public static Color Red => Color.FromArgb(255, 0, 0);
     }
 }

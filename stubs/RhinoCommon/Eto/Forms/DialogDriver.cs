@@ -1,8 +1,7 @@
 // Stand-in for Eto (not the real library): runs a shown window on the stand-in command line.
-// It prints the title and a numbered list of the controls (labels unnumbered), then takes tokens until the
-// window's own code closes it: N clicks control N, N=value sets it, _Enter clicks the default button,
-// Esc clicks the abort button or closes the window.
-using System;
+// It raises LoadComplete and Shown, paints each Drawable once, prints the title and a numbered list of the
+// controls (labels unnumbered), then takes tokens until the window's own code closes it: N clicks control N,
+// N=value sets it, _Enter clicks the default button, Esc clicks the abort button or closes the window.
 using System.Collections.Generic;
 using System.Linq;
 using Rhino;
@@ -14,7 +13,11 @@ namespace Eto.Forms
     {
         internal static void Run(Window window)
         {
-            window.IsOpen = true;
+            if (window.IsOpen) return;
+            window.Opened();
+            var painted = new HashSet<Drawable>();
+            Paint(window, painted);
+            if (!window.IsOpen) return;
             RhinoApp.WriteLine("[" + window.Title + "]");
             var listed = Print(window);
             while (window.IsOpen)
@@ -24,28 +27,17 @@ namespace Eto.Forms
                 {
                     var abort = window.Abortion;
                     if (abort != null && abort.Enabled) abort.Activate();
-                    if (window.IsOpen) window.Abort();
-                    continue;
+                    else window.Close();
+                    if (window.IsOpen && CommandLine.Pending == 0 && CommandLine.ReadLine == null) window.Close();
                 }
-                if (CommandLine.IsEnter(token))
+                else if (CommandLine.IsEnter(token))
                 {
                     var ok = window.Default;
                     if (ok != null && ok.Enabled) ok.Activate();
                     else RhinoApp.WriteLine("No default button.");
-                    continue;
                 }
-                var numbered = Numbered(window);
-                int eq = token.IndexOf('=');
-                string head = eq < 0 ? token : token.Substring(0, eq);
-                if (!int.TryParse(head, out int n) || n < 1 || n > numbered.Count)
-                {
-                    RhinoApp.WriteLine("Unknown input: " + token);
-                    continue;
-                }
-                var control = numbered[n - 1];
-                if (!control.Enabled) RhinoApp.WriteLine("Control " + n + " is disabled.");
-                else if (eq < 0 ? !control.Activate() : !control.SetText(token.Substring(eq + 1)))
-                    RhinoApp.WriteLine("Control " + n + " does not take " + token + ".");
+                else Take(window, token);
+                Paint(window, painted);
                 if (window.IsOpen)
                 {
                     var now = Lines(window);
@@ -54,27 +46,49 @@ namespace Eto.Forms
             }
         }
 
-        static IEnumerable<Control> Walk(Control control)
+        static void Take(Window window, string token)
         {
-            if (control == null || !control.Visible) yield break;
-            yield return control;
-            foreach (var child in control.Children)
-                foreach (var c in Walk(child)) yield return c;
+            var numbered = Walk(window, true).Where(c => c.control != window && c.control.IsNumbered).ToList();
+            int eq = token.IndexOf('=');
+            string head = eq < 0 ? token : token.Substring(0, eq);
+            if (!int.TryParse(head, out int n) || n < 1 || n > numbered.Count)
+            {
+                RhinoApp.WriteLine("Unknown input: " + token);
+                return;
+            }
+            var (control, enabled) = numbered[n - 1];
+            if (!enabled) RhinoApp.WriteLine("Control " + n + " is disabled.");
+            else if (eq < 0 ? !control.Activate() : !control.SetText(token.Substring(eq + 1)))
+                RhinoApp.WriteLine("Control " + n + " does not take " + token + ".");
         }
 
-        static List<Control> Numbered(Window window) => Walk(window).Where(c => c != window && c.IsNumbered).ToList();
+        /// <summary>The visible controls in layout order, each with whether it and all its containers are enabled.</summary>
+        static IEnumerable<(Control control, bool enabled)> Walk(Control control, bool enabled)
+        {
+            if (control == null || !control.Visible) yield break;
+            enabled &= control.Enabled;
+            yield return (control, enabled);
+            foreach (var child in control.Children)
+                foreach (var c in Walk(child, enabled)) yield return c;
+        }
+
+        static void Paint(Window window, HashSet<Drawable> painted)
+        {
+            foreach (var d in Walk(window, true).Select(c => c.control).OfType<Drawable>().ToList())
+                if (painted.Add(d)) d.RaisePaint();
+        }
 
         /// <summary>The lines that describe the window's numbered controls and its labels.</summary>
         static List<string> Lines(Window window)
         {
             var lines = new List<string>();
             int n = 0;
-            foreach (var c in Walk(window))
+            foreach (var (c, enabled) in Walk(window, true))
             {
                 if (c == window) continue;
                 string d = c.Describe();
                 if (d == null) continue;
-                lines.Add(c.IsNumbered ? (++n) + " " + d + (c.Enabled ? "" : " (disabled)") : d);
+                lines.Add(c.IsNumbered ? (++n) + " " + d + (enabled ? "" : " (disabled)") : d);
             }
             return lines;
         }

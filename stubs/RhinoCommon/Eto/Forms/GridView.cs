@@ -43,7 +43,12 @@ namespace Eto.Forms
         public Cell DataCell { get; set; }
         public string HeaderText { get; set; }
         public int Width { get; set; }
+        public bool AutoSize { get; set; }
+        public bool Editable { get; set; }
+        public bool Resizable { get; set; } = true;
     }
+
+    [Flags] public enum GridLines { None = 0, Horizontal = 1, Vertical = 2, Both = 3 }
 
     public class GridView : Control
     {
@@ -53,6 +58,7 @@ namespace Eto.Forms
         public Collection<GridColumn> Columns { get; } = new Collection<GridColumn>();
         public bool AllowMultipleSelection { get; set; }
         public bool ShowHeader { get; set; } = true;
+        public GridLines GridLines { get; set; }
 
         public IEnumerable<object> DataStore
         {

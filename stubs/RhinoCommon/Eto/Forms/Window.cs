@@ -4,15 +4,26 @@ using Eto.Drawing;
 
 namespace Eto.Forms
 {
+    public enum DialogResult { None, Ok, Cancel }
+
     public abstract class Window : Panel
     {
         public string Title { get; set; } = "";
         public Size ClientSize { get => Size; set => Size = value; }
+        public Point Location { get; set; }
+        public Size MinimumSize { get; set; }
         public bool Resizable { get; set; }
         public bool Topmost { get; set; }
         internal bool IsOpen;
 
-        public event EventHandler<EventArgs> Closed;
+        public event EventHandler<EventArgs> LoadComplete, Shown, Closed;
+
+        internal void Opened()
+        {
+            IsOpen = true;
+            LoadComplete?.Invoke(this, EventArgs.Empty);
+            Shown?.Invoke(this, EventArgs.Empty);
+        }
 
         public virtual void Close()
         {
@@ -21,7 +32,6 @@ namespace Eto.Forms
             Closed?.Invoke(this, EventArgs.Empty);
         }
 
-        internal virtual void Abort() => Close();
         internal virtual Button Default => null;
         internal virtual Button Abortion => null;
     }
@@ -37,6 +47,7 @@ namespace Eto.Forms
         public void ShowModal(Control owner) => DialogDriver.Run(this);
     }
 
+    /// <summary>Closing it without a result (Esc, or its own Close()) leaves Result as it was: default(T) unless the dialog set it.</summary>
     public class Dialog<T> : Dialog
     {
         public T Result { get; set; }

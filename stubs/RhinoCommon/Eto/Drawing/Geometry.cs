@@ -1,4 +1,4 @@
-// Stand-in for Eto.Drawing's Size and Padding (not the real library).
+// Stand-in for Eto.Drawing's sizes, points, rectangles and Padding (not the real library).
 namespace Eto.Drawing
 {
     public struct Size
@@ -6,6 +6,30 @@ namespace Eto.Drawing
         public int Width, Height;
         public Size(int width, int height) { Width = width; Height = height; }
         public static Size Empty => new Size(0, 0);
+    }
+
+    public struct SizeF
+    {
+        public float Width, Height;
+        public SizeF(float width, float height) { Width = width; Height = height; }
+    }
+
+    public struct Point
+    {
+        public int X, Y;
+        public Point(int x, int y) { X = x; Y = y; }
+    }
+
+    public struct PointF
+    {
+        public float X, Y;
+        public PointF(float x, float y) { X = x; Y = y; }
+    }
+
+    public struct RectangleF
+    {
+        public float X, Y, Width, Height;
+        public RectangleF(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
     }
 
     public struct Padding

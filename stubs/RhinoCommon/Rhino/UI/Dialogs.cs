@@ -1,0 +1,43 @@
+// Stand-in for Rhino.UI's Dialogs and EtoExtensions (not the real library): the pickers take one answer from the
+// stand-in command line (see Eto/Forms/CommonDialogs.cs); Esc or the end of input cancels.
+using System;
+using System.Globalization;
+using Eto.Forms;
+
+namespace Rhino.UI
+{
+    public static class Dialogs
+    {
+        /// <summary>Takes r,g,b or #RRGGBB.</summary>
+        public static bool ShowColorDialog(ref System.Drawing.Color color)
+        {
+            var c = CommonDialog.AskColor("Select Color", Eto.Drawing.Color.FromArgb(color.R, color.G, color.B));
+            if (c == null) return false;
+            color = System.Drawing.Color.FromArgb(c.Value.Rb, c.Value.Gb, c.Value.Bb);
+            return true;
+        }
+
+        /// <summary>Takes Default (0), Hairline (0.0001), NoPrint (-1) or a width in millimetres; cancel gives RhinoMath.UnsetValue.</summary>
+        public static double ShowPrintWidths(string title, string message, double defaultWidth)
+        {
+            RhinoApp.WriteLine("[" + title + "] " + message);
+            object width = CommonDialog.Ask<object>("Print width (Default, Hairline, NoPrint or mm)", t =>
+            {
+                switch (t.Replace(" ", "").ToLowerInvariant())
+                {
+                    case "default": return 0.0;
+                    case "hairline": return 0.0001;
+                    case "noprint": return -1.0;
+                }
+                return double.TryParse(t, NumberStyles.Float, CultureInfo.InvariantCulture, out double w) && w > 0 ? w : null;
+            });
+            return width == null ? RhinoMath.UnsetValue : (double)width;
+        }
+    }
+
+    public static class EtoExtensions
+    {
+        public static void ShowSemiModal(this Dialog dialog, RhinoDoc document, Window parent) => dialog.ShowModal(parent);
+        public static T ShowSemiModal<T>(this Dialog<T> dialog, RhinoDoc document, Window parent) => dialog.ShowModal(parent);
+    }
+}
