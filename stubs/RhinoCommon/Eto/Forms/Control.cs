@@ -31,7 +31,10 @@ namespace Eto.Forms
         public string ToolTip { get; set; }
         public string ID { get; set; }
 
-        public event EventHandler<MouseEventArgs> MouseDown, MouseUp, MouseEnter, MouseLeave, MouseDoubleClick;
+        public event EventHandler<MouseEventArgs> MouseDown, MouseUp, MouseDoubleClick;
+        /// <summary>Nothing hovers over a control on the command line.</summary>
+        public event EventHandler<MouseEventArgs> MouseEnter { add { } remove { } }
+        public event EventHandler<MouseEventArgs> MouseLeave { add { } remove { } }
 
         public void Invalidate(bool invalidateChildren = true) { }
         public void Focus() { }
