@@ -44,7 +44,18 @@ namespace Eto.Forms
         internal virtual IEnumerable<Control> Children => Enumerable.Empty<Control>();
 
         /// <summary>The text that the stand-in prints for this control, or null for a control that is not listed.</summary>
-        internal virtual string Describe() => HasMouse ? GetType().Name + (ToolTip != null ? ": " + ToolTip : "") : null;
+        internal virtual string Describe() => HasMouse ? EtoTypeName + (ToolTip != null ? ": " + ToolTip : "") : null;
+
+        /// <summary>The name of the Eto type that the control is or derives from.</summary>
+        internal string EtoTypeName
+        {
+            get
+            {
+                var t = GetType();
+                while (t.Namespace != typeof(Control).Namespace) t = t.BaseType;
+                return t.Name;
+            }
+        }
 
         /// <summary>Whether the control is numbered (labels are listed for reading only).</summary>
         internal virtual bool IsNumbered => Describe() != null;
@@ -109,13 +120,12 @@ namespace Eto.Forms
         public Graphics Graphics { get; }
     }
 
-    /// <summary>Painted once when its window opens (see DialogDriver); a click sends MouseDown then MouseUp.</summary>
+    /// <summary>Painted once when its window opens (see DialogDriver); listed, like any control, when it has mouse handlers.</summary>
     public class Drawable : Panel
     {
         public event EventHandler<PaintEventArgs> Paint;
         protected virtual void OnPaint(PaintEventArgs e) => Paint?.Invoke(this, e);
         internal void RaisePaint() => OnPaint(new PaintEventArgs(new Graphics()));
-        internal override string Describe() => "Drawable" + (ToolTip != null ? ": " + ToolTip : "");
     }
 
     public class ImageView : Control

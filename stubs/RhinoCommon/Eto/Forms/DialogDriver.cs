@@ -2,6 +2,7 @@
 // It raises LoadComplete and Shown, paints each Drawable once, prints the title and a numbered list of the
 // controls (labels unnumbered), then takes tokens until the window's own code closes it: N clicks control N,
 // N=value sets it, _Enter clicks the default button, Esc clicks the abort button or closes the window.
+// After each action it prints the lines that changed.
 using System.Collections.Generic;
 using System.Linq;
 using Rhino;
@@ -38,11 +39,7 @@ namespace Eto.Forms
                 }
                 else Take(window, token);
                 Paint(window, painted);
-                if (window.IsOpen)
-                {
-                    var now = Lines(window);
-                    if (!now.SequenceEqual(listed)) listed = Print(window);
-                }
+                if (window.IsOpen) listed = Reprint(window, listed);
             }
         }
 
@@ -97,6 +94,16 @@ namespace Eto.Forms
         {
             var lines = Lines(window);
             foreach (var l in lines) RhinoApp.WriteLine("  " + l);
+            return lines;
+        }
+
+        /// <summary>After an action: prints the lines that changed, or all of them when controls came or went.</summary>
+        static List<string> Reprint(Window window, List<string> listed)
+        {
+            var lines = Lines(window);
+            if (lines.Count != listed.Count) return Print(window);
+            for (int i = 0; i < lines.Count; i++)
+                if (lines[i] != listed[i]) RhinoApp.WriteLine("  " + lines[i]);
             return lines;
         }
     }

@@ -142,7 +142,7 @@ namespace Eto.Forms
         }
 
         internal override string Describe() =>
-            GetType().Name + ": " + string.Join(" | ", Items.Select((it, i) => (i == SelectedIndex ? "*" : "") + (i + 1) + " " + it.Text));
+            EtoTypeName + ": " + string.Join(" | ", Items.Select((it, i) => (i == SelectedIndex ? "*" : "") + (i + 1) + " " + it.Text));
 
         internal override bool SetText(string value)
         {
