@@ -108,6 +108,23 @@ namespace RhinoHost
         }
     }
 
+    /// <summary>Text POINT STRING: a text of the current dimension style at the point, on the active construction plane.</summary>
+    public class Text : Command
+    {
+        public override string EnglishName => "Text";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            if (!Ask.Point("Start point", out var p)) return Result.Cancel;
+            var gs = new GetString();
+            gs.SetCommandPrompt("Text");
+            if (gs.Get() != GetResult.String) return Result.Cancel;
+            var plane = doc.Views.ActiveView.ActiveViewport.ConstructionPlane();
+            plane.Origin = p;
+            doc.Objects.AddText(TextEntity.Create(gs.StringResult(), plane, doc.DimStyles.Current, false, 0, 0), null);
+            return Result.Success;
+        }
+    }
+
     public class SelAll : Command
     {
         public override string EnglishName => "SelAll";
@@ -152,35 +169,58 @@ namespace RhinoHost
         }
     }
 
-    /// <summary>Every object with its number, type, layer, name and geometry in numbers; then the tables.</summary>
+    /// <summary>Every object with its number, type, layer, name, mode, colour and geometry in numbers; then the tables.</summary>
     public class List : Command
     {
         public override string EnglishName => "List";
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
             RhinoApp.WriteLine("Objects:");
-            foreach (var o in doc.Objects)
-            {
-                var layer = doc.Layers[o.Attributes.LayerIndex];
-                RhinoApp.WriteLine("  #" + o.RuntimeSerialNumber + " " + o.Geometry.GetType().Name + " layer=" + layer.FullPath +
-                    (string.IsNullOrEmpty(o.Attributes.Name) ? "" : " name=\"" + o.Attributes.Name + "\"") +
-                    (o.IsSelected(false) > 0 ? " selected" : "") + " " + Describe(o.Geometry));
-            }
+            foreach (var o in doc.Objects) RhinoApp.WriteLine("  " + Entry(doc, o));
             RhinoApp.WriteLine("Layers:");
             foreach (var l in doc.Layers.Where(l => !l.IsDeleted))
                 RhinoApp.WriteLine("  " + l.Index + " " + l.FullPath + (l.Index == doc.Layers.CurrentLayerIndex ? " current" : "") +
                     (l.IsVisible ? "" : " hidden") + (l.IsLocked ? " locked" : ""));
+            RhinoApp.WriteLine("Groups:");
+            for (int i = 0; i < doc.Groups.Count; i++)
+                if (!doc.Groups.FindIndex(i).IsDeleted)
+                    RhinoApp.WriteLine("  " + i + " " + doc.Groups.FindIndex(i).Name + ":" + string.Concat(doc.Groups.GroupMembers(i).Select(o => " #" + o.RuntimeSerialNumber)));
+            RhinoApp.WriteLine("Block definitions:");
+            foreach (var d in doc.InstanceDefinitions.Where(d => !d.IsDeleted))
+            {
+                RhinoApp.WriteLine("  " + d.Index + " " + d.Name + (string.IsNullOrEmpty(d.Description) ? "" : " \"" + d.Description + "\""));
+                foreach (var o in d.GetObjects()) RhinoApp.WriteLine("    " + Entry(doc, o));
+            }
+            RhinoApp.WriteLine("Dimension styles:");
+            for (int i = 0; i < doc.DimStyles.Count; i++)
+                if (!doc.DimStyles[i].IsDeleted)
+                    RhinoApp.WriteLine("  " + i + " " + doc.DimStyles[i].Name + (i == doc.DimStyles.CurrentIndex ? " current" : ""));
             RhinoApp.WriteLine("Aliases:");
             foreach (var a in Rhino.ApplicationSettings.CommandAliasList.GetNames().OrderBy(n => n, StringComparer.OrdinalIgnoreCase))
                 RhinoApp.WriteLine("  " + a + " = " + Rhino.ApplicationSettings.CommandAliasList.GetMacro(a));
+            RhinoApp.WriteLine("Undo records: " + doc.UndoRecordCount);
             return Result.Success;
         }
 
-        static string Describe(GeometryBase g)
+        static string Entry(RhinoDoc doc, RhinoObject o)
         {
+            var a = o.Attributes;
+            var c = a.ObjectColor;
+            return "#" + o.RuntimeSerialNumber + " " + o.Geometry.GetType().Name + " layer=" + doc.Layers[a.LayerIndex].FullPath +
+                (string.IsNullOrEmpty(a.Name) ? "" : " name=\"" + a.Name + "\"") + (a.Mode == ObjectMode.Normal ? "" : " " + a.Mode.ToString().ToLowerInvariant()) +
+                (a.ColorSource == ObjectColorSource.ColorFromObject ? " color=" + c.R + "," + c.G + "," + c.B : "") +
+                (o.IsSelected(false) > 0 ? " selected" : "") + " " + Describe(doc, o.Geometry);
+        }
+
+        static string Describe(RhinoDoc doc, GeometryBase g)
+        {
+            string style = g is AnnotationBase an ? " style=" + doc.DimStyles.FindId(an.DimensionStyleId)?.Name : "";
             switch (g)
             {
                 case Rhino.Geometry.Point p: return p.Location.ToString();
+                case TextEntity t: return "\"" + t.PlainText + "\" at " + t.Plane.Origin + " height=" + t.TextHeight + " " + t.Justification + style;
+                case InstanceReferenceGeometry r: return "block " + doc.InstanceDefinitions.FirstOrDefault(d => d.Id == r.ParentIdefId)?.Name + " at " + (r.Xform * Point3d.Origin);
+                case TextDot dot: return "\"" + dot.Text + "\" at " + dot.Point;
                 case LineCurve l: return l.Line.From + " " + l.Line.To;
                 case PolylineCurve pl: return string.Join(" ", pl.ToPolyline());
                 default:

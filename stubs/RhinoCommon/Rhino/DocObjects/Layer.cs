@@ -15,6 +15,11 @@ namespace Rhino.DocObjects
         public bool IsLocked { get; set; }
         public bool IsDeleted { get; internal set; }
         public System.Drawing.Color Color { get; set; } = System.Drawing.Color.Black;
+        public int LinetypeIndex { get; set; } = -1;
+        public System.Drawing.Color PlotColor { get; set; } = System.Drawing.Color.Black;
+        public double PlotWeight { get; set; }
+        /// <summary>Layers of worksession or linked files; the stand-in has none.</summary>
+        public bool IsReference => false;
 
         internal Layer Copy() => (Layer)MemberwiseClone();
 

@@ -1,5 +1,7 @@
-// Stand-in for RhinoCommon's RhinoObject, ObjectAttributes and ObjRef (not the real library).
+// Stand-in for RhinoCommon's RhinoObject, its annotation and block subclasses, and ObjRef (not the real library).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Rhino.Geometry;
 
 namespace Rhino.DocObjects
@@ -15,14 +17,6 @@ namespace Rhino.DocObjects
         ClipPlane = 0x20000000, Extrusion = 0x40000000, AnyObject = 0xFFFFFFFF
     }
 
-    public class ObjectAttributes
-    {
-        public int LayerIndex { get; set; }
-        public string Name { get; set; } = "";
-
-        public ObjectAttributes Duplicate() => (ObjectAttributes)MemberwiseClone();
-    }
-
     public class RhinoObject
     {
         internal RhinoObject(RhinoDoc doc, GeometryBase geometry, ObjectAttributes attributes, uint serial)
@@ -31,6 +25,17 @@ namespace Rhino.DocObjects
             Geometry = geometry;
             Attributes = attributes;
             RuntimeSerialNumber = serial;
+        }
+
+        /// <summary>The object of the kind Rhino makes for this geometry.</summary>
+        internal static RhinoObject Create(RhinoDoc doc, GeometryBase geometry, ObjectAttributes attributes, uint serial)
+        {
+            switch (geometry)
+            {
+                case InstanceReferenceGeometry _: return new InstanceObject(doc, geometry, attributes, serial);
+                case AnnotationBase _: return new AnnotationObjectBase(doc, geometry, attributes, serial);
+                default: return new RhinoObject(doc, geometry, attributes, serial);
+            }
         }
 
         public RhinoDoc Document { get; }
@@ -42,18 +47,63 @@ namespace Rhino.DocObjects
         public bool IsDeleted { get; internal set; }
         internal bool Selected;
 
-        /// <summary>Whether a pick can take it: not deleted, on a visible and unlocked layer.</summary>
-        internal bool IsPickable()
-        {
-            if (IsDeleted) return false;
-            var layers = Document.Layers;
-            if (Attributes.LayerIndex < 0 || Attributes.LayerIndex >= layers.Count) return true;
-            var layer = layers[Attributes.LayerIndex];
-            return layer.IsVisible && !layer.IsLocked;
-        }
+        /// <summary>Hidden itself or on a hidden layer.</summary>
+        internal bool IsHiddenInDoc => Attributes.Mode == ObjectMode.Hidden || Layer?.IsVisible == false;
+        /// <summary>Locked itself or on a locked layer.</summary>
+        internal bool IsLockedInDoc => Attributes.Mode == ObjectMode.Locked || Layer?.IsLocked == true;
+        Layer Layer => Attributes.LayerIndex >= 0 && Attributes.LayerIndex < Document.Layers.Count ? Document.Layers[Attributes.LayerIndex] : null;
+
+        /// <summary>Whether a pick can take it: not deleted, neither hidden nor locked, nor on a hidden or locked layer.</summary>
+        internal bool IsPickable() => !IsDeleted && !IsHiddenInDoc && !IsLockedInDoc;
 
         public int IsSelected(bool checkSubObjects) => Selected ? 2 : 0;
-        public bool Select(bool on) { Selected = on; return true; }
+
+        public int Select(bool on)
+        {
+            if (on && !IsPickable()) return 0;
+            Selected = on;
+            return on ? 1 : 0;
+        }
+
+        /// <summary>Geometry and attributes are the object's own, so edits made on them are already in the document.</summary>
+        public bool CommitChanges() => !IsDeleted;
+    }
+
+    public class AnnotationObjectBase : RhinoObject
+    {
+        internal AnnotationObjectBase(RhinoDoc doc, GeometryBase geometry, ObjectAttributes attributes, uint serial) : base(doc, geometry, attributes, serial) { }
+    }
+
+    public class InstanceObject : RhinoObject
+    {
+        internal InstanceObject(RhinoDoc doc, GeometryBase geometry, ObjectAttributes attributes, uint serial) : base(doc, geometry, attributes, serial) { }
+
+        InstanceReferenceGeometry Reference => (InstanceReferenceGeometry)Geometry;
+        public InstanceDefinition InstanceDefinition => Reference.Definition;
+        public Transform InstanceXform => Reference.Xform;
+        public Point3d InsertionPoint => Reference.Xform * Point3d.Origin;
+
+        /// <summary>The definition's objects with their attributes and their transforms to world; nested blocks are
+        /// opened too when explodeNestedInstances is true.</summary>
+        public void Explode(bool explodeNestedInstances, out RhinoObject[] pieces, out ObjectAttributes[] pieceAttributes, out Transform[] pieceTransforms)
+        {
+            var objects = new List<RhinoObject>();
+            var transforms = new List<Transform>();
+            Collect(InstanceDefinition, InstanceXform);
+            pieces = objects.ToArray();
+            pieceAttributes = objects.Select(o => o.Attributes.Duplicate()).ToArray();
+            pieceTransforms = transforms.ToArray();
+
+            void Collect(InstanceDefinition definition, Transform xform)
+            {
+                foreach (var o in definition.GetObjects())
+                {
+                    if (explodeNestedInstances && o is InstanceObject nested) { Collect(nested.InstanceDefinition, xform * nested.InstanceXform); continue; }
+                    objects.Add(o);
+                    transforms.Add(xform);
+                }
+            }
+        }
     }
 
     public class ObjRef
@@ -65,5 +115,7 @@ namespace Rhino.DocObjects
         public GeometryBase Geometry() => obj?.Geometry;
         public Curve Curve() => obj?.Geometry as Curve;
         public Point Point() => obj?.Geometry as Point;
+        /// <summary>A pick on the stand-in command line names objects, not places: there is no selection point.</summary>
+        public Point3d SelectionPoint() => Point3d.Unset;
     }
 }

@@ -47,6 +47,39 @@ namespace Rhino.DocObjects.Tables
 
         public int Add(string layerName, System.Drawing.Color layerColor) => Add(new Layer { Name = layerName, Color = layerColor });
 
+        public Layer FindIndex(int index) => index >= 0 && index < layers.Count ? layers[index] : null;
+
+        /// <summary>Copies the settings of newSettings into the layer at that index.</summary>
+        public bool Modify(Layer newSettings, int layerIndex, bool quiet)
+        {
+            var layer = FindIndex(layerIndex);
+            if (newSettings == null || layer == null || layer.IsDeleted) return false;
+            if (!ReferenceEquals(layer, newSettings))
+            {
+                layer.Name = newSettings.Name;
+                layer.ParentLayerId = newSettings.ParentLayerId;
+                layer.IsVisible = newSettings.IsVisible;
+                layer.IsLocked = newSettings.IsLocked;
+                layer.Color = newSettings.Color;
+                layer.LinetypeIndex = newSettings.LinetypeIndex;
+                layer.PlotColor = newSettings.PlotColor;
+                layer.PlotWeight = newSettings.PlotWeight;
+            }
+            if (layerIndex == CurrentLayerIndex) { layer.IsVisible = true; layer.IsLocked = false; }
+            return true;
+        }
+
+        /// <summary>Deletes the layer and its sublayers; fails when one of them is current or holds objects.</summary>
+        public bool Delete(int layerIndex, bool quiet)
+        {
+            var layer = FindIndex(layerIndex);
+            if (layer == null || layer.IsDeleted) return false;
+            var doomed = layers.Where(l => !l.IsDeleted && (l == layer || l.FullPath.StartsWith(layer.FullPath + "::", StringComparison.Ordinal))).ToList();
+            if (doomed.Any(l => l.Index == CurrentLayerIndex || Document.Objects.Any(o => o.Attributes.LayerIndex == l.Index))) return false;
+            foreach (var l in doomed) l.IsDeleted = true;
+            return true;
+        }
+
         public Layer FindId(Guid layerId) => layers.FirstOrDefault(l => l.Id == layerId && !l.IsDeleted);
 
         public Layer FindName(string layerName, Guid parentId) =>

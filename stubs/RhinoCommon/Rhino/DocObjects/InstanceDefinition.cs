@@ -1,0 +1,74 @@
+// Stand-in for RhinoCommon's InstanceDefinition and InstanceReferenceGeometry (not the real library): a block
+// definition holds its own objects, placed around the origin; an instance places them with its transform.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Rhino.DocObjects;
+using Rhino.Geometry;
+
+namespace Rhino.DocObjects
+{
+    public enum InstanceDefinitionUpdateType { Static = 0, Linked = 2, LinkedAndEmbedded = 3 }
+
+    public class InstanceDefinition
+    {
+        /// <summary>Every definition made, so that a reference geometry finds the definition its id names.</summary>
+        static readonly Dictionary<Guid, InstanceDefinition> byId = new Dictionary<Guid, InstanceDefinition>();
+
+        internal InstanceDefinition(RhinoDoc doc, int index)
+        {
+            Document = doc;
+            Index = index;
+            lock (byId) byId[Id] = this;
+        }
+
+        internal static InstanceDefinition FromId(Guid id) { lock (byId) return byId.TryGetValue(id, out var d) ? d : null; }
+
+        internal RhinoDoc Document { get; }
+        internal List<RhinoObject> Objects = new List<RhinoObject>();
+
+        public string Name { get; internal set; }
+        public string Description { get; internal set; }
+        public int Index { get; }
+        public Guid Id { get; } = Guid.NewGuid();
+        public bool IsDeleted { get; internal set; }
+        public InstanceDefinitionUpdateType UpdateType => InstanceDefinitionUpdateType.Static;
+        public string SourceArchive => "";
+
+        public int ObjectCount => Objects.Count;
+        public RhinoObject[] GetObjects() => Objects.ToArray();
+
+        /// <summary>No renderer: null, as Rhino answers when it cannot make the preview.</summary>
+        public System.Drawing.Bitmap CreatePreviewBitmap(Display.DefinedViewportProjection definedViewportProjection, DisplayMode displayMode, System.Drawing.Size bitmapSize) => null;
+
+        /// <summary>0: instances in the model; 1: those and the instances inside other definitions; 2: only the latter.</summary>
+        public InstanceObject[] GetReferences(int wheretoLook)
+        {
+            var top = Document.Objects.OfType<InstanceObject>();
+            var nested = Document.InstanceDefinitions.Where(d => !d.IsDeleted).SelectMany(d => d.Objects).OfType<InstanceObject>();
+            var all = wheretoLook == 0 ? top : wheretoLook == 1 ? top.Concat(nested) : nested;
+            return all.Where(o => o.InstanceDefinition == this).ToArray();
+        }
+    }
+}
+
+namespace Rhino.Geometry
+{
+    public class InstanceReferenceGeometry : GeometryBase
+    {
+        public InstanceReferenceGeometry(Guid instanceDefinitionId, Transform transform)
+        {
+            ParentIdefId = instanceDefinitionId;
+            Xform = transform;
+        }
+
+        public Guid ParentIdefId { get; }
+        public Transform Xform { get; private set; }
+        internal InstanceDefinition Definition => InstanceDefinition.FromId(ParentIdefId);
+
+        public override ObjectType ObjectType => ObjectType.InstanceReference;
+        internal override IEnumerable<Point3d> ControlPoints() =>
+            (Definition?.Objects ?? new List<RhinoObject>()).SelectMany(o => o.Geometry.ControlPoints()).Select(p => Xform * p);
+        internal override void ApplyTransform(Transform xform) => Xform = xform * Xform;
+    }
+}
