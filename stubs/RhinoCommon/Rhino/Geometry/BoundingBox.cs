@@ -46,6 +46,25 @@ namespace Rhino.Geometry
             return c;
         }
 
+        public Point3d ClosestPoint(Point3d point) => !valid ? Point3d.Unset : new Point3d(
+            Math.Max(Min.X, Math.Min(Max.X, point.X)), Math.Max(Min.Y, Math.Min(Max.Y, point.Y)), Math.Max(Min.Z, Math.Min(Max.Z, point.Z)));
+
+        public void Inflate(double amount)
+        {
+            if (!valid) return;
+            var d = new Vector3d(amount, amount, amount);
+            this = new BoundingBox(Min - d, Max + d);
+        }
+
+        /// <summary>The common part of two boxes; not valid when they do not meet.</summary>
+        public static BoundingBox Intersection(BoundingBox a, BoundingBox b)
+        {
+            if (!a.valid || !b.valid) return Empty;
+            return new BoundingBox(
+                new Point3d(Math.Max(a.Min.X, b.Min.X), Math.Max(a.Min.Y, b.Min.Y), Math.Max(a.Min.Z, b.Min.Z)),
+                new Point3d(Math.Min(a.Max.X, b.Max.X), Math.Min(a.Max.Y, b.Max.Y), Math.Min(a.Max.Z, b.Max.Z)));
+        }
+
         public bool Contains(Point3d p) => valid && p.X >= Min.X && p.X <= Max.X && p.Y >= Min.Y && p.Y <= Max.Y && p.Z >= Min.Z && p.Z <= Max.Z;
 
         public bool Transform(Transform xform)

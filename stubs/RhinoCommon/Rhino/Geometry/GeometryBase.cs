@@ -27,6 +27,9 @@ namespace Rhino.Geometry
 
         public BoundingBox GetBoundingBox(bool accurate) => new BoundingBox(ControlPoints());
         public BoundingBox GetBoundingBox(Transform xform) => new BoundingBox(ControlPoints().Select(p => xform * p));
+
+        /// <summary>The box in the plane's coordinates.</summary>
+        public BoundingBox GetBoundingBox(Plane plane) => GetBoundingBox(Geometry.Transform.FrameInverse(plane));
     }
 
     public class Point : GeometryBase
@@ -38,7 +41,7 @@ namespace Rhino.Geometry
         internal override void ApplyTransform(Transform xform) => Location = xform * Location;
     }
 
-    public abstract class Curve : GeometryBase
+    public abstract partial class Curve : GeometryBase
     {
         public override ObjectType ObjectType => ObjectType.Curve;
         public abstract Interval Domain { get; set; }
@@ -47,19 +50,13 @@ namespace Rhino.Geometry
         public Point3d PointAtEnd => PointAt(Domain.T1);
         public virtual bool IsClosed => PointAtStart.DistanceTo(PointAtEnd) <= RhinoMath.SqrtEpsilon;
 
-        /// <summary>Length of the polygon that carries the curve.</summary>
-        public virtual double GetLength()
-        {
-            var pts = ControlPoints().ToList();
-            double l = 0;
-            for (int i = 1; i < pts.Count; i++) l += pts[i - 1].DistanceTo(pts[i]);
-            return l;
-        }
+        /// <summary>Length of the polygon through the curve's sample points (exact for lines and polylines).</summary>
+        public virtual double GetLength() => new Polyline(Samples()).Length;
 
         public Curve DuplicateCurve() => (Curve)Copy();
     }
 
-    public class LineCurve : Curve
+    public partial class LineCurve : Curve
     {
         Interval domain;
         public LineCurve(Line line) { Line = line; domain = new Interval(0, line.Length); }
@@ -84,10 +81,11 @@ namespace Rhino.Geometry
 
         public Line SegmentAt(int index) => new Line(this[index], this[index + 1]);
         public PolylineCurve ToPolylineCurve() => new PolylineCurve(this);
+        public NurbsCurve ToNurbsCurve() => Count < 2 ? null : new NurbsCurve(1, this);
         public Polyline Duplicate() => new Polyline(this);
     }
 
-    public class PolylineCurve : Curve
+    public partial class PolylineCurve : Curve
     {
         Polyline points;
         Interval domain;

@@ -1,4 +1,4 @@
-// Stand-in for RhinoCommon's Line and Plane (not the real library).
+// Stand-in for RhinoCommon's Line, Ray3d and Plane (not the real library).
 using System;
 
 namespace Rhino.Geometry
@@ -37,6 +37,13 @@ namespace Rhino.Geometry
         public void Flip() { (From, To) = (To, From); }
     }
 
+    public struct Ray3d
+    {
+        public Ray3d(Point3d position, Vector3d direction) { Position = position; Direction = direction; }
+        public Point3d Position { get; }
+        public Vector3d Direction { get; }
+    }
+
     public struct Plane
     {
         public Point3d Origin;
@@ -71,6 +78,9 @@ namespace Rhino.Geometry
         public static Plane Unset => new Plane { Origin = Point3d.Unset, XAxis = Vector3d.Unset, YAxis = Vector3d.Unset, ZAxis = Vector3d.Unset };
 
         public Vector3d Normal => ZAxis;
+        public double OriginX => Origin.X;
+        public double OriginY => Origin.Y;
+        public double OriginZ => Origin.Z;
         public bool IsValid => Origin.IsValid && XAxis.IsValid && !XAxis.IsZero && !ZAxis.IsZero;
 
         public Point3d PointAt(double u, double v) => Origin + XAxis * u + YAxis * v;

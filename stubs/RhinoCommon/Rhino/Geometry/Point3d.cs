@@ -80,6 +80,25 @@ namespace Rhino.Geometry
         public static Vector3d CrossProduct(Vector3d a, Vector3d b) =>
             new Vector3d(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
 
+        public static double Multiply(Vector3d a, Vector3d b) => a * b;
+
+        /// <summary>1 parallel, -1 antiparallel, 0 otherwise, within an angle tolerance in radians.</summary>
+        public int IsParallelTo(Vector3d other, double angleTolerance)
+        {
+            double a = VectorAngle(this, other);
+            if (a == RhinoMath.UnsetValue) return 0;
+            return a <= angleTolerance ? 1 : Math.PI - a <= angleTolerance ? -1 : 0;
+        }
+
+        /// <summary>Angle from a to b turning about the plane's normal, in [0, 2pi).</summary>
+        public static double VectorAngle(Vector3d a, Vector3d b, Plane plane)
+        {
+            a = new Vector3d(a * plane.XAxis, a * plane.YAxis, 0);
+            b = new Vector3d(b * plane.XAxis, b * plane.YAxis, 0);
+            double angle = Math.Atan2(a.X * b.Y - a.Y * b.X, a.X * b.X + a.Y * b.Y);
+            return angle < 0 ? angle + 2 * Math.PI : angle;
+        }
+
         public static double VectorAngle(Vector3d a, Vector3d b)
         {
             if (!a.Unitize() || !b.Unitize()) return RhinoMath.UnsetValue;

@@ -65,6 +65,30 @@ namespace Rhino.Geometry
             return Translation(p) * r * Translation(-p);
         }
 
+        public static Transform Scale(Plane plane, double xScaleFactor, double yScaleFactor, double zScaleFactor)
+        {
+            var d = Identity;
+            d.M00 = xScaleFactor; d.M11 = yScaleFactor; d.M22 = zScaleFactor;
+            return Frame(plane) * d * FrameInverse(plane);
+        }
+
+        /// <summary>Maps the frame of one plane onto the frame of another.</summary>
+        public static Transform PlaneToPlane(Plane plane0, Plane plane1) => Frame(plane1) * FrameInverse(plane0);
+
+        public static Transform Multiply(Transform a, Transform b) => a * b;
+
+        /// <summary>Plane coordinates (u, v, w) to world points.</summary>
+        internal static Transform Frame(Plane p)
+        {
+            var t = Identity;
+            t.M00 = p.XAxis.X; t.M01 = p.YAxis.X; t.M02 = p.ZAxis.X; t.M03 = p.Origin.X;
+            t.M10 = p.XAxis.Y; t.M11 = p.YAxis.Y; t.M12 = p.ZAxis.Y; t.M13 = p.Origin.Y;
+            t.M20 = p.XAxis.Z; t.M21 = p.YAxis.Z; t.M22 = p.ZAxis.Z; t.M23 = p.Origin.Z;
+            return t;
+        }
+
+        internal static Transform FrameInverse(Plane p) { Frame(p).TryGetInverse(out var inv); return inv; }
+
         public static Transform operator *(Transform a, Transform b)
         {
             var r = new Transform();
