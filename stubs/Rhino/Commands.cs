@@ -223,9 +223,15 @@ namespace RhinoHost
                 case TextDot dot: return "\"" + dot.Text + "\" at " + dot.Point;
                 case LineCurve l: return l.Line.From + " " + l.Line.To;
                 case PolylineCurve pl: return string.Join(" ", pl.ToPolyline());
+                case ArcCurve a: return (a.IsCompleteCircle ? "centre " + a.Arc.Center : a.PointAtStart + " " + a.PointAt(a.Domain.Mid) + " " + a.PointAtEnd) +
+                    " radius " + Math.Round(a.Arc.Radius, 6).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                case NurbsCurve n: return string.Join(" ", n.Points.Select(p => p.Location));
+                case PolyCurve pc: return string.Join(" ", Enumerable.Range(0, pc.SegmentCount).Select(i => pc.SegmentCurve(i).PointAtStart).Append(pc.PointAtEnd));
+                case Extrusion e: return Describe(e.ToBrep());
                 default:
                     var box = g.GetBoundingBox(true);
-                    return "box " + box.Min + " " + box.Max;
+                    int vertices = g is Brep b ? b.Vertices.Count : g is Mesh m ? m.Vertices.Count : -1;
+                    return (vertices < 0 ? "" : "vertices " + vertices + " ") + "box " + box.Min + " " + box.Max;
             }
         }
     }

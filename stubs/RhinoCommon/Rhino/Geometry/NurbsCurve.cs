@@ -76,6 +76,7 @@ namespace Rhino.Geometry
 
         public int SegmentCount => segments.Count;
         internal IEnumerable<Curve> Segments => segments;
+        public Curve SegmentCurve(int index) => index >= 0 && index < segments.Count ? segments[index] : null;
         public override Interval Domain { get => domain; set => domain = value; }
         public override bool IsValid => segments.Count > 0 && segments.All(s => s.IsValid) &&
             Enumerable.Range(1, segments.Count - 1).All(i => segments[i - 1].PointAtEnd.DistanceTo(segments[i].PointAtStart) <= 1e-6);
