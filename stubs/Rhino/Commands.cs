@@ -227,7 +227,7 @@ namespace RhinoHost
                     " radius " + Math.Round(a.Arc.Radius, 6).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case NurbsCurve n: return string.Join(" ", n.Points.Select(p => p.Location));
                 case PolyCurve pc: return string.Join(" ", Enumerable.Range(0, pc.SegmentCount).Select(i => pc.SegmentCurve(i).PointAtStart).Append(pc.PointAtEnd));
-                case Extrusion e: return Describe(e.ToBrep());
+                case Extrusion e: return Describe(doc, e.ToBrep());
                 default:
                     var box = g.GetBoundingBox(true);
                     int vertices = g is Brep b ? b.Vertices.Count : g is Mesh m ? m.Vertices.Count : -1;

@@ -119,9 +119,9 @@ namespace Rhino.Geometry
 
         public int PatternIndex { get; private set; }
 
-        /// <summary>One hatch inside a closed curve; none for an open one.</summary>
+        /// <summary>One hatch inside a closed planar curve; none otherwise.</summary>
         public static Hatch[] Create(Curve curve, int hatchPatternIndex, double rotationRadians, double scale, double tolerance) =>
-            curve == null || !curve.IsClosed ? new Hatch[0] : new[] { new Hatch { boundary = curve.DuplicateCurve(), PatternIndex = hatchPatternIndex } };
+            curve == null || !curve.IsClosed || !curve.IsPlanar(tolerance) ? new Hatch[0] : new[] { new Hatch { boundary = curve.DuplicateCurve(), PatternIndex = hatchPatternIndex } };
 
         public override ObjectType ObjectType => ObjectType.Hatch;
         internal override IEnumerable<Point3d> ControlPoints() => boundary.ControlPoints();
