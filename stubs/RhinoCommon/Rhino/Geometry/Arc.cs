@@ -10,7 +10,6 @@ namespace Rhino.Geometry
         public Plane Plane;
         public double Radius;
         public Circle(Plane plane, double radius) { Plane = plane; Radius = radius; }
-        public Circle(Point3d center, double radius) : this(new Plane(center, Vector3d.ZAxis), radius) { }
 
         public Point3d Center => Plane.Origin;
         public NurbsCurve ToNurbsCurve() => NurbsCurve.Conic(Plane, Radius, Radius, 0, 2 * Math.PI);
@@ -23,7 +22,7 @@ namespace Rhino.Geometry
         public double Radius;
         public Interval AngleDomain;
 
-        public Arc(Plane plane, double radius, double angleRadians) { Plane = plane; Radius = radius; AngleDomain = new Interval(0, angleRadians); }
+        internal Arc(Plane plane, double radius, double angleRadians) { Plane = plane; Radius = radius; AngleDomain = new Interval(0, angleRadians); }
 
         /// <summary>The arc from the start through the interior point to the end; Unset when the points are collinear.</summary>
         public Arc(Point3d startPoint, Point3d pointOnInterior, Point3d endPoint)

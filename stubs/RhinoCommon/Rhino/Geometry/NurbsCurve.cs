@@ -9,7 +9,7 @@ namespace Rhino.Geometry
 {
     public struct ControlPoint
     {
-        public ControlPoint(Point3d location) : this(location, 1) { }
+        internal ControlPoint(Point3d location) : this(location, 1) { }
         public ControlPoint(Point3d location, double weight) { Location = location; Weight = weight; }
         public Point3d Location { get; set; }
         public double Weight { get; set; }

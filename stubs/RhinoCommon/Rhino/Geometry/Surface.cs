@@ -9,7 +9,7 @@ namespace Rhino.Geometry
 {
     public struct Sphere
     {
-        public Sphere(Point3d center, double radius) { Center = center; Radius = radius; }
+        internal Sphere(Point3d center, double radius) { Center = center; Radius = radius; }
         public Point3d Center { get; }
         public double Radius { get; }
     }
@@ -146,7 +146,7 @@ namespace Rhino.Geometry
         Plane plane;
         Interval u, v;
 
-        public PlaneSurface(Plane plane, Interval xExtents, Interval yExtents) { this.plane = plane; u = xExtents; v = yExtents; }
+        internal PlaneSurface(Plane plane, Interval xExtents, Interval yExtents) { this.plane = plane; u = xExtents; v = yExtents; }
 
         public override Interval Domain(int direction) => direction == 0 ? u : v;
         public override Point3d PointAt(double s, double t) => plane.PointAt(s, t);

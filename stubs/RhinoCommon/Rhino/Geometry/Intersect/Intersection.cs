@@ -1,21 +1,12 @@
 // Stand-in for RhinoCommon's Rhino.Geometry.Intersect (not the real library): exact for lines and planes; a curve's
 // self-intersections are found between the segments through its sample points.
 using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace Rhino.Geometry.Intersect
 {
-    public class IntersectionEvent
-    {
-        public Point3d PointA { get; internal set; }
-    }
-
     public class CurveIntersections
     {
-        internal List<IntersectionEvent> Events = new List<IntersectionEvent>();
-        public int Count => Events.Count;
-        public IntersectionEvent this[int index] => Events[index];
+        public int Count { get; internal set; }
     }
 
     public static class Intersection
@@ -39,7 +30,7 @@ namespace Rhino.Geometry.Intersect
                 {
                     if (curve.IsClosed && i == 0 && j == n - 1) continue;
                     var (a, b) = ClosestPoints(new Line(p[i], p[i + 1]), new Line(p[j], p[j + 1]));
-                    if (a.DistanceTo(b) <= tolerance) result.Events.Add(new IntersectionEvent { PointA = a });
+                    if (a.DistanceTo(b) <= tolerance) result.Count++;
                 }
             return result;
         }
