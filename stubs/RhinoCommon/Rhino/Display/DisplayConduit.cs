@@ -20,9 +20,14 @@ namespace Rhino.Display
         public void DrawDottedLine(Point3d from, Point3d to, Color color) { }
         public void DrawArrow(Line line, Color color) { }
         public void DrawCurve(Curve curve, Color color, int thickness) { }
+        public void DrawCircle(Circle circle, Color color, int thickness) { }
+        public void DrawArc(Arc arc, Color color, int thickness) { }
         public void DrawDot(Point3d worldPosition, string text, Color dotColor, Color textColor) { }
         public void DrawObject(RhinoObject rhinoObject, Transform xform) { }
         public void Draw3dText(string text, Color color, Plane textPlane, double height, string fontface) { }
+        public void Draw3dText(string text, Color color, Plane textPlane, double height, string fontface, bool bold, bool italic,
+            TextHorizontalAlignment horizontalAlignment, TextVerticalAlignment verticalAlignment) { }
+        public void Draw2dText(string text, Color color, Point2d screenCoordinate, bool middleJustified, int height) { }
     }
 
     public class DrawEventArgs : System.EventArgs

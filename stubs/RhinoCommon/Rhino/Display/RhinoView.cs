@@ -62,6 +62,18 @@ namespace Rhino.Display
             return to * from;
         }
 
+        public Point2d WorldToClient(Point3d worldPoint)
+        {
+            var p = WorldToScreen() * worldPoint;
+            return new Point2d(p.X, p.Y);
+        }
+
+        public Line ClientToWorld(Point2d clientPoint)
+        {
+            GetFrustumLine(clientPoint.X, clientPoint.Y, out var line);
+            return line;
+        }
+
         /// <summary>The line through a client point, from near (towards the viewer) to far.</summary>
         public bool GetFrustumLine(double screenX, double screenY, out Line worldLine)
         {

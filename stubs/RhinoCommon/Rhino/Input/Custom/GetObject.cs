@@ -1,17 +1,22 @@
-// Stand-in for RhinoCommon's GetObject (not the real library): takes all, last or #3,#5 on the stand-in command line.
+// Stand-in for RhinoCommon's GetObject (not the real library): takes all, last or #3,#5 on the stand-in command line;
+// with GroupSelect a picked object brings the other members of its groups.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Rhino.DocObjects;
+using Rhino.Geometry;
 
 namespace Rhino.Input.Custom
 {
+    public delegate bool GetObjectGeometryFilter(RhinoObject rhObject, GeometryBase geometry, ComponentIndex componentIndex);
+
     public class GetObject : GetBaseClass
     {
         readonly List<ObjRef> picked = new List<ObjRef>();
         bool preSelect = true;
         bool clearOnEntry = true;
+        GetObjectGeometryFilter customFilter;
 
         public ObjectType GeometryFilter { get; set; } = ObjectType.AnyObject;
         public bool SubObjectSelect { get; set; } = true;
@@ -23,6 +28,7 @@ namespace Rhino.Input.Custom
         public void DisablePreSelect() { preSelect = false; }
         public void EnableClearObjectsOnEntry(bool enable) { clearOnEntry = enable; }
         public void EnableSelPrevious(bool enable) { }
+        public void SetCustomGeometryFilter(GetObjectGeometryFilter filter) { customFilter = filter; }
 
         public int ObjectCount => picked.Count;
         public ObjRef Object(int index) => picked[index];
@@ -85,10 +91,15 @@ namespace Rhino.Input.Custom
                 return null;
             }
             if (single) list.RemoveRange(1, list.Count - 1);
+            else if (GroupSelect)
+                foreach (var obj in list.ToArray())
+                    foreach (int g in obj.Attributes.GetGroupList() ?? new int[0])
+                        list.AddRange(doc.Groups.GroupMembers(g).Where(m => !list.Contains(m) && PostAccepts(m)));
             return list;
         }
 
-        bool Accepts(RhinoObject obj) => obj.IsPickable() && (GeometryFilter & obj.ObjectType) != 0;
+        bool Accepts(RhinoObject obj) => obj.IsPickable() && (GeometryFilter & obj.ObjectType) != 0 &&
+            (customFilter == null || customFilter(obj, obj.Geometry, new ComponentIndex(ComponentIndexType.InvalidType, -1)));
         bool PostAccepts(RhinoObject obj) => Accepts(obj) && (AlreadySelectedObjectSelect || obj.IsSelected(false) == 0);
     }
 }

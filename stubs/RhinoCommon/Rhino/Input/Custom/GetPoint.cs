@@ -1,7 +1,7 @@
 // Stand-in for RhinoCommon's GetPoint (not the real library): takes a typed point on the stand-in command line:
 // x,y,z or x,y in the active construction plane, w-prefixed in world coordinates, or @-prefixed relative to the base
 // point (or else to the last point taken).
-// Before Get returns a point it runs the dynamic draw once with that point; a line or plane constraint projects it.
+// Before Get returns a point it runs the dynamic draw once with that point; a line, plane or Brep constraint projects it.
 using System;
 using Rhino.Display;
 using Rhino.Geometry;
@@ -43,6 +43,13 @@ namespace Rhino.Input.Custom
         {
             constraint = p => plane.ClosestPoint(p);
             return plane.IsValid;
+        }
+
+        public bool Constrain(Brep brep, int wireDensity, int faceIndex, bool allowPickingPointOffObject)
+        {
+            if (brep == null) return false;
+            constraint = p => brep.ClosestPoint(p, out var on, out _, out _, out _, 0, out _) ? on : p;
+            return true;
         }
 
         protected virtual void OnDynamicDraw(GetPointDrawEventArgs e) => DynamicDraw?.Invoke(this, e);
