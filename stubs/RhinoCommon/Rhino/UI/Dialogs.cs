@@ -1,6 +1,7 @@
 // Stand-in for Rhino.UI's Dialogs and EtoExtensions (not the real library): the pickers take one answer from the
 // stand-in command line (see Eto/Forms/CommonDialogs.cs); Esc or the end of input cancels.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Eto.Forms;
 
@@ -14,6 +15,19 @@ namespace Rhino.UI
             var c = CommonDialog.AskColor("Select Color", Eto.Drawing.Color.FromArgb(color.R, color.G, color.B));
             if (c == null) return false;
             color = System.Drawing.Color.FromArgb(c.Value.Rb, c.Value.Gb, c.Value.Bb);
+            return true;
+        }
+
+        /// <summary>Takes the name of a linetype of the active document (Continuous gives index -1).</summary>
+        public static bool ShowSelectLinetypeDialog(ref int index, bool displayByLayer)
+        {
+            var table = RhinoDoc.ActiveDoc.Linetypes;
+            var names = new List<string> { "Continuous" };
+            for (int i = 0; i < table.Count; i++) names.Add(table[i].Name);
+            RhinoApp.WriteLine("[Select Linetype] " + string.Join(", ", names));
+            var picked = CommonDialog.Ask("Linetype", table.FindName);
+            if (picked == null) return false;
+            index = picked.Index;
             return true;
         }
 
