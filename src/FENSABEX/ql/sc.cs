@@ -10,10 +10,10 @@ internal partial class sc {
   return value;
  }
  public static string A() {
-  return aoj[0]??aok(0,0,0);
+  return aoj[0]??aok(0,1409,11);
  }
  public static string a() {
-  return aoj[1]??aok(1,0,0);
+  return aoj[1]??aok(1,1420,17);
  }
  public static string B() {
   return aoj[2]??aok(2,0,12);
@@ -337,7 +337,7 @@ internal partial class sc {
   return aoj[108]??aok(108,0,0);
  }
  public static string Bc() {
-  return aoj[109]??aok(109,0,0);
+  return aoj[109]??aok(109,1437,1);
  }
  public static string BD() {
   return aoj[110]??aok(110,0,0);
@@ -445,10 +445,10 @@ internal partial class sc {
   return aoj[144]??aok(144,0,0);
  }
  public static string Bu() {
-  return aoj[145]??aok(145,0,0);
+  return aoj[145]??aok(145,1530,7);
  }
  public static string BV() {
-  return aoj[146]??aok(146,0,0);
+  return aoj[146]??aok(146,1537,7);
  }
  public static string Bv() {
   return aoj[147]??aok(147,0,0);
@@ -523,13 +523,13 @@ internal partial class sc {
   return aoj[170]??aok(170,0,0);
  }
  public static string bh() {
-  return aoj[171]??aok(171,0,0);
+  return aoj[171]??aok(171,1551,17);
  }
  public static string bI() {
-  return aoj[172]??aok(172,0,0);
+  return aoj[172]??aok(172,1544,7);
  }
  public static string bi() {
-  return aoj[173]??aok(173,0,0);
+  return aoj[173]??aok(173,1568,18);
  }
  public static string bJ() {
   return aoj[174]??aok(174,0,0);
@@ -601,13 +601,13 @@ internal partial class sc {
   return aoj[196]??aok(196,0,0);
  }
  public static string bu() {
-  return aoj[197]??aok(197,0,0);
+  return aoj[197]??aok(197,1438,20);
  }
  public static string bV() {
-  return aoj[198]??aok(198,0,0);
+  return aoj[198]??aok(198,1458,53);
  }
  public static string bv() {
-  return aoj[199]??aok(199,0,0);
+  return aoj[199]??aok(199,1511,19);
  }
  public static string bW() {
   return aoj[200]??aok(200,0,0);
@@ -616,10 +616,10 @@ internal partial class sc {
   return aoj[201]??aok(201,0,0);
  }
  public static string bX() {
-  return aoj[202]??aok(202,0,0);
+  return aoj[202]??aok(202,1586,9);
  }
  public static string bx() {
-  return aoj[203]??aok(203,0,0);
+  return aoj[203]??aok(203,1595,8);
  }
  public static string bY() {
   return aoj[204]??aok(204,0,0);
@@ -844,7 +844,7 @@ internal partial class sc {
   return aoj[277]??aok(277,0,0);
  }
  public static string cJ() {
-  return aoj[278]??aok(278,0,0);
+  return aoj[278]??aok(278,1635,3);
  }
  public static string cj() {
   return aoj[279]??aok(279,0,0);
@@ -1103,6 +1103,300 @@ internal partial class sc {
  }
  public static string dA() {
   return aoj[364]??aok(364,0,0);
+ }
+ public static string EN() {
+  return aoj[442]??aok(442,1635,0);
+ }
+ public static string eN() {
+  return aoj[494]??aok(494,1630,5);
+ }
+ public static string Fr() {
+  return aoj[555]??aok(555,1609,18);
+ }
+ public static string FS() {
+  return aoj[556]??aok(556,1603,6);
+ }
+ public static string FU() {
+  return aoj[560]??aok(560,1627,1);
+ }
+ public static string FZ() {
+  return aoj[570]??aok(570,1628,2);
+ }
+ public static string Hv() {
+  return aoj[771]??aok(771,1661,84);
+ }
+ public static string HW() {
+  return aoj[772]??aok(772,1638,7);
+ }
+ public static string Hw() {
+  return aoj[773]??aok(773,1645,16);
+ }
+ public static string Hy() {
+  return aoj[777]??aok(777,1745,21);
+ }
+ public static string hB() {
+  return aoj[782]??aok(782,1766,45);
+ }
+ public static string hI() {
+  return aoj[796]??aok(796,1811,7);
+ }
+ public static string hi() {
+  return aoj[797]??aok(797,1818,6);
+ }
+ public static string hL() {
+  return aoj[802]??aok(802,1824,25);
+ }
+ public static string hl() {
+  return aoj[803]??aok(803,1849,17);
+ }
+ public static string hn() {
+  return aoj[807]??aok(807,1866,12);
+ }
+ public static string hQ() {
+  return aoj[812]??aok(812,1878,50);
+ }
+ public static string hq() {
+  return aoj[813]??aok(813,1928,9);
+ }
+ public static string hR() {
+  return aoj[814]??aok(814,1937,19);
+ }
+ public static string hr() {
+  return aoj[815]??aok(815,1956,23);
+ }
+ public static string hS() {
+  return aoj[816]??aok(816,1979,27);
+ }
+ public static string hs() {
+  return aoj[817]??aok(817,2006,9);
+ }
+ public static string hT() {
+  return aoj[818]??aok(818,2015,18);
+ }
+ public static string ht() {
+  return aoj[819]??aok(819,2033,19);
+ }
+ public static string hU() {
+  return aoj[820]??aok(820,2052,13);
+ }
+ public static string hu() {
+  return aoj[821]??aok(821,2065,24);
+ }
+ public static string hV() {
+  return aoj[822]??aok(822,2089,33);
+ }
+ public static string hv() {
+  return aoj[823]??aok(823,2122,34);
+ }
+ public static string hW() {
+  return aoj[824]??aok(824,2156,44);
+ }
+ public static string hw() {
+  return aoj[825]??aok(825,2200,24);
+ }
+ public static string hX() {
+  return aoj[826]??aok(826,2224,9);
+ }
+ public static string hx() {
+  return aoj[827]??aok(827,2233,18);
+ }
+ public static string hY() {
+  return aoj[828]??aok(828,2251,19);
+ }
+ public static string hy() {
+  return aoj[829]??aok(829,2270,14);
+ }
+ public static string hZ() {
+  return aoj[830]??aok(830,2284,20);
+ }
+ public static string hz() {
+  return aoj[831]??aok(831,2304,13);
+ }
+ public static string IA() {
+  return aoj[832]??aok(832,2317,54);
+ }
+ public static string Ia() {
+  return aoj[833]??aok(833,2371,9);
+ }
+ public static string IB() {
+  return aoj[834]??aok(834,2380,10);
+ }
+ public static string Ib() {
+  return aoj[835]??aok(835,2390,21);
+ }
+ public static string IC() {
+  return aoj[836]??aok(836,2411,12);
+ }
+ public static string Ic() {
+  return aoj[837]??aok(837,2423,12);
+ }
+ public static string ID() {
+  return aoj[838]??aok(838,2435,12);
+ }
+ public static string Id() {
+  return aoj[839]??aok(839,2447,12);
+ }
+ public static string IE() {
+  return aoj[840]??aok(840,2459,12);
+ }
+ public static string Ie() {
+  return aoj[841]??aok(841,2471,18);
+ }
+ public static string IF() {
+  return aoj[842]??aok(842,2489,16);
+ }
+ public static string Jd() {
+  return aoj[943]??aok(943,2505,12);
+ }
+ public static string KA() {
+  return aoj[1040]??aok(1040,2517,27);
+ }
+ public static string lb() {
+  return aoj[1199]??aok(1199,2544,7);
+ }
+ public static string ld() {
+  return aoj[1203]??aok(1203,2551,7);
+ }
+ public static string lE() {
+  return aoj[1204]??aok(1204,2558,20);
+ }
+ public static string le() {
+  return aoj[1205]??aok(1205,2578,10);
+ }
+ public static string lF() {
+  return aoj[1206]??aok(1206,2588,6);
+ }
+ public static string lf() {
+  return aoj[1207]??aok(1207,2594,6);
+ }
+ public static string lG() {
+  return aoj[1208]??aok(1208,2600,6);
+ }
+ public static string lg() {
+  return aoj[1209]??aok(1209,2606,13);
+ }
+ public static string lH() {
+  return aoj[1210]??aok(1210,2619,12);
+ }
+ public static string lh() {
+  return aoj[1211]??aok(1211,2631,23);
+ }
+ public static string lI() {
+  return aoj[1212]??aok(1212,2654,7);
+ }
+ public static string li() {
+  return aoj[1213]??aok(1213,2661,7);
+ }
+ public static string lJ() {
+  return aoj[1214]??aok(1214,2668,7);
+ }
+ public static string lj() {
+  return aoj[1215]??aok(1215,2675,13);
+ }
+ public static string lK() {
+  return aoj[1216]??aok(1216,2688,44);
+ }
+ public static string lk() {
+  return aoj[1217]??aok(1217,2732,10);
+ }
+ public static string lL() {
+  return aoj[1218]??aok(1218,2742,3);
+ }
+ public static string ll() {
+  return aoj[1219]??aok(1219,2745,5);
+ }
+ public static string lM() {
+  return aoj[1220]??aok(1220,2750,7);
+ }
+ public static string lm() {
+  return aoj[1221]??aok(1221,2757,4);
+ }
+ public static string lN() {
+  return aoj[1222]??aok(1222,2761,3);
+ }
+ public static string ln() {
+  return aoj[1223]??aok(1223,2764,5);
+ }
+ public static string lO() {
+  return aoj[1224]??aok(1224,2769,4);
+ }
+ public static string lo() {
+  return aoj[1225]??aok(1225,2773,8);
+ }
+ public static string lP() {
+  return aoj[1226]??aok(1226,2781,15);
+ }
+ public static string lp() {
+  return aoj[1227]??aok(1227,2796,21);
+ }
+ public static string lQ() {
+  return aoj[1228]??aok(1228,2817,19);
+ }
+ public static string lq() {
+  return aoj[1229]??aok(1229,2836,55);
+ }
+ public static string lR() {
+  return aoj[1230]??aok(1230,2891,23);
+ }
+ public static string lr() {
+  return aoj[1231]??aok(1231,2914,35);
+ }
+ public static string lS() {
+  return aoj[1232]??aok(1232,2949,17);
+ }
+ public static string ls() {
+  return aoj[1233]??aok(1233,2966,1);
+ }
+ public static string lT() {
+  return aoj[1234]??aok(1234,2967,12);
+ }
+ public static string lt() {
+  return aoj[1235]??aok(1235,2979,31);
+ }
+ public static string lU() {
+  return aoj[1236]??aok(1236,3010,26);
+ }
+ public static string lu() {
+  return aoj[1237]??aok(1237,3036,16);
+ }
+ public static string lV() {
+  return aoj[1238]??aok(1238,3052,11);
+ }
+ public static string lv() {
+  return aoj[1239]??aok(1239,3063,20);
+ }
+ public static string lW() {
+  return aoj[1240]??aok(1240,3083,49);
+ }
+ public static string lw() {
+  return aoj[1241]??aok(1241,3132,18);
+ }
+ public static string lX() {
+  return aoj[1242]??aok(1242,3150,13);
+ }
+ public static string lx() {
+  return aoj[1243]??aok(1243,3163,23);
+ }
+ public static string lY() {
+  return aoj[1244]??aok(1244,3186,18);
+ }
+ public static string ly() {
+  return aoj[1245]??aok(1245,3204,5);
+ }
+ public static string lZ() {
+  return aoj[1246]??aok(1246,3209,21);
+ }
+ public static string lz() {
+  return aoj[1247]??aok(1247,3230,23);
+ }
+ public static string MA() {
+  return aoj[1248]??aok(1248,3253,28);
+ }
+ public static string Ma() {
+  return aoj[1249]??aok(1249,3281,27);
+ }
+ public static string MB() {
+  return aoj[1250]??aok(1250,3308,29);
  }
  public static string mX() {
   return aoj[1346]??aok(1346,41,12);
