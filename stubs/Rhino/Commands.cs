@@ -125,6 +125,23 @@ namespace RhinoHost
         }
     }
 
+    /// <summary>Dim P1 P2 P3: a linear dimension from P1 to P2, horizontal or vertical on the active construction
+    /// plane (the way they lie farther apart), its line through P3.</summary>
+    public class Dim : Command
+    {
+        public override string EnglishName => "Dim";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            if (!Ask.Point("First dimension point", out var a) || !Ask.Point("Second dimension point", out var b) || !Ask.Point("Dimension location", out var c))
+                return Result.Cancel;
+            var plane = doc.Views.ActiveView.ActiveViewport.ConstructionPlane();
+            var d = b - a;
+            var horizontal = Math.Abs(d * plane.XAxis) >= Math.Abs(d * plane.YAxis) ? plane.XAxis : plane.YAxis;
+            doc.Objects.AddLinearDimension(LinearDimension.Create(AnnotationType.Rotated, doc.DimStyles.Current, plane, horizontal, a, b, c, 0), null);
+            return Result.Success;
+        }
+    }
+
     public class SelAll : Command
     {
         public override string EnglishName => "SelAll";
@@ -184,7 +201,7 @@ namespace RhinoHost
             RhinoApp.WriteLine("Groups:");
             for (int i = 0; i < doc.Groups.Count; i++)
                 if (!doc.Groups.FindIndex(i).IsDeleted)
-                    RhinoApp.WriteLine("  " + i + " " + doc.Groups.FindIndex(i).Name + ":" + string.Concat(doc.Groups.GroupMembers(i).Select(o => " #" + o.RuntimeSerialNumber)));
+                    RhinoApp.WriteLine("  " + i + (doc.Groups.FindIndex(i).Name == "" ? "" : " " + doc.Groups.FindIndex(i).Name) + ":" + string.Concat(doc.Groups.GroupMembers(i).Select(o => " #" + o.RuntimeSerialNumber)));
             RhinoApp.WriteLine("Block definitions:");
             foreach (var d in doc.InstanceDefinitions.Where(d => !d.IsDeleted))
             {
@@ -219,6 +236,9 @@ namespace RhinoHost
             {
                 case Rhino.Geometry.Point p: return p.Location.ToString();
                 case TextEntity t: return "\"" + t.PlainText + "\" at " + t.Plane.Origin + " height=" + t.TextHeight + " " + t.Justification + style;
+                case LinearDimension d:
+                    return d.AnnotationType + " " + d.Plane.PointAt(d.ExtensionLine1End.X, d.ExtensionLine1End.Y) + " " + d.Plane.PointAt(d.ExtensionLine2End.X, d.ExtensionLine2End.Y) +
+                        " line " + d.Plane.PointAt(d.Arrowhead1End.X, d.Arrowhead1End.Y) + " " + d.Plane.PointAt(d.Arrowhead2End.X, d.Arrowhead2End.Y) + " \"" + d.PlainText + "\"" + style;
                 case InstanceReferenceGeometry r: return "block " + doc.InstanceDefinitions.FirstOrDefault(d => d.Id == r.ParentIdefId)?.Name + " at " + (r.Xform * Point3d.Origin);
                 case TextDot dot: return "\"" + dot.Text + "\" at " + dot.Point;
                 case LineCurve l: return l.Line.From + " " + l.Line.To;

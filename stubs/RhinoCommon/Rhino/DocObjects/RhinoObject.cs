@@ -83,6 +83,13 @@ namespace Rhino.DocObjects
         public Transform InstanceXform => Reference.Xform;
         public Point3d InsertionPoint => Reference.Xform * Point3d.Origin;
 
+        /// <summary>The definition's object that the component index names (its position in the definition).</summary>
+        public RhinoObject SubObjectFromComponentIndex(ComponentIndex componentIndex)
+        {
+            var objects = InstanceDefinition.GetObjects();
+            return componentIndex.Index >= 0 && componentIndex.Index < objects.Length ? objects[componentIndex.Index] : null;
+        }
+
         /// <summary>The definition's objects with their attributes and their transforms to world; nested blocks are
         /// opened too when explodeNestedInstances is true.</summary>
         public void Explode(bool explodeNestedInstances, out RhinoObject[] pieces, out ObjectAttributes[] pieceAttributes, out Transform[] pieceTransforms)
@@ -115,6 +122,9 @@ namespace Rhino.DocObjects
         public GeometryBase Geometry() => obj?.Geometry;
         public Curve Curve() => obj?.Geometry as Curve;
         public Point Point() => obj?.Geometry as Point;
+        public Brep Brep() => obj?.Geometry as Brep;
+        /// <summary>A pick on the stand-in command line takes whole objects: no component.</summary>
+        public ComponentIndex GeometryComponentIndex => new ComponentIndex(ComponentIndexType.InvalidType, -1);
         /// <summary>A pick on the stand-in command line names objects, not places: there is no selection point.</summary>
         public Point3d SelectionPoint() => Point3d.Unset;
     }

@@ -98,6 +98,71 @@ namespace Rhino.Geometry
 
     public abstract class Dimension : AnnotationBase { }
 
+    /// <summary>Measures between its two extension line ends (the measured points) along its plane's x-axis;
+    /// the dimension line runs at the height of DimensionLinePoint.</summary>
+    public class LinearDimension : Dimension
+    {
+        Point2d ext1, ext2, textPosition;
+        AnnotationType type;
+
+        public AnnotationType AnnotationType => type;
+        public Point2d ExtensionLine1End => ext1;
+        public Point2d ExtensionLine2End => ext2;
+        public Point2d DimensionLinePoint { get; set; }
+        public Point2d Arrowhead1End => new Point2d(ext1.X, DimensionLinePoint.Y);
+        public Point2d Arrowhead2End => new Point2d(ext2.X, DimensionLinePoint.Y);
+        public bool UseDefaultTextPoint { get; set; } = true;
+
+        /// <summary>Midway between the arrowheads unless it was placed (which turns UseDefaultTextPoint off).</summary>
+        public Point2d TextPosition
+        {
+            get => UseDefaultTextPoint ? new Point2d((ext1.X + ext2.X) / 2, DimensionLinePoint.Y) : textPosition;
+            set { textPosition = value; UseDefaultTextPoint = false; }
+        }
+
+        /// <summary>The measured distance, as the document formats numbers.</summary>
+        public string PlainText => RhinoDoc.FormatLength(Math.Abs(ext2.X - ext1.X));
+
+        /// <summary>Aligned measures along defpoint1 to defpoint2; Rotated along horizontal turned by rotationInPlane.</summary>
+        public static LinearDimension Create(AnnotationType dimtype, DimensionStyle dimStyle, Plane plane, Vector3d horizontal,
+            Point3d defpoint1, Point3d defpoint2, Point3d dimlinepoint, double rotationInPlane)
+        {
+            var x = dimtype == AnnotationType.Aligned ? defpoint2 - defpoint1 : horizontal;
+            x.Transform(Geometry.Transform.Rotation(dimtype == AnnotationType.Aligned ? 0 : rotationInPlane, plane.ZAxis, Point3d.Origin));
+            x -= plane.ZAxis * (x * plane.ZAxis);
+            if (!x.Unitize()) return null;
+            var d = new LinearDimension { type = dimtype };
+            d.Plane = new Plane(plane.ClosestPoint(defpoint1), x, Vector3d.CrossProduct(plane.ZAxis, x));
+            d.SetLocations(d.Local(defpoint1), d.Local(defpoint2), d.Local(dimlinepoint));
+            d.TakeStyle(dimStyle);
+            return d;
+        }
+
+        public void SetLocations(Point2d extensionLine1End, Point2d extensionLine2End, Point2d pointOnDimensionLine)
+        {
+            ext1 = extensionLine1End;
+            ext2 = extensionLine2End;
+            DimensionLinePoint = pointOnDimensionLine;
+        }
+
+        /// <summary>The text is worked out from the points whenever it is read, so it is always up to date.</summary>
+        public void UpdateDimensionText(DimensionStyle style, UnitSystem units) { }
+
+        Point2d Local(Point3d p) { Plane.ClosestParameter(p, out double u, out double v); return new Point2d(u, v); }
+        Point3d World(Point2d p) => Plane.PointAt(p.X, p.Y);
+
+        internal override IEnumerable<Point3d> ControlPoints() =>
+            new[] { ext1, ext2, Arrowhead1End, Arrowhead2End, TextPosition }.Select(World);
+
+        /// <summary>Moves the points with the plane, so a scaling scales the distance as well.</summary>
+        internal override void ApplyTransform(Transform xform)
+        {
+            var world = new[] { ext1, ext2, DimensionLinePoint, textPosition }.Select(p => xform * World(p)).ToArray();
+            base.ApplyTransform(xform);
+            ext1 = Local(world[0]); ext2 = Local(world[1]); DimensionLinePoint = Local(world[2]); textPosition = Local(world[3]);
+        }
+    }
+
     public class Centermark : Dimension { }
     public class Leader : AnnotationBase { }
 

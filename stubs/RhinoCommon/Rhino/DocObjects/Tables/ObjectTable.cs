@@ -45,7 +45,10 @@ namespace Rhino.DocObjects.Tables
         public Guid AddPolyline(IEnumerable<Point3d> points) => Add(new PolylineCurve(points));
         public Guid AddCurve(Curve curve) => Add(curve);
         public Guid AddCurve(Curve curve, ObjectAttributes attributes) => Add(curve, attributes);
+        public Guid AddCircle(Circle circle, ObjectAttributes attributes) => Add(new ArcCurve(circle), attributes);
+        public Guid AddBrep(Brep brep, ObjectAttributes attributes) => Add(brep, attributes);
         public Guid AddText(TextEntity text, ObjectAttributes attributes) => Add(text, attributes);
+        public Guid AddLinearDimension(LinearDimension dimension, ObjectAttributes attributes) => Add(dimension, attributes);
         public Guid AddTextDot(TextDot dot, ObjectAttributes attributes) => Add(dot, attributes);
         public Guid AddHatch(Hatch hatch, ObjectAttributes attributes) => Add(hatch, attributes);
 
