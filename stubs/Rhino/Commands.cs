@@ -1,6 +1,7 @@
 // Stand-in for the Rhino program (not Rhino): a few of Rhino's own commands, for making input and reading results.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Rhino;
 using Rhino.Commands;
@@ -108,19 +109,28 @@ namespace RhinoHost
         }
     }
 
-    /// <summary>Text POINT STRING: a text of the current dimension style at the point, on the active construction plane.</summary>
+    /// <summary>Text "content" POINT [HEIGHT]: a text of the current dimension style at the point, on the active
+    /// construction plane; a number that follows on the same input is its height.</summary>
     public class Text : Command
     {
         public override string EnglishName => "Text";
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
-            if (!Ask.Point("Start point", out var p)) return Result.Cancel;
             var gs = new GetString();
             gs.SetCommandPrompt("Text");
-            if (gs.Get() != GetResult.String) return Result.Cancel;
+            if (gs.Get() != GetResult.String || !Ask.Point("Start point", out var p)) return Result.Cancel;
             var plane = doc.Views.ActiveView.ActiveViewport.ConstructionPlane();
             plane.Origin = p;
-            doc.Objects.AddText(TextEntity.Create(gs.StringResult(), plane, doc.DimStyles.Current, false, 0, 0), null);
+            var text = TextEntity.Create(gs.StringResult(), plane, doc.DimStyles.Current, false, 0, 0);
+            if (double.TryParse(Rhino.Runtime.CommandLine.Peek, NumberStyles.Float, CultureInfo.InvariantCulture, out _))
+            {
+                var gn = new GetNumber();
+                gn.SetCommandPrompt("Text height");
+                gn.SetLowerLimit(0, true);
+                if (gn.Get() != GetResult.Number) return Result.Cancel;
+                text.TextHeight = gn.Number();
+            }
+            doc.Objects.AddText(text, null);
             return Result.Success;
         }
     }

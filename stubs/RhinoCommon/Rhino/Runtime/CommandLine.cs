@@ -51,6 +51,9 @@ namespace Rhino.Runtime
 
         public static int Pending => tokens.Count;
 
+        /// <summary>The next token already read, without taking it; null when none is waiting.</summary>
+        public static string Peek => tokens.First?.Value;
+
         /// <summary>Takes the next token; false when the stream has ended.</summary>
         public static bool TryTake(out string token)
         {
