@@ -3,6 +3,8 @@ using Eto.Forms;
 
 namespace A
 {
+    internal enum F { A, a, B, b, C }
+
     internal class FENSABEX_PLANE_MOVE_Dialog : Dialog<F>
     {
         public FENSABEX_PLANE_MOVE_Dialog()

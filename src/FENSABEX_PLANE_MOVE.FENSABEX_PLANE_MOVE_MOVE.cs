@@ -8,6 +8,7 @@ using Rhino.Input.Custom;
 using System.Collections.Generic;
 
 using A;
+using SurfaceProjection;
 
 namespace VELBEREX
 {
@@ -39,7 +40,7 @@ namespace VELBEREX
                 }
 
                 double _areaCurveBefore;
-                Brep brepA = g.A(doc, curveSource, curveObj.Id, out _areaCurveBefore);
+                Brep brepA = ProjectionLogic.FindNearestBrep(doc, curveSource, curveObj.Id, out _areaCurveBefore);
                 if (brepA == null)
                 {
                     FENSABEX_LOG.Info("无法从当前截面自动构出 Brep");
@@ -47,8 +48,8 @@ namespace VELBEREX
                 }
 
                 List<double[]> aLocalCurvePoints;
-                G sectionBox;
-                if (!g.A(brepA, curveSource, tol, out aLocalCurvePoints, out sectionBox))
+                ProjectionFrame sectionBox;
+                if (!ProjectionLogic.TryBuildFrame(brepA, curveSource, tol, out aLocalCurvePoints, out sectionBox))
                 {
                     FENSABEX_LOG.Info("从当前截面自动构出的 Brep 不是与截面匹配的平面区域");
                     return Result.Nothing;
@@ -64,7 +65,7 @@ namespace VELBEREX
                 double startLocalX;
                 double startLocalY;
 
-                if (!sectionBox.A(p, out startLocalX, out startLocalY))
+                if (!sectionBox.ToLocal(p, out startLocalX, out startLocalY))
                 {
                     startLocalX = 0.0;
                     startLocalY = 0.0;
@@ -108,7 +109,7 @@ namespace VELBEREX
                     return Result.Nothing;
                 }
 
-                Curve finalCurveB = g.a(
+                Curve finalCurveB = ProjectionLogic.ProjectOnBrep(
                     brepA,
                     ptTarget,
                     aMoveLocalCurvePoints,

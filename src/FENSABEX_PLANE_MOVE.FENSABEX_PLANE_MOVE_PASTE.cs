@@ -8,6 +8,7 @@ using Rhino.Input.Custom;
 using System.Collections.Generic;
 
 using A;
+using SurfaceProjection;
 
 namespace VELBEREX
 {
@@ -59,7 +60,7 @@ namespace VELBEREX
                     return Result.Nothing;
                 }
 
-                List<double[]> aLocalCurvePoints = g.A(frameCurve, plane, 8);
+                List<double[]> aLocalCurvePoints = ProjectionLogic.ToPlaneLocal2D(frameCurve, plane, 8);
 
                 bool hadOsnap = Rhino.ApplicationSettings.ModelAidSettings.Osnap;
                 Rhino.ApplicationSettings.ModelAidSettings.Osnap = false;
@@ -93,7 +94,7 @@ namespace VELBEREX
                     return Result.Nothing;
                 }
 
-                Curve finalCurveB = g.a(brepA, ptPastePos, aLocalCurvePoints, plane.XAxis, tol);
+                Curve finalCurveB = ProjectionLogic.ProjectOnBrep(brepA, ptPastePos, aLocalCurvePoints, plane.XAxis, tol);
                 if (finalCurveB == null)
                     finalCurveB = gp.FENSABEX_PLANE_MOVE_VAR_LastCurve;
 

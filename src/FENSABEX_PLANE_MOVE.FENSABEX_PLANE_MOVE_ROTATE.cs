@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 
 using A;
+using SurfaceProjection;
 
 namespace VELBEREX
 {
@@ -40,7 +41,7 @@ namespace VELBEREX
                 }
 
                 double _areaCurveBefore;
-                Brep brepA = g.A(doc, curveSource, curveObj.Id, out _areaCurveBefore);
+                Brep brepA = ProjectionLogic.FindNearestBrep(doc, curveSource, curveObj.Id, out _areaCurveBefore);
                 if (brepA == null)
                 {
                     FENSABEX_LOG.Info("无法从当前截面自动构出 Brep");
@@ -48,14 +49,14 @@ namespace VELBEREX
                 }
 
                 List<double[]> aLocalCurvePoints;
-                G sectionBox;
-                if (!g.A(brepA, curveSource, tol, out aLocalCurvePoints, out sectionBox))
+                ProjectionFrame sectionBox;
+                if (!ProjectionLogic.TryBuildFrame(brepA, curveSource, tol, out aLocalCurvePoints, out sectionBox))
                 {
                     FENSABEX_LOG.Info("从当前截面自动构出的 Brep 不是与截面匹配的平面区域");
                     return Result.Nothing;
                 }
 
-                Point3d startPt = sectionBox.aeg;
+                Point3d startPt = sectionBox.Origin;
 
                 bool hadOsnap = Rhino.ApplicationSettings.ModelAidSettings.Osnap;
                 Rhino.ApplicationSettings.ModelAidSettings.Osnap = false;
@@ -67,14 +68,14 @@ namespace VELBEREX
                     Vector3d.XAxis,
                     tol,
                     startPt,
-                    sectionBox.a,
-                    sectionBox.B
+                    sectionBox.XAxis,
+                    sectionBox.YAxis
                 );
 
                 try
                 {
                     gp.SetCommandPrompt("选择旋转角度，再次点击确定。");
-                    var basePlane = new Plane(startPt, sectionBox.a, sectionBox.B);
+                    var basePlane = new Plane(startPt, sectionBox.XAxis, sectionBox.YAxis);
                     gp.Constrain(basePlane, false);
                     gp.AcceptNothing(true);
 
@@ -108,7 +109,7 @@ namespace VELBEREX
                     });
                 }
 
-                Curve finalCurveB = g.a(brepA, startPt, rotLocalCurvePoints, Vector3d.XAxis, tol);
+                Curve finalCurveB = ProjectionLogic.ProjectOnBrep(brepA, startPt, rotLocalCurvePoints, Vector3d.XAxis, tol);
 
                 if (finalCurveB == null)
                     finalCurveB = gp.FENSABEX_PLANE_MOVE_VAR_LastCurve;

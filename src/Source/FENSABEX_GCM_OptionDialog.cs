@@ -65,7 +65,7 @@ namespace VELBEREX
             };
             _tbCopy = new TextBox
             {
-                Text = FENSABEX_GCM_AliasService.FindLabel(FENSABEX_GCM_EtoHost.LBL_GCM_COMENT_COPY, FENSABEX_GCM_EtoHost.LBL_GCM_COMENT_COPY) ?? FENSABEX_GCM_Strings.LBL_DASH,
+                Text = FENSABEX_GCM_AliasService.FindLabel(FENSABEX_GCM_Config.MACRO_GC, FENSABEX_GC_Config.CMD_GC) ?? FENSABEX_GCM_Strings.LBL_DASH,
                 Width = 120
             };
 
@@ -77,7 +77,7 @@ namespace VELBEREX
             };
             _tbMove = new TextBox
             {
-                Text = FENSABEX_GCM_AliasService.FindLabel(FENSABEX_GCM_EtoHost.LBL_GCM_COMENT_MOVE, FENSABEX_GCM_EtoHost.LBL_GCM_COMENT_MOVE) ?? FENSABEX_GCM_Strings.LBL_DASH,
+                Text = FENSABEX_GCM_AliasService.FindLabel(FENSABEX_GCM_Config.MACRO_GM, FENSABEX_GM_Config.CMD_GM) ?? FENSABEX_GCM_Strings.LBL_DASH,
                 Width = 120
             };
 
@@ -125,9 +125,9 @@ namespace VELBEREX
             {
                 int okCount = 0, removedCount = 0, skipCount = 0;
 
-                ApplyAndTally(FENSABEX_GCM_EtoHost.LBL_GCM_COMENT_COPY, FENSABEX_GCM_EtoHost.LBL_GCM_COMENT_COPY, _tbCopy.Text,
+                ApplyAndTally(FENSABEX_GCM_Config.MACRO_GC, FENSABEX_GC_Config.CMD_GC, _tbCopy.Text,
                     ref okCount, ref removedCount, ref skipCount);
-                ApplyAndTally(FENSABEX_GCM_EtoHost.LBL_GCM_COMENT_MOVE, FENSABEX_GCM_EtoHost.LBL_GCM_COMENT_MOVE, _tbMove.Text,
+                ApplyAndTally(FENSABEX_GCM_Config.MACRO_GM, FENSABEX_GM_Config.CMD_GM, _tbMove.Text,
                     ref okCount, ref removedCount, ref skipCount);
 
                 Close(true);

@@ -64,7 +64,7 @@ internal partial class sc {
   return aoj[17]??aok(17,0,0);
  }
  public static string J() {
-  return aoj[18]??aok(18,0,0);
+  return aoj[18]??aok(18,3337,0);
  }
  public static string j() {
   return aoj[19]??aok(19,0,0);
@@ -88,7 +88,7 @@ internal partial class sc {
   return aoj[25]??aok(25,0,0);
  }
  public static string N() {
-  return aoj[26]??aok(26,0,0);
+  return aoj[26]??aok(26,3337,1);
  }
  public static string n() {
   return aoj[27]??aok(27,14,6);
@@ -382,7 +382,7 @@ internal partial class sc {
   return aoj[123]??aok(123,0,0);
  }
  public static string BK() {
-  return aoj[124]??aok(124,0,0);
+  return aoj[124]??aok(124,3338,30);
  }
  public static string Bk() {
   return aoj[125]??aok(125,0,0);
@@ -568,31 +568,31 @@ internal partial class sc {
   return aoj[185]??aok(185,0,0);
  }
  public static string bP() {
-  return aoj[186]??aok(186,0,0);
+  return aoj[186]??aok(186,4073,6);
  }
  public static string bp() {
   return aoj[187]??aok(187,0,0);
  }
  public static string bQ() {
-  return aoj[188]??aok(188,0,0);
+  return aoj[188]??aok(188,4079,77);
  }
  public static string bq() {
-  return aoj[189]??aok(189,0,0);
+  return aoj[189]??aok(189,4156,4);
  }
  public static string bR() {
-  return aoj[190]??aok(190,0,0);
+  return aoj[190]??aok(190,4160,8);
  }
  public static string br() {
-  return aoj[191]??aok(191,0,0);
+  return aoj[191]??aok(191,4168,14);
  }
  public static string bS() {
-  return aoj[192]??aok(192,0,0);
+  return aoj[192]??aok(192,4182,32);
  }
  public static string bs() {
-  return aoj[193]??aok(193,0,0);
+  return aoj[193]??aok(193,4214,50);
  }
  public static string bT() {
-  return aoj[194]??aok(194,0,0);
+  return aoj[194]??aok(194,4264,8);
  }
  public static string bt() {
   return aoj[195]??aok(195,0,0);
@@ -1039,7 +1039,7 @@ internal partial class sc {
   return aoj[342]??aok(342,0,0);
  }
  public static string Dp() {
-  return aoj[343]??aok(343,0,0);
+  return aoj[343]??aok(343,3492,15);
  }
  public static string DQ() {
   return aoj[344]??aok(344,0,0);
@@ -1104,11 +1104,20 @@ internal partial class sc {
  public static string dA() {
   return aoj[364]??aok(364,0,0);
  }
+ public static string EH() {
+  return aoj[430]??aok(430,3368,21);
+ }
+ public static string Ek() {
+  return aoj[437]??aok(437,3389,20);
+ }
  public static string EN() {
   return aoj[442]??aok(442,1635,0);
  }
  public static string eN() {
   return aoj[494]??aok(494,1630,5);
+ }
+ public static string Fo() {
+  return aoj[549]??aok(549,5132,18);
  }
  public static string Fr() {
   return aoj[555]??aok(555,1609,18);
@@ -1121,6 +1130,63 @@ internal partial class sc {
  }
  public static string FZ() {
   return aoj[570]??aok(570,1628,2);
+ }
+ public static string fN() {
+  return aoj[598]??aok(598,3409,42);
+ }
+ public static string fO() {
+  return aoj[600]??aok(600,3451,19);
+ }
+ public static string fq() {
+  return aoj[605]??aok(605,3470,22);
+ }
+ public static string Hd() {
+  return aoj[735]??aok(735,3895,11);
+ }
+ public static string He() {
+  return aoj[737]??aok(737,3906,11);
+ }
+ public static string HL() {
+  return aoj[750]??aok(750,4387,27);
+ }
+ public static string HM() {
+  return aoj[752]??aok(752,4762,15);
+ }
+ public static string Hm() {
+  return aoj[753]??aok(753,4777,45);
+ }
+ public static string Ho() {
+  return aoj[757]??aok(757,7826,1);
+ }
+ public static string Hq() {
+  return aoj[761]??aok(761,3917,13);
+ }
+ public static string HR() {
+  return aoj[762]??aok(762,3930,12);
+ }
+ public static string Hr() {
+  return aoj[763]??aok(763,3942,12);
+ }
+ public static string HS() {
+  return aoj[764]??aok(764,3954,13);
+ }
+ public static string Hs() {
+  return aoj[765]??aok(765,3967,20);
+ }
+ public static string HT() {
+  return aoj[766]??aok(766,3987,47);
+ }
+ public static string Ht() {
+  return aoj[767]??aok(767,4034,8);
+ }
+ public static string HU() {
+  return aoj[768]??aok(768,4042,16);
+ }
+ public static string Hu() {
+  return aoj[769]??aok(769,4058,15);
+ }
+ public static string HV() {
+  return aoj[770]??aok(770,3883,12);
  }
  public static string Hv() {
   return aoj[771]??aok(771,1661,84);
@@ -1245,14 +1311,512 @@ internal partial class sc {
  public static string IF() {
   return aoj[842]??aok(842,2489,16);
  }
+ public static string Is() {
+  return aoj[869]??aok(869,4284,13);
+ }
+ public static string IT() {
+  return aoj[870]??aok(870,5403,59);
+ }
+ public static string It() {
+  return aoj[871]??aok(871,5462,35);
+ }
+ public static string IU() {
+  return aoj[872]??aok(872,5497,17);
+ }
+ public static string Iu() {
+  return aoj[873]??aok(873,5514,27);
+ }
+ public static string IV() {
+  return aoj[874]??aok(874,5541,23);
+ }
+ public static string Iv() {
+  return aoj[875]??aok(875,5564,21);
+ }
+ public static string IW() {
+  return aoj[876]??aok(876,5585,90);
+ }
+ public static string Iw() {
+  return aoj[877]??aok(877,5675,23);
+ }
+ public static string IX() {
+  return aoj[878]??aok(878,5698,33);
+ }
+ public static string Ix() {
+  return aoj[879]??aok(879,4334,36);
+ }
+ public static string IY() {
+  return aoj[880]??aok(880,4370,17);
+ }
+ public static string Iy() {
+  return aoj[881]??aok(881,4414,18);
+ }
+ public static string IZ() {
+  return aoj[882]??aok(882,4432,25);
+ }
+ public static string Iz() {
+  return aoj[883]??aok(883,4457,40);
+ }
+ public static string iA() {
+  return aoj[884]??aok(884,4514,18);
+ }
+ public static string ia() {
+  return aoj[885]??aok(885,4532,31);
+ }
+ public static string iB() {
+  return aoj[886]??aok(886,4563,35);
+ }
+ public static string ib() {
+  return aoj[887]??aok(887,4598,34);
+ }
+ public static string iC() {
+  return aoj[888]??aok(888,4632,29);
+ }
+ public static string ic() {
+  return aoj[889]??aok(889,4682,21);
+ }
+ public static string iD() {
+  return aoj[890]??aok(890,4703,25);
+ }
+ public static string id() {
+  return aoj[891]??aok(891,4887,16);
+ }
+ public static string iE() {
+  return aoj[892]??aok(892,4903,35);
+ }
+ public static string ie() {
+  return aoj[893]??aok(893,4960,23);
+ }
+ public static string iF() {
+  return aoj[894]??aok(894,5062,43);
+ }
+ public static string @if() {
+  return aoj[895]??aok(895,5105,27);
+ }
+ public static string iG() {
+  return aoj[896]??aok(896,5150,23);
+ }
+ public static string ig() {
+  return aoj[897]??aok(897,5173,27);
+ }
+ public static string iH() {
+  return aoj[898]??aok(898,5200,32);
+ }
+ public static string ih() {
+  return aoj[899]??aok(899,5232,38);
+ }
+ public static string iI() {
+  return aoj[900]??aok(900,5270,37);
+ }
+ public static string ii() {
+  return aoj[901]??aok(901,5307,23);
+ }
+ public static string iJ() {
+  return aoj[902]??aok(902,5330,16);
+ }
+ public static string ij() {
+  return aoj[903]??aok(903,5346,35);
+ }
+ public static string iK() {
+  return aoj[904]??aok(904,5381,22);
+ }
+ public static string ik() {
+  return aoj[905]??aok(905,4272,12);
+ }
+ public static string iL() {
+  return aoj[906]??aok(906,4297,37);
+ }
+ public static string il() {
+  return aoj[907]??aok(907,4497,17);
+ }
+ public static string iM() {
+  return aoj[908]??aok(908,4661,21);
+ }
+ public static string im() {
+  return aoj[909]??aok(909,4728,18);
+ }
+ public static string iN() {
+  return aoj[910]??aok(910,4822,27);
+ }
+ public static string @in() {
+  return aoj[911]??aok(911,4849,22);
+ }
+ public static string iO() {
+  return aoj[912]??aok(912,4871,16);
+ }
+ public static string io() {
+  return aoj[913]??aok(913,4938,22);
+ }
+ public static string iP() {
+  return aoj[914]??aok(914,4983,41);
+ }
+ public static string ip() {
+  return aoj[915]??aok(915,5024,38);
+ }
+ public static string iv() {
+  return aoj[927]??aok(927,6484,16);
+ }
+ public static string iw() {
+  return aoj[929]??aok(929,5731,12);
+ }
+ public static string JA() {
+  return aoj[936]??aok(936,3507,16);
+ }
  public static string Jd() {
   return aoj[943]??aok(943,2505,12);
+ }
+ public static string JH() {
+  return aoj[950]??aok(950,5743,25);
+ }
+ public static string Jh() {
+  return aoj[951]??aok(951,5768,31);
+ }
+ public static string JI() {
+  return aoj[952]??aok(952,5799,28);
+ }
+ public static string Ji() {
+  return aoj[953]??aok(953,5827,45);
+ }
+ public static string JJ() {
+  return aoj[954]??aok(954,5872,36);
+ }
+ public static string Jj() {
+  return aoj[955]??aok(955,5908,23);
+ }
+ public static string JK() {
+  return aoj[956]??aok(956,5931,35);
+ }
+ public static string Jk() {
+  return aoj[957]??aok(957,5966,88);
+ }
+ public static string JL() {
+  return aoj[958]??aok(958,6054,44);
+ }
+ public static string Jl() {
+  return aoj[959]??aok(959,6098,54);
+ }
+ public static string JM() {
+  return aoj[960]??aok(960,6152,55);
+ }
+ public static string Jm() {
+  return aoj[961]??aok(961,6207,31);
+ }
+ public static string JN() {
+  return aoj[962]??aok(962,6238,20);
+ }
+ public static string Jn() {
+  return aoj[963]??aok(963,6258,43);
+ }
+ public static string JO() {
+  return aoj[964]??aok(964,6301,5);
+ }
+ public static string Jo() {
+  return aoj[965]??aok(965,6306,9);
+ }
+ public static string JP() {
+  return aoj[966]??aok(966,6315,2);
+ }
+ public static string Jp() {
+  return aoj[967]??aok(967,6415,69);
  }
  public static string KA() {
   return aoj[1040]??aok(1040,2517,27);
  }
+ public static string kG() {
+  return aoj[1104]??aok(1104,6500,10);
+ }
+ public static string kg() {
+  return aoj[1105]??aok(1105,6510,3);
+ }
+ public static string kH() {
+  return aoj[1106]??aok(1106,6513,2);
+ }
+ public static string kh() {
+  return aoj[1107]??aok(1107,6515,35);
+ }
+ public static string kI() {
+  return aoj[1108]??aok(1108,6550,22);
+ }
+ public static string ki() {
+  return aoj[1109]??aok(1109,6572,14);
+ }
+ public static string kJ() {
+  return aoj[1110]??aok(1110,6586,26);
+ }
+ public static string kj() {
+  return aoj[1111]??aok(1111,6612,25);
+ }
+ public static string kK() {
+  return aoj[1112]??aok(1112,6637,16);
+ }
+ public static string kk() {
+  return aoj[1113]??aok(1113,6653,25);
+ }
+ public static string kL() {
+  return aoj[1114]??aok(1114,6678,20);
+ }
+ public static string kl() {
+  return aoj[1115]??aok(1115,6698,29);
+ }
+ public static string kM() {
+  return aoj[1116]??aok(1116,6727,118);
+ }
+ public static string km() {
+  return aoj[1117]??aok(1117,6845,25);
+ }
+ public static string kN() {
+  return aoj[1118]??aok(1118,6870,28);
+ }
+ public static string kn() {
+  return aoj[1119]??aok(1119,6898,33);
+ }
+ public static string kO() {
+  return aoj[1120]??aok(1120,6931,9);
+ }
+ public static string ko() {
+  return aoj[1121]??aok(1121,6940,55);
+ }
+ public static string kP() {
+  return aoj[1122]??aok(1122,6995,39);
+ }
+ public static string kp() {
+  return aoj[1123]??aok(1123,7034,41);
+ }
+ public static string kQ() {
+  return aoj[1124]??aok(1124,7075,21);
+ }
+ public static string kq() {
+  return aoj[1125]??aok(1125,7096,10);
+ }
+ public static string kR() {
+  return aoj[1126]??aok(1126,7106,15);
+ }
+ public static string kr() {
+  return aoj[1127]??aok(1127,7121,47);
+ }
+ public static string kS() {
+  return aoj[1128]??aok(1128,7168,33);
+ }
+ public static string ks() {
+  return aoj[1129]??aok(1129,7201,28);
+ }
+ public static string kT() {
+  return aoj[1130]??aok(1130,7229,10);
+ }
+ public static string kt() {
+  return aoj[1131]??aok(1131,7239,25);
+ }
+ public static string kU() {
+  return aoj[1132]??aok(1132,7264,12);
+ }
+ public static string ku() {
+  return aoj[1133]??aok(1133,7276,27);
+ }
+ public static string kV() {
+  return aoj[1134]??aok(1134,7303,55);
+ }
+ public static string kv() {
+  return aoj[1135]??aok(1135,7358,13);
+ }
+ public static string kW() {
+  return aoj[1136]??aok(1136,7371,2);
+ }
+ public static string kw() {
+  return aoj[1137]??aok(1137,7373,2);
+ }
+ public static string kX() {
+  return aoj[1138]??aok(1138,7375,7);
+ }
+ public static string kx() {
+  return aoj[1139]??aok(1139,7382,10);
+ }
+ public static string kY() {
+  return aoj[1140]??aok(1140,7392,2);
+ }
+ public static string ky() {
+  return aoj[1141]??aok(1141,7394,1);
+ }
+ public static string kZ() {
+  return aoj[1142]??aok(1142,7395,9);
+ }
+ public static string kz() {
+  return aoj[1143]??aok(1143,7404,5);
+ }
+ public static string LA() {
+  return aoj[1144]??aok(1144,7409,11);
+ }
+ public static string La() {
+  return aoj[1145]??aok(1145,7420,8);
+ }
+ public static string LB() {
+  return aoj[1146]??aok(1146,7428,27);
+ }
+ public static string Lb() {
+  return aoj[1147]??aok(1147,7455,10);
+ }
+ public static string LC() {
+  return aoj[1148]??aok(1148,7465,2);
+ }
+ public static string Lc() {
+  return aoj[1149]??aok(1149,7467,9);
+ }
+ public static string LD() {
+  return aoj[1150]??aok(1150,7476,13);
+ }
+ public static string Ld() {
+  return aoj[1151]??aok(1151,7489,7);
+ }
+ public static string LE() {
+  return aoj[1152]??aok(1152,7496,13);
+ }
+ public static string Le() {
+  return aoj[1153]??aok(1153,7509,6);
+ }
+ public static string LF() {
+  return aoj[1154]??aok(1154,7515,6);
+ }
+ public static string Lf() {
+  return aoj[1155]??aok(1155,7521,11);
+ }
+ public static string LG() {
+  return aoj[1156]??aok(1156,7532,18);
+ }
+ public static string Lg() {
+  return aoj[1157]??aok(1157,7550,19);
+ }
+ public static string LH() {
+  return aoj[1158]??aok(1158,7569,21);
+ }
+ public static string Lh() {
+  return aoj[1159]??aok(1159,7590,7);
+ }
+ public static string LI() {
+  return aoj[1160]??aok(1160,7597,4);
+ }
+ public static string Li() {
+  return aoj[1161]??aok(1161,7601,27);
+ }
+ public static string LJ() {
+  return aoj[1162]??aok(1162,7628,27);
+ }
+ public static string Lj() {
+  return aoj[1163]??aok(1163,7655,15);
+ }
+ public static string LK() {
+  return aoj[1164]??aok(1164,7670,13);
+ }
+ public static string Lk() {
+  return aoj[1165]??aok(1165,7683,2);
+ }
+ public static string LL() {
+  return aoj[1166]??aok(1166,7685,26);
+ }
+ public static string Ll() {
+  return aoj[1167]??aok(1167,7711,2);
+ }
+ public static string LM() {
+  return aoj[1168]??aok(1168,7713,3);
+ }
+ public static string Lm() {
+  return aoj[1169]??aok(1169,7716,13);
+ }
+ public static string LN() {
+  return aoj[1170]??aok(1170,7729,10);
+ }
+ public static string Ln() {
+  return aoj[1171]??aok(1171,7739,28);
+ }
+ public static string LO() {
+  return aoj[1172]??aok(1172,7767,29);
+ }
+ public static string Lo() {
+  return aoj[1173]??aok(1173,7796,30);
+ }
+ public static string LP() {
+  return aoj[1174]??aok(1174,7828,1);
+ }
+ public static string Lp() {
+  return aoj[1175]??aok(1175,7827,1);
+ }
+ public static string LQ() {
+  return aoj[1176]??aok(1176,7829,17);
+ }
+ public static string Lq() {
+  return aoj[1177]??aok(1177,7846,10);
+ }
+ public static string LR() {
+  return aoj[1178]??aok(1178,7856,4);
+ }
+ public static string Lr() {
+  return aoj[1179]??aok(1179,7860,22);
+ }
+ public static string LS() {
+  return aoj[1180]??aok(1180,7882,21);
+ }
+ public static string Ls() {
+  return aoj[1181]??aok(1181,7903,24);
+ }
+ public static string LT() {
+  return aoj[1182]??aok(1182,7927,27);
+ }
+ public static string Lt() {
+  return aoj[1183]??aok(1183,7954,29);
+ }
+ public static string LU() {
+  return aoj[1184]??aok(1184,7983,27);
+ }
+ public static string Lu() {
+  return aoj[1185]??aok(1185,8010,24);
+ }
+ public static string LV() {
+  return aoj[1186]??aok(1186,8034,31);
+ }
+ public static string Lv() {
+  return aoj[1187]??aok(1187,8065,24);
+ }
+ public static string LW() {
+  return aoj[1188]??aok(1188,8089,24);
+ }
+ public static string Lw() {
+  return aoj[1189]??aok(1189,8113,21);
+ }
+ public static string LX() {
+  return aoj[1190]??aok(1190,8134,27);
+ }
+ public static string Lx() {
+  return aoj[1191]??aok(1191,8161,28);
+ }
+ public static string LY() {
+  return aoj[1192]??aok(1192,3523,15);
+ }
+ public static string Ly() {
+  return aoj[1193]??aok(1193,3538,8);
+ }
+ public static string LZ() {
+  return aoj[1194]??aok(1194,3546,8);
+ }
+ public static string Lz() {
+  return aoj[1195]??aok(1195,3554,23);
+ }
+ public static string lA() {
+  return aoj[1196]??aok(1196,3577,52);
+ }
+ public static string la() {
+  return aoj[1197]??aok(1197,3629,50);
+ }
+ public static string lB() {
+  return aoj[1198]??aok(1198,3679,93);
+ }
  public static string lb() {
   return aoj[1199]??aok(1199,2544,7);
+ }
+ public static string lC() {
+  return aoj[1200]??aok(1200,3772,56);
+ }
+ public static string lc() {
+  return aoj[1201]??aok(1201,3828,28);
+ }
+ public static string lD() {
+  return aoj[1202]??aok(1202,3856,27);
  }
  public static string ld() {
   return aoj[1203]??aok(1203,2551,7);
@@ -1547,6 +2111,24 @@ internal partial class sc {
  }
  public static string oT() {
   return aoj[1546]??aok(1546,1303,15);
+ }
+ public static string qC() {
+  return aoj[1720]??aok(1720,4746,16);
+ }
+ public static string qc() {
+  return aoj[1721]??aok(1721,6317,12);
+ }
+ public static string qD() {
+  return aoj[1722]??aok(1722,6329,8);
+ }
+ public static string qd() {
+  return aoj[1723]??aok(1723,6337,16);
+ }
+ public static string qE() {
+  return aoj[1724]??aok(1724,6368,47);
+ }
+ public static string qe() {
+  return aoj[1725]??aok(1725,6353,15);
  }
  public static string qh() {
   return aoj[1731]??aok(1731,1318,52);

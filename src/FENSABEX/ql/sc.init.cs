@@ -173,6 +173,212 @@ internal partial class sc {
    "Run FENSABEX_WPP_MAKE again."+ // MA
    "Run FENSABEX_WPP_DEL again."+ // Ma
    "Run FENSABEX_WPP_FRONT again."+ // MB
+   ""+ // J
+   ")"+ // N
+   "No active document. Cancelled."+ // BK
+   "] No active document."+ // EH
+   "] Unexpected error: "+ // Ek
+   "Open a document and run the command again."+ // fN
+   "] Nothing selected."+ // fO
+   "Run the command again."+ // fq
+   "No active view."+ // Dp
+   "FENSABEX_TANGENT"+ // JA
+   "Common tangents"+ // LY
+   "Internal"+ // Ly
+   "External"+ // LZ
+   "Select the first circle"+ // Lz
+   "Select the second circle (in the plane of the first)"+ // lA
+   "These circles have no common tangent of that kind."+ // la
+   "External tangents need neither circle inside the other; internal ones need the circles apart."+ // lB
+   "Pick two circles in one plane and run the command again."+ // lC
+   "FENSABEX_TANGENT.PickModeGUI"+ // lc
+   "Run FENSABEX_TANGENT again."+ // lD
+   "FENSABEX_GCM"+ // HV
+   "FENSABEX_GC"+ // Hd
+   "FENSABEX_GM"+ // He
+   "GCM_SubDialog"+ // Hq
+   "GetSubDlgPos"+ // HR
+   "미리보기"+ // Hr
+   "선만 표시"+ // HS
+   "객체 전체 표시"+ // Hs
+   "거리: 미설정 (처음 실행할 때 지정)"+ // HT
+   "거리: "+ // Ht
+   "RefreshDistLabel"+ // HU
+   "ExecuteAndClose"+ // Hu
+   "Option"+ // bP
+   "개 별칭은 다른 명령의 별칭과 겹쳐 등록하지 못했습니다."+ // bQ
+   "    "+ // bq
+   "라벨 \""+ // bR
+   "\" → 이미 \""+ // br
+   "\" 가 등록되어 있습니다."+ // bS
+   "다른 라벨을 입력하거나 비워 두세요."+ // bs
+   "OnOption"+ // bT
+   "FENSABEX_MMO"+ // ik
+   "FENSABEX_MMO3"+ // Is
+   "Select objects for the rotated copies"+ // iL
+   "Select objects for the turned copies"+ // Ix
+   "Nothing selected."+ // IY
+   "Select at least one object."+ // HL
+   "Selection failed: "+ // Iy
+   "Select the objects again."+ // IZ
+   "The first selected object was not found."+ // Iz
+   "FENSABEX_MMO_TEMP"+ // il
+   "FENSABEX_MMO3_TEMP"+ // iA
+   "Could not group the selection: "+ // ia
+   "Going on without a temporary group."+ // iB
+   "The selection has no bounding box."+ // ib
+   "Select objects with geometry."+ // iC
+   "Bounding box failed: "+ // iM
+   "Bounding box failed: "+ // ic
+   "Select the objects again."+ // iD
+   "Centre of rotation"+ // im
+   "Preview failed: "+ // qC
+   "No active view."+ // HM
+   "Make a view active and run the command again."+ // Hm
+   "Picking the centre failed: "+ // iN
+   "Run the command again."+ // @in
+   "Copying failed: "+ // iO
+   "Copying failed: "+ // id
+   "The copies made so far are removed."+ // iE
+   "Select the set to keep"+ // io
+   "Select the copy to keep"+ // ie
+   "The picked object is in none of the sets."+ // iP
+   "Pick one of the copies or an original."+ // ip
+   "The picked object is not one of the copies."+ // iF
+   "Pick one of the two copies."+ // @if
+   "Could not delete ["+ // Fo
+   "Could not delete copy ["+ // iG
+   "Could not delete original ["+ // ig
+   "Picking the set to keep failed: "+ // iH
+   "Clearing the temporary groups failed: "+ // ih
+   "Check the groups of the kept objects."+ // iI
+   "Could not remove copy ["+ // ii
+   "Cleanup failed: "+ // iJ
+   "Delete any leftover copies by hand."+ // ij
+   "Run the command again."+ // iK
+   "Make the Perspective view active and run the command again."+ // IT
+   "] works in a perspective view only."+ // It
+   "Active viewport: "+ // IU
+   " is not a perspective view."+ // Iu
+   "Perspective view needed"+ // IV
+   "The active viewport \""+ // Iv
+   "\" is not a perspective view. Make the Perspective view active and run FENSABEX_MMO3 again."+ // IW
+   "Message dialog failed: "+ // Iw
+   "Make the Perspective view active."+ // IX
+   "FENSABEX_OBA"+ // iw
+   "Select the reference line"+ // JH
+   "] The reference is not a curve."+ // Jh
+   "Select a line or a polyline."+ // JI
+   "] The reference must be a line or a polyline."+ // Ji
+   "Curved references are not supported."+ // JJ
+   "Select objects to align"+ // Jj
+   "] The reference line has no length."+ // JK
+   "] Cannot tell on which side to align: the objects lie on the line through the reference."+ // Jk
+   "Do one of these, then run the command again:"+ // JL
+   " - draw the reference in a world plane (XY, XZ or YZ);"+ // Jl
+   " - move the objects off the line through the reference;"+ // JM
+   " - pick another reference line."+ // Jm
+   "Nothing was changed."+ // JN
+   "Shift or turn the aligned objects, then OK."+ // Jn
+   "Shift"+ // JO
+   "Turn 90°"+ // Jo
+   "OK"+ // JP
+   "Shift step: "+ // qc
+   ", turn: "+ // qD
+   "] Shift failed: "+ // qd
+   "] Turn failed: "+ // qe
+   "Close the window: the changes made so far stay."+ // qE
+   "Check the reference line and the objects, then run the command again."+ // Jp
+   "FENSABEX_STRETCH"+ // iv
+   "Ortho was "+ // kG
+   "OFF"+ // kg
+   "ON"+ // kH
+   "; it is off until the command ends."+ // kh
+   "Could not read Ortho: "+ // kI
+   "Grid snap was "+ // ki
+   "Could not read grid snap: "+ // kJ
+   "FENSABEX_STRETCH failed: "+ // kj
+   "Ortho restored: "+ // kK
+   "Could not restore Ortho: "+ // kk
+   "Grid snap restored: "+ // kL
+   "Could not restore grid snap: "+ // kl
+   "Stretch: select objects, catch vertices with a window (or the nearest one), then give a base point and a target point."+ // kM
+   "Select objects to stretch"+ // km
+   "Nothing selected. Cancelled."+ // kN
+   "No objects to stretch. Cancelled."+ // kn
+   "Objects: "+ // kO
+   "A SubD cannot be stretched together with other objects."+ // ko
+   "Select one SubD, or other objects only."+ // kP
+   "Only one SubD can be stretched at a time."+ // kp
+   "Select a single SubD."+ // kQ
+   "Vertices: "+ // kq
+   " (single SubD: "+ // kR
+   "The selected objects have no vertices to catch."+ // kr
+   "Pick near the SubD vertex to move"+ // kS
+   "No vertex caught. Cancelled."+ // ks
+   "Base point"+ // kT
+   "No base point. Cancelled."+ // kt
+   "Target point"+ // kU
+   "No target point. Cancelled."+ // ku
+   "Base and target are the same point. Nothing to stretch."+ // kV
+   "Translation ("+ // kv
+   "F3"+ // kW
+   ", "+ // kw
+   "Object "+ // kX
+   " on layer "+ // kx
+   " ["+ // kY
+   "]"+ // ky
+   "Unchanged"+ // kZ
+   "Error"+ // kz
+   "Exception: "+ // LA
+   "Modified"+ // La
+   " modified (vertices moved: "+ // LB
+   " unchanged"+ // Lb
+   " ("+ // LC
+   " failed: "+ // Lc
+   "unknown error"+ // LD
+   "Error: "+ // Ld
+   "Stretch done."+ // LE
+   "Mode: "+ // Le
+   "window"+ // LF
+   "SubD vertex"+ // Lf
+   "Modified objects: "+ // LG
+   "Unchanged objects: "+ // Lg
+   "Objects with errors: "+ // LH
+   "Errors:"+ // Lh
+   "  - "+ // LI
+   "No point picked. Cancelled."+ // Li
+   "No vertex found. Cancelled."+ // LJ
+   "Nearest vertex "+ // Lj
+   " at distance "+ // LK
+   "F4"+ // Lk
+   "First corner of the window"+ // LL
+   "No"+ // Ll
+   "Yes"+ // LM
+   "NearestVertex"+ // Lm
+   "Cancelled."+ // LN
+   "Pick near the vertex to move"+ // Ln
+   "Opposite corner of the window"+ // LO
+   "No opposite corner. Cancelled."+ // Lo
+   "X"+ // Ho
+   "Y"+ // Lp
+   "Z"+ // LP
+   "Window (ignoring "+ // LQ
+   "): caught "+ // Lq
+   " of "+ // LR
+   "Unsupported geometry: "+ // Lr
+   "Not a block instance."+ // LS
+   "Moving the block failed."+ // Ls
+   "The polyline has no points."+ // LT
+   "Could not replace the object."+ // Lt
+   "Moving the vertices failed."+ // LU
+   "The result is not valid."+ // Lu
+   "The extrusion has no Brep form."+ // LV
+   "Copying the mesh failed."+ // Lv
+   "Copying the SubD failed."+ // LW
+   "No SubD vertex moved."+ // Lw
+   "Copying the surface failed."+ // LX
+   "The curve has no NURBS form."+ // Lx
    "");
  }
 }}

@@ -12,12 +12,12 @@ namespace VELBEREX
 
         public static Color DialogBg
         {
-            get { return _dialogBg ?? (_dialogBg = Color.Parse(U.s(132))).Value; }
+            get { return _dialogBg ?? (_dialogBg = Color.Parse(ql.sc.Bu())).Value; }
         }
 
         public static Color TextColor
         {
-            get { return _textColor ?? (_textColor = Color.Parse(U.s(133))).Value; }
+            get { return _textColor ?? (_textColor = Color.Parse(ql.sc.BV())).Value; }
         }
     }
 }

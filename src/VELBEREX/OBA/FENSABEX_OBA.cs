@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Eto.Drawing;
 using Eto.Forms;
 using Rhino;
 using Rhino.Commands;
@@ -10,7 +11,7 @@ using Rhino.UI;
 
 namespace VELBEREX
 {
-    public class FENSABEX_OBA : Command
+    public class FENSABEX_OBA : Rhino.Commands.Command
     {
 
         public override string EnglishName => ql.sc.iw();
