@@ -127,7 +127,7 @@ namespace VELBEREX
             try
             {
                 Visible = false;
-                if (FENSABEX_LOCK_Core.MakeLock(_doc) == Result.Success)
+                if (FENSABEX_LOCK_Core.MakeLock(_doc) == Rhino.Commands.Result.Success)
                     Close(true);
                 else
                     Visible = true;
@@ -147,7 +147,7 @@ namespace VELBEREX
                 Result result = (_unlockMode == FENSABEX_LOCK_UnlockMode.Partial)
                     ? FENSABEX_LOCK_Core.UnlockPartial(_doc)
                     : FENSABEX_LOCK_Core.UnlockAll(_doc);
-                if (result == Result.Success)
+                if (result == Rhino.Commands.Result.Success)
                     Close(true);
                 else
                     Visible = true;

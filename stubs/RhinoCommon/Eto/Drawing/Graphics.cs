@@ -22,6 +22,7 @@ namespace Eto.Drawing
     public class Font : IDisposable
     {
         public Font(FontFamily family, float size, FontStyle style = FontStyle.None, FontDecoration decoration = FontDecoration.None) { Size = size; }
+        public Font(string family, float size, FontStyle style = FontStyle.None, FontDecoration decoration = FontDecoration.None) { Size = size; }
         public Font(SystemFont systemFont, float? size = null) { Size = size ?? 9f; }
         public float Size { get; }
         public void Dispose() { }

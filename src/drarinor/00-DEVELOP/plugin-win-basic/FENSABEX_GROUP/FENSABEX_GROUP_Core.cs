@@ -85,6 +85,7 @@ namespace VELBEREX
             finally
             {
                 if (snap != null) FENSABEX_GROUP_StateHelper.RestoreAll(rdoc, snap);
+                rdoc.Views.Redraw();
                 rdoc.EndUndoRecord(undoSn);
             }
         }
@@ -185,6 +186,7 @@ namespace VELBEREX
             finally
             {
                 if (snap != null) FENSABEX_GROUP_StateHelper.RestoreAll(rdoc, snap);
+                rdoc.Views.Redraw();
                 rdoc.EndUndoRecord(undoSn);
             }
         }
@@ -249,6 +251,7 @@ namespace VELBEREX
             finally
             {
                 if (snap != null) FENSABEX_GROUP_StateHelper.RestoreAll(rdoc, snap);
+                rdoc.Views.Redraw();
                 rdoc.EndUndoRecord(undoSn);
             }
         }

@@ -49,7 +49,8 @@ namespace Rhino.DocObjects.Tables
 
         public Layer FindIndex(int index) => index >= 0 && index < layers.Count ? layers[index] : null;
 
-        /// <summary>Copies the settings of newSettings into the layer at that index.</summary>
+        /// <summary>Copies the settings of newSettings into the layer at that index; objects that it hides or locks are
+        /// unselected.</summary>
         public bool Modify(Layer newSettings, int layerIndex, bool quiet)
         {
             var layer = FindIndex(layerIndex);
@@ -66,6 +67,7 @@ namespace Rhino.DocObjects.Tables
                 layer.PlotWeight = newSettings.PlotWeight;
             }
             if (layerIndex == CurrentLayerIndex) { layer.IsVisible = true; layer.IsLocked = false; }
+            foreach (var o in Document.Objects) if (!o.IsPickable()) o.Selected = false;
             return true;
         }
 
