@@ -8,7 +8,7 @@ using System;
 
 namespace VELBEREX
 {
-    internal static class UnitConversion
+    internal static partial class UnitConversion
     {
         public static double FromMillimeters(Rhino.RhinoDoc doc, double value)
         {

@@ -24,11 +24,6 @@ namespace VELBEREX
     /// <summary>XLINE 대화상자 결과.</summary>
     public enum FENSABEX_XLINE_DialogResult { Cancel, Draw, Erase }
     public enum FENSABEX_EM_MainAction { OpenChild, Cancel }
-    public enum FENSABEX_EM_ApplyOutcome
-    {
-        Skipped_Empty, Skipped_NoChange, Skipped_AlreadyOurs, Skipped_Conflict,
-        Registered, Removed
-    }
     public enum FENSABEX_EM_IconKind
     {
         XL, MMO, MMO3, GCM, CSS, CS, JSC, REV, ST, OBA, GR, VIS, LOCK,
@@ -236,7 +231,7 @@ public enum FENSABEX_TGM_Mode { None, Background, Custom, Remove }
     public enum FENSABEX_LOCK_UnlockMode { Partial, All }
 
     /// <summary>화살표 위치: 시작 / 끝 / 양쪽.</summary>
-    public enum FENSABEX_ARROW_Mode { Start, End, Both }
+    public enum FENSABEX_ARROW_Mode { End, Both, Start }
 
     /// <summary>TAN 의 단축키. External / Internal 두 부류.</summary>
     public enum FENSABEX_TANGENT_Mode { External, Internal }

@@ -11,7 +11,7 @@ using Rhino.Input;
 using Rhino.Input.Custom;
 namespace VELBEREX
 {
-    public class FENSABEX_CUT : Command
+    public class FENSABEX_CUT : Rhino.Commands.Command
     {
         public override string EnglishName
         {

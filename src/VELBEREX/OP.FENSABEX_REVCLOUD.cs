@@ -39,21 +39,21 @@ namespace VELBEREX
 
                 BoundingBox bounds;
                 FENSABEX_REVCLOUD_FlatAxis axis;
-                bool ok = dlgResult.Range == FENSABEX_REVCLOUD_Range.Plane
+                bool ok = dlgResult.Range == FENSABEX_REVCLOUD_Range.DrawRect
                     ? TryGetPlaneBounds(out bounds, out axis)
                     : TryGetObjectsBounds(out bounds, out axis);
                 if (!ok) return Result.Cancel;
 
-                string suffix = dlgResult.Mode == FENSABEX_REVCLOUD_Mode.Red ? "-REV" :
+                string suffix = dlgResult.Mode == FENSABEX_REVCLOUD_Mode.Add ? "-REV" :
                                 dlgResult.Mode == FENSABEX_REVCLOUD_Mode.Change ? "-CHG" : "-QST";
                 string fullLayer = dlgResult.BaseName + suffix;
 
-                Color modeColor = dlgResult.Mode == FENSABEX_REVCLOUD_Mode.Red ? Color.Red :
+                Color modeColor = dlgResult.Mode == FENSABEX_REVCLOUD_Mode.Add ? Color.Red :
                                   (dlgResult.Mode == FENSABEX_REVCLOUD_Mode.Change ? Color.Yellow : Color.Cyan);
                 int layerIdx = EnsureLayer(activeDoc, fullLayer, modeColor);
                 if (layerIdx < 0) { RhinoApp.WriteLine("레이어 생성 실패: " + fullLayer); RhinoApp.WriteLine("생성을 취소했습니다."); return Result.Failure; }
 
-                if (dlgResult.Style == FENSABEX_REVCLOUD_Style.CurveOnly)
+                if (dlgResult.Style == FENSABEX_REVCLOUD_Style.Normal)
                 {
                     var curve = BuildCurveOnly(bounds, axis, dlgResult.BulgePct, activeDoc);
                     if (curve == null) { RhinoApp.WriteLine("곡선 생성 실패"); return Result.Failure; }
@@ -105,11 +105,11 @@ namespace VELBEREX
             bounds = BoundingBox.Empty;
             axis = FENSABEX_REVCLOUD_FlatAxis.Z;
 
-            bool oldOrtho = ApplicationSettings.ModelAidSettings.Ortho;
+            bool oldOrtho = Rhino.ApplicationSettings.ModelAidSettings.Ortho;
 
             try
             {
-                ApplicationSettings.ModelAidSettings.Ortho = false;
+                Rhino.ApplicationSettings.ModelAidSettings.Ortho = false;
 
                 var pt1 = new GetPoint();
                 pt1.SetCommandPrompt("구름을 생성할 영역의 첫 번째 코너 지정");
@@ -186,7 +186,7 @@ namespace VELBEREX
             }
             finally
             {
-                ApplicationSettings.ModelAidSettings.Ortho = oldOrtho;
+                Rhino.ApplicationSettings.ModelAidSettings.Ortho = oldOrtho;
             }
         }
         private static bool TryGetObjectsBounds(out BoundingBox bounds, out FENSABEX_REVCLOUD_FlatAxis axis)

@@ -139,7 +139,7 @@ internal partial class sc {
   return aoj[42]??aok(42,0,0);
  }
  public static string v() {
-  return aoj[43]??aok(43,0,0);
+  return aoj[43]??aok(43,8189,1);
  }
  public static string W() {
   return aoj[44]??aok(44,0,0);
@@ -532,46 +532,46 @@ internal partial class sc {
   return aoj[173]??aok(173,1568,18);
  }
  public static string bJ() {
-  return aoj[174]??aok(174,0,0);
+  return aoj[174]??aok(174,8190,7);
  }
  public static string bj() {
   return aoj[175]??aok(175,0,0);
  }
  public static string bK() {
-  return aoj[176]??aok(176,0,0);
+  return aoj[176]??aok(176,8197,17);
  }
  public static string bk() {
-  return aoj[177]??aok(177,0,0);
+  return aoj[177]??aok(177,8214,32);
  }
  public static string bL() {
-  return aoj[178]??aok(178,0,0);
+  return aoj[178]??aok(178,8246,23);
  }
  public static string bl() {
-  return aoj[179]??aok(179,0,0);
+  return aoj[179]??aok(179,8269,2);
  }
  public static string bM() {
   return aoj[180]??aok(180,39,2);
  }
  public static string bm() {
-  return aoj[181]??aok(181,0,0);
+  return aoj[181]??aok(181,8271,15);
  }
  public static string bN() {
-  return aoj[182]??aok(182,0,0);
+  return aoj[182]??aok(182,8286,12);
  }
  public static string bn() {
   return aoj[183]??aok(183,0,0);
  }
  public static string bO() {
-  return aoj[184]??aok(184,0,0);
+  return aoj[184]??aok(184,8298,15);
  }
  public static string bo() {
-  return aoj[185]??aok(185,0,0);
+  return aoj[185]??aok(185,8313,25);
  }
  public static string bP() {
   return aoj[186]??aok(186,4073,6);
  }
  public static string bp() {
-  return aoj[187]??aok(187,0,0);
+  return aoj[187]??aok(187,8338,4);
  }
  public static string bQ() {
   return aoj[188]??aok(188,4079,77);
@@ -595,7 +595,7 @@ internal partial class sc {
   return aoj[194]??aok(194,4264,8);
  }
  public static string bt() {
-  return aoj[195]??aok(195,0,0);
+  return aoj[195]??aok(195,8342,17);
  }
  public static string bU() {
   return aoj[196]??aok(196,0,0);
@@ -949,7 +949,7 @@ internal partial class sc {
   return aoj[312]??aok(312,0,0);
  }
  public static string Da() {
-  return aoj[313]??aok(313,0,0);
+  return aoj[313]??aok(313,9729,7);
  }
  public static string DB() {
   return aoj[314]??aok(314,0,0);
@@ -1128,17 +1128,236 @@ internal partial class sc {
  public static string FU() {
   return aoj[560]??aok(560,1627,1);
  }
+ public static string Fu() {
+  return aoj[561]??aok(561,9584,1);
+ }
+ public static string FV() {
+  return aoj[562]??aok(562,9747,6);
+ }
+ public static string Fv() {
+  return aoj[563]??aok(563,10099,5);
+ }
+ public static string Fx() {
+  return aoj[567]??aok(567,10074,25);
+ }
+ public static string FY() {
+  return aoj[568]??aok(568,9753,7);
+ }
+ public static string Fy() {
+  return aoj[569]??aok(569,9578,6);
+ }
  public static string FZ() {
   return aoj[570]??aok(570,1628,2);
+ }
+ public static string Fz() {
+  return aoj[571]??aok(571,10104,6);
+ }
+ public static string fa() {
+  return aoj[573]??aok(573,10110,39);
+ }
+ public static string fB() {
+  return aoj[574]??aok(574,10149,33);
+ }
+ public static string fC() {
+  return aoj[576]??aok(576,10212,5);
+ }
+ public static string ff() {
+  return aoj[583]??aok(583,10217,36);
+ }
+ public static string fG() {
+  return aoj[584]??aok(584,10253,42);
+ }
+ public static string fI() {
+  return aoj[588]??aok(588,10534,4);
+ }
+ public static string fm() {
+  return aoj[597]??aok(597,8513,12);
  }
  public static string fN() {
   return aoj[598]??aok(598,3409,42);
  }
+ public static string fn() {
+  return aoj[599]??aok(599,8525,26);
+ }
  public static string fO() {
   return aoj[600]??aok(600,3451,19);
  }
+ public static string fo() {
+  return aoj[601]??aok(601,8551,27);
+ }
+ public static string fP() {
+  return aoj[602]??aok(602,8578,20);
+ }
+ public static string fp() {
+  return aoj[603]??aok(603,8598,45);
+ }
+ public static string fQ() {
+  return aoj[604]??aok(604,8643,42);
+ }
  public static string fq() {
   return aoj[605]??aok(605,3470,22);
+ }
+ public static string fR() {
+  return aoj[606]??aok(606,8685,17);
+ }
+ public static string fr() {
+  return aoj[607]??aok(607,8702,26);
+ }
+ public static string fS() {
+  return aoj[608]??aok(608,8728,37);
+ }
+ public static string fs() {
+  return aoj[609]??aok(609,8765,42);
+ }
+ public static string fT() {
+  return aoj[610]??aok(610,8807,29);
+ }
+ public static string ft() {
+  return aoj[611]??aok(611,8836,23);
+ }
+ public static string fU() {
+  return aoj[612]??aok(612,8859,31);
+ }
+ public static string fu() {
+  return aoj[613]??aok(613,8890,23);
+ }
+ public static string fV() {
+  return aoj[614]??aok(614,8913,34);
+ }
+ public static string fv() {
+  return aoj[615]??aok(615,8947,26);
+ }
+ public static string fW() {
+  return aoj[616]??aok(616,8973,37);
+ }
+ public static string fw() {
+  return aoj[617]??aok(617,9010,27);
+ }
+ public static string fX() {
+  return aoj[618]??aok(618,9037,15);
+ }
+ public static string fx() {
+  return aoj[619]??aok(619,9052,18);
+ }
+ public static string fY() {
+  return aoj[620]??aok(620,9070,21);
+ }
+ public static string fy() {
+  return aoj[621]??aok(621,9091,21);
+ }
+ public static string fZ() {
+  return aoj[622]??aok(622,9130,11);
+ }
+ public static string fz() {
+  return aoj[623]??aok(623,9141,23);
+ }
+ public static string GA() {
+  return aoj[624]??aok(624,9164,16);
+ }
+ public static string Ga() {
+  return aoj[625]??aok(625,9180,31);
+ }
+ public static string GB() {
+  return aoj[626]??aok(626,9211,34);
+ }
+ public static string Gb() {
+  return aoj[627]??aok(627,9245,37);
+ }
+ public static string GC() {
+  return aoj[628]??aok(628,9282,22);
+ }
+ public static string Gc() {
+  return aoj[629]??aok(629,9304,5);
+ }
+ public static string GD() {
+  return aoj[630]??aok(630,9309,1);
+ }
+ public static string Gd() {
+  return aoj[631]??aok(631,9310,14);
+ }
+ public static string GE() {
+  return aoj[632]??aok(632,9324,29);
+ }
+ public static string Ge() {
+  return aoj[633]??aok(633,9353,49);
+ }
+ public static string GF() {
+  return aoj[634]??aok(634,9402,62);
+ }
+ public static string Gf() {
+  return aoj[635]??aok(635,9464,23);
+ }
+ public static string GG() {
+  return aoj[636]??aok(636,9487,29);
+ }
+ public static string Gg() {
+  return aoj[637]??aok(637,9516,15);
+ }
+ public static string GH() {
+  return aoj[638]??aok(638,9531,20);
+ }
+ public static string Gh() {
+  return aoj[639]??aok(639,10326,7);
+ }
+ public static string GI() {
+  return aoj[640]??aok(640,10333,6);
+ }
+ public static string Gi() {
+  return aoj[641]??aok(641,10339,4);
+ }
+ public static string GJ() {
+  return aoj[642]??aok(642,10343,4);
+ }
+ public static string Gj() {
+  return aoj[643]??aok(643,9567,11);
+ }
+ public static string GK() {
+  return aoj[644]??aok(644,10295,20);
+ }
+ public static string Gk() {
+  return aoj[645]??aok(645,10347,56);
+ }
+ public static string GL() {
+  return aoj[646]??aok(646,10403,56);
+ }
+ public static string Gl() {
+  return aoj[647]??aok(647,10315,5);
+ }
+ public static string GM() {
+  return aoj[648]??aok(648,9585,30);
+ }
+ public static string Gm() {
+  return aoj[649]??aok(649,9615,24);
+ }
+ public static string GN() {
+  return aoj[650]??aok(650,10320,6);
+ }
+ public static string Gn() {
+  return aoj[651]??aok(651,9639,30);
+ }
+ public static string GO() {
+  return aoj[652]??aok(652,9669,38);
+ }
+ public static string Go() {
+  return aoj[653]??aok(653,10459,12);
+ }
+ public static string GP() {
+  return aoj[654]??aok(654,10475,5);
+ }
+ public static string Gp() {
+  return aoj[655]??aok(655,10480,4);
+ }
+ public static string GQ() {
+  return aoj[656]??aok(656,10484,6);
+ }
+ public static string Gq() {
+  return aoj[657]??aok(657,10471,4);
+ }
+ public static string GR() {
+  return aoj[658]??aok(658,10490,44);
+ }
+ public static string gC() {
+  return aoj[680]??aok(680,9736,5);
  }
  public static string Hd() {
   return aoj[735]??aok(735,3895,11);
@@ -1464,6 +1683,21 @@ internal partial class sc {
  public static string Jd() {
   return aoj[943]??aok(943,2505,12);
  }
+ public static string Je() {
+  return aoj[945]??aok(945,8389,22);
+ }
+ public static string JF() {
+  return aoj[946]??aok(946,8359,15);
+ }
+ public static string Jf() {
+  return aoj[947]??aok(947,8374,15);
+ }
+ public static string JG() {
+  return aoj[948]??aok(948,8411,58);
+ }
+ public static string Jg() {
+  return aoj[949]??aok(949,8469,24);
+ }
  public static string JH() {
   return aoj[950]??aok(950,5743,25);
  }
@@ -1517,6 +1751,27 @@ internal partial class sc {
  }
  public static string Jp() {
   return aoj[967]??aok(967,6415,69);
+ }
+ public static string JQ() {
+  return aoj[968]??aok(968,9866,23);
+ }
+ public static string Jq() {
+  return aoj[969]??aok(969,9889,60);
+ }
+ public static string JR() {
+  return aoj[970]??aok(970,9949,60);
+ }
+ public static string Jr() {
+  return aoj[971]??aok(971,10009,39);
+ }
+ public static string JS() {
+  return aoj[972]??aok(972,10048,26);
+ }
+ public static string Js() {
+  return aoj[973]??aok(973,10182,15);
+ }
+ public static string JT() {
+  return aoj[974]??aok(974,10197,15);
  }
  public static string KA() {
   return aoj[1040]??aok(1040,2517,27);
@@ -1962,6 +2217,18 @@ internal partial class sc {
  public static string MB() {
   return aoj[1250]??aok(1250,3308,29);
  }
+ public static string Mb() {
+  return aoj[1251]??aok(1251,9707,22);
+ }
+ public static string MC() {
+  return aoj[1252]??aok(1252,9760,53);
+ }
+ public static string Mc() {
+  return aoj[1253]??aok(1253,9813,53);
+ }
+ public static string MD() {
+  return aoj[1254]??aok(1254,9741,6);
+ }
  public static string mX() {
   return aoj[1346]??aok(1346,41,12);
  }
@@ -2111,6 +2378,18 @@ internal partial class sc {
  }
  public static string oT() {
   return aoj[1546]??aok(1546,1303,15);
+ }
+ public static string QZ() {
+  return aoj[1714]??aok(1714,8493,20);
+ }
+ public static string qa() {
+  return aoj[1717]??aok(1717,9112,18);
+ }
+ public static string qB() {
+  return aoj[1718]??aok(1718,9551,8);
+ }
+ public static string qb() {
+  return aoj[1719]??aok(1719,9559,8);
  }
  public static string qC() {
   return aoj[1720]??aok(1720,4746,16);

@@ -379,6 +379,112 @@ internal partial class sc {
    "No SubD vertex moved."+ // Lw
    "Copying the surface failed."+ // LX
    "The curve has no NURBS form."+ // Lx
+   "_"+ // v
+   "#808080"+ // bJ
+   "OptionDialog.ctor"+ // bK
+   "Enter an alias for each command."+ // bk
+   "Command label → alias"+ // bL
+   ": "+ // bl
+   "OptionDialog.OK"+ // bm
+   "OptionCancel"+ // bN
+   "MainDialog.ctor"+ // bO
+   "MainDialog.DialogLocation"+ // bo
+   "----"+ // bp
+   "MainDialog.Cancel"+ // bt
+   "FENSABEX_MODIFY"+ // JF
+   "FENSABEX_MODIFY"+ // Jf
+   "FENSABEX_MODIFY OPTION"+ // Je
+   "Open or create a document, then run FENSABEX_MODIFY again."+ // JG
+   "FENSABEX_MODIFY stopped."+ // Jg
+   "MainDialog.TileClick"+ // QZ
+   "FENSABEX_CSS"+ // fm
+   ": select objects to center"+ // fn
+   "Select at least one object."+ // fo
+   "] Selection failed: "+ // fP
+   "Run the command again and select the objects."+ // fp
+   "] The first selected object was not found."+ // fQ
+   "FENSABEX_CSS_TEMP"+ // fR
+   "] Temporary group failed: "+ // fr
+   "Continuing without a temporary group."+ // fS
+   "] The selection has no valid bounding box."+ // fs
+   "Select objects with geometry."+ // fT
+   "] Bounding box failed: "+ // ft
+   ": first corner of the rectangle"+ // fU
+   "] First corner failed: "+ // fu
+   ": opposite corner of the rectangle"+ // fV
+   "] Opposite corner failed: "+ // fv
+   "] The two corners are the same point."+ // fW
+   "Pick two different corners."+ // fw
+   "] Move failed ["+ // fX
+   "] Command failed: "+ // fx
+   "FENSABEX_CSS stopped."+ // fY
+   "Type the scale factor"+ // fy
+   "] Preview failed: "+ // qa
+   "FENSABEX_CS"+ // fZ
+   ": select objects to fit"+ // fz
+   "FENSABEX_CS_TEMP"+ // GA
+   ": first corner of the rectangle"+ // Ga
+   ": opposite corner of the rectangle"+ // GB
+   "] The two corners are the same point."+ // Gb
+   "Scale factor (default "+ // GC
+   "0.###"+ // Gc
+   ")"+ // GD
+   ": scale factor"+ // Gd
+   "] Scale factor input failed: "+ // GE
+   "] The selection is flat in the rectangle's plane."+ // Ge
+   "Select objects with width and height in the rectangle's plane."+ // GF
+   "] Invalid scale factor."+ // Gf
+   "Type a positive scale factor."+ // GG
+   "] Move failed ["+ // Gg
+   "FENSABEX_CS stopped."+ // GH
+   "Corner 1"+ // qB
+   "Corner 2"+ // qb
+   "C:\\VELBEREX"+ // Gj
+   "0.####"+ // Fy
+   ";"+ // Fu
+   "[FENSABEX] Config read error: "+ // GM
+   "[FENSABEX] Config file: "+ // Gm
+   "[FENSABEX] Config save error: "+ // Gn
+   "[FENSABEX] Check write permission of: "+ // GO
+   "FENSABEX_XLINE_CFG.TXT"+ // Mb
+   "ByLayer"+ // Da
+   "COLOR"+ // gC
+   "COLOR="+ // MD
+   "LENGTH"+ // FV
+   "LENGTH="+ // FY
+   "[FENSABEX_XLINE] 단위 변환 오류 (mm→모델): "+ // MC
+   "[FENSABEX_XLINE] 단위 변환 오류 (모델→mm): "+ // Mc
+   "FENSABEX_OFFSET_CFG.TXT"+ // JQ
+   "[FENSABEX_Offset] 单位换算错误（毫米→模型）："+ // Jq
+   "[FENSABEX_Offset] 单位换算错误（模型→毫米）："+ // JR
+   "[FENSABEX_Offset] 读取设置失败："+ // Jr
+   "# FENSABEX_Offset 设置\r\n"+ // JS
+   "# 宽度以毫米保存\r\n"+ // Fx
+   "WIDTH"+ // Fv
+   "WIDTH="+ // Fz
+   "[FENSABEX_Offset] 保存设置失败："+ // fa
+   "请检查文件夹写入权限："+ // fB
+   "FENSABEX_Offset"+ // Js
+   "偏移总宽度"+ // JT
+   "0.###"+ // fC
+   "宽度必须是大于 0 的数字。"+ // ff
+   "[FENSABEX_Offset] 无法关闭对话框："+ // fG
+   "FENSABEX_CUT_CFG.TXT"+ // GK
+   "DEPTH"+ // Gl
+   "DEPTH="+ // GN
+   "OPENING"+ // Gh
+   "WINDOW"+ // GI
+   "DOOR"+ // Gi
+   "HOLE"+ // GJ
+   "FENSABEX_CUT fel vid enhetsomvandling (mm till modell): "+ // Gk
+   "FENSABEX_CUT fel vid enhetsomvandling (modell till mm): "+ // GL
+   "FENSABEX_CUT"+ // Go
+   "Djup"+ // Gq
+   "Genom"+ // GP
+   "Djup"+ // Gp
+   "Avbryt"+ // GQ
+   "Ange ett giltigt djup (ett tal storre an 0)."+ // GR
+   "0.##"+ // fI
    "");
  }
 }}

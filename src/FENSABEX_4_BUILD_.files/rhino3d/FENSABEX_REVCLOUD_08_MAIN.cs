@@ -14,7 +14,7 @@ namespace VELBEREX
                 Range = FENSABEX_REVCLOUD_Range.DrawRect,
                 Style = FENSABEX_REVCLOUD_Style.Normal,
                 BulgePct = 7,
-                BaseName = FENSABEX_REVCLOUD_Defaults.DefaultBaseName,
+                BaseName = FENSABEX_REVCLOUD_Defaults.DEFAULT_BASE_NAME,
             };
             try
             {

@@ -51,7 +51,7 @@ namespace VELBEREX
                     Range = FENSABEX_REVCLOUD_Range.DrawRect,
                     Style = FENSABEX_REVCLOUD_Style.Normal,
                     BulgePct = 7,
-                    BaseName = FENSABEX_REVCLOUD_Defaults.DefaultBaseName,
+                    BaseName = FENSABEX_REVCLOUD_Defaults.DEFAULT_BASE_NAME,
                 };
             }
             Title = "FENSABEX_REVCLOUD";
@@ -125,7 +125,7 @@ namespace VELBEREX
                 Content = nsBulge
             };
 
-            tbBase = new TextBox { Text = string.IsNullOrWhiteSpace(initial.BaseName) ? FENSABEX_REVCLOUD_Defaults.DefaultBaseName : initial.BaseName, Width = 200 };
+            tbBase = new TextBox { Text = string.IsNullOrWhiteSpace(initial.BaseName) ? FENSABEX_REVCLOUD_Defaults.DEFAULT_BASE_NAME : initial.BaseName, Width = 200 };
             lblErr = new Label { Text = "", TextColor = Colors.Red, Visible = false };
             var grpBase = new GroupBox
             {
@@ -199,7 +199,7 @@ namespace VELBEREX
                 Range = rbObj.Checked ? FENSABEX_REVCLOUD_Range.SelectObj : FENSABEX_REVCLOUD_Range.DrawRect,
                 Style = rbCall.Checked ? FENSABEX_REVCLOUD_Style.Calligraphy : FENSABEX_REVCLOUD_Style.Normal,
                 BulgePct = (int)nsBulge.Value,
-                BaseName = string.IsNullOrWhiteSpace(tbBase.Text) ? FENSABEX_REVCLOUD_Defaults.DefaultBaseName : tbBase.Text.Trim(),
+                BaseName = string.IsNullOrWhiteSpace(tbBase.Text) ? FENSABEX_REVCLOUD_Defaults.DEFAULT_BASE_NAME : tbBase.Text.Trim(),
             };
         }
     }

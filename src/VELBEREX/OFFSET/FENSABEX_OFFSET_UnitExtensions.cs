@@ -4,7 +4,7 @@ using System;
 
 namespace VELBEREX
 {
-    static class UnitConversion
+    static partial class UnitConversion
     {
         public static double MillimetersToModel(RhinoDoc doc, double value)
         {

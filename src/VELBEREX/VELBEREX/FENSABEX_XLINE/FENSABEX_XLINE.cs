@@ -13,7 +13,7 @@ namespace VELBEREX
     /// </summary>
     public class FENSABEX_XLINE : Command
     {
-        public override string EnglishName => Tokens.Wrap(ObriliaRosettaTx.DisplayXlineXline);
+        public override string EnglishName => ObriliaRosettaTx.DisplayXlineXline;
 
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
@@ -119,7 +119,7 @@ namespace VELBEREX
                     Point3d pN;
                     if (!FENSABEX_XLINE_Helpers.PickNext(out pN))
                     {
-                        RhinoApp.WriteLine(ObriliaRosettaTx.FENSABEX_COMBO_Erased + drawn.ToString() + ObriliaRosettaTx.FENSABEX_XLINE_Obj_XlineObjectsOnFensabexXline);
+                        RhinoApp.WriteLine(ObriliaRosettaTx.FENSABEX_COMBO_Drawn + drawn.ToString() + ObriliaRosettaTx.FENSABEX_XLINE_Obj_XlineObjectsOnFensabexXline);
                         break;
                     }
                     FENSABEX_XLINE_Helpers.AddXline(d, pN, dir, layerIdx, opt.Length, opt.Color);

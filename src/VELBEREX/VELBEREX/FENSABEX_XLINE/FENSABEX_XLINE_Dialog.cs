@@ -72,7 +72,7 @@ namespace VELBEREX
             {
                 Spacing = new Eto.Drawing.Size(6, 0),
                 Rows = { new TableRow(new TableCell(new Label { Text = "색상", TextColor = FENSABEX_XLINE_Tokens.TextColor, VerticalAlignment = VerticalAlignment.Center, Width = 60 }, false),
-                                       new TableCell(new Label { Text = FENSABEX_XLINE_Tokens.LayerName, TextColor = FENSABEX_XLINE_Tokens.TextColor, VerticalAlignment = VerticalAlignment.Center }, true)) }
+                                       new TableCell(new Label { Text = FENSABEX_XLINE_Defaults.FIXED_LAYER, TextColor = FENSABEX_XLINE_Tokens.TextColor, VerticalAlignment = VerticalAlignment.Center }, true)) }
             };
 
             TableLayout rowPick = new TableLayout
@@ -168,7 +168,7 @@ namespace VELBEREX
         {
             try
             {
-                int idx = doc.Layers.FindByFullPath(FENSABEX_XLINE_Tokens.LayerName, -1);
+                int idx = doc.Layers.FindByFullPath(FENSABEX_XLINE_Defaults.FIXED_LAYER, -1);
                 if (idx < 0) return System.Drawing.Color.Cyan;
                 return doc.Layers[idx].Color;
             }

@@ -17,10 +17,10 @@ namespace VELBEREX
         /// </summary>
         public static int EnsureLayer(RhinoDoc d)
         {
-            int idx = d.Layers.FindByFullPath(FENSABEX_XLINE_Tokens.LayerName, -1);
+            int idx = d.Layers.FindByFullPath(FENSABEX_XLINE_Defaults.FIXED_LAYER, -1);
             if (idx >= 0) return idx;
 
-            Layer l = new Layer { Name = FENSABEX_XLINE_Tokens.LayerName, Color = System.Drawing.Color.Cyan };
+            Layer l = new Layer { Name = FENSABEX_XLINE_Defaults.FIXED_LAYER, Color = System.Drawing.Color.Cyan };
             return d.Layers.Add(l);
         }
 
