@@ -103,8 +103,8 @@ namespace VELBEREX
         {
             try
             {
-                bool oldNested = ApplicationSettings.SelectionFilterSettings.SubObjectSelect;
-                ApplicationSettings.SelectionFilterSettings.SubObjectSelect = true;
+                bool oldNested = Rhino.ApplicationSettings.SelectionFilterSettings.SubObjectSelect;
+                Rhino.ApplicationSettings.SelectionFilterSettings.SubObjectSelect = true;
                 try
                 {
                     GetObject go = new GetObject();
@@ -159,7 +159,7 @@ namespace VELBEREX
                 }
                 finally
                 {
-                    ApplicationSettings.SelectionFilterSettings.SubObjectSelect = oldNested;
+                    Rhino.ApplicationSettings.SelectionFilterSettings.SubObjectSelect = oldNested;
                 }
             }
             catch (Exception ex)

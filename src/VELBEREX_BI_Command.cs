@@ -12,15 +12,15 @@ namespace VELBEREX
     {
         public const double FENSABEX_BI_VAR1 = 50.0;
         public const int FENSABEX_BI_VAR2 = 1;
-        public const ApplicationSettings.OsnapModes FENSABEX_BI_VAR3 =
-            ApplicationSettings.OsnapModes.Center |
-            ApplicationSettings.OsnapModes.Vertex |
-            ApplicationSettings.OsnapModes.Quadrant |
-            ApplicationSettings.OsnapModes.Midpoint |
-            ApplicationSettings.OsnapModes.Intersection |
-            ApplicationSettings.OsnapModes.End |
-            ApplicationSettings.OsnapModes.Perpendicular |
-            ApplicationSettings.OsnapModes.Tangent;
+        public const Rhino.ApplicationSettings.OsnapModes FENSABEX_BI_VAR3 =
+            Rhino.ApplicationSettings.OsnapModes.Center |
+            Rhino.ApplicationSettings.OsnapModes.Vertex |
+            Rhino.ApplicationSettings.OsnapModes.Quadrant |
+            Rhino.ApplicationSettings.OsnapModes.Midpoint |
+            Rhino.ApplicationSettings.OsnapModes.Intersection |
+            Rhino.ApplicationSettings.OsnapModes.End |
+            Rhino.ApplicationSettings.OsnapModes.Perpendicular |
+            Rhino.ApplicationSettings.OsnapModes.Tangent;
         public static void Log(string msg) { }
     }
 }

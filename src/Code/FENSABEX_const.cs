@@ -183,7 +183,8 @@ namespace VELBEREX
     /// <summary>외형 버튼(BWH/BIT/B3/BI/CHB/FB/CIB/BED/BX/ADDBL/CLB/C0).</summary>
     public enum FENSABEX_BM_IconKind
     {
-        C0, B3, BI, CHB, FB, CIB, BED, BX, ADDBL, BWH, CLB
+        C0, B3, BI, CHB, FB, CIB, BED, BX, ADDBL, BWH, CLB,
+        BrickMark, ShippingBox, ArrowCrosshair, GraphMountains, ParkingBeams, LeafFence, Terrain, SplineDotted, AddblockCustom, Road, EmptyCell
     }
 
     /// <summary>

@@ -22,70 +22,70 @@ internal partial class sc {
   return aoj[3]??aok(3,12,2);
  }
  public static string C() {
-  return aoj[4]??aok(4,0,0);
+  return aoj[4]??aok(4,10538,14);
  }
  public static string c() {
-  return aoj[5]??aok(5,0,0);
+  return aoj[5]??aok(5,10552,17);
  }
  public static string D() {
-  return aoj[6]??aok(6,0,0);
+  return aoj[6]??aok(6,10569,42);
  }
  public static string d() {
-  return aoj[7]??aok(7,0,0);
+  return aoj[7]??aok(7,10611,59);
  }
  public static string E() {
-  return aoj[8]??aok(8,0,0);
+  return aoj[8]??aok(8,10670,2);
  }
  public static string e() {
-  return aoj[9]??aok(9,0,0);
+  return aoj[9]??aok(9,10672,37);
  }
  public static string F() {
-  return aoj[10]??aok(10,0,0);
+  return aoj[10]??aok(10,10709,49);
  }
  public static string f() {
-  return aoj[11]??aok(11,0,0);
+  return aoj[11]??aok(11,10758,10);
  }
  public static string G() {
-  return aoj[12]??aok(12,0,0);
+  return aoj[12]??aok(12,10768,60);
  }
  public static string g() {
-  return aoj[13]??aok(13,0,0);
+  return aoj[13]??aok(13,10828,61);
  }
  public static string H() {
-  return aoj[14]??aok(14,0,0);
+  return aoj[14]??aok(14,10889,9);
  }
  public static string h() {
-  return aoj[15]??aok(15,0,0);
+  return aoj[15]??aok(15,10898,68);
  }
  public static string I() {
-  return aoj[16]??aok(16,0,0);
+  return aoj[16]??aok(16,10966,5);
  }
  public static string i() {
-  return aoj[17]??aok(17,0,0);
+  return aoj[17]??aok(17,10971,6);
  }
  public static string J() {
   return aoj[18]??aok(18,3337,0);
  }
  public static string j() {
-  return aoj[19]??aok(19,0,0);
+  return aoj[19]??aok(19,10977,6);
  }
  public static string K() {
-  return aoj[20]??aok(20,0,0);
+  return aoj[20]??aok(20,10983,11);
  }
  public static string k() {
-  return aoj[21]??aok(21,0,0);
+  return aoj[21]??aok(21,10994,2);
  }
  public static string L() {
-  return aoj[22]??aok(22,0,0);
+  return aoj[22]??aok(22,10996,20);
  }
  public static string l() {
-  return aoj[23]??aok(23,0,0);
+  return aoj[23]??aok(23,11016,1);
  }
  public static string M() {
-  return aoj[24]??aok(24,0,0);
+  return aoj[24]??aok(24,11017,16);
  }
  public static string m() {
-  return aoj[25]??aok(25,0,0);
+  return aoj[25]??aok(25,11033,14);
  }
  public static string N() {
   return aoj[26]??aok(26,3337,1);
@@ -94,289 +94,289 @@ internal partial class sc {
   return aoj[27]??aok(27,14,6);
  }
  public static string O() {
-  return aoj[28]??aok(28,0,0);
+  return aoj[28]??aok(28,11047,12);
  }
  public static string o() {
-  return aoj[29]??aok(29,0,0);
+  return aoj[29]??aok(29,11059,17);
  }
  public static string P() {
-  return aoj[30]??aok(30,0,0);
+  return aoj[30]??aok(30,11076,3);
  }
  public static string p() {
-  return aoj[31]??aok(31,0,0);
+  return aoj[31]??aok(31,11079,5);
  }
  public static string Q() {
-  return aoj[32]??aok(32,0,0);
+  return aoj[32]??aok(32,11084,3);
  }
  public static string q() {
-  return aoj[33]??aok(33,0,0);
+  return aoj[33]??aok(33,11087,4);
  }
  public static string R() {
-  return aoj[34]??aok(34,0,0);
+  return aoj[34]??aok(34,11091,14);
  }
  public static string r() {
   return aoj[35]??aok(35,20,19);
  }
  public static string S() {
-  return aoj[36]??aok(36,0,0);
+  return aoj[36]??aok(36,11105,16);
  }
  public static string s() {
-  return aoj[37]??aok(37,0,0);
+  return aoj[37]??aok(37,11121,13);
  }
  public static string T() {
-  return aoj[38]??aok(38,0,0);
+  return aoj[38]??aok(38,11134,25);
  }
  public static string t() {
-  return aoj[39]??aok(39,0,0);
+  return aoj[39]??aok(39,11159,27);
  }
  public static string U() {
-  return aoj[40]??aok(40,0,0);
+  return aoj[40]??aok(40,11186,25);
  }
  public static string u() {
-  return aoj[41]??aok(41,0,0);
+  return aoj[41]??aok(41,11211,26);
  }
  public static string V() {
-  return aoj[42]??aok(42,0,0);
+  return aoj[42]??aok(42,11237,21);
  }
  public static string v() {
   return aoj[43]??aok(43,8189,1);
  }
  public static string W() {
-  return aoj[44]??aok(44,0,0);
+  return aoj[44]??aok(44,11258,38);
  }
  public static string w() {
-  return aoj[45]??aok(45,0,0);
+  return aoj[45]??aok(45,11296,5);
  }
  public static string X() {
-  return aoj[46]??aok(46,0,0);
+  return aoj[46]??aok(46,11301,9);
  }
  public static string x() {
-  return aoj[47]??aok(47,0,0);
+  return aoj[47]??aok(47,11310,21);
  }
  public static string Y() {
-  return aoj[48]??aok(48,0,0);
+  return aoj[48]??aok(48,11331,29);
  }
  public static string y() {
-  return aoj[49]??aok(49,0,0);
+  return aoj[49]??aok(49,11360,53);
  }
  public static string Z() {
-  return aoj[50]??aok(50,0,0);
+  return aoj[50]??aok(50,11413,10);
  }
  public static string z() {
-  return aoj[51]??aok(51,0,0);
+  return aoj[51]??aok(51,11423,30);
  }
  public static string aA() {
-  return aoj[52]??aok(52,0,0);
+  return aoj[52]??aok(52,11453,15);
  }
  public static string aa() {
-  return aoj[53]??aok(53,0,0);
+  return aoj[53]??aok(53,11468,37);
  }
  public static string aB() {
-  return aoj[54]??aok(54,0,0);
+  return aoj[54]??aok(54,11505,8);
  }
  public static string ab() {
-  return aoj[55]??aok(55,0,0);
+  return aoj[55]??aok(55,11513,4);
  }
  public static string aC() {
-  return aoj[56]??aok(56,0,0);
+  return aoj[56]??aok(56,11517,10);
  }
  public static string ac() {
-  return aoj[57]??aok(57,0,0);
+  return aoj[57]??aok(57,11527,22);
  }
  public static string aD() {
-  return aoj[58]??aok(58,0,0);
+  return aoj[58]??aok(58,11549,28);
  }
  public static string ad() {
-  return aoj[59]??aok(59,0,0);
+  return aoj[59]??aok(59,11577,12);
  }
  public static string aE() {
-  return aoj[60]??aok(60,0,0);
+  return aoj[60]??aok(60,11589,57);
  }
  public static string ae() {
-  return aoj[61]??aok(61,0,0);
+  return aoj[61]??aok(61,11646,10);
  }
  public static string aF() {
-  return aoj[62]??aok(62,0,0);
+  return aoj[62]??aok(62,11656,25);
  }
  public static string af() {
-  return aoj[63]??aok(63,0,0);
+  return aoj[63]??aok(63,11681,1);
  }
  public static string aG() {
-  return aoj[64]??aok(64,0,0);
+  return aoj[64]??aok(64,11682,6);
  }
  public static string ag() {
-  return aoj[65]??aok(65,0,0);
+  return aoj[65]??aok(65,11688,48);
  }
  public static string aH() {
-  return aoj[66]??aok(66,0,0);
+  return aoj[66]??aok(66,11736,40);
  }
  public static string ah() {
-  return aoj[67]??aok(67,0,0);
+  return aoj[67]??aok(67,11776,18);
  }
  public static string aI() {
-  return aoj[68]??aok(68,0,0);
+  return aoj[68]??aok(68,11794,37);
  }
  public static string ai() {
-  return aoj[69]??aok(69,0,0);
+  return aoj[69]??aok(69,11831,4);
  }
  public static string aJ() {
-  return aoj[70]??aok(70,0,0);
+  return aoj[70]??aok(70,11835,11);
  }
  public static string aj() {
-  return aoj[71]??aok(71,0,0);
+  return aoj[71]??aok(71,11846,16);
  }
  public static string aK() {
-  return aoj[72]??aok(72,0,0);
+  return aoj[72]??aok(72,11862,9);
  }
  public static string ak() {
-  return aoj[73]??aok(73,0,0);
+  return aoj[73]??aok(73,11871,14);
  }
  public static string aL() {
-  return aoj[74]??aok(74,0,0);
+  return aoj[74]??aok(74,11885,10);
  }
  public static string al() {
-  return aoj[75]??aok(75,0,0);
+  return aoj[75]??aok(75,11895,20);
  }
  public static string aM() {
-  return aoj[76]??aok(76,0,0);
+  return aoj[76]??aok(76,11915,6);
  }
  public static string am() {
-  return aoj[77]??aok(77,0,0);
+  return aoj[77]??aok(77,11921,43);
  }
  public static string aN() {
-  return aoj[78]??aok(78,0,0);
+  return aoj[78]??aok(78,11964,49);
  }
  public static string an() {
-  return aoj[79]??aok(79,0,0);
+  return aoj[79]??aok(79,12013,24);
  }
  public static string aO() {
-  return aoj[80]??aok(80,0,0);
+  return aoj[80]??aok(80,12037,31);
  }
  public static string ao() {
-  return aoj[81]??aok(81,0,0);
+  return aoj[81]??aok(81,12068,21);
  }
  public static string aP() {
-  return aoj[82]??aok(82,0,0);
+  return aoj[82]??aok(82,12089,37);
  }
  public static string ap() {
-  return aoj[83]??aok(83,0,0);
+  return aoj[83]??aok(83,12126,6);
  }
  public static string aQ() {
-  return aoj[84]??aok(84,0,0);
+  return aoj[84]??aok(84,12132,15);
  }
  public static string aq() {
-  return aoj[85]??aok(85,0,0);
+  return aoj[85]??aok(85,12147,22);
  }
  public static string aR() {
-  return aoj[86]??aok(86,0,0);
+  return aoj[86]??aok(86,12169,19);
  }
  public static string ar() {
-  return aoj[87]??aok(87,0,0);
+  return aoj[87]??aok(87,12188,33);
  }
  public static string aS() {
-  return aoj[88]??aok(88,0,0);
+  return aoj[88]??aok(88,12221,47);
  }
  public static string @as() {
-  return aoj[89]??aok(89,0,0);
+  return aoj[89]??aok(89,12268,41);
  }
  public static string aT() {
-  return aoj[90]??aok(90,0,0);
+  return aoj[90]??aok(90,12309,12);
  }
  public static string at() {
-  return aoj[91]??aok(91,0,0);
+  return aoj[91]??aok(91,12321,16);
  }
  public static string aU() {
-  return aoj[92]??aok(92,0,0);
+  return aoj[92]??aok(92,12337,39);
  }
  public static string au() {
-  return aoj[93]??aok(93,0,0);
+  return aoj[93]??aok(93,12376,20);
  }
  public static string aV() {
-  return aoj[94]??aok(94,0,0);
+  return aoj[94]??aok(94,12396,17);
  }
  public static string av() {
-  return aoj[95]??aok(95,0,0);
+  return aoj[95]??aok(95,12413,7);
  }
  public static string aW() {
-  return aoj[96]??aok(96,0,0);
+  return aoj[96]??aok(96,12420,13);
  }
  public static string aw() {
-  return aoj[97]??aok(97,0,0);
+  return aoj[97]??aok(97,12433,19);
  }
  public static string aX() {
-  return aoj[98]??aok(98,0,0);
+  return aoj[98]??aok(98,12452,10);
  }
  public static string ax() {
-  return aoj[99]??aok(99,0,0);
+  return aoj[99]??aok(99,12462,10);
  }
  public static string aY() {
-  return aoj[100]??aok(100,0,0);
+  return aoj[100]??aok(100,12472,10);
  }
  public static string ay() {
-  return aoj[101]??aok(101,0,0);
+  return aoj[101]??aok(101,12482,10);
  }
  public static string aZ() {
-  return aoj[102]??aok(102,0,0);
+  return aoj[102]??aok(102,12492,27);
  }
  public static string az() {
-  return aoj[103]??aok(103,0,0);
+  return aoj[103]??aok(103,12519,25);
  }
  public static string BA() {
-  return aoj[104]??aok(104,0,0);
+  return aoj[104]??aok(104,12544,23);
  }
  public static string Ba() {
-  return aoj[105]??aok(105,0,0);
+  return aoj[105]??aok(105,12567,17);
  }
  public static string BB() {
-  return aoj[106]??aok(106,0,0);
+  return aoj[106]??aok(106,12584,23);
  }
  public static string Bb() {
-  return aoj[107]??aok(107,0,0);
+  return aoj[107]??aok(107,12607,18);
  }
  public static string BC() {
-  return aoj[108]??aok(108,0,0);
+  return aoj[108]??aok(108,12625,27);
  }
  public static string Bc() {
   return aoj[109]??aok(109,1437,1);
  }
  public static string BD() {
-  return aoj[110]??aok(110,0,0);
+  return aoj[110]??aok(110,12652,42);
  }
  public static string Bd() {
-  return aoj[111]??aok(111,0,0);
+  return aoj[111]??aok(111,12694,9);
  }
  public static string BE() {
-  return aoj[112]??aok(112,0,0);
+  return aoj[112]??aok(112,12703,35);
  }
  public static string Be() {
-  return aoj[113]??aok(113,0,0);
+  return aoj[113]??aok(113,12738,9);
  }
  public static string BF() {
-  return aoj[114]??aok(114,0,0);
+  return aoj[114]??aok(114,12747,3);
  }
  public static string Bf() {
-  return aoj[115]??aok(115,0,0);
+  return aoj[115]??aok(115,12750,37);
  }
  public static string BG() {
-  return aoj[116]??aok(116,0,0);
+  return aoj[116]??aok(116,12787,20);
  }
  public static string Bg() {
-  return aoj[117]??aok(117,0,0);
+  return aoj[117]??aok(117,12807,5);
  }
  public static string BH() {
-  return aoj[118]??aok(118,0,0);
+  return aoj[118]??aok(118,12812,5);
  }
  public static string Bh() {
-  return aoj[119]??aok(119,0,0);
+  return aoj[119]??aok(119,12817,20);
  }
  public static string BI() {
-  return aoj[120]??aok(120,0,0);
+  return aoj[120]??aok(120,12837,18);
  }
  public static string Bi() {
-  return aoj[121]??aok(121,0,0);
+  return aoj[121]??aok(121,12855,40);
  }
  public static string BJ() {
-  return aoj[122]??aok(122,0,0);
+  return aoj[122]??aok(122,12895,37);
  }
  public static string Bj() {
   return aoj[123]??aok(123,0,0);
@@ -454,7 +454,7 @@ internal partial class sc {
   return aoj[147]??aok(147,0,0);
  }
  public static string BW() {
-  return aoj[148]??aok(148,0,0);
+  return aoj[148]??aok(148,12932,11);
  }
  public static string Bw() {
   return aoj[149]??aok(149,0,0);
@@ -469,7 +469,7 @@ internal partial class sc {
   return aoj[152]??aok(152,0,0);
  }
  public static string By() {
-  return aoj[153]??aok(153,0,0);
+  return aoj[153]??aok(153,12943,12);
  }
  public static string BZ() {
   return aoj[154]??aok(154,0,0);
@@ -490,7 +490,7 @@ internal partial class sc {
   return aoj[159]??aok(159,0,0);
  }
  public static string bC() {
-  return aoj[160]??aok(160,0,0);
+  return aoj[160]??aok(160,12955,11);
  }
  public static string bc() {
   return aoj[161]??aok(161,0,0);
@@ -499,7 +499,7 @@ internal partial class sc {
   return aoj[162]??aok(162,0,0);
  }
  public static string bd() {
-  return aoj[163]??aok(163,0,0);
+  return aoj[163]??aok(163,12966,12);
  }
  public static string bE() {
   return aoj[164]??aok(164,0,0);
@@ -634,7 +634,7 @@ internal partial class sc {
   return aoj[207]??aok(207,0,0);
  }
  public static string CA() {
-  return aoj[208]??aok(208,0,0);
+  return aoj[208]??aok(208,12978,37);
  }
  public static string Ca() {
   return aoj[209]??aok(209,0,0);
@@ -670,7 +670,7 @@ internal partial class sc {
   return aoj[219]??aok(219,0,0);
  }
  public static string CG() {
-  return aoj[220]??aok(220,0,0);
+  return aoj[220]??aok(220,13015,7);
  }
  public static string Cg() {
   return aoj[221]??aok(221,0,0);
@@ -706,7 +706,7 @@ internal partial class sc {
   return aoj[231]??aok(231,0,0);
  }
  public static string CM() {
-  return aoj[232]??aok(232,0,0);
+  return aoj[232]??aok(232,13022,26);
  }
  public static string Cm() {
   return aoj[233]??aok(233,0,0);
@@ -760,10 +760,10 @@ internal partial class sc {
   return aoj[249]??aok(249,0,0);
  }
  public static string CV() {
-  return aoj[250]??aok(250,0,0);
+  return aoj[250]??aok(250,13048,9);
  }
  public static string Cv() {
-  return aoj[251]??aok(251,0,0);
+  return aoj[251]??aok(251,13057,9);
  }
  public static string CW() {
   return aoj[252]??aok(252,0,0);
@@ -799,7 +799,7 @@ internal partial class sc {
   return aoj[262]??aok(262,0,0);
  }
  public static string cb() {
-  return aoj[263]??aok(263,0,0);
+  return aoj[263]??aok(263,13066,1);
  }
  public static string cC() {
   return aoj[264]??aok(264,0,0);
@@ -829,190 +829,190 @@ internal partial class sc {
   return aoj[272]??aok(272,0,0);
  }
  public static string cg() {
-  return aoj[273]??aok(273,0,0);
+  return aoj[273]??aok(273,13067,21);
  }
  public static string cH() {
-  return aoj[274]??aok(274,0,0);
+  return aoj[274]??aok(274,13088,13);
  }
  public static string ch() {
-  return aoj[275]??aok(275,0,0);
+  return aoj[275]??aok(275,13101,11);
  }
  public static string cI() {
-  return aoj[276]??aok(276,0,0);
+  return aoj[276]??aok(276,13112,13);
  }
  public static string ci() {
-  return aoj[277]??aok(277,0,0);
+  return aoj[277]??aok(277,13125,16);
  }
  public static string cJ() {
   return aoj[278]??aok(278,1635,3);
  }
  public static string cj() {
-  return aoj[279]??aok(279,0,0);
+  return aoj[279]??aok(279,13141,5);
  }
  public static string cK() {
-  return aoj[280]??aok(280,0,0);
+  return aoj[280]??aok(280,13146,8);
  }
  public static string ck() {
-  return aoj[281]??aok(281,0,0);
+  return aoj[281]??aok(281,13154,36);
  }
  public static string cL() {
-  return aoj[282]??aok(282,0,0);
+  return aoj[282]??aok(282,13190,31);
  }
  public static string cl() {
-  return aoj[283]??aok(283,0,0);
+  return aoj[283]??aok(283,13221,42);
  }
  public static string cM() {
-  return aoj[284]??aok(284,0,0);
+  return aoj[284]??aok(284,13263,43);
  }
  public static string cm() {
-  return aoj[285]??aok(285,0,0);
+  return aoj[285]??aok(285,13306,17);
  }
  public static string cN() {
-  return aoj[286]??aok(286,0,0);
+  return aoj[286]??aok(286,13323,8);
  }
  public static string cn() {
-  return aoj[287]??aok(287,0,0);
+  return aoj[287]??aok(287,13331,16);
  }
  public static string cO() {
-  return aoj[288]??aok(288,0,0);
+  return aoj[288]??aok(288,13347,5);
  }
  public static string co() {
-  return aoj[289]??aok(289,0,0);
+  return aoj[289]??aok(289,13352,10);
  }
  public static string cP() {
-  return aoj[290]??aok(290,0,0);
+  return aoj[290]??aok(290,13362,87);
  }
  public static string cp() {
-  return aoj[291]??aok(291,0,0);
+  return aoj[291]??aok(291,13449,32);
  }
  public static string cQ() {
-  return aoj[292]??aok(292,0,0);
+  return aoj[292]??aok(292,13481,22);
  }
  public static string cq() {
-  return aoj[293]??aok(293,0,0);
+  return aoj[293]??aok(293,13503,14);
  }
  public static string cR() {
-  return aoj[294]??aok(294,0,0);
+  return aoj[294]??aok(294,13517,7);
  }
  public static string cr() {
-  return aoj[295]??aok(295,0,0);
+  return aoj[295]??aok(295,13524,25);
  }
  public static string cS() {
-  return aoj[296]??aok(296,0,0);
+  return aoj[296]??aok(296,13549,28);
  }
  public static string cs() {
-  return aoj[297]??aok(297,0,0);
+  return aoj[297]??aok(297,13577,17);
  }
  public static string cT() {
-  return aoj[298]??aok(298,0,0);
+  return aoj[298]??aok(298,13594,10);
  }
  public static string ct() {
-  return aoj[299]??aok(299,0,0);
+  return aoj[299]??aok(299,13604,6);
  }
  public static string cU() {
-  return aoj[300]??aok(300,0,0);
+  return aoj[300]??aok(300,13610,23);
  }
  public static string cu() {
-  return aoj[301]??aok(301,0,0);
+  return aoj[301]??aok(301,13633,28);
  }
  public static string cV() {
-  return aoj[302]??aok(302,0,0);
+  return aoj[302]??aok(302,13661,46);
  }
  public static string cv() {
-  return aoj[303]??aok(303,0,0);
+  return aoj[303]??aok(303,13707,39);
  }
  public static string cW() {
-  return aoj[304]??aok(304,0,0);
+  return aoj[304]??aok(304,13746,58);
  }
  public static string cw() {
-  return aoj[305]??aok(305,0,0);
+  return aoj[305]??aok(305,13804,39);
  }
  public static string cX() {
-  return aoj[306]??aok(306,0,0);
+  return aoj[306]??aok(306,13843,18);
  }
  public static string cx() {
-  return aoj[307]??aok(307,0,0);
+  return aoj[307]??aok(307,13861,8);
  }
  public static string cY() {
-  return aoj[308]??aok(308,0,0);
+  return aoj[308]??aok(308,13869,10);
  }
  public static string cy() {
-  return aoj[309]??aok(309,0,0);
+  return aoj[309]??aok(309,13879,8);
  }
  public static string cZ() {
-  return aoj[310]??aok(310,0,0);
+  return aoj[310]??aok(310,13887,53);
  }
  public static string cz() {
-  return aoj[311]??aok(311,0,0);
+  return aoj[311]??aok(311,13940,11);
  }
  public static string DA() {
-  return aoj[312]??aok(312,0,0);
+  return aoj[312]??aok(312,13951,7);
  }
  public static string Da() {
   return aoj[313]??aok(313,9729,7);
  }
  public static string DB() {
-  return aoj[314]??aok(314,0,0);
+  return aoj[314]??aok(314,13958,8);
  }
  public static string Db() {
-  return aoj[315]??aok(315,0,0);
+  return aoj[315]??aok(315,13966,34);
  }
  public static string DC() {
-  return aoj[316]??aok(316,0,0);
+  return aoj[316]??aok(316,14000,44);
  }
  public static string Dc() {
-  return aoj[317]??aok(317,0,0);
+  return aoj[317]??aok(317,14044,23);
  }
  public static string DD() {
-  return aoj[318]??aok(318,0,0);
+  return aoj[318]??aok(318,14067,21);
  }
  public static string Dd() {
-  return aoj[319]??aok(319,0,0);
+  return aoj[319]??aok(319,14088,13);
  }
  public static string DE() {
-  return aoj[320]??aok(320,0,0);
+  return aoj[320]??aok(320,14101,38);
  }
  public static string De() {
-  return aoj[321]??aok(321,0,0);
+  return aoj[321]??aok(321,14139,34);
  }
  public static string DF() {
-  return aoj[322]??aok(322,0,0);
+  return aoj[322]??aok(322,14173,18);
  }
  public static string Df() {
-  return aoj[323]??aok(323,0,0);
+  return aoj[323]??aok(323,14191,44);
  }
  public static string DG() {
-  return aoj[324]??aok(324,0,0);
+  return aoj[324]??aok(324,14235,16);
  }
  public static string Dg() {
-  return aoj[325]??aok(325,0,0);
+  return aoj[325]??aok(325,14251,8);
  }
  public static string DH() {
-  return aoj[326]??aok(326,0,0);
+  return aoj[326]??aok(326,14259,2);
  }
  public static string Dh() {
-  return aoj[327]??aok(327,0,0);
+  return aoj[327]??aok(327,14261,51);
  }
  public static string DI() {
-  return aoj[328]??aok(328,0,0);
+  return aoj[328]??aok(328,14312,14);
  }
  public static string Di() {
-  return aoj[329]??aok(329,0,0);
+  return aoj[329]??aok(329,14326,12);
  }
  public static string DJ() {
-  return aoj[330]??aok(330,0,0);
+  return aoj[330]??aok(330,14338,34);
  }
  public static string Dj() {
-  return aoj[331]??aok(331,0,0);
+  return aoj[331]??aok(331,14372,11);
  }
  public static string DK() {
-  return aoj[332]??aok(332,0,0);
+  return aoj[332]??aok(332,14383,10);
  }
  public static string Dk() {
-  return aoj[333]??aok(333,0,0);
+  return aoj[333]??aok(333,14393,22);
  }
  public static string DL() {
-  return aoj[334]??aok(334,0,0);
+  return aoj[334]??aok(334,14415,67);
  }
  public static string Dl() {
   return aoj[335]??aok(335,0,0);
@@ -1030,7 +1030,7 @@ internal partial class sc {
   return aoj[339]??aok(339,0,0);
  }
  public static string DO() {
-  return aoj[340]??aok(340,0,0);
+  return aoj[340]??aok(340,14482,48);
  }
  public static string Do() {
   return aoj[341]??aok(341,0,0);
@@ -1051,46 +1051,46 @@ internal partial class sc {
   return aoj[346]??aok(346,0,0);
  }
  public static string Dr() {
-  return aoj[347]??aok(347,0,0);
+  return aoj[347]??aok(347,14530,39);
  }
  public static string DS() {
-  return aoj[348]??aok(348,0,0);
+  return aoj[348]??aok(348,14569,23);
  }
  public static string Ds() {
-  return aoj[349]??aok(349,0,0);
+  return aoj[349]??aok(349,14592,32);
  }
  public static string DT() {
-  return aoj[350]??aok(350,0,0);
+  return aoj[350]??aok(350,14624,20);
  }
  public static string Dt() {
-  return aoj[351]??aok(351,0,0);
+  return aoj[351]??aok(351,14644,80);
  }
  public static string DU() {
-  return aoj[352]??aok(352,0,0);
+  return aoj[352]??aok(352,14724,20);
  }
  public static string Du() {
-  return aoj[353]??aok(353,0,0);
+  return aoj[353]??aok(353,14744,6);
  }
  public static string DV() {
-  return aoj[354]??aok(354,0,0);
+  return aoj[354]??aok(354,14750,63);
  }
  public static string Dv() {
-  return aoj[355]??aok(355,0,0);
+  return aoj[355]??aok(355,14813,7);
  }
  public static string DW() {
-  return aoj[356]??aok(356,0,0);
+  return aoj[356]??aok(356,14820,33);
  }
  public static string Dw() {
   return aoj[357]??aok(357,0,0);
  }
  public static string DX() {
-  return aoj[358]??aok(358,0,0);
+  return aoj[358]??aok(358,14853,22);
  }
  public static string Dx() {
-  return aoj[359]??aok(359,0,0);
+  return aoj[359]??aok(359,14875,23);
  }
  public static string DY() {
-  return aoj[360]??aok(360,0,0);
+  return aoj[360]??aok(360,14898,11);
  }
  public static string Dy() {
   return aoj[361]??aok(361,0,0);
@@ -1099,10 +1099,91 @@ internal partial class sc {
   return aoj[362]??aok(362,0,0);
  }
  public static string Dz() {
-  return aoj[363]??aok(363,0,0);
+  return aoj[363]??aok(363,14909,25);
  }
  public static string dA() {
-  return aoj[364]??aok(364,0,0);
+  return aoj[364]??aok(364,14934,10);
+ }
+ public static string da() {
+  return aoj[365]??aok(365,14944,63);
+ }
+ public static string dC() {
+  return aoj[368]??aok(368,15007,15);
+ }
+ public static string dc() {
+  return aoj[369]??aok(369,15022,16);
+ }
+ public static string dD() {
+  return aoj[370]??aok(370,15038,2);
+ }
+ public static string dd() {
+  return aoj[371]??aok(371,15040,21);
+ }
+ public static string de() {
+  return aoj[373]??aok(373,15061,11);
+ }
+ public static string dF() {
+  return aoj[374]??aok(374,15072,10);
+ }
+ public static string df() {
+  return aoj[375]??aok(375,15082,23);
+ }
+ public static string dG() {
+  return aoj[376]??aok(376,15105,10);
+ }
+ public static string dg() {
+  return aoj[377]??aok(377,15115,4);
+ }
+ public static string dH() {
+  return aoj[378]??aok(378,15119,21);
+ }
+ public static string dh() {
+  return aoj[379]??aok(379,15140,27);
+ }
+ public static string dI() {
+  return aoj[380]??aok(380,15167,31);
+ }
+ public static string di() {
+  return aoj[381]??aok(381,15198,13);
+ }
+ public static string dJ() {
+  return aoj[382]??aok(382,15211,19);
+ }
+ public static string dj() {
+  return aoj[383]??aok(383,15230,10);
+ }
+ public static string dK() {
+  return aoj[384]??aok(384,15240,10);
+ }
+ public static string dk() {
+  return aoj[385]??aok(385,15250,8);
+ }
+ public static string dL() {
+  return aoj[386]??aok(386,15258,13);
+ }
+ public static string dl() {
+  return aoj[387]??aok(387,15271,33);
+ }
+ public static string dM() {
+  return aoj[388]??aok(388,15304,1);
+ }
+ public static string dm() {
+  return aoj[389]??aok(389,15305,11);
+ }
+ public static string dN() {
+  return aoj[390]??aok(390,15316,43);
+ }
+ public static string dn() {
+  return aoj[391]??aok(391,15359,8);
+ }
+ public static string dO() {
+  return aoj[392]??aok(392,15367,6);
+ }
+ public static string @do() {
+  return aoj[393]??aok(393,15373,9);
+ }
+ public static string dP() {
+  return aoj[394]??aok(394,15382,2);
  }
  public static string EH() {
   return aoj[430]??aok(430,3368,21);

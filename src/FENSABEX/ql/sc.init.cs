@@ -485,6 +485,232 @@ internal partial class sc {
    "Avbryt"+ // GQ
    "Ange ett giltigt djup (ett tal storre an 0)."+ // GR
    "0.##"+ // fI
+   "LockDance.Init"+ // C
+   "LockDance.Dispose"+ // c
+   "The picked object is not a block instance."+ // D
+   "Linked blocks cannot be edited here; edit the source file '"+ // d
+   "'."+ // E
+   "Pick a piece inside a block instance."+ // e
+   "The picked piece could not be found in the block."+ // F
+   "PickNested"+ // f
+   "The picked piece is a block: the whole nested block is used."+ // G
+   "The block has only one object; there is no piece to separate."+ // g
+   "AskIntent"+ // H
+   "Nested block reference not found; the outer block transform is used."+ // h
+   "Scope"+ // I
+   "Object"+ // i
+   "Piece "+ // j
+   " in block '"+ // K
+   "'."+ // k
+   "What do you want to "+ // L
+   "?"+ // l
+   " this piece only"+ // M
+   " whole block ("+ // m
+   "Cell.OnPaint"+ // O
+   "Block object edit"+ // o
+   "ADD"+ // P
+   "ERASE"+ // p
+   "OUT"+ // Q
+   "MOVE"+ // q
+   "FENSABEX_ADDBL"+ // R
+   "ADDBL cancelled."+ // S
+   "ADDBL child: "+ // s
+   "FENSABEX_ADD_BLOCK_OBJECT"+ // T
+   "FENSABEX_ERASE_BLOCK_OBJECT"+ // t
+   "FENSABEX_OUT_BLOCK_OBJECT"+ // U
+   "FENSABEX_MOVE_BLOCK_OBJECT"+ // u
+   "Unknown menu choice: "+ // V
+   "Pick the piece to erase inside a block"+ // W
+   "Erase"+ // w
+   "EraseLeaf"+ // X
+   "ModifyGeometry failed"+ // x
+   "Erased the piece from block '"+ // Y
+   "No matching piece or nested block was found to erase."+ // y
+   "EraseWhole"+ // Z
+   "Erased the nested block from '"+ // z
+   "No active view."+ // aA
+   "Pick the piece to take out of a block"+ // aa
+   "Take out"+ // aB
+   "OUT_"+ // ab
+   "OUT_BLOCK_"+ // aC
+   "Could not add the copy"+ // ac
+   "The new object was not found"+ // aD
+   "Invalid bbox"+ // ad
+   "Using the centre of the world bounding box as base point."+ // aE
+   "PlaceBlock"+ // ae
+   "The new object is missing"+ // aF
+   ","+ // af
+   "_Move "+ // aG
+   "Placement cancelled; the new object was removed."+ // ag
+   "Placed the piece taken out of the block."+ // aH
+   "PlaceBlockDolToWih"+ // ah
+   "Pick the piece to move inside a block"+ // aI
+   "Move"+ // ai
+   "Reference: "+ // aJ
+   "Point to move to"+ // aj
+   "Move.Leaf"+ // aK
+   "Not invertible"+ // ak
+   "Move.Whole"+ // aL
+   "Block not invertible"+ // al
+   "Moved."+ // aM
+   "Select objects to add to a block definition"+ // am
+   "Blocks are skipped; only loose objects are added."+ // aN
+   "No loose objects to add."+ // an
+   "Select the block to add them to"+ // aO
+   "Not a block instance."+ // ao
+   "The block transform is not invertible"+ // aP
+   "Added "+ // ap
+   " object(s) to '"+ // aQ
+   "[FENSABEX_BED] ERROR: "+ // aq
+   "0-FENSABEX-BED-TEXT"+ // aR
+   "Layer 0-FENSABEX-BED-TEXT exists."+ // ar
+   "Could not create the layer 0-FENSABEX-BED-TEXT."+ // aS
+   "Created layer 0-FENSABEX-BED-TEXT, index "+ // as
+   "FENSABEX_BED"+ // aT
+   "Command started."+ // at
+   "Select blocks to label with their names"+ // aU
+   "Selection cancelled."+ // au
+   "Nothing selected."+ // aV
+   "Picked "+ // av
+   " instance(s)."+ // aW
+   "Construction plane:"+ // aw
+   "  Origin: "+ // aX
+   "  X axis: "+ // ax
+   "  Y axis: "+ // aY
+   "  Z axis: "+ // ay
+   "No current dimension style."+ // aZ
+   "Invalid dimension scale ("+ // az
+   "); 1.0 is used instead."+ // BA
+   "Dimension scale: "+ // Ba
+   ", text height (model): "+ // BB
+   ", printed height: "+ // Bb
+   "Not a block instance, pick "+ // BC
+   "Block definition missing or deleted, pick "+ // BD
+   "<unnamed>"+ // Bd
+   "Invalid bounding box, skipped pick "+ // BE
+   " (block '"+ // Be
+   "')."+ // BF
+   "Could not create the text for block '"+ // Bf
+   "Could not add text '"+ // BG
+   "Text "+ // Bg
+   " at: "+ // BH
+   "FENSABEX_BED: added "+ // Bh
+   " text(s), skipped "+ // BI
+   "Check the selected blocks and try again."+ // Bi
+   "[FENSABEX_BI] Marker drawing failed: "+ // BJ
+   "FENSABEX_C0"+ // BW
+   "FENSABEX_CHB"+ // By
+   "FENSABEX_BX"+ // bC
+   "FENSABEX_CLB"+ // bd
+   "_-Purge _BlockDefinitions=_Yes _Enter"+ // CA
+   "Block '"+ // CG
+   "Could not add the instance"+ // CM
+   "Old name:"+ // CV
+   "New name:"+ // Cv
+   "."+ // cb
+   "[FENSABEX_BX] ERROR: "+ // cg
+   "Explode Block"+ // cH
+   "Explode top"+ // ch
+   "Explode fully"+ // cI
+   "No nested blocks"+ // ci
+   "Outer"+ // cj
+   "Start BX"+ // cK
+   "Select one block instance to explode"+ // ck
+   "The picked object is not valid."+ // cL
+   "The picked object is not a block instance."+ // cl
+   "The block definition is missing or deleted."+ // cM
+   "Block definition "+ // cm
+   " (index "+ // cN
+   "(unknown source)"+ // cn
+   "' is "+ // cO
+   ", source: "+ // co
+   "Linked blocks cannot be exploded here; embed or update the block first, then try again."+ // cP
+   "Definition holds nested blocks: "+ // cp
+   "Mode dialog cancelled."+ // cQ
+   "Unknown mode: "+ // cq
+   "Mode = "+ // cR
+   " (explode nested blocks: "+ // cr
+   "Explode returned no objects."+ // cS
+   "Explode returned "+ // cs
+   " object(s)"+ // cT
+   "Piece "+ // ct
+   ": no geometry, skipped."+ // cU
+   ": transform failed, skipped."+ // cu
+   ": could not be added to the document, skipped."+ // cV
+   "Could not delete the original instance "+ // cv
+   "; the document now holds both the instance and its pieces."+ // cW
+   "Use Undo to restore the previous state."+ // cw
+   "FENSABEX_BX: mode "+ // cX
+   ", added "+ // cx
+   ", skipped "+ // cY
+   ", block "+ // cy
+   "Check the block and try again; Undo reverts the edit."+ // cZ
+   "Block Color"+ // cz
+   "ByBlock"+ // DA
+   "Start C0"+ // DB
+   "Select block instances to recolour"+ // Db
+   "No block instances among the picked objects."+ // DC
+   "Definitions processed: "+ // Dc
+   ", objects processed: "+ // DD
+   "FENSABEX_C0] "+ // Dd
+   "Check the picked blocks and try again."+ // DE
+   "Select the template block instance"+ // De
+   "Command cancelled."+ // DF
+   "The selected object is not a block instance."+ // Df
+   "Template block: "+ // DG
+   " (index "+ // Dg
+   ")."+ // DH
+   "Select block instances to replace (Enter when done)"+ // Dh
+   "Total picked: "+ // DI
+   ", replaced: "+ // Di
+   ", already the template (skipped): "+ // DJ
+   ", invalid: "+ // Dj
+   " (failed: "+ // DK
+   "[FENSABEX_CHB] ERROR: "+ // Dk
+   "Check that the template and the picked objects are block instances."+ // DL
+   "[FENSABEX_CIB] Could not create the check layer."+ // DO
+   "[FENSABEX_CIB] Zero-size block skipped."+ // Dr
+   "[FENSABEX_CIB] Created "+ // DS
+   " circle(s) at block base points."+ // Ds
+   "0-FENSABEX-CIB-CHECK"+ // DT
+   "[FENSABEX_CIB] The layer 0-FENSABEX-CIB-CHECK does not exist: nothing to delete."+ // Dt
+   "Delete check objects"+ // DU
+   "Select"+ // Du
+   "[FENSABEX_CIB] No visible, unlocked objects on the check layer."+ // DV
+   "Delete "+ // Dv
+   " object(s)? Enter = yes, Esc = no"+ // DW
+   "Delete all CIB objects"+ // DX
+   "[FENSABEX_CIB] Deleted "+ // Dx
+   " object(s)."+ // DY
+   "Delete picked CIB objects"+ // Dz
+   "Continuous"+ // dA
+   "[FENSABEX_CIB] Could not create the layer 0-FENSABEX-CIB-CHECK."+ // da
+   "[FENSABEX_CLB] "+ // dC
+   "[FENSABEX_CLB] ["+ // dc
+   "] "+ // dD
+   "[FENSABEX_CLB] Hint: "+ // dd
+   "Clone Block"+ // de
+   "RunCommand"+ // dF
+   "Select a block to clone"+ // df
+   "Cancelled."+ // dG
+   "Pick"+ // dg
+   "Not a block instance."+ // dH
+   "Block definition not found."+ // dh
+   "Linked blocks cannot be cloned."+ // dI
+   "FindAvailable"+ // di
+   "No free name after "+ // dJ
+   " attempts."+ // dj
+   "Cancelled."+ // dK
+   "Copy of "+ // dk
+   "AddDefinition"+ // dL
+   "InstanceDefinitions.Add returned "+ // dl
+   "."+ // dM
+   "AddInstance"+ // dm
+   "Placement cancelled; the clone was removed."+ // dN
+   "Cloned '"+ // dn
+   "' as '"+ // dO
+   "Exception"+ // @do
+   ": "+ // dP
    "");
  }
 }}

@@ -23,17 +23,17 @@ namespace VELBEREX
   {
     public static readonly List<FENSABEX_BM_CommandDef> All = new List<FENSABEX_BM_CommandDef>
     {
-      new FENSABEX_BM_CommandDef("FENSABEX_TOOL_CR",   "FENSABEX_TOOL_CR_RE",    FENSABEX_BM_IconKind.BrickMark),
-      new FENSABEX_BM_CommandDef("FENSABEX_SWATCH_CR", "FENSABEX_SWATCH_CR_RE",  FENSABEX_BM_IconKind.ShippingBox),
-      new FENSABEX_BM_CommandDef("FENSABEX_BI",        "FENSABEX_BI_RE",         FENSABEX_BM_IconKind.ArrowCrosshair),
-      new FENSABEX_BM_CommandDef("FENSABEX_NEIJI",     "FENSABEX_NEIJI_RE",      FENSABEX_BM_IconKind.GraphMountains),
-      new FENSABEX_BM_CommandDef("FENSABEX_RO",        "FENSABEX_RO_RE",         FENSABEX_BM_IconKind.ParkingBeams),
-      new FENSABEX_BM_CommandDef("FENSABEX_DG",        "FENSABEX_DG_RE",         FENSABEX_BM_IconKind.LeafFence),
-      new FENSABEX_BM_CommandDef("FENSABEX_TG",        "FENSABEX_TG_RE",         FENSABEX_BM_IconKind.Terrain),
-      new FENSABEX_BM_CommandDef("FENSABEX_SF",        "FENSABEX_SF_RE",         FENSABEX_BM_IconKind.SplineDotted),
-      new FENSABEX_BM_CommandDef("DR",            "DR_RE",             FENSABEX_BM_IconKind.ADDBL),
-      new FENSABEX_BM_CommandDef("ADDBL",         "ADDBL_RE",          FENSABEX_BM_IconKind.AddblockCustom),
-      new FENSABEX_BM_CommandDef("MAKE_TERRAIN",  "MAKE_TERRAIN_RE",   FENSABEX_BM_IconKind.Road),
+      new FENSABEX_BM_CommandDef("FENSABEX_C0",              "FENSABEX_C0_RE",              FENSABEX_BM_IconKind.BrickMark),
+      new FENSABEX_BM_CommandDef("FENSABEX_BLOCK_WAREHOUSE", "FENSABEX_BLOCK_WAREHOUSE_RE", FENSABEX_BM_IconKind.ShippingBox),
+      new FENSABEX_BM_CommandDef("FENSABEX_BI",              "FENSABEX_BI_RE",              FENSABEX_BM_IconKind.ArrowCrosshair),
+      new FENSABEX_BM_CommandDef("FENSABEX_CHB",             "FENSABEX_CHB_RE",             FENSABEX_BM_IconKind.GraphMountains),
+      new FENSABEX_BM_CommandDef("FENSABEX_BX",              "FENSABEX_BX_RE",              FENSABEX_BM_IconKind.ParkingBeams),
+      new FENSABEX_BM_CommandDef("FENSABEX_CIB",             "FENSABEX_CIB_RE",             FENSABEX_BM_IconKind.LeafFence),
+      new FENSABEX_BM_CommandDef("FENSABEX_BED",             "FENSABEX_BED_RE",             FENSABEX_BM_IconKind.Terrain),
+      new FENSABEX_BM_CommandDef("FENSABEX_BNAME",           "FENSABEX_BNAME_RE",           FENSABEX_BM_IconKind.SplineDotted),
+      new FENSABEX_BM_CommandDef("FENSABEX_ADDBL",           "FENSABEX_ADDBL_RE",           FENSABEX_BM_IconKind.ADDBL),
+      new FENSABEX_BM_CommandDef("FENSABEX_CLB",             "FENSABEX_CLB_RE",             FENSABEX_BM_IconKind.AddblockCustom),
+      new FENSABEX_BM_CommandDef("FENSABEX_FB",              "FENSABEX_FB_RE",              FENSABEX_BM_IconKind.Road),
     };
   }
 }
