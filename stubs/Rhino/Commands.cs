@@ -196,7 +196,8 @@ namespace RhinoHost
         }
     }
 
-    /// <summary>Every object with its number, type, layer, name, mode, colour and geometry in numbers; then the tables.</summary>
+    /// <summary>Every object with its number, type, layer, name, mode, colour, display order, user strings and geometry in
+    /// numbers; then the tables.</summary>
     public class List : Command
     {
         public override string EnglishName => "List";
@@ -236,6 +237,8 @@ namespace RhinoHost
             return "#" + o.RuntimeSerialNumber + " " + o.Geometry.GetType().Name + " layer=" + doc.Layers[a.LayerIndex].FullPath +
                 (string.IsNullOrEmpty(a.Name) ? "" : " name=\"" + a.Name + "\"") + (a.Mode == ObjectMode.Normal ? "" : " " + a.Mode.ToString().ToLowerInvariant()) +
                 (a.ColorSource == ObjectColorSource.ColorFromObject ? " color=" + c.R + "," + c.G + "," + c.B : "") +
+                (a.DisplayOrder == 0 ? "" : " order=" + a.DisplayOrder) +
+                string.Concat(a.GetUserStrings().AllKeys.Select(k => " " + k + "=" + a.GetUserString(k))) +
                 (o.IsSelected(false) > 0 ? " selected" : "") + " " + Describe(doc, o.Geometry);
         }
 
@@ -258,6 +261,7 @@ namespace RhinoHost
                 case NurbsCurve n: return string.Join(" ", n.Points.Select(p => p.Location));
                 case PolyCurve pc: return string.Join(" ", Enumerable.Range(0, pc.SegmentCount).Select(i => pc.SegmentCurve(i).PointAtStart).Append(pc.PointAtEnd));
                 case Extrusion e: return Describe(doc, e.ToBrep());
+                case Hatch h: return "pattern " + doc.HatchPatterns[h.PatternIndex].Name + " box " + h.GetBoundingBox(true).Min + " " + h.GetBoundingBox(true).Max;
                 default:
                     var box = g.GetBoundingBox(true);
                     int vertices = g is Brep b ? b.Vertices.Count : g is Mesh m ? m.Vertices.Count : -1;

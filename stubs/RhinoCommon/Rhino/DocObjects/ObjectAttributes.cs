@@ -49,6 +49,13 @@ namespace Rhino.DocObjects
 
         public string GetUserString(string key) => key != null && userStrings.TryGetValue(key, out var v) ? v : null;
 
+        public System.Collections.Specialized.NameValueCollection GetUserStrings()
+        {
+            var all = new System.Collections.Specialized.NameValueCollection();
+            foreach (var kv in userStrings) all.Add(kv.Key, kv.Value);
+            return all;
+        }
+
         public ObjectAttributes Duplicate()
         {
             var copy = (ObjectAttributes)MemberwiseClone();

@@ -54,12 +54,13 @@ namespace Rhino.Input.Custom
             return Ask(token =>
             {
                 var found = Parse(doc, token, maximumNumber == 1);
-                if (found == null) return null;
+                if (found == null || found.Count == 0) return found == null ? (GetResult?)null : GetResult.NoResult;
                 picked.AddRange(found.Select(o => new ObjRef(o)));
                 return GetResult.Object;
             });
         }
 
+        /// <summary>The objects the token names; null for a token that names none; empty when refused with a message.</summary>
         List<RhinoObject> Parse(RhinoDoc doc, string token, bool single)
         {
             var list = new List<RhinoObject>();
@@ -79,7 +80,7 @@ namespace Rhino.Input.Custom
                     if (obj == null || !PostAccepts(obj))
                     {
                         RhinoApp.WriteLine("Object " + part.Trim() + " is not accepted here.");
-                        return null;
+                        return new List<RhinoObject>();
                     }
                     if (!list.Contains(obj)) list.Add(obj);
                 }
@@ -88,7 +89,7 @@ namespace Rhino.Input.Custom
             if (list.Count == 0)
             {
                 RhinoApp.WriteLine("No objects accepted.");
-                return null;
+                return list;
             }
             if (single) list.RemoveRange(1, list.Count - 1);
             else if (GroupSelect)
