@@ -20,9 +20,9 @@ namespace VELBEREX
 
         private static readonly Color PressedColor = Colors.White;
 
-        private static readonly Color InactiveColor = Color.Parse(SystemUtility.n("bJ"));
+        private static readonly Color InactiveColor = Color.Parse(ql.sc.bJ());
 
-        private static readonly Color LabelColor = Color.Parse(SystemUtility.n("bI"));
+        private static readonly Color LabelColor = Color.Parse(ql.sc.bI());
 
         private static readonly Font LabelFont = new Font(FontFamilies.Sans, 11f, FontStyle.Bold, FontDecoration.None);
 
@@ -61,10 +61,10 @@ namespace VELBEREX
                 RectangleF rect = new RectangleF(left, top, side, side);
                 if (_kind == FENSABEX_DM_IconKind.REDIM)
                 {
-                    SizeF textSize = graphics.MeasureString(LabelFont, SystemUtility.n("ej"));
+                    SizeF textSize = graphics.MeasureString(LabelFont, ql.sc.ej());
                     float textX = ((float)Width - textSize.Width) / 2f;
                     float textY = ((float)Height - textSize.Height) / 2f;
-                    graphics.DrawText(LabelFont, LabelColor, textX, textY, SystemUtility.n("ej"));
+                    graphics.DrawText(LabelFont, LabelColor, textX, textY, ql.sc.ej());
                 }
                 else
                 {
@@ -73,7 +73,7 @@ namespace VELBEREX
             }
             catch (Exception ex)
             {
-                FENSABEX_DM_Config.Error(SystemUtility.n("bi"), ex.Message);
+                FENSABEX_DM_Config.Error(ql.sc.bi(), ex.Message);
             }
         }
 

@@ -41,7 +41,7 @@ namespace VELBEREX
             }
             catch (Exception ex)
             {
-                FENSABEX_DM_Config.Error(SystemUtility.n("bh"), ex.Message);
+                FENSABEX_DM_Config.Error(ql.sc.bh(), ex.Message);
             }
 
         }
@@ -197,7 +197,7 @@ namespace VELBEREX
             VELBEREX.FENSABEX_DM_IconPainter.Ln(graphics, rectangleF, 77.5f, 27f, 82.5f, 33f, StrokeColor, 1.2f);
         }
 
-        private static readonly Color StrokeColor = Color.Parse(SystemUtility.n("bI"));
+        private static readonly Color StrokeColor = Color.Parse(ql.sc.bI());
 
         private static readonly Color AccentColor = Colors.Red;
 

@@ -39,7 +39,7 @@ namespace VELBEREX
             _session = session;
             try
             {
-                base.Title = SystemUtility.n("eK");
+                base.Title = ql.sc.eK();
                 base.Padding = new Padding(6);
                 base.Topmost = true;
                 base.Resizable = false;
@@ -48,7 +48,7 @@ namespace VELBEREX
             }
             catch (Exception ex)
             {
-                FENSABEX_DM_Config.Error(SystemUtility.n("bK"), ex.Message);
+                FENSABEX_DM_Config.Error(ql.sc.bK(), ex.Message);
             }
         }
 
@@ -56,13 +56,13 @@ namespace VELBEREX
         {
             Label titleLabel = new Label
             {
-                Text = SystemUtility.n("bk"),
+                Text = ql.sc.bk(),
                 TextColor = FENSABEX_DM_DesignTokens.TextColor,
                 TextAlignment = TextAlignment.Center
             };
             Label hintLabel = new Label
             {
-                Text = SystemUtility.n("bL"),
+                Text = ql.sc.bL(),
                 TextColor = FENSABEX_DM_DesignTokens.TextColor,
                 TextAlignment = TextAlignment.Center
             };
@@ -74,7 +74,7 @@ namespace VELBEREX
             {
                 Label rowLabel = new Label
                 {
-                    Text = _session.GetLabel(command.FullName) + SystemUtility.n("bl"),
+                    Text = _session.GetLabel(command.FullName) + ql.sc.bl(),
                     TextColor = FENSABEX_DM_DesignTokens.TextColor,
                     VerticalAlignment = VerticalAlignment.Top,
                     Width = LabelWidth
@@ -82,7 +82,7 @@ namespace VELBEREX
                 string text = FENSABEX_DM_AliasService.FindLabel(command.Macro, command.FullName);
                 TextBox textBox = new TextBox
                 {
-                    Text = text ?? SystemUtility.n("J"),
+                    Text = text ?? ql.sc.J(),
                     Width = TextBoxWidth
                 };
                 _textBoxes[command.FullName] = textBox;
@@ -97,13 +97,13 @@ namespace VELBEREX
             }
             Button okButton = new Button
             {
-                Text = SystemUtility.n("bM"),
+                Text = ql.sc.bM(),
                 Size = new Size(52, 30)
             };
             okButton.Click += OnOkClick;
             Button cancelButton = new Button
             {
-                Text = SystemUtility.n("n"),
+                Text = ql.sc.n(),
                 Size = new Size(52, 30)
             };
             cancelButton.Click += OnCancelClick;
@@ -138,7 +138,7 @@ namespace VELBEREX
                 {
                     if (_textBoxes.TryGetValue(command.FullName, out var value))
                     {
-                        string text = (value.Text ?? SystemUtility.n("J")).Trim();
+                        string text = (value.Text ?? ql.sc.J()).Trim();
                         FENSABEX_DM_ApplyResult result = FENSABEX_DM_AliasService.ApplyRow(command.Macro, text, command.FullName);
                         switch (result.Outcome)
                         {
@@ -165,7 +165,7 @@ namespace VELBEREX
             }
             catch (Exception ex)
             {
-                FENSABEX_DM_Config.Error(SystemUtility.n("bm"), ex.Message);
+                FENSABEX_DM_Config.Error(ql.sc.bm(), ex.Message);
             }
         }
 
@@ -182,7 +182,7 @@ namespace VELBEREX
             }
             catch (Exception ex)
             {
-                FENSABEX_DM_Config.Error(SystemUtility.n("bN"), ex.Message);
+                FENSABEX_DM_Config.Error(ql.sc.bN(), ex.Message);
             }
         }
     }

@@ -135,8 +135,9 @@ namespace RhinoHost
         }
     }
 
-    /// <summary>Dim P1 P2 P3: a linear dimension from P1 to P2, horizontal or vertical on the active construction
-    /// plane (the way they lie farther apart), its line through P3.</summary>
+    /// <summary>Dim P1 P2 P3: a linear dimension from P1 to P2 on the active construction plane, its line through P3:
+    /// horizontal when P3 lies farther above or below the two points than beside them, vertical otherwise (as
+    /// Rhino's Dim does); with P3 between them both ways, the way they lie farther apart.</summary>
     public class Dim : Command
     {
         public override string EnglishName => "Dim";
@@ -145,8 +146,10 @@ namespace RhinoHost
             if (!Ask.Point("First dimension point", out var a) || !Ask.Point("Second dimension point", out var b) || !Ask.Point("Dimension location", out var c))
                 return Result.Cancel;
             var plane = doc.Views.ActiveView.ActiveViewport.ConstructionPlane();
+            double Outside(Vector3d axis) => Math.Max(0, Math.Abs((c - (a + b) / 2) * axis) - Math.Abs((b - a) * axis) / 2);
+            double beside = Outside(plane.XAxis), above = Outside(plane.YAxis);
             var d = b - a;
-            var horizontal = Math.Abs(d * plane.XAxis) >= Math.Abs(d * plane.YAxis) ? plane.XAxis : plane.YAxis;
+            var horizontal = above > beside || above == beside && Math.Abs(d * plane.XAxis) >= Math.Abs(d * plane.YAxis) ? plane.XAxis : plane.YAxis;
             doc.Objects.AddLinearDimension(LinearDimension.Create(AnnotationType.Rotated, doc.DimStyles.Current, plane, horizontal, a, b, c, 0), null);
             return Result.Success;
         }
@@ -196,8 +199,8 @@ namespace RhinoHost
         }
     }
 
-    /// <summary>Every object with its number, type, layer, name, mode, colour, display order, user strings and geometry in
-    /// numbers; then the tables.</summary>
+    /// <summary>Every object with its number, type, layer, name, mode, colour, display order, user strings, user
+    /// dictionary keys and geometry in numbers; then the tables.</summary>
     public class List : Command
     {
         public override string EnglishName => "List";
@@ -222,7 +225,8 @@ namespace RhinoHost
             RhinoApp.WriteLine("Dimension styles:");
             for (int i = 0; i < doc.DimStyles.Count; i++)
                 if (!doc.DimStyles[i].IsDeleted)
-                    RhinoApp.WriteLine("  " + i + " " + doc.DimStyles[i].Name + (i == doc.DimStyles.CurrentIndex ? " current" : ""));
+                    RhinoApp.WriteLine("  " + i + " " + doc.DimStyles[i].Name + " scale=" + RhinoDoc.FormatLength(doc.DimStyles[i].DimensionScale) + " height=" + RhinoDoc.FormatLength(doc.DimStyles[i].TextHeight) +
+                        " font=" + doc.DimStyles[i].Font?.QuartetName + (i == doc.DimStyles.CurrentIndex ? " current" : ""));
             RhinoApp.WriteLine("Aliases:");
             foreach (var a in Rhino.ApplicationSettings.CommandAliasList.GetNames().OrderBy(n => n, StringComparer.OrdinalIgnoreCase))
                 RhinoApp.WriteLine("  " + a + " = " + Rhino.ApplicationSettings.CommandAliasList.GetMacro(a));
@@ -239,7 +243,8 @@ namespace RhinoHost
                 (a.ColorSource == ObjectColorSource.ColorFromObject ? " color=" + c.R + "," + c.G + "," + c.B : "") +
                 (a.DisplayOrder == 0 ? "" : " order=" + a.DisplayOrder) +
                 string.Concat(a.GetUserStrings().AllKeys.Select(k => " " + k + "=" + a.GetUserString(k))) +
-                (o.IsSelected(false) > 0 ? " selected" : "") + " " + Describe(doc, o.Geometry);
+                (o.IsSelected(false) > 0 ? " selected" : "") + (a.UserDictionary.Keys.Count == 0 ? "" : " user=" + string.Join(",", a.UserDictionary.Keys)) +
+                " " + Describe(doc, o.Geometry);
         }
 
         static string Describe(RhinoDoc doc, GeometryBase g)
@@ -251,7 +256,7 @@ namespace RhinoHost
                 case TextEntity t: return "\"" + t.PlainText + "\" at " + t.Plane.Origin + " height=" + t.TextHeight + " " + t.Justification + style;
                 case LinearDimension d:
                     return d.AnnotationType + " " + d.Plane.PointAt(d.ExtensionLine1End.X, d.ExtensionLine1End.Y) + " " + d.Plane.PointAt(d.ExtensionLine2End.X, d.ExtensionLine2End.Y) +
-                        " line " + d.Plane.PointAt(d.Arrowhead1End.X, d.Arrowhead1End.Y) + " " + d.Plane.PointAt(d.Arrowhead2End.X, d.Arrowhead2End.Y) + " \"" + d.PlainText + "\"" + style;
+                        " line " + d.Plane.PointAt(d.Arrowhead1End.X, d.Arrowhead1End.Y) + " " + d.Plane.PointAt(d.Arrowhead2End.X, d.Arrowhead2End.Y) + " \"" + d.PlainText + "\" text " + d.Plane.PointAt(d.TextPosition.X, d.TextPosition.Y) + style;
                 case InstanceReferenceGeometry r: return "block " + doc.InstanceDefinitions.FirstOrDefault(d => d.Id == r.ParentIdefId)?.Name + " at " + (r.Xform * Point3d.Origin);
                 case TextDot dot: return "\"" + dot.Text + "\" at " + dot.Point;
                 case LineCurve l: return l.Line.From + " " + l.Line.To;

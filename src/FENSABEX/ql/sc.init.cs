@@ -711,6 +711,8 @@ internal partial class sc {
    "' as '"+ // dO
    "Exception"+ // @do
    ": "+ // dP
+   "REDIM"+ // ej
+   "FENSABEX_DIM OPTION"+ // eK
    "");
  }
 }}

@@ -76,31 +76,14 @@ namespace VELBEREX
         public static readonly List<FENSABEX_DM_CommandDef> All = new List<FENSABEX_DM_CommandDef>
         {
             new FENSABEX_DM_CommandDef("FENSABEX_DPT",  "p",    FENSABEX_DM_IconKind.DPT),
-            new FENSABEX_DM_CommandDef("FENSABEX_DPT2", "-p",   FENSABEX_DM_IconKind.DPT2),
-            new FENSABEX_DM_CommandDef("FENSABEX_DPT3", "p-",   FENSABEX_DM_IconKind.DPT3),
+            new FENSABEX_DM_CommandDef("D_PT2",        "-p",   FENSABEX_DM_IconKind.DPT2),
+            new FENSABEX_DM_CommandDef("JKKENGT",      "p-",   FENSABEX_DM_IconKind.DPT3),
             new FENSABEX_DM_CommandDef("FENSABEX_DCOL", "l",    FENSABEX_DM_IconKind.DCOL),
-            new FENSABEX_DM_CommandDef("FENSABEX_DSET", "ph",   FENSABEX_DM_IconKind.DSET),
+            new FENSABEX_DM_CommandDef("FENSABEX_DIMSET", "ph",   FENSABEX_DM_IconKind.DSET),
             new FENSABEX_DM_CommandDef("FENSABEX_DIMSTY", "stm", FENSABEX_DM_IconKind.JDS),
-            new FENSABEX_DM_CommandDef("FENSABEX_JMS", "dm",    FENSABEX_DM_IconKind.JMS),
+            new FENSABEX_DM_CommandDef("FENSABEX_MERGEDIMSTYLE", "dm",    FENSABEX_DM_IconKind.JMS),
             new FENSABEX_DM_CommandDef("FENSABEX_REDIM", "red", FENSABEX_DM_IconKind.REDIM),
         };
-    }
-
-    // Результати застосування одного псевдоніма до системного списку.
-    public enum FENSABEX_DM_ApplyOutcome
-    {
-        /// <summary>Запис додано.</summary>
-        Registered,
-        /// <summary>Поле було порожнє, а псевдоніма не було — нічого не змінено.</summary>
-        Skipped_Empty,
-        /// <summary>Псевдонім вже вказує на цю команду.</summary>
-        Skipped_AlreadyOurs,
-        /// <summary>Псевдонім зайнятий іншою командою; нічого не змінено.</summary>
-        Skipped_Conflict,
-        /// <summary>Змін не внесено.</summary>
-        Skipped_NoChange,
-        /// <summary>Очищення поля призвело до видалення псевдоніма.</summary>
-        Removed,
     }
 
     // Результат застосування рядка діалогу OPTIONS до CommandAliasList.

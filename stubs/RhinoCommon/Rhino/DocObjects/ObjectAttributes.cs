@@ -97,6 +97,7 @@ namespace Rhino.Collections
 
         public object this[string key] => items[key];
         public bool ContainsKey(string key) => items.ContainsKey(key);
+        public ICollection<string> Keys => items.Keys;
         public void Set(string key, bool val) => items[key] = val;
         public void Set(string key, System.Guid val) => items[key] = val;
 

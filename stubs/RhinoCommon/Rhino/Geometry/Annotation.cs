@@ -111,13 +111,20 @@ namespace Rhino.Geometry
         public Point2d DimensionLinePoint { get; set; }
         public Point2d Arrowhead1End => new Point2d(ext1.X, DimensionLinePoint.Y);
         public Point2d Arrowhead2End => new Point2d(ext2.X, DimensionLinePoint.Y);
-        public bool UseDefaultTextPoint { get; set; } = true;
+        bool useDefaultTextPoint = true;
+
+        /// <summary>Turning it off leaves the text where it is.</summary>
+        public bool UseDefaultTextPoint
+        {
+            get => useDefaultTextPoint;
+            set { if (!value) textPosition = TextPosition; useDefaultTextPoint = value; }
+        }
 
         /// <summary>Midway between the arrowheads unless it was placed (which turns UseDefaultTextPoint off).</summary>
         public Point2d TextPosition
         {
-            get => UseDefaultTextPoint ? new Point2d((ext1.X + ext2.X) / 2, DimensionLinePoint.Y) : textPosition;
-            set { textPosition = value; UseDefaultTextPoint = false; }
+            get => useDefaultTextPoint ? new Point2d((ext1.X + ext2.X) / 2, DimensionLinePoint.Y) : textPosition;
+            set { textPosition = value; useDefaultTextPoint = false; }
         }
 
         /// <summary>The measured distance, as the document formats numbers.</summary>
