@@ -85,7 +85,6 @@ namespace VELBEREX
             finally
             {
                 if (snap != null) FENSABEX_GROUP_StateHelper.RestoreAll(rdoc, snap);
-                rdoc.Views.Redraw();
                 rdoc.EndUndoRecord(undoSn);
             }
         }
@@ -186,7 +185,6 @@ namespace VELBEREX
             finally
             {
                 if (snap != null) FENSABEX_GROUP_StateHelper.RestoreAll(rdoc, snap);
-                rdoc.Views.Redraw();
                 rdoc.EndUndoRecord(undoSn);
             }
         }
@@ -251,7 +249,6 @@ namespace VELBEREX
             finally
             {
                 if (snap != null) FENSABEX_GROUP_StateHelper.RestoreAll(rdoc, snap);
-                rdoc.Views.Redraw();
                 rdoc.EndUndoRecord(undoSn);
             }
         }

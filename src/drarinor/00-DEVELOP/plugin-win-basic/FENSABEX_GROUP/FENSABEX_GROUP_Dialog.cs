@@ -65,7 +65,7 @@ namespace VELBEREX
 
             var btnUng = new Button
             {
-                Text      = "散開聯組 最高版本",
+                Text      = "話監 最高版本",
                 Size      = new Size(220, 40),
                 BackgroundColor = FENSABEX_GROUP_DesignTokens.BtnWhite,
                 TextColor = FENSABEX_GROUP_DesignTokens.TextColor
@@ -74,7 +74,7 @@ namespace VELBEREX
 
             var lblMode = new Label
             {
-                Text      = "散組模式",
+                Text      = "心因方星⣰",
                 TextColor = FENSABEX_GROUP_DesignTokens.TextColor
             };
 
@@ -101,7 +101,7 @@ namespace VELBEREX
 
             var btnClose = new Button
             {
-                Text = "關閉",
+                Text = "心因方星合",
                 Size = new Size(80, 32)
             };
             btnClose.Click += (s, e) => Close(false);
@@ -157,7 +157,7 @@ namespace VELBEREX
             }
             catch (Exception ex)
             {
-                FENSABEX_GROUP_Config.Error("散開聯組", ex.Message);
+                FENSABEX_GROUP_Config.Error("話監", ex.Message);
                 Visible = true;
             }
         }

@@ -17,17 +17,17 @@ namespace VELBEREX
         // -------------------------------------------------------
         public static void Info(string msg)
         {
-            RhinoApp.WriteLine("[FENSABEX_INVISIBLE] " + msg);
+            RhinoApp.WriteLine("[FENSABEX_GROUP] " + msg);
         }
 
         public static void Error(string where, string msg)
         {
-            RhinoApp.WriteLine("[FENSABEX_INVISIBLE ERROR] " + where + " — " + msg);
+            RhinoApp.WriteLine("[FENSABEX_GROUP ERROR] " + where + " — " + msg);
         }
 
         public static void Hint(string msg)
         {
-            RhinoApp.WriteLine("[FENSABEX_INVISIBLE HINT] " + msg);
+            RhinoApp.WriteLine("[FENSABEX_GROUP HINT] " + msg);
         }
 
         /// <summary>確保紅色錯誤層存在，作為視覺提示。</summary>
