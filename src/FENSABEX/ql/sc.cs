@@ -22,70 +22,70 @@ internal partial class sc {
   return aoj[3]??aok(3,12,2);
  }
  public static string C() {
-  return aoj[4]??aok(4,10538,14);
+  return aoj[4]??aok(4,10539,14);
  }
  public static string c() {
-  return aoj[5]??aok(5,10552,17);
+  return aoj[5]??aok(5,10553,17);
  }
  public static string D() {
-  return aoj[6]??aok(6,10569,42);
+  return aoj[6]??aok(6,10570,42);
  }
  public static string d() {
-  return aoj[7]??aok(7,10611,59);
+  return aoj[7]??aok(7,10612,59);
  }
  public static string E() {
-  return aoj[8]??aok(8,10670,2);
+  return aoj[8]??aok(8,10671,2);
  }
  public static string e() {
-  return aoj[9]??aok(9,10672,37);
+  return aoj[9]??aok(9,10673,37);
  }
  public static string F() {
-  return aoj[10]??aok(10,10709,49);
+  return aoj[10]??aok(10,10710,49);
  }
  public static string f() {
-  return aoj[11]??aok(11,10758,10);
+  return aoj[11]??aok(11,10759,10);
  }
  public static string G() {
-  return aoj[12]??aok(12,10768,60);
+  return aoj[12]??aok(12,10769,60);
  }
  public static string g() {
-  return aoj[13]??aok(13,10828,61);
+  return aoj[13]??aok(13,10829,61);
  }
  public static string H() {
-  return aoj[14]??aok(14,10889,9);
+  return aoj[14]??aok(14,10890,9);
  }
  public static string h() {
-  return aoj[15]??aok(15,10898,68);
+  return aoj[15]??aok(15,10899,68);
  }
  public static string I() {
-  return aoj[16]??aok(16,10966,5);
+  return aoj[16]??aok(16,10967,5);
  }
  public static string i() {
-  return aoj[17]??aok(17,10971,6);
+  return aoj[17]??aok(17,10972,6);
  }
  public static string J() {
   return aoj[18]??aok(18,3337,0);
  }
  public static string j() {
-  return aoj[19]??aok(19,10977,6);
+  return aoj[19]??aok(19,10978,6);
  }
  public static string K() {
-  return aoj[20]??aok(20,10983,11);
+  return aoj[20]??aok(20,10984,11);
  }
  public static string k() {
-  return aoj[21]??aok(21,10994,2);
+  return aoj[21]??aok(21,10995,2);
  }
  public static string L() {
-  return aoj[22]??aok(22,10996,20);
+  return aoj[22]??aok(22,10997,20);
  }
  public static string l() {
-  return aoj[23]??aok(23,11016,1);
+  return aoj[23]??aok(23,11017,1);
  }
  public static string M() {
-  return aoj[24]??aok(24,11017,16);
+  return aoj[24]??aok(24,11018,16);
  }
  public static string m() {
-  return aoj[25]??aok(25,11033,14);
+  return aoj[25]??aok(25,11034,14);
  }
  public static string N() {
   return aoj[26]??aok(26,3337,1);
@@ -94,289 +94,289 @@ internal partial class sc {
   return aoj[27]??aok(27,14,6);
  }
  public static string O() {
-  return aoj[28]??aok(28,11047,12);
+  return aoj[28]??aok(28,11048,12);
  }
  public static string o() {
-  return aoj[29]??aok(29,11059,17);
+  return aoj[29]??aok(29,11060,17);
  }
  public static string P() {
-  return aoj[30]??aok(30,11076,3);
+  return aoj[30]??aok(30,11077,3);
  }
  public static string p() {
-  return aoj[31]??aok(31,11079,5);
+  return aoj[31]??aok(31,11080,5);
  }
  public static string Q() {
-  return aoj[32]??aok(32,11084,3);
+  return aoj[32]??aok(32,11085,3);
  }
  public static string q() {
-  return aoj[33]??aok(33,11087,4);
+  return aoj[33]??aok(33,11088,4);
  }
  public static string R() {
-  return aoj[34]??aok(34,11091,14);
+  return aoj[34]??aok(34,11092,14);
  }
  public static string r() {
   return aoj[35]??aok(35,20,19);
  }
  public static string S() {
-  return aoj[36]??aok(36,11105,16);
+  return aoj[36]??aok(36,11106,16);
  }
  public static string s() {
-  return aoj[37]??aok(37,11121,13);
+  return aoj[37]??aok(37,11122,13);
  }
  public static string T() {
-  return aoj[38]??aok(38,11134,25);
+  return aoj[38]??aok(38,11135,25);
  }
  public static string t() {
-  return aoj[39]??aok(39,11159,27);
+  return aoj[39]??aok(39,11160,27);
  }
  public static string U() {
-  return aoj[40]??aok(40,11186,25);
+  return aoj[40]??aok(40,11187,25);
  }
  public static string u() {
-  return aoj[41]??aok(41,11211,26);
+  return aoj[41]??aok(41,11212,26);
  }
  public static string V() {
-  return aoj[42]??aok(42,11237,21);
+  return aoj[42]??aok(42,11238,21);
  }
  public static string v() {
-  return aoj[43]??aok(43,8189,1);
+  return aoj[43]??aok(43,8190,1);
  }
  public static string W() {
-  return aoj[44]??aok(44,11258,38);
+  return aoj[44]??aok(44,11259,38);
  }
  public static string w() {
-  return aoj[45]??aok(45,11296,5);
+  return aoj[45]??aok(45,11297,5);
  }
  public static string X() {
-  return aoj[46]??aok(46,11301,9);
+  return aoj[46]??aok(46,11302,9);
  }
  public static string x() {
-  return aoj[47]??aok(47,11310,21);
+  return aoj[47]??aok(47,11311,21);
  }
  public static string Y() {
-  return aoj[48]??aok(48,11331,29);
+  return aoj[48]??aok(48,11332,29);
  }
  public static string y() {
-  return aoj[49]??aok(49,11360,53);
+  return aoj[49]??aok(49,11361,53);
  }
  public static string Z() {
-  return aoj[50]??aok(50,11413,10);
+  return aoj[50]??aok(50,11414,10);
  }
  public static string z() {
-  return aoj[51]??aok(51,11423,30);
+  return aoj[51]??aok(51,11424,30);
  }
  public static string aA() {
-  return aoj[52]??aok(52,11453,15);
+  return aoj[52]??aok(52,11454,15);
  }
  public static string aa() {
-  return aoj[53]??aok(53,11468,37);
+  return aoj[53]??aok(53,11469,37);
  }
  public static string aB() {
-  return aoj[54]??aok(54,11505,8);
+  return aoj[54]??aok(54,11506,8);
  }
  public static string ab() {
-  return aoj[55]??aok(55,11513,4);
+  return aoj[55]??aok(55,11514,4);
  }
  public static string aC() {
-  return aoj[56]??aok(56,11517,10);
+  return aoj[56]??aok(56,11518,10);
  }
  public static string ac() {
-  return aoj[57]??aok(57,11527,22);
+  return aoj[57]??aok(57,11528,22);
  }
  public static string aD() {
-  return aoj[58]??aok(58,11549,28);
+  return aoj[58]??aok(58,11550,28);
  }
  public static string ad() {
-  return aoj[59]??aok(59,11577,12);
+  return aoj[59]??aok(59,11578,12);
  }
  public static string aE() {
-  return aoj[60]??aok(60,11589,57);
+  return aoj[60]??aok(60,11590,57);
  }
  public static string ae() {
-  return aoj[61]??aok(61,11646,10);
+  return aoj[61]??aok(61,11647,10);
  }
  public static string aF() {
-  return aoj[62]??aok(62,11656,25);
+  return aoj[62]??aok(62,11657,25);
  }
  public static string af() {
-  return aoj[63]??aok(63,11681,1);
+  return aoj[63]??aok(63,11682,1);
  }
  public static string aG() {
-  return aoj[64]??aok(64,11682,6);
+  return aoj[64]??aok(64,11683,6);
  }
  public static string ag() {
-  return aoj[65]??aok(65,11688,48);
+  return aoj[65]??aok(65,11689,48);
  }
  public static string aH() {
-  return aoj[66]??aok(66,11736,40);
+  return aoj[66]??aok(66,11737,40);
  }
  public static string ah() {
-  return aoj[67]??aok(67,11776,18);
+  return aoj[67]??aok(67,11777,18);
  }
  public static string aI() {
-  return aoj[68]??aok(68,11794,37);
+  return aoj[68]??aok(68,11795,37);
  }
  public static string ai() {
-  return aoj[69]??aok(69,11831,4);
+  return aoj[69]??aok(69,11832,4);
  }
  public static string aJ() {
-  return aoj[70]??aok(70,11835,11);
+  return aoj[70]??aok(70,11836,11);
  }
  public static string aj() {
-  return aoj[71]??aok(71,11846,16);
+  return aoj[71]??aok(71,11847,16);
  }
  public static string aK() {
-  return aoj[72]??aok(72,11862,9);
+  return aoj[72]??aok(72,11863,9);
  }
  public static string ak() {
-  return aoj[73]??aok(73,11871,14);
+  return aoj[73]??aok(73,11872,14);
  }
  public static string aL() {
-  return aoj[74]??aok(74,11885,10);
+  return aoj[74]??aok(74,11886,10);
  }
  public static string al() {
-  return aoj[75]??aok(75,11895,20);
+  return aoj[75]??aok(75,11896,20);
  }
  public static string aM() {
-  return aoj[76]??aok(76,11915,6);
+  return aoj[76]??aok(76,11916,6);
  }
  public static string am() {
-  return aoj[77]??aok(77,11921,43);
+  return aoj[77]??aok(77,11922,43);
  }
  public static string aN() {
-  return aoj[78]??aok(78,11964,49);
+  return aoj[78]??aok(78,11965,49);
  }
  public static string an() {
-  return aoj[79]??aok(79,12013,24);
+  return aoj[79]??aok(79,12014,24);
  }
  public static string aO() {
-  return aoj[80]??aok(80,12037,31);
+  return aoj[80]??aok(80,12038,31);
  }
  public static string ao() {
-  return aoj[81]??aok(81,12068,21);
+  return aoj[81]??aok(81,12069,21);
  }
  public static string aP() {
-  return aoj[82]??aok(82,12089,37);
+  return aoj[82]??aok(82,12090,37);
  }
  public static string ap() {
-  return aoj[83]??aok(83,12126,6);
+  return aoj[83]??aok(83,12127,6);
  }
  public static string aQ() {
-  return aoj[84]??aok(84,12132,15);
+  return aoj[84]??aok(84,12133,15);
  }
  public static string aq() {
-  return aoj[85]??aok(85,12147,22);
+  return aoj[85]??aok(85,12148,22);
  }
  public static string aR() {
-  return aoj[86]??aok(86,12169,19);
+  return aoj[86]??aok(86,12170,19);
  }
  public static string ar() {
-  return aoj[87]??aok(87,12188,33);
+  return aoj[87]??aok(87,12189,33);
  }
  public static string aS() {
-  return aoj[88]??aok(88,12221,47);
+  return aoj[88]??aok(88,12222,47);
  }
  public static string @as() {
-  return aoj[89]??aok(89,12268,41);
+  return aoj[89]??aok(89,12269,41);
  }
  public static string aT() {
-  return aoj[90]??aok(90,12309,12);
+  return aoj[90]??aok(90,12310,12);
  }
  public static string at() {
-  return aoj[91]??aok(91,12321,16);
+  return aoj[91]??aok(91,12322,16);
  }
  public static string aU() {
-  return aoj[92]??aok(92,12337,39);
+  return aoj[92]??aok(92,12338,39);
  }
  public static string au() {
-  return aoj[93]??aok(93,12376,20);
+  return aoj[93]??aok(93,12377,20);
  }
  public static string aV() {
-  return aoj[94]??aok(94,12396,17);
+  return aoj[94]??aok(94,12397,17);
  }
  public static string av() {
-  return aoj[95]??aok(95,12413,7);
+  return aoj[95]??aok(95,12414,7);
  }
  public static string aW() {
-  return aoj[96]??aok(96,12420,13);
+  return aoj[96]??aok(96,12421,13);
  }
  public static string aw() {
-  return aoj[97]??aok(97,12433,19);
+  return aoj[97]??aok(97,12434,19);
  }
  public static string aX() {
-  return aoj[98]??aok(98,12452,10);
+  return aoj[98]??aok(98,12453,10);
  }
  public static string ax() {
-  return aoj[99]??aok(99,12462,10);
+  return aoj[99]??aok(99,12463,10);
  }
  public static string aY() {
-  return aoj[100]??aok(100,12472,10);
+  return aoj[100]??aok(100,12473,10);
  }
  public static string ay() {
-  return aoj[101]??aok(101,12482,10);
+  return aoj[101]??aok(101,12483,10);
  }
  public static string aZ() {
-  return aoj[102]??aok(102,12492,27);
+  return aoj[102]??aok(102,12493,27);
  }
  public static string az() {
-  return aoj[103]??aok(103,12519,25);
+  return aoj[103]??aok(103,12520,25);
  }
  public static string BA() {
-  return aoj[104]??aok(104,12544,23);
+  return aoj[104]??aok(104,12545,23);
  }
  public static string Ba() {
-  return aoj[105]??aok(105,12567,17);
+  return aoj[105]??aok(105,12568,17);
  }
  public static string BB() {
-  return aoj[106]??aok(106,12584,23);
+  return aoj[106]??aok(106,12585,23);
  }
  public static string Bb() {
-  return aoj[107]??aok(107,12607,18);
+  return aoj[107]??aok(107,12608,18);
  }
  public static string BC() {
-  return aoj[108]??aok(108,12625,27);
+  return aoj[108]??aok(108,12626,27);
  }
  public static string Bc() {
   return aoj[109]??aok(109,1437,1);
  }
  public static string BD() {
-  return aoj[110]??aok(110,12652,42);
+  return aoj[110]??aok(110,12653,42);
  }
  public static string Bd() {
-  return aoj[111]??aok(111,12694,9);
+  return aoj[111]??aok(111,12695,9);
  }
  public static string BE() {
-  return aoj[112]??aok(112,12703,35);
+  return aoj[112]??aok(112,12704,35);
  }
  public static string Be() {
-  return aoj[113]??aok(113,12738,9);
+  return aoj[113]??aok(113,12739,9);
  }
  public static string BF() {
-  return aoj[114]??aok(114,12747,3);
+  return aoj[114]??aok(114,12748,3);
  }
  public static string Bf() {
-  return aoj[115]??aok(115,12750,37);
+  return aoj[115]??aok(115,12751,37);
  }
  public static string BG() {
-  return aoj[116]??aok(116,12787,20);
+  return aoj[116]??aok(116,12788,20);
  }
  public static string Bg() {
-  return aoj[117]??aok(117,12807,5);
+  return aoj[117]??aok(117,12808,5);
  }
  public static string BH() {
-  return aoj[118]??aok(118,12812,5);
+  return aoj[118]??aok(118,12813,5);
  }
  public static string Bh() {
-  return aoj[119]??aok(119,12817,20);
+  return aoj[119]??aok(119,12818,20);
  }
  public static string BI() {
-  return aoj[120]??aok(120,12837,18);
+  return aoj[120]??aok(120,12838,18);
  }
  public static string Bi() {
-  return aoj[121]??aok(121,12855,40);
+  return aoj[121]??aok(121,12856,40);
  }
  public static string BJ() {
-  return aoj[122]??aok(122,12895,37);
+  return aoj[122]??aok(122,12896,37);
  }
  public static string Bj() {
   return aoj[123]??aok(123,0,0);
@@ -454,7 +454,7 @@ internal partial class sc {
   return aoj[147]??aok(147,0,0);
  }
  public static string BW() {
-  return aoj[148]??aok(148,12932,11);
+  return aoj[148]??aok(148,12933,11);
  }
  public static string Bw() {
   return aoj[149]??aok(149,0,0);
@@ -469,7 +469,7 @@ internal partial class sc {
   return aoj[152]??aok(152,0,0);
  }
  public static string By() {
-  return aoj[153]??aok(153,12943,12);
+  return aoj[153]??aok(153,12944,12);
  }
  public static string BZ() {
   return aoj[154]??aok(154,0,0);
@@ -490,7 +490,7 @@ internal partial class sc {
   return aoj[159]??aok(159,0,0);
  }
  public static string bC() {
-  return aoj[160]??aok(160,12955,11);
+  return aoj[160]??aok(160,12956,11);
  }
  public static string bc() {
   return aoj[161]??aok(161,0,0);
@@ -499,7 +499,7 @@ internal partial class sc {
   return aoj[162]??aok(162,0,0);
  }
  public static string bd() {
-  return aoj[163]??aok(163,12966,12);
+  return aoj[163]??aok(163,12967,12);
  }
  public static string bE() {
   return aoj[164]??aok(164,0,0);
@@ -532,46 +532,46 @@ internal partial class sc {
   return aoj[173]??aok(173,1568,18);
  }
  public static string bJ() {
-  return aoj[174]??aok(174,8190,7);
+  return aoj[174]??aok(174,8191,7);
  }
  public static string bj() {
   return aoj[175]??aok(175,0,0);
  }
  public static string bK() {
-  return aoj[176]??aok(176,8197,17);
+  return aoj[176]??aok(176,8198,17);
  }
  public static string bk() {
-  return aoj[177]??aok(177,8214,32);
+  return aoj[177]??aok(177,8215,32);
  }
  public static string bL() {
-  return aoj[178]??aok(178,8246,23);
+  return aoj[178]??aok(178,8247,23);
  }
  public static string bl() {
-  return aoj[179]??aok(179,8269,2);
+  return aoj[179]??aok(179,8270,2);
  }
  public static string bM() {
   return aoj[180]??aok(180,39,2);
  }
  public static string bm() {
-  return aoj[181]??aok(181,8271,15);
+  return aoj[181]??aok(181,8272,15);
  }
  public static string bN() {
-  return aoj[182]??aok(182,8286,12);
+  return aoj[182]??aok(182,8287,12);
  }
  public static string bn() {
   return aoj[183]??aok(183,0,0);
  }
  public static string bO() {
-  return aoj[184]??aok(184,8298,15);
+  return aoj[184]??aok(184,8299,15);
  }
  public static string bo() {
-  return aoj[185]??aok(185,8313,25);
+  return aoj[185]??aok(185,8314,25);
  }
  public static string bP() {
   return aoj[186]??aok(186,4073,6);
  }
  public static string bp() {
-  return aoj[187]??aok(187,8338,4);
+  return aoj[187]??aok(187,8339,4);
  }
  public static string bQ() {
   return aoj[188]??aok(188,4079,77);
@@ -580,22 +580,22 @@ internal partial class sc {
   return aoj[189]??aok(189,4156,4);
  }
  public static string bR() {
-  return aoj[190]??aok(190,4160,8);
+  return aoj[190]??aok(190,4160,9);
  }
  public static string br() {
-  return aoj[191]??aok(191,4168,14);
+  return aoj[191]??aok(191,4169,14);
  }
  public static string bS() {
-  return aoj[192]??aok(192,4182,32);
+  return aoj[192]??aok(192,4183,32);
  }
  public static string bs() {
-  return aoj[193]??aok(193,4214,50);
+  return aoj[193]??aok(193,4215,50);
  }
  public static string bT() {
-  return aoj[194]??aok(194,4264,8);
+  return aoj[194]??aok(194,4265,8);
  }
  public static string bt() {
-  return aoj[195]??aok(195,8342,17);
+  return aoj[195]??aok(195,8343,17);
  }
  public static string bU() {
   return aoj[196]??aok(196,0,0);
@@ -634,7 +634,7 @@ internal partial class sc {
   return aoj[207]??aok(207,0,0);
  }
  public static string CA() {
-  return aoj[208]??aok(208,12978,37);
+  return aoj[208]??aok(208,12979,37);
  }
  public static string Ca() {
   return aoj[209]??aok(209,0,0);
@@ -670,7 +670,7 @@ internal partial class sc {
   return aoj[219]??aok(219,0,0);
  }
  public static string CG() {
-  return aoj[220]??aok(220,13015,7);
+  return aoj[220]??aok(220,13016,7);
  }
  public static string Cg() {
   return aoj[221]??aok(221,0,0);
@@ -706,7 +706,7 @@ internal partial class sc {
   return aoj[231]??aok(231,0,0);
  }
  public static string CM() {
-  return aoj[232]??aok(232,13022,26);
+  return aoj[232]??aok(232,13023,26);
  }
  public static string Cm() {
   return aoj[233]??aok(233,0,0);
@@ -760,10 +760,10 @@ internal partial class sc {
   return aoj[249]??aok(249,0,0);
  }
  public static string CV() {
-  return aoj[250]??aok(250,13048,9);
+  return aoj[250]??aok(250,13049,9);
  }
  public static string Cv() {
-  return aoj[251]??aok(251,13057,9);
+  return aoj[251]??aok(251,13058,9);
  }
  public static string CW() {
   return aoj[252]??aok(252,0,0);
@@ -799,7 +799,7 @@ internal partial class sc {
   return aoj[262]??aok(262,0,0);
  }
  public static string cb() {
-  return aoj[263]??aok(263,13066,1);
+  return aoj[263]??aok(263,13067,1);
  }
  public static string cC() {
   return aoj[264]??aok(264,0,0);
@@ -829,190 +829,190 @@ internal partial class sc {
   return aoj[272]??aok(272,0,0);
  }
  public static string cg() {
-  return aoj[273]??aok(273,13067,21);
+  return aoj[273]??aok(273,13068,21);
  }
  public static string cH() {
-  return aoj[274]??aok(274,13088,13);
+  return aoj[274]??aok(274,13089,13);
  }
  public static string ch() {
-  return aoj[275]??aok(275,13101,11);
+  return aoj[275]??aok(275,13102,11);
  }
  public static string cI() {
-  return aoj[276]??aok(276,13112,13);
+  return aoj[276]??aok(276,13113,13);
  }
  public static string ci() {
-  return aoj[277]??aok(277,13125,16);
+  return aoj[277]??aok(277,13126,16);
  }
  public static string cJ() {
   return aoj[278]??aok(278,1635,3);
  }
  public static string cj() {
-  return aoj[279]??aok(279,13141,5);
+  return aoj[279]??aok(279,13142,5);
  }
  public static string cK() {
-  return aoj[280]??aok(280,13146,8);
+  return aoj[280]??aok(280,13147,8);
  }
  public static string ck() {
-  return aoj[281]??aok(281,13154,36);
+  return aoj[281]??aok(281,13155,36);
  }
  public static string cL() {
-  return aoj[282]??aok(282,13190,31);
+  return aoj[282]??aok(282,13191,31);
  }
  public static string cl() {
-  return aoj[283]??aok(283,13221,42);
+  return aoj[283]??aok(283,13222,42);
  }
  public static string cM() {
-  return aoj[284]??aok(284,13263,43);
+  return aoj[284]??aok(284,13264,43);
  }
  public static string cm() {
-  return aoj[285]??aok(285,13306,17);
+  return aoj[285]??aok(285,13307,17);
  }
  public static string cN() {
-  return aoj[286]??aok(286,13323,8);
+  return aoj[286]??aok(286,13324,8);
  }
  public static string cn() {
-  return aoj[287]??aok(287,13331,16);
+  return aoj[287]??aok(287,13332,16);
  }
  public static string cO() {
-  return aoj[288]??aok(288,13347,5);
+  return aoj[288]??aok(288,13348,5);
  }
  public static string co() {
-  return aoj[289]??aok(289,13352,10);
+  return aoj[289]??aok(289,13353,10);
  }
  public static string cP() {
-  return aoj[290]??aok(290,13362,87);
+  return aoj[290]??aok(290,13363,87);
  }
  public static string cp() {
-  return aoj[291]??aok(291,13449,32);
+  return aoj[291]??aok(291,13450,32);
  }
  public static string cQ() {
-  return aoj[292]??aok(292,13481,22);
+  return aoj[292]??aok(292,13482,22);
  }
  public static string cq() {
-  return aoj[293]??aok(293,13503,14);
+  return aoj[293]??aok(293,13504,14);
  }
  public static string cR() {
-  return aoj[294]??aok(294,13517,7);
+  return aoj[294]??aok(294,13518,7);
  }
  public static string cr() {
-  return aoj[295]??aok(295,13524,25);
+  return aoj[295]??aok(295,13525,25);
  }
  public static string cS() {
-  return aoj[296]??aok(296,13549,28);
+  return aoj[296]??aok(296,13550,28);
  }
  public static string cs() {
-  return aoj[297]??aok(297,13577,17);
+  return aoj[297]??aok(297,13578,17);
  }
  public static string cT() {
-  return aoj[298]??aok(298,13594,10);
+  return aoj[298]??aok(298,13595,10);
  }
  public static string ct() {
-  return aoj[299]??aok(299,13604,6);
+  return aoj[299]??aok(299,13605,6);
  }
  public static string cU() {
-  return aoj[300]??aok(300,13610,23);
+  return aoj[300]??aok(300,13611,23);
  }
  public static string cu() {
-  return aoj[301]??aok(301,13633,28);
+  return aoj[301]??aok(301,13634,28);
  }
  public static string cV() {
-  return aoj[302]??aok(302,13661,46);
+  return aoj[302]??aok(302,13662,46);
  }
  public static string cv() {
-  return aoj[303]??aok(303,13707,39);
+  return aoj[303]??aok(303,13708,39);
  }
  public static string cW() {
-  return aoj[304]??aok(304,13746,58);
+  return aoj[304]??aok(304,13747,58);
  }
  public static string cw() {
-  return aoj[305]??aok(305,13804,39);
+  return aoj[305]??aok(305,13805,39);
  }
  public static string cX() {
-  return aoj[306]??aok(306,13843,18);
+  return aoj[306]??aok(306,13844,18);
  }
  public static string cx() {
-  return aoj[307]??aok(307,13861,8);
+  return aoj[307]??aok(307,13862,8);
  }
  public static string cY() {
-  return aoj[308]??aok(308,13869,10);
+  return aoj[308]??aok(308,13870,10);
  }
  public static string cy() {
-  return aoj[309]??aok(309,13879,8);
+  return aoj[309]??aok(309,13880,8);
  }
  public static string cZ() {
-  return aoj[310]??aok(310,13887,53);
+  return aoj[310]??aok(310,13888,53);
  }
  public static string cz() {
-  return aoj[311]??aok(311,13940,11);
+  return aoj[311]??aok(311,13941,11);
  }
  public static string DA() {
-  return aoj[312]??aok(312,13951,7);
+  return aoj[312]??aok(312,13952,7);
  }
  public static string Da() {
-  return aoj[313]??aok(313,9729,7);
+  return aoj[313]??aok(313,9730,7);
  }
  public static string DB() {
-  return aoj[314]??aok(314,13958,8);
+  return aoj[314]??aok(314,13959,8);
  }
  public static string Db() {
-  return aoj[315]??aok(315,13966,34);
+  return aoj[315]??aok(315,13967,34);
  }
  public static string DC() {
-  return aoj[316]??aok(316,14000,44);
+  return aoj[316]??aok(316,14001,44);
  }
  public static string Dc() {
-  return aoj[317]??aok(317,14044,23);
+  return aoj[317]??aok(317,14045,23);
  }
  public static string DD() {
-  return aoj[318]??aok(318,14067,21);
+  return aoj[318]??aok(318,14068,21);
  }
  public static string Dd() {
-  return aoj[319]??aok(319,14088,13);
+  return aoj[319]??aok(319,14089,13);
  }
  public static string DE() {
-  return aoj[320]??aok(320,14101,38);
+  return aoj[320]??aok(320,14102,38);
  }
  public static string De() {
-  return aoj[321]??aok(321,14139,34);
+  return aoj[321]??aok(321,14140,34);
  }
  public static string DF() {
-  return aoj[322]??aok(322,14173,18);
+  return aoj[322]??aok(322,14174,18);
  }
  public static string Df() {
-  return aoj[323]??aok(323,14191,44);
+  return aoj[323]??aok(323,14192,44);
  }
  public static string DG() {
-  return aoj[324]??aok(324,14235,16);
+  return aoj[324]??aok(324,14236,16);
  }
  public static string Dg() {
-  return aoj[325]??aok(325,14251,8);
+  return aoj[325]??aok(325,14252,8);
  }
  public static string DH() {
-  return aoj[326]??aok(326,14259,2);
+  return aoj[326]??aok(326,14260,2);
  }
  public static string Dh() {
-  return aoj[327]??aok(327,14261,51);
+  return aoj[327]??aok(327,14262,51);
  }
  public static string DI() {
-  return aoj[328]??aok(328,14312,14);
+  return aoj[328]??aok(328,14313,14);
  }
  public static string Di() {
-  return aoj[329]??aok(329,14326,12);
+  return aoj[329]??aok(329,14327,12);
  }
  public static string DJ() {
-  return aoj[330]??aok(330,14338,34);
+  return aoj[330]??aok(330,14339,34);
  }
  public static string Dj() {
-  return aoj[331]??aok(331,14372,11);
+  return aoj[331]??aok(331,14373,11);
  }
  public static string DK() {
-  return aoj[332]??aok(332,14383,10);
+  return aoj[332]??aok(332,14384,10);
  }
  public static string Dk() {
-  return aoj[333]??aok(333,14393,22);
+  return aoj[333]??aok(333,14394,22);
  }
  public static string DL() {
-  return aoj[334]??aok(334,14415,67);
+  return aoj[334]??aok(334,14416,67);
  }
  public static string Dl() {
   return aoj[335]??aok(335,0,0);
@@ -1030,7 +1030,7 @@ internal partial class sc {
   return aoj[339]??aok(339,0,0);
  }
  public static string DO() {
-  return aoj[340]??aok(340,14482,48);
+  return aoj[340]??aok(340,14483,48);
  }
  public static string Do() {
   return aoj[341]??aok(341,0,0);
@@ -1051,46 +1051,46 @@ internal partial class sc {
   return aoj[346]??aok(346,0,0);
  }
  public static string Dr() {
-  return aoj[347]??aok(347,14530,39);
+  return aoj[347]??aok(347,14531,39);
  }
  public static string DS() {
-  return aoj[348]??aok(348,14569,23);
+  return aoj[348]??aok(348,14570,23);
  }
  public static string Ds() {
-  return aoj[349]??aok(349,14592,32);
+  return aoj[349]??aok(349,14593,32);
  }
  public static string DT() {
-  return aoj[350]??aok(350,14624,20);
+  return aoj[350]??aok(350,14625,20);
  }
  public static string Dt() {
-  return aoj[351]??aok(351,14644,80);
+  return aoj[351]??aok(351,14645,80);
  }
  public static string DU() {
-  return aoj[352]??aok(352,14724,20);
+  return aoj[352]??aok(352,14725,20);
  }
  public static string Du() {
-  return aoj[353]??aok(353,14744,6);
+  return aoj[353]??aok(353,14745,6);
  }
  public static string DV() {
-  return aoj[354]??aok(354,14750,63);
+  return aoj[354]??aok(354,14751,63);
  }
  public static string Dv() {
-  return aoj[355]??aok(355,14813,7);
+  return aoj[355]??aok(355,14814,7);
  }
  public static string DW() {
-  return aoj[356]??aok(356,14820,33);
+  return aoj[356]??aok(356,14821,33);
  }
  public static string Dw() {
   return aoj[357]??aok(357,0,0);
  }
  public static string DX() {
-  return aoj[358]??aok(358,14853,22);
+  return aoj[358]??aok(358,14854,22);
  }
  public static string Dx() {
-  return aoj[359]??aok(359,14875,23);
+  return aoj[359]??aok(359,14876,23);
  }
  public static string DY() {
-  return aoj[360]??aok(360,14898,11);
+  return aoj[360]??aok(360,14899,11);
  }
  public static string Dy() {
   return aoj[361]??aok(361,0,0);
@@ -1099,91 +1099,91 @@ internal partial class sc {
   return aoj[362]??aok(362,0,0);
  }
  public static string Dz() {
-  return aoj[363]??aok(363,14909,25);
+  return aoj[363]??aok(363,14910,25);
  }
  public static string dA() {
-  return aoj[364]??aok(364,14934,10);
+  return aoj[364]??aok(364,14935,10);
  }
  public static string da() {
-  return aoj[365]??aok(365,14944,63);
+  return aoj[365]??aok(365,14945,63);
  }
  public static string dC() {
-  return aoj[368]??aok(368,15007,15);
+  return aoj[368]??aok(368,15008,15);
  }
  public static string dc() {
-  return aoj[369]??aok(369,15022,16);
+  return aoj[369]??aok(369,15023,16);
  }
  public static string dD() {
-  return aoj[370]??aok(370,15038,2);
+  return aoj[370]??aok(370,15039,2);
  }
  public static string dd() {
-  return aoj[371]??aok(371,15040,21);
+  return aoj[371]??aok(371,15041,21);
  }
  public static string de() {
-  return aoj[373]??aok(373,15061,11);
+  return aoj[373]??aok(373,15062,11);
  }
  public static string dF() {
-  return aoj[374]??aok(374,15072,10);
+  return aoj[374]??aok(374,15073,10);
  }
  public static string df() {
-  return aoj[375]??aok(375,15082,23);
+  return aoj[375]??aok(375,15083,23);
  }
  public static string dG() {
-  return aoj[376]??aok(376,15105,10);
+  return aoj[376]??aok(376,15106,10);
  }
  public static string dg() {
-  return aoj[377]??aok(377,15115,4);
+  return aoj[377]??aok(377,15116,4);
  }
  public static string dH() {
-  return aoj[378]??aok(378,15119,21);
+  return aoj[378]??aok(378,15120,21);
  }
  public static string dh() {
-  return aoj[379]??aok(379,15140,27);
+  return aoj[379]??aok(379,15141,27);
  }
  public static string dI() {
-  return aoj[380]??aok(380,15167,31);
+  return aoj[380]??aok(380,15168,31);
  }
  public static string di() {
-  return aoj[381]??aok(381,15198,13);
+  return aoj[381]??aok(381,15199,13);
  }
  public static string dJ() {
-  return aoj[382]??aok(382,15211,19);
+  return aoj[382]??aok(382,15212,19);
  }
  public static string dj() {
-  return aoj[383]??aok(383,15230,10);
+  return aoj[383]??aok(383,15231,10);
  }
  public static string dK() {
-  return aoj[384]??aok(384,15240,10);
+  return aoj[384]??aok(384,15241,10);
  }
  public static string dk() {
-  return aoj[385]??aok(385,15250,8);
+  return aoj[385]??aok(385,15251,8);
  }
  public static string dL() {
-  return aoj[386]??aok(386,15258,13);
+  return aoj[386]??aok(386,15259,13);
  }
  public static string dl() {
-  return aoj[387]??aok(387,15271,33);
+  return aoj[387]??aok(387,15272,33);
  }
  public static string dM() {
-  return aoj[388]??aok(388,15304,1);
+  return aoj[388]??aok(388,15305,1);
  }
  public static string dm() {
-  return aoj[389]??aok(389,15305,11);
+  return aoj[389]??aok(389,15306,11);
  }
  public static string dN() {
-  return aoj[390]??aok(390,15316,43);
+  return aoj[390]??aok(390,15317,43);
  }
  public static string dn() {
-  return aoj[391]??aok(391,15359,8);
+  return aoj[391]??aok(391,15360,8);
  }
  public static string dO() {
-  return aoj[392]??aok(392,15367,6);
+  return aoj[392]??aok(392,15368,6);
  }
  public static string @do() {
-  return aoj[393]??aok(393,15373,9);
+  return aoj[393]??aok(393,15374,9);
  }
  public static string dP() {
-  return aoj[394]??aok(394,15382,2);
+  return aoj[394]??aok(394,15383,2);
  }
  public static string EH() {
   return aoj[430]??aok(430,3368,21);
@@ -1204,7 +1204,7 @@ internal partial class sc {
   return aoj[494]??aok(494,1630,5);
  }
  public static string Fo() {
-  return aoj[549]??aok(549,5132,18);
+  return aoj[549]??aok(549,5133,18);
  }
  public static string Fr() {
   return aoj[555]??aok(555,1609,18);
@@ -1216,235 +1216,235 @@ internal partial class sc {
   return aoj[560]??aok(560,1627,1);
  }
  public static string Fu() {
-  return aoj[561]??aok(561,9584,1);
+  return aoj[561]??aok(561,9585,1);
  }
  public static string FV() {
-  return aoj[562]??aok(562,9747,6);
+  return aoj[562]??aok(562,9748,6);
  }
  public static string Fv() {
-  return aoj[563]??aok(563,10099,5);
+  return aoj[563]??aok(563,10100,5);
  }
  public static string Fx() {
-  return aoj[567]??aok(567,10074,25);
+  return aoj[567]??aok(567,10075,25);
  }
  public static string FY() {
-  return aoj[568]??aok(568,9753,7);
+  return aoj[568]??aok(568,9754,7);
  }
  public static string Fy() {
-  return aoj[569]??aok(569,9578,6);
+  return aoj[569]??aok(569,9579,6);
  }
  public static string FZ() {
   return aoj[570]??aok(570,1628,2);
  }
  public static string Fz() {
-  return aoj[571]??aok(571,10104,6);
+  return aoj[571]??aok(571,10105,6);
  }
  public static string fa() {
-  return aoj[573]??aok(573,10110,39);
+  return aoj[573]??aok(573,10111,39);
  }
  public static string fB() {
-  return aoj[574]??aok(574,10149,33);
+  return aoj[574]??aok(574,10150,33);
  }
  public static string fC() {
-  return aoj[576]??aok(576,10212,5);
+  return aoj[576]??aok(576,10213,5);
  }
  public static string ff() {
-  return aoj[583]??aok(583,10217,36);
+  return aoj[583]??aok(583,10218,36);
  }
  public static string fG() {
-  return aoj[584]??aok(584,10253,42);
+  return aoj[584]??aok(584,10254,42);
  }
  public static string fI() {
-  return aoj[588]??aok(588,10534,4);
+  return aoj[588]??aok(588,10535,4);
  }
  public static string fm() {
-  return aoj[597]??aok(597,8513,12);
+  return aoj[597]??aok(597,8514,12);
  }
  public static string fN() {
   return aoj[598]??aok(598,3409,42);
  }
  public static string fn() {
-  return aoj[599]??aok(599,8525,26);
+  return aoj[599]??aok(599,8526,26);
  }
  public static string fO() {
   return aoj[600]??aok(600,3451,19);
  }
  public static string fo() {
-  return aoj[601]??aok(601,8551,27);
+  return aoj[601]??aok(601,8552,27);
  }
  public static string fP() {
-  return aoj[602]??aok(602,8578,20);
+  return aoj[602]??aok(602,8579,20);
  }
  public static string fp() {
-  return aoj[603]??aok(603,8598,45);
+  return aoj[603]??aok(603,8599,45);
  }
  public static string fQ() {
-  return aoj[604]??aok(604,8643,42);
+  return aoj[604]??aok(604,8644,42);
  }
  public static string fq() {
   return aoj[605]??aok(605,3470,22);
  }
  public static string fR() {
-  return aoj[606]??aok(606,8685,17);
+  return aoj[606]??aok(606,8686,17);
  }
  public static string fr() {
-  return aoj[607]??aok(607,8702,26);
+  return aoj[607]??aok(607,8703,26);
  }
  public static string fS() {
-  return aoj[608]??aok(608,8728,37);
+  return aoj[608]??aok(608,8729,37);
  }
  public static string fs() {
-  return aoj[609]??aok(609,8765,42);
+  return aoj[609]??aok(609,8766,42);
  }
  public static string fT() {
-  return aoj[610]??aok(610,8807,29);
+  return aoj[610]??aok(610,8808,29);
  }
  public static string ft() {
-  return aoj[611]??aok(611,8836,23);
+  return aoj[611]??aok(611,8837,23);
  }
  public static string fU() {
-  return aoj[612]??aok(612,8859,31);
+  return aoj[612]??aok(612,8860,31);
  }
  public static string fu() {
-  return aoj[613]??aok(613,8890,23);
+  return aoj[613]??aok(613,8891,23);
  }
  public static string fV() {
-  return aoj[614]??aok(614,8913,34);
+  return aoj[614]??aok(614,8914,34);
  }
  public static string fv() {
-  return aoj[615]??aok(615,8947,26);
+  return aoj[615]??aok(615,8948,26);
  }
  public static string fW() {
-  return aoj[616]??aok(616,8973,37);
+  return aoj[616]??aok(616,8974,37);
  }
  public static string fw() {
-  return aoj[617]??aok(617,9010,27);
+  return aoj[617]??aok(617,9011,27);
  }
  public static string fX() {
-  return aoj[618]??aok(618,9037,15);
+  return aoj[618]??aok(618,9038,15);
  }
  public static string fx() {
-  return aoj[619]??aok(619,9052,18);
+  return aoj[619]??aok(619,9053,18);
  }
  public static string fY() {
-  return aoj[620]??aok(620,9070,21);
+  return aoj[620]??aok(620,9071,21);
  }
  public static string fy() {
-  return aoj[621]??aok(621,9091,21);
+  return aoj[621]??aok(621,9092,21);
  }
  public static string fZ() {
-  return aoj[622]??aok(622,9130,11);
+  return aoj[622]??aok(622,9131,11);
  }
  public static string fz() {
-  return aoj[623]??aok(623,9141,23);
+  return aoj[623]??aok(623,9142,23);
  }
  public static string GA() {
-  return aoj[624]??aok(624,9164,16);
+  return aoj[624]??aok(624,9165,16);
  }
  public static string Ga() {
-  return aoj[625]??aok(625,9180,31);
+  return aoj[625]??aok(625,9181,31);
  }
  public static string GB() {
-  return aoj[626]??aok(626,9211,34);
+  return aoj[626]??aok(626,9212,34);
  }
  public static string Gb() {
-  return aoj[627]??aok(627,9245,37);
+  return aoj[627]??aok(627,9246,37);
  }
  public static string GC() {
-  return aoj[628]??aok(628,9282,22);
+  return aoj[628]??aok(628,9283,22);
  }
  public static string Gc() {
-  return aoj[629]??aok(629,9304,5);
+  return aoj[629]??aok(629,9305,5);
  }
  public static string GD() {
-  return aoj[630]??aok(630,9309,1);
+  return aoj[630]??aok(630,9310,1);
  }
  public static string Gd() {
-  return aoj[631]??aok(631,9310,14);
+  return aoj[631]??aok(631,9311,14);
  }
  public static string GE() {
-  return aoj[632]??aok(632,9324,29);
+  return aoj[632]??aok(632,9325,29);
  }
  public static string Ge() {
-  return aoj[633]??aok(633,9353,49);
+  return aoj[633]??aok(633,9354,49);
  }
  public static string GF() {
-  return aoj[634]??aok(634,9402,62);
+  return aoj[634]??aok(634,9403,62);
  }
  public static string Gf() {
-  return aoj[635]??aok(635,9464,23);
+  return aoj[635]??aok(635,9465,23);
  }
  public static string GG() {
-  return aoj[636]??aok(636,9487,29);
+  return aoj[636]??aok(636,9488,29);
  }
  public static string Gg() {
-  return aoj[637]??aok(637,9516,15);
+  return aoj[637]??aok(637,9517,15);
  }
  public static string GH() {
-  return aoj[638]??aok(638,9531,20);
+  return aoj[638]??aok(638,9532,20);
  }
  public static string Gh() {
-  return aoj[639]??aok(639,10326,7);
+  return aoj[639]??aok(639,10327,7);
  }
  public static string GI() {
-  return aoj[640]??aok(640,10333,6);
+  return aoj[640]??aok(640,10334,6);
  }
  public static string Gi() {
-  return aoj[641]??aok(641,10339,4);
+  return aoj[641]??aok(641,10340,4);
  }
  public static string GJ() {
-  return aoj[642]??aok(642,10343,4);
+  return aoj[642]??aok(642,10344,4);
  }
  public static string Gj() {
-  return aoj[643]??aok(643,9567,11);
+  return aoj[643]??aok(643,9568,11);
  }
  public static string GK() {
-  return aoj[644]??aok(644,10295,20);
+  return aoj[644]??aok(644,10296,20);
  }
  public static string Gk() {
-  return aoj[645]??aok(645,10347,56);
+  return aoj[645]??aok(645,10348,56);
  }
  public static string GL() {
-  return aoj[646]??aok(646,10403,56);
+  return aoj[646]??aok(646,10404,56);
  }
  public static string Gl() {
-  return aoj[647]??aok(647,10315,5);
+  return aoj[647]??aok(647,10316,5);
  }
  public static string GM() {
-  return aoj[648]??aok(648,9585,30);
+  return aoj[648]??aok(648,9586,30);
  }
  public static string Gm() {
-  return aoj[649]??aok(649,9615,24);
+  return aoj[649]??aok(649,9616,24);
  }
  public static string GN() {
-  return aoj[650]??aok(650,10320,6);
+  return aoj[650]??aok(650,10321,6);
  }
  public static string Gn() {
-  return aoj[651]??aok(651,9639,30);
+  return aoj[651]??aok(651,9640,30);
  }
  public static string GO() {
-  return aoj[652]??aok(652,9669,38);
+  return aoj[652]??aok(652,9670,38);
  }
  public static string Go() {
-  return aoj[653]??aok(653,10459,12);
+  return aoj[653]??aok(653,10460,12);
  }
  public static string GP() {
-  return aoj[654]??aok(654,10475,5);
+  return aoj[654]??aok(654,10476,5);
  }
  public static string Gp() {
-  return aoj[655]??aok(655,10480,4);
+  return aoj[655]??aok(655,10481,4);
  }
  public static string GQ() {
-  return aoj[656]??aok(656,10484,6);
+  return aoj[656]??aok(656,10485,6);
  }
  public static string Gq() {
-  return aoj[657]??aok(657,10471,4);
+  return aoj[657]??aok(657,10472,4);
  }
  public static string GR() {
-  return aoj[658]??aok(658,10490,44);
+  return aoj[658]??aok(658,10491,44);
  }
  public static string gC() {
-  return aoj[680]??aok(680,9736,5);
+  return aoj[680]??aok(680,9737,5);
  }
  public static string Hd() {
   return aoj[735]??aok(735,3895,11);
@@ -1453,16 +1453,16 @@ internal partial class sc {
   return aoj[737]??aok(737,3906,11);
  }
  public static string HL() {
-  return aoj[750]??aok(750,4387,27);
+  return aoj[750]??aok(750,4388,27);
  }
  public static string HM() {
-  return aoj[752]??aok(752,4762,15);
+  return aoj[752]??aok(752,4763,15);
  }
  public static string Hm() {
-  return aoj[753]??aok(753,4777,45);
+  return aoj[753]??aok(753,4778,45);
  }
  public static string Ho() {
-  return aoj[757]??aok(757,7826,1);
+  return aoj[757]??aok(757,7827,1);
  }
  public static string Hq() {
   return aoj[761]??aok(761,3917,13);
@@ -1618,151 +1618,151 @@ internal partial class sc {
   return aoj[842]??aok(842,2489,16);
  }
  public static string Is() {
-  return aoj[869]??aok(869,4284,13);
+  return aoj[869]??aok(869,4285,13);
  }
  public static string IT() {
-  return aoj[870]??aok(870,5403,59);
+  return aoj[870]??aok(870,5404,59);
  }
  public static string It() {
-  return aoj[871]??aok(871,5462,35);
+  return aoj[871]??aok(871,5463,35);
  }
  public static string IU() {
-  return aoj[872]??aok(872,5497,17);
+  return aoj[872]??aok(872,5498,17);
  }
  public static string Iu() {
-  return aoj[873]??aok(873,5514,27);
+  return aoj[873]??aok(873,5515,27);
  }
  public static string IV() {
-  return aoj[874]??aok(874,5541,23);
+  return aoj[874]??aok(874,5542,23);
  }
  public static string Iv() {
-  return aoj[875]??aok(875,5564,21);
+  return aoj[875]??aok(875,5565,21);
  }
  public static string IW() {
-  return aoj[876]??aok(876,5585,90);
+  return aoj[876]??aok(876,5586,90);
  }
  public static string Iw() {
-  return aoj[877]??aok(877,5675,23);
+  return aoj[877]??aok(877,5676,23);
  }
  public static string IX() {
-  return aoj[878]??aok(878,5698,33);
+  return aoj[878]??aok(878,5699,33);
  }
  public static string Ix() {
-  return aoj[879]??aok(879,4334,36);
+  return aoj[879]??aok(879,4335,36);
  }
  public static string IY() {
-  return aoj[880]??aok(880,4370,17);
+  return aoj[880]??aok(880,4371,17);
  }
  public static string Iy() {
-  return aoj[881]??aok(881,4414,18);
+  return aoj[881]??aok(881,4415,18);
  }
  public static string IZ() {
-  return aoj[882]??aok(882,4432,25);
+  return aoj[882]??aok(882,4433,25);
  }
  public static string Iz() {
-  return aoj[883]??aok(883,4457,40);
+  return aoj[883]??aok(883,4458,40);
  }
  public static string iA() {
-  return aoj[884]??aok(884,4514,18);
+  return aoj[884]??aok(884,4515,18);
  }
  public static string ia() {
-  return aoj[885]??aok(885,4532,31);
+  return aoj[885]??aok(885,4533,31);
  }
  public static string iB() {
-  return aoj[886]??aok(886,4563,35);
+  return aoj[886]??aok(886,4564,35);
  }
  public static string ib() {
-  return aoj[887]??aok(887,4598,34);
+  return aoj[887]??aok(887,4599,34);
  }
  public static string iC() {
-  return aoj[888]??aok(888,4632,29);
+  return aoj[888]??aok(888,4633,29);
  }
  public static string ic() {
-  return aoj[889]??aok(889,4682,21);
+  return aoj[889]??aok(889,4683,21);
  }
  public static string iD() {
-  return aoj[890]??aok(890,4703,25);
+  return aoj[890]??aok(890,4704,25);
  }
  public static string id() {
-  return aoj[891]??aok(891,4887,16);
+  return aoj[891]??aok(891,4888,16);
  }
  public static string iE() {
-  return aoj[892]??aok(892,4903,35);
+  return aoj[892]??aok(892,4904,35);
  }
  public static string ie() {
-  return aoj[893]??aok(893,4960,23);
+  return aoj[893]??aok(893,4961,23);
  }
  public static string iF() {
-  return aoj[894]??aok(894,5062,43);
+  return aoj[894]??aok(894,5063,43);
  }
  public static string @if() {
-  return aoj[895]??aok(895,5105,27);
+  return aoj[895]??aok(895,5106,27);
  }
  public static string iG() {
-  return aoj[896]??aok(896,5150,23);
+  return aoj[896]??aok(896,5151,23);
  }
  public static string ig() {
-  return aoj[897]??aok(897,5173,27);
+  return aoj[897]??aok(897,5174,27);
  }
  public static string iH() {
-  return aoj[898]??aok(898,5200,32);
+  return aoj[898]??aok(898,5201,32);
  }
  public static string ih() {
-  return aoj[899]??aok(899,5232,38);
+  return aoj[899]??aok(899,5233,38);
  }
  public static string iI() {
-  return aoj[900]??aok(900,5270,37);
+  return aoj[900]??aok(900,5271,37);
  }
  public static string ii() {
-  return aoj[901]??aok(901,5307,23);
+  return aoj[901]??aok(901,5308,23);
  }
  public static string iJ() {
-  return aoj[902]??aok(902,5330,16);
+  return aoj[902]??aok(902,5331,16);
  }
  public static string ij() {
-  return aoj[903]??aok(903,5346,35);
+  return aoj[903]??aok(903,5347,35);
  }
  public static string iK() {
-  return aoj[904]??aok(904,5381,22);
+  return aoj[904]??aok(904,5382,22);
  }
  public static string ik() {
-  return aoj[905]??aok(905,4272,12);
+  return aoj[905]??aok(905,4273,12);
  }
  public static string iL() {
-  return aoj[906]??aok(906,4297,37);
+  return aoj[906]??aok(906,4298,37);
  }
  public static string il() {
-  return aoj[907]??aok(907,4497,17);
+  return aoj[907]??aok(907,4498,17);
  }
  public static string iM() {
-  return aoj[908]??aok(908,4661,21);
+  return aoj[908]??aok(908,4662,21);
  }
  public static string im() {
-  return aoj[909]??aok(909,4728,18);
+  return aoj[909]??aok(909,4729,18);
  }
  public static string iN() {
-  return aoj[910]??aok(910,4822,27);
+  return aoj[910]??aok(910,4823,27);
  }
  public static string @in() {
-  return aoj[911]??aok(911,4849,22);
+  return aoj[911]??aok(911,4850,22);
  }
  public static string iO() {
-  return aoj[912]??aok(912,4871,16);
+  return aoj[912]??aok(912,4872,16);
  }
  public static string io() {
-  return aoj[913]??aok(913,4938,22);
+  return aoj[913]??aok(913,4939,22);
  }
  public static string iP() {
-  return aoj[914]??aok(914,4983,41);
+  return aoj[914]??aok(914,4984,41);
  }
  public static string ip() {
-  return aoj[915]??aok(915,5024,38);
+  return aoj[915]??aok(915,5025,38);
  }
  public static string iv() {
-  return aoj[927]??aok(927,6484,16);
+  return aoj[927]??aok(927,6485,16);
  }
  public static string iw() {
-  return aoj[929]??aok(929,5731,12);
+  return aoj[929]??aok(929,5732,12);
  }
  public static string JA() {
   return aoj[936]??aok(936,3507,16);
@@ -1771,361 +1771,361 @@ internal partial class sc {
   return aoj[943]??aok(943,2505,12);
  }
  public static string Je() {
-  return aoj[945]??aok(945,8389,22);
+  return aoj[945]??aok(945,8390,22);
  }
  public static string JF() {
-  return aoj[946]??aok(946,8359,15);
+  return aoj[946]??aok(946,8360,15);
  }
  public static string Jf() {
-  return aoj[947]??aok(947,8374,15);
+  return aoj[947]??aok(947,8375,15);
  }
  public static string JG() {
-  return aoj[948]??aok(948,8411,58);
+  return aoj[948]??aok(948,8412,58);
  }
  public static string Jg() {
-  return aoj[949]??aok(949,8469,24);
+  return aoj[949]??aok(949,8470,24);
  }
  public static string JH() {
-  return aoj[950]??aok(950,5743,25);
+  return aoj[950]??aok(950,5744,25);
  }
  public static string Jh() {
-  return aoj[951]??aok(951,5768,31);
+  return aoj[951]??aok(951,5769,31);
  }
  public static string JI() {
-  return aoj[952]??aok(952,5799,28);
+  return aoj[952]??aok(952,5800,28);
  }
  public static string Ji() {
-  return aoj[953]??aok(953,5827,45);
+  return aoj[953]??aok(953,5828,45);
  }
  public static string JJ() {
-  return aoj[954]??aok(954,5872,36);
+  return aoj[954]??aok(954,5873,36);
  }
  public static string Jj() {
-  return aoj[955]??aok(955,5908,23);
+  return aoj[955]??aok(955,5909,23);
  }
  public static string JK() {
-  return aoj[956]??aok(956,5931,35);
+  return aoj[956]??aok(956,5932,35);
  }
  public static string Jk() {
-  return aoj[957]??aok(957,5966,88);
+  return aoj[957]??aok(957,5967,88);
  }
  public static string JL() {
-  return aoj[958]??aok(958,6054,44);
+  return aoj[958]??aok(958,6055,44);
  }
  public static string Jl() {
-  return aoj[959]??aok(959,6098,54);
+  return aoj[959]??aok(959,6099,54);
  }
  public static string JM() {
-  return aoj[960]??aok(960,6152,55);
+  return aoj[960]??aok(960,6153,55);
  }
  public static string Jm() {
-  return aoj[961]??aok(961,6207,31);
+  return aoj[961]??aok(961,6208,31);
  }
  public static string JN() {
-  return aoj[962]??aok(962,6238,20);
+  return aoj[962]??aok(962,6239,20);
  }
  public static string Jn() {
-  return aoj[963]??aok(963,6258,43);
+  return aoj[963]??aok(963,6259,43);
  }
  public static string JO() {
-  return aoj[964]??aok(964,6301,5);
+  return aoj[964]??aok(964,6302,5);
  }
  public static string Jo() {
-  return aoj[965]??aok(965,6306,9);
+  return aoj[965]??aok(965,6307,9);
  }
  public static string JP() {
-  return aoj[966]??aok(966,6315,2);
+  return aoj[966]??aok(966,6316,2);
  }
  public static string Jp() {
-  return aoj[967]??aok(967,6415,69);
+  return aoj[967]??aok(967,6416,69);
  }
  public static string JQ() {
-  return aoj[968]??aok(968,9866,23);
+  return aoj[968]??aok(968,9867,23);
  }
  public static string Jq() {
-  return aoj[969]??aok(969,9889,60);
+  return aoj[969]??aok(969,9890,60);
  }
  public static string JR() {
-  return aoj[970]??aok(970,9949,60);
+  return aoj[970]??aok(970,9950,60);
  }
  public static string Jr() {
-  return aoj[971]??aok(971,10009,39);
+  return aoj[971]??aok(971,10010,39);
  }
  public static string JS() {
-  return aoj[972]??aok(972,10048,26);
+  return aoj[972]??aok(972,10049,26);
  }
  public static string Js() {
-  return aoj[973]??aok(973,10182,15);
+  return aoj[973]??aok(973,10183,15);
  }
  public static string JT() {
-  return aoj[974]??aok(974,10197,15);
+  return aoj[974]??aok(974,10198,15);
  }
  public static string KA() {
   return aoj[1040]??aok(1040,2517,27);
  }
  public static string kG() {
-  return aoj[1104]??aok(1104,6500,10);
+  return aoj[1104]??aok(1104,6501,10);
  }
  public static string kg() {
-  return aoj[1105]??aok(1105,6510,3);
+  return aoj[1105]??aok(1105,6511,3);
  }
  public static string kH() {
-  return aoj[1106]??aok(1106,6513,2);
+  return aoj[1106]??aok(1106,6514,2);
  }
  public static string kh() {
-  return aoj[1107]??aok(1107,6515,35);
+  return aoj[1107]??aok(1107,6516,35);
  }
  public static string kI() {
-  return aoj[1108]??aok(1108,6550,22);
+  return aoj[1108]??aok(1108,6551,22);
  }
  public static string ki() {
-  return aoj[1109]??aok(1109,6572,14);
+  return aoj[1109]??aok(1109,6573,14);
  }
  public static string kJ() {
-  return aoj[1110]??aok(1110,6586,26);
+  return aoj[1110]??aok(1110,6587,26);
  }
  public static string kj() {
-  return aoj[1111]??aok(1111,6612,25);
+  return aoj[1111]??aok(1111,6613,25);
  }
  public static string kK() {
-  return aoj[1112]??aok(1112,6637,16);
+  return aoj[1112]??aok(1112,6638,16);
  }
  public static string kk() {
-  return aoj[1113]??aok(1113,6653,25);
+  return aoj[1113]??aok(1113,6654,25);
  }
  public static string kL() {
-  return aoj[1114]??aok(1114,6678,20);
+  return aoj[1114]??aok(1114,6679,20);
  }
  public static string kl() {
-  return aoj[1115]??aok(1115,6698,29);
+  return aoj[1115]??aok(1115,6699,29);
  }
  public static string kM() {
-  return aoj[1116]??aok(1116,6727,118);
+  return aoj[1116]??aok(1116,6728,118);
  }
  public static string km() {
-  return aoj[1117]??aok(1117,6845,25);
+  return aoj[1117]??aok(1117,6846,25);
  }
  public static string kN() {
-  return aoj[1118]??aok(1118,6870,28);
+  return aoj[1118]??aok(1118,6871,28);
  }
  public static string kn() {
-  return aoj[1119]??aok(1119,6898,33);
+  return aoj[1119]??aok(1119,6899,33);
  }
  public static string kO() {
-  return aoj[1120]??aok(1120,6931,9);
+  return aoj[1120]??aok(1120,6932,9);
  }
  public static string ko() {
-  return aoj[1121]??aok(1121,6940,55);
+  return aoj[1121]??aok(1121,6941,55);
  }
  public static string kP() {
-  return aoj[1122]??aok(1122,6995,39);
+  return aoj[1122]??aok(1122,6996,39);
  }
  public static string kp() {
-  return aoj[1123]??aok(1123,7034,41);
+  return aoj[1123]??aok(1123,7035,41);
  }
  public static string kQ() {
-  return aoj[1124]??aok(1124,7075,21);
+  return aoj[1124]??aok(1124,7076,21);
  }
  public static string kq() {
-  return aoj[1125]??aok(1125,7096,10);
+  return aoj[1125]??aok(1125,7097,10);
  }
  public static string kR() {
-  return aoj[1126]??aok(1126,7106,15);
+  return aoj[1126]??aok(1126,7107,15);
  }
  public static string kr() {
-  return aoj[1127]??aok(1127,7121,47);
+  return aoj[1127]??aok(1127,7122,47);
  }
  public static string kS() {
-  return aoj[1128]??aok(1128,7168,33);
+  return aoj[1128]??aok(1128,7169,33);
  }
  public static string ks() {
-  return aoj[1129]??aok(1129,7201,28);
+  return aoj[1129]??aok(1129,7202,28);
  }
  public static string kT() {
-  return aoj[1130]??aok(1130,7229,10);
+  return aoj[1130]??aok(1130,7230,10);
  }
  public static string kt() {
-  return aoj[1131]??aok(1131,7239,25);
+  return aoj[1131]??aok(1131,7240,25);
  }
  public static string kU() {
-  return aoj[1132]??aok(1132,7264,12);
+  return aoj[1132]??aok(1132,7265,12);
  }
  public static string ku() {
-  return aoj[1133]??aok(1133,7276,27);
+  return aoj[1133]??aok(1133,7277,27);
  }
  public static string kV() {
-  return aoj[1134]??aok(1134,7303,55);
+  return aoj[1134]??aok(1134,7304,55);
  }
  public static string kv() {
-  return aoj[1135]??aok(1135,7358,13);
+  return aoj[1135]??aok(1135,7359,13);
  }
  public static string kW() {
-  return aoj[1136]??aok(1136,7371,2);
+  return aoj[1136]??aok(1136,7372,2);
  }
  public static string kw() {
-  return aoj[1137]??aok(1137,7373,2);
+  return aoj[1137]??aok(1137,7374,2);
  }
  public static string kX() {
-  return aoj[1138]??aok(1138,7375,7);
+  return aoj[1138]??aok(1138,7376,7);
  }
  public static string kx() {
-  return aoj[1139]??aok(1139,7382,10);
+  return aoj[1139]??aok(1139,7383,10);
  }
  public static string kY() {
-  return aoj[1140]??aok(1140,7392,2);
+  return aoj[1140]??aok(1140,7393,2);
  }
  public static string ky() {
-  return aoj[1141]??aok(1141,7394,1);
+  return aoj[1141]??aok(1141,7395,1);
  }
  public static string kZ() {
-  return aoj[1142]??aok(1142,7395,9);
+  return aoj[1142]??aok(1142,7396,9);
  }
  public static string kz() {
-  return aoj[1143]??aok(1143,7404,5);
+  return aoj[1143]??aok(1143,7405,5);
  }
  public static string LA() {
-  return aoj[1144]??aok(1144,7409,11);
+  return aoj[1144]??aok(1144,7410,11);
  }
  public static string La() {
-  return aoj[1145]??aok(1145,7420,8);
+  return aoj[1145]??aok(1145,7421,8);
  }
  public static string LB() {
-  return aoj[1146]??aok(1146,7428,27);
+  return aoj[1146]??aok(1146,7429,27);
  }
  public static string Lb() {
-  return aoj[1147]??aok(1147,7455,10);
+  return aoj[1147]??aok(1147,7456,10);
  }
  public static string LC() {
-  return aoj[1148]??aok(1148,7465,2);
+  return aoj[1148]??aok(1148,7466,2);
  }
  public static string Lc() {
-  return aoj[1149]??aok(1149,7467,9);
+  return aoj[1149]??aok(1149,7468,9);
  }
  public static string LD() {
-  return aoj[1150]??aok(1150,7476,13);
+  return aoj[1150]??aok(1150,7477,13);
  }
  public static string Ld() {
-  return aoj[1151]??aok(1151,7489,7);
+  return aoj[1151]??aok(1151,7490,7);
  }
  public static string LE() {
-  return aoj[1152]??aok(1152,7496,13);
+  return aoj[1152]??aok(1152,7497,13);
  }
  public static string Le() {
-  return aoj[1153]??aok(1153,7509,6);
+  return aoj[1153]??aok(1153,7510,6);
  }
  public static string LF() {
-  return aoj[1154]??aok(1154,7515,6);
+  return aoj[1154]??aok(1154,7516,6);
  }
  public static string Lf() {
-  return aoj[1155]??aok(1155,7521,11);
+  return aoj[1155]??aok(1155,7522,11);
  }
  public static string LG() {
-  return aoj[1156]??aok(1156,7532,18);
+  return aoj[1156]??aok(1156,7533,18);
  }
  public static string Lg() {
-  return aoj[1157]??aok(1157,7550,19);
+  return aoj[1157]??aok(1157,7551,19);
  }
  public static string LH() {
-  return aoj[1158]??aok(1158,7569,21);
+  return aoj[1158]??aok(1158,7570,21);
  }
  public static string Lh() {
-  return aoj[1159]??aok(1159,7590,7);
+  return aoj[1159]??aok(1159,7591,7);
  }
  public static string LI() {
-  return aoj[1160]??aok(1160,7597,4);
+  return aoj[1160]??aok(1160,7598,4);
  }
  public static string Li() {
-  return aoj[1161]??aok(1161,7601,27);
+  return aoj[1161]??aok(1161,7602,27);
  }
  public static string LJ() {
-  return aoj[1162]??aok(1162,7628,27);
+  return aoj[1162]??aok(1162,7629,27);
  }
  public static string Lj() {
-  return aoj[1163]??aok(1163,7655,15);
+  return aoj[1163]??aok(1163,7656,15);
  }
  public static string LK() {
-  return aoj[1164]??aok(1164,7670,13);
+  return aoj[1164]??aok(1164,7671,13);
  }
  public static string Lk() {
-  return aoj[1165]??aok(1165,7683,2);
+  return aoj[1165]??aok(1165,7684,2);
  }
  public static string LL() {
-  return aoj[1166]??aok(1166,7685,26);
+  return aoj[1166]??aok(1166,7686,26);
  }
  public static string Ll() {
-  return aoj[1167]??aok(1167,7711,2);
+  return aoj[1167]??aok(1167,7712,2);
  }
  public static string LM() {
-  return aoj[1168]??aok(1168,7713,3);
+  return aoj[1168]??aok(1168,7714,3);
  }
  public static string Lm() {
-  return aoj[1169]??aok(1169,7716,13);
+  return aoj[1169]??aok(1169,7717,13);
  }
  public static string LN() {
-  return aoj[1170]??aok(1170,7729,10);
+  return aoj[1170]??aok(1170,7730,10);
  }
  public static string Ln() {
-  return aoj[1171]??aok(1171,7739,28);
+  return aoj[1171]??aok(1171,7740,28);
  }
  public static string LO() {
-  return aoj[1172]??aok(1172,7767,29);
+  return aoj[1172]??aok(1172,7768,29);
  }
  public static string Lo() {
-  return aoj[1173]??aok(1173,7796,30);
+  return aoj[1173]??aok(1173,7797,30);
  }
  public static string LP() {
-  return aoj[1174]??aok(1174,7828,1);
+  return aoj[1174]??aok(1174,7829,1);
  }
  public static string Lp() {
-  return aoj[1175]??aok(1175,7827,1);
+  return aoj[1175]??aok(1175,7828,1);
  }
  public static string LQ() {
-  return aoj[1176]??aok(1176,7829,17);
+  return aoj[1176]??aok(1176,7830,17);
  }
  public static string Lq() {
-  return aoj[1177]??aok(1177,7846,10);
+  return aoj[1177]??aok(1177,7847,10);
  }
  public static string LR() {
-  return aoj[1178]??aok(1178,7856,4);
+  return aoj[1178]??aok(1178,7857,4);
  }
  public static string Lr() {
-  return aoj[1179]??aok(1179,7860,22);
+  return aoj[1179]??aok(1179,7861,22);
  }
  public static string LS() {
-  return aoj[1180]??aok(1180,7882,21);
+  return aoj[1180]??aok(1180,7883,21);
  }
  public static string Ls() {
-  return aoj[1181]??aok(1181,7903,24);
+  return aoj[1181]??aok(1181,7904,24);
  }
  public static string LT() {
-  return aoj[1182]??aok(1182,7927,27);
+  return aoj[1182]??aok(1182,7928,27);
  }
  public static string Lt() {
-  return aoj[1183]??aok(1183,7954,29);
+  return aoj[1183]??aok(1183,7955,29);
  }
  public static string LU() {
-  return aoj[1184]??aok(1184,7983,27);
+  return aoj[1184]??aok(1184,7984,27);
  }
  public static string Lu() {
-  return aoj[1185]??aok(1185,8010,24);
+  return aoj[1185]??aok(1185,8011,24);
  }
  public static string LV() {
-  return aoj[1186]??aok(1186,8034,31);
+  return aoj[1186]??aok(1186,8035,31);
  }
  public static string Lv() {
-  return aoj[1187]??aok(1187,8065,24);
+  return aoj[1187]??aok(1187,8066,24);
  }
  public static string LW() {
-  return aoj[1188]??aok(1188,8089,24);
+  return aoj[1188]??aok(1188,8090,24);
  }
  public static string Lw() {
-  return aoj[1189]??aok(1189,8113,21);
+  return aoj[1189]??aok(1189,8114,21);
  }
  public static string LX() {
-  return aoj[1190]??aok(1190,8134,27);
+  return aoj[1190]??aok(1190,8135,27);
  }
  public static string Lx() {
-  return aoj[1191]??aok(1191,8161,28);
+  return aoj[1191]??aok(1191,8162,28);
  }
  public static string LY() {
   return aoj[1192]??aok(1192,3523,15);
@@ -2305,16 +2305,16 @@ internal partial class sc {
   return aoj[1250]??aok(1250,3308,29);
  }
  public static string Mb() {
-  return aoj[1251]??aok(1251,9707,22);
+  return aoj[1251]??aok(1251,9708,22);
  }
  public static string MC() {
-  return aoj[1252]??aok(1252,9760,53);
+  return aoj[1252]??aok(1252,9761,53);
  }
  public static string Mc() {
-  return aoj[1253]??aok(1253,9813,53);
+  return aoj[1253]??aok(1253,9814,53);
  }
  public static string MD() {
-  return aoj[1254]??aok(1254,9741,6);
+  return aoj[1254]??aok(1254,9742,6);
  }
  public static string mX() {
   return aoj[1346]??aok(1346,41,12);
@@ -2467,34 +2467,34 @@ internal partial class sc {
   return aoj[1546]??aok(1546,1303,15);
  }
  public static string QZ() {
-  return aoj[1714]??aok(1714,8493,20);
+  return aoj[1714]??aok(1714,8494,20);
  }
  public static string qa() {
-  return aoj[1717]??aok(1717,9112,18);
+  return aoj[1717]??aok(1717,9113,18);
  }
  public static string qB() {
-  return aoj[1718]??aok(1718,9551,8);
+  return aoj[1718]??aok(1718,9552,8);
  }
  public static string qb() {
-  return aoj[1719]??aok(1719,9559,8);
+  return aoj[1719]??aok(1719,9560,8);
  }
  public static string qC() {
-  return aoj[1720]??aok(1720,4746,16);
+  return aoj[1720]??aok(1720,4747,16);
  }
  public static string qc() {
-  return aoj[1721]??aok(1721,6317,12);
+  return aoj[1721]??aok(1721,6318,12);
  }
  public static string qD() {
-  return aoj[1722]??aok(1722,6329,8);
+  return aoj[1722]??aok(1722,6330,8);
  }
  public static string qd() {
-  return aoj[1723]??aok(1723,6337,16);
+  return aoj[1723]??aok(1723,6338,16);
  }
  public static string qE() {
-  return aoj[1724]??aok(1724,6368,47);
+  return aoj[1724]??aok(1724,6369,47);
  }
  public static string qe() {
-  return aoj[1725]??aok(1725,6353,15);
+  return aoj[1725]??aok(1725,6354,15);
  }
  public static string qh() {
   return aoj[1731]??aok(1731,1318,52);
