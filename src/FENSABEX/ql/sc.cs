@@ -1195,10 +1195,10 @@ internal partial class sc {
   return aoj[442]??aok(442,1635,0);
  }
  public static string ej() {
-  return aoj[487]??aok(487,15384,5);
+  return aoj[487]??aok(487,15385,5);
  }
  public static string eK() {
-  return aoj[488]??aok(488,15389,19);
+  return aoj[488]??aok(488,15390,19);
  }
  public static string eN() {
   return aoj[494]??aok(494,1630,5);
