@@ -208,13 +208,13 @@ namespace VELBEREX
 				Text = string.IsNullOrEmpty(_source.ColorHex) ? "(なし)" : ("色 " + _source.ColorHex),
 				Width = 220
 			};
-			_linetypeButton = new Button { Text = _source.Linetype ?? "(なし)", Width = 220 };
+			_linetypeButton = new Button { Text = string.IsNullOrEmpty(_source.Linetype) ? "(なし)" : _source.Linetype, Width = 220 };
 			_printColorButton = new Button
 			{
 				Text = string.IsNullOrEmpty(_source.PrintHex) ? "(なし)" : ("色 " + _source.PrintHex),
 				Width = 220
 			};
-			_printWidthButton = new Button { Text = _source.PrintWidth ?? "(なし)", Width = 220 };
+			_printWidthButton = new Button { Text = string.IsNullOrEmpty(_source.PrintWidth) ? "(なし)" : _source.PrintWidth, Width = 220 };
 
 			_nameBox.TextChanged += (s, e) => _source.Name = _nameBox.Text.Trim();
 			_colorButton.Click += (s, e) => OnPickHex(false);

@@ -211,7 +211,7 @@ namespace RhinoHost
             RhinoApp.WriteLine("Layers:");
             foreach (var l in doc.Layers.Where(l => !l.IsDeleted))
                 RhinoApp.WriteLine("  " + l.Index + " " + l.FullPath + (l.Index == doc.Layers.CurrentLayerIndex ? " current" : "") +
-                    (l.IsVisible ? "" : " hidden") + (l.IsLocked ? " locked" : ""));
+                    (l.IsVisible ? "" : " hidden") + (l.IsLocked ? " locked" : "") + LayerLook(doc, l));
             RhinoApp.WriteLine("Groups:");
             for (int i = 0; i < doc.Groups.Count; i++)
                 if (!doc.Groups.FindIndex(i).IsDeleted)
@@ -232,6 +232,16 @@ namespace RhinoHost
                 RhinoApp.WriteLine("  " + a + " = " + Rhino.ApplicationSettings.CommandAliasList.GetMacro(a));
             RhinoApp.WriteLine("Undo records: " + doc.UndoRecordCount);
             return Result.Success;
+        }
+
+        /// <summary>Colour, linetype, print colour and print width where they differ from a new layer's.</summary>
+        static string LayerLook(RhinoDoc doc, Rhino.DocObjects.Layer l)
+        {
+            string Rgb(System.Drawing.Color c) => c.R + "," + c.G + "," + c.B;
+            return (l.Color.ToArgb() == System.Drawing.Color.Black.ToArgb() ? "" : " color=" + Rgb(l.Color)) +
+                (l.LinetypeIndex < 0 ? "" : " linetype=" + doc.Linetypes[l.LinetypeIndex].Name) +
+                (l.PlotColor.ToArgb() == System.Drawing.Color.Black.ToArgb() ? "" : " printcolor=" + Rgb(l.PlotColor)) +
+                (l.PlotWeight == 0 ? "" : " printwidth=" + l.PlotWeight.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         static string Entry(RhinoDoc doc, RhinoObject o)

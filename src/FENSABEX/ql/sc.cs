@@ -511,13 +511,13 @@ internal partial class sc {
   return aoj[166]??aok(166,0,0);
  }
  public static string bf() {
-  return aoj[167]??aok(167,0,0);
+  return aoj[167]??aok(167,15409,22);
  }
  public static string bG() {
-  return aoj[168]??aok(168,0,0);
+  return aoj[168]??aok(168,15431,21);
  }
  public static string bg() {
-  return aoj[169]??aok(169,0,0);
+  return aoj[169]??aok(169,15452,15);
  }
  public static string bH() {
   return aoj[170]??aok(170,0,0);
@@ -1203,6 +1203,12 @@ internal partial class sc {
  public static string eN() {
   return aoj[494]??aok(494,1630,5);
  }
+ public static string Fe() {
+  return aoj[529]??aok(529,15467,3);
+ }
+ public static string FF() {
+  return aoj[530]??aok(530,15470,3);
+ }
  public static string Fo() {
   return aoj[549]??aok(549,5133,18);
  }
@@ -1442,6 +1448,9 @@ internal partial class sc {
  }
  public static string GR() {
   return aoj[658]??aok(658,10491,44);
+ }
+ public static string gb() {
+  return aoj[679]??aok(679,15473,5);
  }
  public static string gC() {
   return aoj[680]??aok(680,9737,5);
@@ -2316,6 +2325,75 @@ internal partial class sc {
  public static string MD() {
   return aoj[1254]??aok(1254,9742,6);
  }
+ public static string Md() {
+  return aoj[1255]??aok(1255,15478,19);
+ }
+ public static string MU() {
+  return aoj[1288]??aok(1288,15497,9);
+ }
+ public static string Mu() {
+  return aoj[1289]??aok(1289,15506,14);
+ }
+ public static string mI() {
+  return aoj[1316]??aok(1316,15520,17);
+ }
+ public static string mM() {
+  return aoj[1324]??aok(1324,15537,46);
+ }
+ public static string mO() {
+  return aoj[1328]??aok(1328,15583,30);
+ }
+ public static string mo() {
+  return aoj[1329]??aok(1329,15613,59);
+ }
+ public static string mP() {
+  return aoj[1330]??aok(1330,15672,48);
+ }
+ public static string mp() {
+  return aoj[1331]??aok(1331,15720,16);
+ }
+ public static string mQ() {
+  return aoj[1332]??aok(1332,15736,16);
+ }
+ public static string mq() {
+  return aoj[1333]??aok(1333,15752,92);
+ }
+ public static string mR() {
+  return aoj[1334]??aok(1334,15844,26);
+ }
+ public static string mr() {
+  return aoj[1335]??aok(1335,15870,31);
+ }
+ public static string mS() {
+  return aoj[1336]??aok(1336,15901,42);
+ }
+ public static string ms() {
+  return aoj[1337]??aok(1337,15943,24);
+ }
+ public static string mT() {
+  return aoj[1338]??aok(1338,15967,49);
+ }
+ public static string mt() {
+  return aoj[1339]??aok(1339,16016,39);
+ }
+ public static string mU() {
+  return aoj[1340]??aok(1340,16055,79);
+ }
+ public static string mu() {
+  return aoj[1341]??aok(1341,16134,42);
+ }
+ public static string mV() {
+  return aoj[1342]??aok(1342,16176,12);
+ }
+ public static string mv() {
+  return aoj[1343]??aok(1343,16188,83);
+ }
+ public static string mW() {
+  return aoj[1344]??aok(1344,16271,20);
+ }
+ public static string mw() {
+  return aoj[1345]??aok(1345,16291,20);
+ }
  public static string mX() {
   return aoj[1346]??aok(1346,41,12);
  }
@@ -2325,26 +2403,137 @@ internal partial class sc {
  public static string mY() {
   return aoj[1348]??aok(1348,102,15);
  }
+ public static string my() {
+  return aoj[1349]??aok(1349,16311,25);
+ }
+ public static string mZ() {
+  return aoj[1350]??aok(1350,16336,25);
+ }
+ public static string mz() {
+  return aoj[1351]??aok(1351,16361,3);
+ }
  public static string NA() {
   return aoj[1352]??aok(1352,117,12);
+ }
+ public static string Na() {
+  return aoj[1353]??aok(1353,16364,42);
+ }
+ public static string NB() {
+  return aoj[1354]??aok(1354,16406,3);
  }
  public static string Nb() {
   return aoj[1355]??aok(1355,129,12);
  }
+ public static string NC() {
+  return aoj[1356]??aok(1356,16409,29);
+ }
  public static string Nc() {
   return aoj[1357]??aok(1357,141,12);
+ }
+ public static string ND() {
+  return aoj[1358]??aok(1358,16438,26);
+ }
+ public static string Nd() {
+  return aoj[1359]??aok(1359,16464,3);
  }
  public static string NE() {
   return aoj[1360]??aok(1360,153,12);
  }
+ public static string Ne() {
+  return aoj[1361]??aok(1361,16467,34);
+ }
  public static string NF() {
   return aoj[1362]??aok(1362,165,11);
+ }
+ public static string Nf() {
+  return aoj[1363]??aok(1363,16501,23);
+ }
+ public static string NG() {
+  return aoj[1364]??aok(1364,16524,3);
  }
  public static string Ng() {
   return aoj[1365]??aok(1365,176,12);
  }
+ public static string NH() {
+  return aoj[1366]??aok(1366,16527,26);
+ }
+ public static string Nh() {
+  return aoj[1367]??aok(1367,16553,3);
+ }
  public static string NI() {
   return aoj[1368]??aok(1368,188,12);
+ }
+ public static string Ni() {
+  return aoj[1369]??aok(1369,16556,30);
+ }
+ public static string NJ() {
+  return aoj[1370]??aok(1370,16586,3);
+ }
+ public static string Nj() {
+  return aoj[1371]??aok(1371,16589,30);
+ }
+ public static string NK() {
+  return aoj[1372]??aok(1372,16619,3);
+ }
+ public static string Nk() {
+  return aoj[1373]??aok(1373,16622,3);
+ }
+ public static string NL() {
+  return aoj[1374]??aok(1374,16625,19);
+ }
+ public static string Nl() {
+  return aoj[1375]??aok(1375,16644,16);
+ }
+ public static string NM() {
+  return aoj[1376]??aok(1376,16660,3);
+ }
+ public static string Nm() {
+  return aoj[1377]??aok(1377,16663,18);
+ }
+ public static string NN() {
+  return aoj[1378]??aok(1378,16681,47);
+ }
+ public static string Nn() {
+  return aoj[1379]??aok(1379,16728,4);
+ }
+ public static string NO() {
+  return aoj[1380]??aok(1380,16732,27);
+ }
+ public static string No() {
+  return aoj[1381]??aok(1381,16759,24);
+ }
+ public static string NP() {
+  return aoj[1382]??aok(1382,16783,22);
+ }
+ public static string Np() {
+  return aoj[1383]??aok(1383,16805,25);
+ }
+ public static string NQ() {
+  return aoj[1384]??aok(1384,16830,30);
+ }
+ public static string Nq() {
+  return aoj[1385]??aok(1385,16860,22);
+ }
+ public static string NR() {
+  return aoj[1386]??aok(1386,16882,23);
+ }
+ public static string Nr() {
+  return aoj[1387]??aok(1387,16905,28);
+ }
+ public static string NS() {
+  return aoj[1388]??aok(1388,16933,23);
+ }
+ public static string Ns() {
+  return aoj[1389]??aok(1389,16956,29);
+ }
+ public static string NT() {
+  return aoj[1390]??aok(1390,16985,22);
+ }
+ public static string Nt() {
+  return aoj[1391]??aok(1391,17007,28);
+ }
+ public static string NU() {
+  return aoj[1392]??aok(1392,17035,14);
  }
  public static string Nu() {
   return aoj[1393]??aok(1393,200,63);
@@ -2384,6 +2573,108 @@ internal partial class sc {
  }
  public static string na() {
   return aoj[1405]??aok(1405,585,15);
+ }
+ public static string nB() {
+  return aoj[1406]??aok(1406,17049,18);
+ }
+ public static string nb() {
+  return aoj[1407]??aok(1407,17067,6);
+ }
+ public static string nC() {
+  return aoj[1408]??aok(1408,17073,26);
+ }
+ public static string nc() {
+  return aoj[1409]??aok(1409,17099,9);
+ }
+ public static string nD() {
+  return aoj[1410]??aok(1410,17108,9);
+ }
+ public static string nd() {
+  return aoj[1411]??aok(1411,17117,8);
+ }
+ public static string nE() {
+  return aoj[1412]??aok(1412,17125,4);
+ }
+ public static string ne() {
+  return aoj[1413]??aok(1413,17129,8);
+ }
+ public static string nF() {
+  return aoj[1414]??aok(1414,17137,47);
+ }
+ public static string nf() {
+  return aoj[1415]??aok(1415,17184,21);
+ }
+ public static string nG() {
+  return aoj[1416]??aok(1416,17205,9);
+ }
+ public static string ng() {
+  return aoj[1417]??aok(1417,17214,22);
+ }
+ public static string nH() {
+  return aoj[1418]??aok(1418,17236,38);
+ }
+ public static string nh() {
+  return aoj[1419]??aok(1419,17274,18);
+ }
+ public static string Ov() {
+  return aoj[1499]??aok(1499,17292,6);
+ }
+ public static string OW() {
+  return aoj[1500]??aok(1500,17298,12);
+ }
+ public static string Ow() {
+  return aoj[1501]??aok(1501,17310,10);
+ }
+ public static string OX() {
+  return aoj[1502]??aok(1502,17320,25);
+ }
+ public static string Ox() {
+  return aoj[1503]??aok(1503,17345,15);
+ }
+ public static string OY() {
+  return aoj[1504]??aok(1504,17360,31);
+ }
+ public static string Oy() {
+  return aoj[1505]??aok(1505,17391,31);
+ }
+ public static string OZ() {
+  return aoj[1506]??aok(1506,17422,31);
+ }
+ public static string Oz() {
+  return aoj[1507]??aok(1507,17453,31);
+ }
+ public static string oA() {
+  return aoj[1508]??aok(1508,17484,30);
+ }
+ public static string oa() {
+  return aoj[1509]??aok(1509,17514,35);
+ }
+ public static string oB() {
+  return aoj[1510]??aok(1510,17549,51);
+ }
+ public static string ob() {
+  return aoj[1511]??aok(1511,17600,69);
+ }
+ public static string oC() {
+  return aoj[1512]??aok(1512,17669,6);
+ }
+ public static string oc() {
+  return aoj[1513]??aok(1513,17675,31);
+ }
+ public static string oD() {
+  return aoj[1514]??aok(1514,17706,24);
+ }
+ public static string od() {
+  return aoj[1515]??aok(1515,17730,8);
+ }
+ public static string oE() {
+  return aoj[1516]??aok(1516,17738,10);
+ }
+ public static string oe() {
+  return aoj[1517]??aok(1517,17748,22);
+ }
+ public static string oF() {
+  return aoj[1518]??aok(1518,17770,24);
  }
  public static string of() {
   return aoj[1519]??aok(1519,600,30);
@@ -2495,6 +2786,12 @@ internal partial class sc {
  }
  public static string qe() {
   return aoj[1725]??aok(1725,6354,15);
+ }
+ public static string qg() {
+  return aoj[1729]??aok(1729,17794,20);
+ }
+ public static string qH() {
+  return aoj[1730]??aok(1730,17814,9);
  }
  public static string qh() {
   return aoj[1731]??aok(1731,1318,52);

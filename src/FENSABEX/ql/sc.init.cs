@@ -713,6 +713,108 @@ internal partial class sc {
    ": "+ // dP
    "REDIM"+ // ej
    "FENSABEX_DIM OPTION"+ // eK
+   "AliasService.FindLabel"+ // bf
+   "AliasService.ApplyRow"+ // bG
+   "Session.Refresh"+ // bg
+   "→"+ // Fe
+   "←"+ // FF
+   "Layer"+ // gb
+   "#{0:X2}{1:X2}{2:X2}"+ // Md
+   "레이어"+ // MU
+   "FENSABEX_LAYER"+ // Mu
+   "FENSABEX_AddLayer"+ // mI
+   "레이어 이름에 접두어/접미어 추가"+ // mM
+   "FENSABEX_MergeLayerDialog.OnOK"+ // mO
+   "선택한 객체에서 레이어를 찾지 못했습니다."+ // mo
+   "선택 객체 {0}개, 최상위 레이어 {1}개"+ // mP
+   "기본 레이어"+ // mp
+   "참조 레이어"+ // mQ
+   "현재 레이어가 병합되어 기본 레이어를 현재 레이어로 지정했습니다."+ // mq
+   "이름 변경: {0} → {1}"+ // mR
+   "이름 변경 실패: {0} ({1})"+ // mr
+   "병합: {0} → {1} (객체 {2}개 이동)"+ // mS
+   "병합 실패: {0} ({1})"+ // ms
+   "레이어 {0}개의 이름을 변경했습니다."+ // mT
+   "레이어 {0}개를 병합했습니다."+ // mt
+   "이미 접두어/접미어가 붙은 레이어 {0}개는 건너뛰었습니다."+ // mU
+   "레이어 {0}개를 건너뛰었습니다:"+ // mu
+   "  - {0}: {1}"+ // mV
+   "병합할 레이어가 원본 레이어 아래에 있어 병합하지 않습니다."+ // mv
+   "[FENSABEX_AddLayer] "+ // mW
+   "[FENSABEX_AddLayer] "+ // mw
+   "[FENSABEX_LAYER] 힌트: "+ // my
+   "[FENSABEX_LAYER] 별칭: "+ // mZ
+   "SLA"+ // mz
+   "객체의 레이어를 현재 레이어로"+ // Na
+   "OLA"+ // NB
+   "객체의 레이어만 표시"+ // NC
+   "객체의 레이어 끄기"+ // ND
+   "LEO"+ // Nd
+   "현재 레이어 외 표시 반전"+ // Ne
+   "모든 레이어 켜기"+ // Nf
+   "LLA"+ // NG
+   "객체의 레이어 잠금"+ // NH
+   "ULA"+ // Nh
+   "잠긴 레이어 골라 해제"+ // Ni
+   "ALL"+ // NJ
+   "모든 레이어 잠금 해제"+ // Nj
+   "ADL"+ // NK
+   "MGL"+ // Nk
+   "FENSABEX_MergeLayer"+ // NL
+   "레이어 병합"+ // Nl
+   "MKL"+ // NM
+   "FENSABEX_MakeLayer"+ // Nm
+   "레이어 목록(CSV)으로 레이어 만들기"+ // NN
+   "PEND"+ // Nn
+   "FENSABEX_LAYER.RefreshLabel"+ // NO
+   "FENSABEX_LAYER.MouseDown"+ // No
+   "FENSABEX_LAYER.MouseUp"+ // NP
+   "FENSABEX_LAYER.MouseLeave"+ // Np
+   "FENSABEX_LAYER.ComputeLocation"+ // NQ
+   "FENSABEX_LAYER.BuildUi"+ // Nq
+   "FENSABEX_LAYER.WireCell"+ // NR
+   "FENSABEX_LAYER.OnOptionClick"+ // Nr
+   "레이어 별칭 설정"+ // NS
+   "FENSABEX_LAYER.CenterOnParent"+ // Ns
+   "FENSABEX_LAYER.OnShown"+ // NT
+   "FENSABEX_LAYER.OnCancelClick"+ // Nt
+   "FENSABEX_LAYER"+ // NU
+   "C:\\VELBEREX\\Layers"+ // nB
+   "Layers"+ // nb
+   "FENSABEX_MAKELAYER_CFG.TXT"+ // nC
+   "[{0}] {1}"+ // nc
+   "MakeLayer"+ // nD
+   "NewLayer"+ // nd
+   "Keep"+ // nE
+   "LINETYPE"+ // ne
+   "Options file is damaged; the defaults are used."+ // nF
+   "Options read failed: "+ // nf
+   "LINETYPE="+ // nG
+   "Options write failed: "+ // ng
+   "設定の保存に失敗しました: "+ // nH
+   "FENSABEX-MakeLayer"+ // nh
+   "Layers"+ // Ov
+   "Target layer"+ // OW
+   "Candidates"+ // Ow
+   "Layers to merge (deleted)"+ // OX
+   "(missing layer)"+ // Ox
+   "FENSABEX_MergeLayerDialog.OnL2R"+ // OY
+   "FENSABEX_MergeLayerDialog.OnR2L"+ // Oy
+   "FENSABEX_MergeLayerDialog.OnM2T"+ // OZ
+   "FENSABEX_MergeLayerDialog.OnM2B"+ // Oz
+   "Choose the target layer first."+ // oA
+   "Choose at least one layer to merge."+ // oa
+   "The target layer lies in a merged tree; it is kept."+ // oB
+   "The current layer was to be deleted; the target layer is now current."+ // ob
+   "Moved "+ // oC
+   " object(s) to the target layer."+ // oc
+   "Could not delete layer: "+ // oD
+   "Deleted "+ // od
+   " layer(s)."+ // oE
+   "[FENSABEX_MergeLayer] "+ // oe
+   "[FENSABEX_MergeLayer] ! "+ // oF
+   "FENSABEX_LAYER.Cell["+ // qg
+   "].Clicked"+ // qH
    "");
  }
 }}

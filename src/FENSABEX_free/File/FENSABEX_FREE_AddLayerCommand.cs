@@ -121,13 +121,13 @@ namespace VELBEREX
 
                 if (string.IsNullOrEmpty(p) && string.IsNullOrEmpty(s))
                 {
-                    A.I.b("접두어와 접미어가 모두 비어있습니다.");
+                    FENSABEX_AddLayer_Log.Created("접두어와 접미어가 모두 비어있습니다.");
                     return;
                 }
 
                 if (p.Contains("::") || s.Contains("::"))
                 {
-                    A.I.C("레이어 구분자 '::' 는 사용할 수 없습니다.");
+                    FENSABEX_AddLayer_Log.Populated("레이어 구분자 '::' 는 사용할 수 없습니다.");
                     return;
                 }
 
@@ -144,7 +144,7 @@ namespace VELBEREX
             }
             catch (Exception ex)
             {
-                A.I.A("확인 버튼 처리 오류", ex.Message);
+                FENSABEX_AddLayer_Log.Warn("확인 버튼 처리 오류", ex.Message);
                 Close(false);
             }
         }
@@ -181,7 +181,7 @@ namespace VELBEREX
                 getObject.GetMultiple(1, 0);
 
                 if (getObject.CommandResult() != Result.Success) {
-                    A.I.A("＊ 종료됨");
+                    FENSABEX_AddLayer_Log.Alias("＊ 종료됨");
                     return getObject.CommandResult();
                 }
 
@@ -194,7 +194,7 @@ namespace VELBEREX
 
                 if (rhinoObjects.Count == 0)
                 {
-                    A.I.a("＊ 객체가 선택되지 않았습니다.");
+                    FENSABEX_AddLayer_Log.Error("＊ 객체가 선택되지 않았습니다.");
                     return Result.Nothing;
                 }
 
@@ -209,13 +209,13 @@ namespace VELBEREX
                 }
 
                 doc.Views.Redraw();
-                A.I.B("【레이어 접두어/접미어 추가 완료】");
+                FENSABEX_AddLayer_Log.Source("【레이어 접두어/접미어 추가 완료】");
                 return Result.Success;
             }
             catch (Exception ex)
             {
-                A.I.A("FENSABEX_AddLayer", ex.Message);
-                A.I.J("【오류로 인해 실행을 중단 합니다】");
+                FENSABEX_AddLayer_Log.Warn("FENSABEX_AddLayer", ex.Message);
+                FENSABEX_AddLayer_Log.Log("【오류로 인해 실행을 중단 합니다】");
                 return Result.Failure;
             }
         }

@@ -32,7 +32,7 @@ namespace VELBEREX
                 // デフォルト CSV を生成
                 var existing = new System.Collections.Generic.HashSet<string>(
                     files.Select(Path.GetFileName), StringComparer.OrdinalIgnoreCase);
-                for (int i = 1; i <= 5 && files.Count < 5; i++)
+                for (int i = 1; i <= 5 && existing.Count < 5; i++)
                 {
                     string fname = $"ドキュメント{i}.csv";
                     if (existing.Contains(fname)) continue;
@@ -54,7 +54,7 @@ namespace VELBEREX
 
             if (files.Count > 5)
             {
-                FENSABEX_MakeLayer_Config.ErrorLog("CsvStore: " + 5.ToString() + " CSV file(s) found; ignoring " + 5.ToString() + " extra file(s).");
+                FENSABEX_MakeLayer_Config.ErrorLog("CsvStore: " + files.Count.ToString() + " CSV file(s) found; ignoring " + (files.Count - 5).ToString() + " extra file(s).");
                 files = files.Take(5).ToList();
             }
 

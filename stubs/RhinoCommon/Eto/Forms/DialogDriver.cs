@@ -35,7 +35,7 @@ namespace Eto.Forms
                 {
                     var ok = window.Default;
                     if (ok != null && ok.Enabled) ok.Activate();
-                    else RhinoApp.WriteLine("No default button.");
+                    else RhinoApp.WriteLine(ok == null ? "No default button." : "The default button is disabled.");
                 }
                 else Take(window, token);
                 Paint(window, painted);

@@ -6,16 +6,6 @@ using Rhino;
 
 namespace VELBEREX
 {
-    /// <summary>
-    /// Color / Linetype rule value.
-    /// 색상·라인타입 규칙 — 새 레이어 생성 또는 현재 레이어 유지.
-    /// </summary>
-    public enum FENSABEX_MakeLayer_RuleValue
-    {
-        NewLayer = 0,
-        Keep = 1
-    }
-
     public static class FENSABEX_MakeLayer_RuleValueExt
     {
         public static string ToToken(this FENSABEX_MakeLayer_RuleValue v)
