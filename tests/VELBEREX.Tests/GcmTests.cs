@@ -385,15 +385,15 @@ namespace VELBEREX.Tests
             Near(P(6.5, 5.5, 10), BoxOf(3).Max);
         }
 
-        /// <summary>The turn is the drag from where the cursor enters to the click; a typed point is both.</summary>
+        /// <summary>The turn is the drag from where the cursor enters to the click: a quarter turn about the centre.</summary>
         [Fact]
-        public void Plane_move_rotate_replaces_the_outline_at_its_centre()
+        public void Plane_move_rotate_turns_the_outline_by_the_drag()
         {
             Run("Box 0,0,0 10,10,10 Rectangle 2,2 4,5");
-            Run("FENSABEX_PLANE_MOVE_ROTATE #2 3,4");
+            Run("FENSABEX_PLANE_MOVE_ROTATE #2 4,3.5>3,4.5");
             Assert.Equal(new uint[] { 1, 3 }, Numbers());
-            Near(P(2, 2), BoxOf(3).Min);
-            Near(P(4, 5), BoxOf(3).Max);
+            Near(P(1.5, 2.5), BoxOf(3).Min);
+            Near(P(4.5, 4.5), BoxOf(3).Max);
         }
 
         [Fact]

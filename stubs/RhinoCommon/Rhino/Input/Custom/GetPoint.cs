@@ -3,6 +3,7 @@
 // point (or else to the last point taken).
 // Before Get returns a point it runs the dynamic draw once with that point; a line, plane or Brep constraint projects it.
 using System;
+using System.Collections.Generic;
 using Rhino.Display;
 using Rhino.Geometry;
 
@@ -54,12 +55,21 @@ namespace Rhino.Input.Custom
 
         protected virtual void OnDynamicDraw(GetPointDrawEventArgs e) => DynamicDraw?.Invoke(this, e);
 
+        /// <summary>A token `a>b>c` is a cursor path: the dynamic draw sees each point in turn, and the last one is picked.</summary>
         public GetResult Get() => Ask(token =>
         {
-            if (!TryParse(token, out var p)) return null;
-            lastPoint = point = constraint == null ? p : constraint(p);
+            var path = new List<Point3d>();
+            foreach (var part in token.Split('>'))
+            {
+                if (!TryParse(part, out var p)) return null;
+                path.Add(constraint == null ? p : constraint(p));
+            }
             var view = View();
-            if (view != null) OnDynamicDraw(new GetPointDrawEventArgs(view.ActiveViewport, point));
+            foreach (var p in path)
+            {
+                lastPoint = point = p;
+                if (view != null) OnDynamicDraw(new GetPointDrawEventArgs(view.ActiveViewport, point));
+            }
             return GetResult.Point;
         });
 
