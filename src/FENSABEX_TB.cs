@@ -535,6 +535,9 @@ namespace VELBEREX
         case FENSABEX_TB_Shape.Triangle:
           return CreatePolygonCurve(bboxCenter, width, height, 3, Math.PI / 2.0);
 
+        case FENSABEX_TB_Shape.DoubleRect:
+          return CreateMIFrameCurves(bbox);
+
         default:
           return null;
       }

@@ -38,6 +38,13 @@ namespace VELBEREX
     /// <summary>軸向判定容差。</summary>
     public const double AXIS_TOL = 0.001;
 
+    /// <summary>預設文字高度換算成模型單位；無法換算時用 fallback。</summary>
+    public static double GetDefaultTextHeight(RhinoDoc doc, double fallback)
+    {
+      double scale = doc == null ? 0.0 : RhinoMath.UnitScale(UnitSystem.Millimeters, doc.ModelUnitSystem);
+      return scale > 0.0 ? DEFAULT_HEIGHT * scale : fallback;
+    }
+
     /// <summary>把基準平面依法向量描述成中文方向名稱。標準軸向會改用對應名稱。</summary>
     public static string DescribePlane(Rhino.Geometry.Plane p)
     {

@@ -25,6 +25,28 @@ namespace VELBEREX
         const int cellWidth = 90;
         const int cellHeight = 60;
 
+        public FENSABEX_TA_Dialog()
+        {
+            Title = Localization.FensabexTaCommandName;
+            Resizable = false;
+
+            // 3×3 のセル（行 = 上/中/下、列 = 左/中央/右）
+            var grid = new TableLayout();
+            for (int row = 0; row < 3; row++)
+            {
+                var tableRow = new TableRow();
+                for (int col = 0; col < 3; col++)
+                    tableRow.Cells.Add(new TableCell(CreateCell(row, col, layout[row, col])));
+                grid.Rows.Add(tableRow);
+            }
+
+            var closeButton = new Button { Text = ql.sc.n() };
+            closeButton.Click += OnCloseButtonClick;
+            AbortButton = closeButton;
+
+            Content = new StackLayout { Padding = 10, Spacing = 10, Items = { grid, closeButton } };
+        }
+
         private Eto.Forms.Control CreateCell(int row, int col, TextJustification justification)
         {
             var drawable = new Drawable

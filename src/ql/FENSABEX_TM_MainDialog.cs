@@ -142,7 +142,7 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
     private Eto.Forms.Control BuildCommandCell(FENSABEX_TM_CommandDef def)
     {
         // 아이콘 버튼 클릭 → 해당 명령 이름으로 다이얼로그 종료.
-        var iconBtn = new FENSABEX_TM_IconButton(enabled: true, iconKind: def.IconKind);
+        var iconBtn = new FENSABEX_TM_IconButton(isActive: true, kind: def.IconKind);
         var capturedName = def.FullName;
         iconBtn.Clicked += (s, e) =>
         {
@@ -175,7 +175,7 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
     private Eto.Forms.Control BuildEmptyCell()
     {
         // 비활성 아이콘으로 자리 보존.
-        var iconBtn = new FENSABEX_TM_IconButton(enabled: false, iconKind: FENSABEX_TM_IconKind.TTT);
+        var iconBtn = new FENSABEX_TM_IconButton(isActive: false, kind: FENSABEX_TM_IconKind.TTT);
         var label = new Eto.Forms.Label
         {
             Text = ql.sc.bp(),

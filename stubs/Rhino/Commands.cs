@@ -259,11 +259,12 @@ namespace RhinoHost
 
         static string Describe(RhinoDoc doc, GeometryBase g)
         {
-            string style = g is AnnotationBase an ? " style=" + doc.DimStyles.FindId(an.DimensionStyleId)?.Name : "";
+            string style = g is AnnotationBase an ? " style=" + doc.DimStyles.FindId(an.DimensionStyleId)?.Name + (!an.MaskEnabled ? "" :
+                " mask=" + (an.MaskUsesViewportColor ? "background" : an.MaskColor.R + "," + an.MaskColor.G + "," + an.MaskColor.B)) : "";
             switch (g)
             {
                 case Rhino.Geometry.Point p: return p.Location.ToString();
-                case TextEntity t: return "\"" + t.PlainText + "\" at " + t.Plane.Origin + " height=" + t.TextHeight + " " + t.Justification + style;
+                case TextEntity t: return "\"" + t.PlainText.Replace("\n", "\\n") + "\" at " + t.Plane.Origin + " height=" + t.TextHeight + " " + t.Justification + style;
                 case LinearDimension d:
                     return d.AnnotationType + " " + d.Plane.PointAt(d.ExtensionLine1End.X, d.ExtensionLine1End.Y) + " " + d.Plane.PointAt(d.ExtensionLine2End.X, d.ExtensionLine2End.Y) +
                         " line " + d.Plane.PointAt(d.Arrowhead1End.X, d.Arrowhead1End.Y) + " " + d.Plane.PointAt(d.Arrowhead2End.X, d.Arrowhead2End.Y) + " \"" + d.PlainText + "\" text " + d.Plane.PointAt(d.TextPosition.X, d.TextPosition.Y) + style;

@@ -79,7 +79,7 @@ internal partial class sc {
    "#"+ // FU
    "\r\n"+ // FZ
    "Arial"+ // eN
-   ""+ // EN
+   " "+ // EN
    "All"+ // cJ
    "#F0F0F0"+ // HW
    "0-FENSABEX-ERROR"+ // Hw
@@ -815,6 +815,131 @@ internal partial class sc {
    "[FENSABEX_MergeLayer] ! "+ // oF
    "FENSABEX_LAYER.Cell["+ // qg
    "].Clicked"+ // qH
+   "텍스트"+ // MW
+   "FENSABEX_TEXT"+ // Mw
+   "[VELBEREX] Hint: FENSABEX_TEXT 를 다시 실행하세요."+ // pN
+   "FENSABEX_TE"+ // pG
+   "[FENSABEX_TE] 열린 문서가 없습니다."+ // pP
+   "바꿀 문자를 선택"+ // pp
+   "[FENSABEX_TE] 선택한 객체 중 문자가 없습니다."+ // pQ
+   "[FENSABEX_TE] 찾을 문자열이 비어 있어 취소합니다."+ // pq
+   "[FENSABEX_TE] 오류: "+ // pR
+   "[VELBEREX] Hint: 문자를 다시 선택해 실행하세요."+ // pr
+   "문자 바꾸기"+ // pn
+   "찾을 문자"+ // pO
+   "바꿀 문자"+ // po
+   "FENSABEX_TGM"+ // pK
+   "[VELBEREX] Hint: 문서를 열거나 새로 만든 뒤 다시 실행하세요."+ // Eh
+   "마스크를 적용할 주석 선택"+ // pU
+   "] 선택한 객체 중 마스크를 적용할 주석이 없습니다."+ // Ei
+   "[VELBEREX] Hint: 문자나 치수를 선택하세요."+ // pu
+   ": 센터마크 "+ // pV
+   "개는 건너뜁니다."+ // pv
+   "] 마스크 적용 실패: "+ // Ej
+   "개 객체에 마스크를 적용하지 못했습니다."+ // EK
+   "[VELBEREX] Hint: 다시 실행하세요."+ // EL
+   "마스킹"+ // pS
+   "배경색"+ // ps
+   "사용자 지정"+ // pT
+   "제거"+ // pt
+   "FENSABEX_ASS"+ // ot
+   "[FENSABEX_ASS] 열린 문서가 없습니다."+ // oU
+   "번호 증감 방향"+ // ou
+   "Plus"+ // oV
+   "Minus"+ // ov
+   "번호를 바꿀 문자 선택 ("+ // oW
+   ", Enter=종료)"+ // ow
+   "[FENSABEX_ASS] 0 보다 작아지므로 건너뜁니다: \""+ // oX
+   "\""+ // dz
+   "[FENSABEX_ASS] 오류: "+ // ox
+   "[VELBEREX] Hint: 다시 실행하세요."+ // oY
+   "\\d+"+ // oy
+   "FENSABEX_PI"+ // oZ
+   "[FENSABEX_PI] 열린 문서가 없습니다."+ // oz
+   "Ø 를 붙일 문자 선택"+ // PA
+   "Ø"+ // Pa
+   "[FENSABEX_PI] 오류: "+ // PB
+   "[VELBEREX] Hint: 다시 실행하세요."+ // Pb
+   "FENSABEX_TB"+ // Pn
+   "[FENSABEX_TB] ドキュメントがありません。"+ // Pc
+   "[FENSABEX_TB] 作業平面の取得に失敗しました: "+ // PO
+   "[FENSABEX_TB] テキストの取得に失敗しました: "+ // Po
+   "[FENSABEX_TB] テキストが選択されていません。"+ // PP
+   "[FENSABEX_TB] ダイアログの表示に失敗しました: "+ // Pp
+   "もう一度実行してください。"+ // Pe
+   "FENSABEX_TB をキャンセルしました。"+ // PQ
+   "[FENSABEX_TB] 囲い線の作成に失敗しました: "+ // Pq
+   "元に戻して、もう一度実行してください。"+ // PR
+   "{0} 個のテキストに囲い線を追加しました。"+ // Pr
+   "[FENSABEX_TB] 予期しないエラー: "+ // PS
+   "もう一度実行してください。"+ // Pi
+   "囲い線を付けるテキストを選択"+ // Ps
+   "[FENSABEX_TB] テキストの処理に失敗しました: "+ // PT
+   "[FENSABEX_TB] 倍率を読み取れません: "+ // Pt
+   " → 初期値 "+ // PU
+   "FENSABEX_TTT"+ // pe
+   "[FENSABEX_TTT] 沒有開啟的文件。"+ // QR
+   "文字高度（Enter = "+ // Qr
+   "）"+ // QS
+   "[FENSABEX_TTT] 沒有作用中的視圖。"+ // Qs
+   "[FENSABEX_TTT] 沒有目前的標註樣式。"+ // QT
+   "工作平面："+ // Qt
+   "目前是透視視圖：文字會放在工作平面上。"+ // QU
+   "要準確放置，請切換到平面視圖。"+ // Qu
+   "文字位置"+ // QV
+   "[FENSABEX_TTT] 無法建立文字。"+ // Qv
+   "[FENSABEX_TTT] 無法加入文字。"+ // QW
+   "已加入文字「"+ // Qw
+   "」，高度 "+ // QX
+   "，"+ // Qx
+   "[FENSABEX_TTT] 錯誤："+ // QY
+   "請重新執行指令。"+ // Qy
+   "輸入文字"+ // QP
+   "文字："+ // Qp
+   "[FENSABEX_TTT] 對話框建立失敗："+ // QQ
+   "[FENSABEX_TTT] 確定失敗："+ // Qq
+   "上"+ // Ql
+   "下"+ // QM
+   "前"+ // Qm
+   "後"+ // QN
+   "右"+ // Qn
+   "左"+ // QO
+   "法向量 ({0:0.###}, {1:0.###}, {2:0.###})"+ // Qo
+   "FENSABEX_TJ"+ // pL
+   "[FENSABEX_TJ] 預覽失敗："+ // pW
+   "[FENSABEX_TJ] 滑鼠追蹤失敗："+ // pw
+   "選擇第一筆文字"+ // pX
+   "選取的不是文字。"+ // px
+   " 行；選擇要追加的文字（Enter 完成）"+ // pY
+   "已取消。"+ // py
+   "只能追加文字。"+ // pZ
+   "合併方式"+ // pz
+   "KeepLines"+ // QA
+   "OneLine"+ // Qa
+   "已取消。"+ // QB
+   "文字位置"+ // Qb
+   "已取消。"+ // QC
+   "[FENSABEX_TJ] 錯誤："+ // Qc
+   "已還原隱藏的文字，請重新執行指令。"+ // QD
+   "Middle"+ // Qd
+   "Center"+ // QE
+   "Top"+ // Qe
+   "Bottom"+ // QF
+   "Left"+ // Qf
+   "Right"+ // QG
+   "無法建立文字。"+ // Qg
+   "無法加入文字。"+ // QH
+   " "+ // Qh
+   "…"+ // Eu
+   "\n"+ // kc
+   "FENSABEX_TSW"+ // ph
+   "[FENSABEX_TSW] 沒有開啟的文件。"+ // QI
+   "選擇第 1 筆文字"+ // Qi
+   "[FENSABEX_TSW] 第 1 筆不是文字。"+ // QJ
+   "選擇第 2 筆文字"+ // Qj
+   "[FENSABEX_TSW] 第 2 筆不是文字。"+ // QK
+   "[FENSABEX_TSW] 錯誤："+ // Qk
+   "請重新執行指令。"+ // QL
    "");
  }
 }}

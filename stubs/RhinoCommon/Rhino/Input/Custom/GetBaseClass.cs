@@ -75,7 +75,8 @@ namespace Rhino.Input.Custom
         /// <summary>
         /// Prints the prompt and takes tokens until one is an answer: _Enter, _Cancel/Esc, an option, a number when
         /// numbers are accepted, or what <paramref name="take"/> accepts (it returns null for a token it does not know,
-        /// NoResult for one it refused with its own message). _Enter gives the default, if one is set and taken.
+        /// NoResult for one it refused with its own message). _Enter gives the default, if one is set and taken, or else
+        /// nothing where that is accepted, or else the default number.
         /// </summary>
         internal GetResult Ask(Func<string, GetResult?> take)
         {
@@ -88,7 +89,8 @@ namespace Rhino.Input.Custom
                 {
                     var byDefault = defaultToken == null ? null : take(defaultToken);
                     if (byDefault.HasValue && byDefault != GetResult.NoResult) return result = byDefault.Value;
-                    return result = acceptNothing ? GetResult.Nothing : GetResult.Cancel;
+                    return result = acceptNothing ? GetResult.Nothing :
+                        defaultToken != null && double.TryParse(defaultToken, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? GetResult.Number : GetResult.Cancel;
                 }
                 var option = FindOption(token, out string value);
                 if (option != null)
