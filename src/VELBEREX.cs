@@ -185,7 +185,7 @@ namespace VELBEREX
                     if (obj.Id == leaf.Id)
                         return def;
 
-                    if (obj.Attributes.Name == leaf.Attributes.Name &&
+                    if (!string.IsNullOrEmpty(leaf.Attributes.Name) && obj.Attributes.Name == leaf.Attributes.Name &&
                         obj.GetType() == leaf.GetType())
                     {
                         return def;

@@ -59,8 +59,8 @@ namespace VELBEREX
                     dim = 1.0;
                 }
 
-                double finalHeightDoc = UnitConversion.MillimeterScale.ToModelUnits(doc, FENSABEX_BED_Config.FENSABEX_BED_VAR_TextHeightFinal);
-                double dist = UnitConversion.MillimeterScale.ToModelUnits(doc, FENSABEX_BED_Config.FENSABEX_BED_VAR_TextDistance);
+                double finalHeightDoc = global::UnitConversion.MillimeterScale.ToModelUnits(doc, FENSABEX_BED_Config.FENSABEX_BED_VAR_TextHeightFinal);
+                double dist = global::UnitConversion.MillimeterScale.ToModelUnits(doc, FENSABEX_BED_Config.FENSABEX_BED_VAR_TextDistance);
                 double commandHeightDoc = finalHeightDoc / dim;
                 FENSABEX_BED_Config.Log(ql.sc.Ba() + dim + ql.sc.BB() + commandHeightDoc + ql.sc.Bb() + finalHeightDoc + ql.sc.N());
                 // ----- 3) Ensure working layer -----

@@ -78,8 +78,8 @@ namespace VELBEREX
                         foreach (RhinoObject obj in leafDef.GetObjects())
                         {
                             GeometryBase g = obj.Geometry.Duplicate();
-                            // Move every object in the leaf def with the picked leaf's name and type
-                            if (obj.Attributes.Name == pick.Leaf.Attributes.Name && obj.GetType() == pick.Leaf.GetType())
+                            // Move the picked leaf in its def
+                            if (obj.Id == pick.Leaf.Id)
                             {
                                 g.Transform(Transform.Translation(defLocalTranslation));
                             }

@@ -22,8 +22,8 @@ namespace VELBEREX
             var btnB = new Eto.Forms.Button { Text = ql.sc.cI(), Size = new Eto.Drawing.Size(140, 36), Enabled = hasNested };
             var btnC = new Eto.Forms.Button { Text = ql.sc.n(), Size = new Eto.Drawing.Size(140, 32) };
 
-            btnA.Click += (s, e) => { Close(ql.sc.cJ()); };
-            btnB.Click += (s, e) => { Close(ql.sc.cj()); };
+            btnA.Click += (s, e) => { Close(ql.sc.cj()); };
+            btnB.Click += (s, e) => { Close(ql.sc.cJ()); };
             btnC.Click += (s, e) => { Close(null); };
 
             AbortButton = btnC;

@@ -16,6 +16,7 @@ namespace VELBEREX
     //   挿入点は、新しい部材の境界ボックス（作業平面基準）の中心を
     //   使用する。スクリプトが失敗した場合は、置いた部材を削除する。
     // ================================================================
+    [CommandStyle(Style.ScriptRunner)]
     public class FENSABEX_OUT_BLOCK_OBJECT : Command
     {
         public override string EnglishName => ql.sc.U();

@@ -1,4 +1,5 @@
-// Stand-in for the Rhino program (not Rhino): its Move command, for placing what the block commands make.
+// Stand-in for the Rhino program (not Rhino): its Move command, for placing what the block commands make, and SaveAs,
+// for block files that the block warehouse reads.
 using Rhino;
 using Rhino.Commands;
 using Rhino.Geometry;
@@ -24,6 +25,20 @@ namespace RhinoHost
             if (gp.Get() != GetResult.Point) return Result.Cancel;
             var xform = Transform.Translation(gp.Point() - from);
             foreach (var r in go.Objects()) doc.Objects.Transform(r.ObjectId, xform, true);
+            return Result.Success;
+        }
+    }
+
+    /// <summary>SaveAs PATH: writes the document as the stand-in's plain document file, which RhinoDoc.OpenHeadless reads.</summary>
+    public class SaveAs : Command
+    {
+        public override string EnglishName => "SaveAs";
+        protected override Result RunCommand(RhinoDoc doc, RunMode mode)
+        {
+            var gs = new GetString();
+            gs.SetCommandPrompt("Name of the file to save");
+            if (gs.Get() != GetResult.String) return Result.Cancel;
+            foreach (var type in DocumentFile.Write(doc, gs.StringResult())) RhinoApp.WriteLine("Not saved: " + type + " objects.");
             return Result.Success;
         }
     }

@@ -34,7 +34,7 @@ namespace VELBEREX
                     var newAttr = new List<ObjectAttributes>();
                     foreach (var obj in def.GetObjects())
                     {
-                        if (obj.Attributes.Name == pick.Leaf.Attributes.Name && obj.GetType() == pick.Leaf.GetType())
+                        if (obj.Id == pick.Leaf.Id)
                             continue;
                         newGeo.Add(obj.Geometry);
                         newAttr.Add(obj.Attributes);

@@ -65,7 +65,7 @@ namespace VELBEREX
           conduit = new FENSABEX_BI_Conduit
           {
             MarkerPos = insertPt,
-            Radius = FENSABEX_Units.FromDmm(doc, 50.0),
+            Radius = UnitConversion.FromMillimeters(doc, 50.0),
             MarkColor = System.Drawing.Color.Red,
             Enabled = true
           };
@@ -138,7 +138,7 @@ namespace VELBEREX
 
             // ModifyGeometry keeps reference placement (InstanceXform), so translate
             // each reference's placement explicitly along irDelta (world).
-            var refs = def.GetReferences(1); // top-level references only
+            var refs = def.GetReferences(0); // top-level references only
             Transform biMove = Transform.Translation(irDelta);
             int refsOk = 0;
             foreach (InstanceObject r in refs)

@@ -54,8 +54,9 @@ namespace Rhino
             return true;
         }
 
-        /// <summary>The stand-in cannot read .3dm files: null, as Rhino answers for a file it cannot open.</summary>
-        public static RhinoDoc OpenHeadless(string file3dmPath) => null;
+        /// <summary>The stand-in cannot read .3dm files: it reads the plain document file that the host's Save writes,
+        /// and gives null, as Rhino does, for a file it cannot open.</summary>
+        public static RhinoDoc OpenHeadless(string file3dmPath) => DocumentFile.Read(file3dmPath);
 
         public string FormatNumber(double value) => FormatLength(value);
         internal static string FormatLength(double value) => (Math.Round(value, 2) + 0.0).ToString("0.##", CultureInfo.InvariantCulture);

@@ -38,8 +38,10 @@ namespace Rhino.DocObjects
         public int ObjectCount => Objects.Count;
         public RhinoObject[] GetObjects() => Objects.ToArray();
 
-        /// <summary>No renderer: null, as Rhino answers when it cannot make the preview.</summary>
-        public System.Drawing.Bitmap CreatePreviewBitmap(Display.DefinedViewportProjection definedViewportProjection, DisplayMode displayMode, System.Drawing.Size bitmapSize) => null;
+        /// <summary>No renderer, and no GDI+ to make pixels with: a blank preview, a bitmap object without pixels
+        /// (made without its constructor, which needs GDI+).</summary>
+        public System.Drawing.Bitmap CreatePreviewBitmap(Display.DefinedViewportProjection definedViewportProjection, DisplayMode displayMode, System.Drawing.Size bitmapSize) =>
+            (System.Drawing.Bitmap)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(System.Drawing.Bitmap));
 
         /// <summary>0: instances in the model; 1: those and the instances inside other definitions; 2: only the latter.</summary>
         public InstanceObject[] GetReferences(int wheretoLook)

@@ -1,4 +1,4 @@
-// Stand-in for RhinoCommon's RhinoObject, its annotation and block subclasses, and ObjRef (not the real library).
+// Stand-in for RhinoCommon's RhinoObject, its subclasses and ObjRef (not the real library).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +34,11 @@ namespace Rhino.DocObjects
             {
                 case InstanceReferenceGeometry _: return new InstanceObject(doc, geometry, attributes, serial);
                 case AnnotationBase _: return new AnnotationObjectBase(doc, geometry, attributes, serial);
+                case Point _: return new PointObject(doc, geometry, attributes, serial);
+                case Curve _: return new CurveObject(doc, geometry, attributes, serial);
+                case Brep _: return new BrepObject(doc, geometry, attributes, serial);
+                case Extrusion _: return new ExtrusionObject(doc, geometry, attributes, serial);
+                case Mesh _: return new MeshObject(doc, geometry, attributes, serial);
                 default: return new RhinoObject(doc, geometry, attributes, serial);
             }
         }
@@ -74,6 +79,12 @@ namespace Rhino.DocObjects
         internal AnnotationObjectBase(RhinoDoc doc, GeometryBase geometry, ObjectAttributes attributes, uint serial) : base(doc, geometry, attributes, serial) { }
     }
 
+    public class PointObject : RhinoObject { internal PointObject(RhinoDoc d, GeometryBase g, ObjectAttributes a, uint s) : base(d, g, a, s) { } }
+    public class CurveObject : RhinoObject { internal CurveObject(RhinoDoc d, GeometryBase g, ObjectAttributes a, uint s) : base(d, g, a, s) { } }
+    public class BrepObject : RhinoObject { internal BrepObject(RhinoDoc d, GeometryBase g, ObjectAttributes a, uint s) : base(d, g, a, s) { } }
+    public class ExtrusionObject : RhinoObject { internal ExtrusionObject(RhinoDoc d, GeometryBase g, ObjectAttributes a, uint s) : base(d, g, a, s) { } }
+    public class MeshObject : RhinoObject { internal MeshObject(RhinoDoc d, GeometryBase g, ObjectAttributes a, uint s) : base(d, g, a, s) { } }
+
     public class InstanceObject : RhinoObject
     {
         internal InstanceObject(RhinoDoc doc, GeometryBase geometry, ObjectAttributes attributes, uint serial) : base(doc, geometry, attributes, serial) { }
@@ -83,11 +94,16 @@ namespace Rhino.DocObjects
         public Transform InstanceXform => Reference.Xform;
         public Point3d InsertionPoint => Reference.Xform * Point3d.Origin;
 
-        /// <summary>The definition's object that the component index names (its position in the definition).</summary>
+        /// <summary>The definition's objects, each nested block followed by its own parts: a sub-object pick names one by its place here.</summary>
+        internal List<RhinoObject> Parts() => Parts(InstanceDefinition).ToList();
+        static IEnumerable<RhinoObject> Parts(InstanceDefinition definition) =>
+            definition.GetObjects().SelectMany(o => o is InstanceObject nested ? Parts(nested.InstanceDefinition).Prepend(o) : new[] { o });
+
+        /// <summary>The part that the component index names (its place in Parts).</summary>
         public RhinoObject SubObjectFromComponentIndex(ComponentIndex componentIndex)
         {
-            var objects = InstanceDefinition.GetObjects();
-            return componentIndex.Index >= 0 && componentIndex.Index < objects.Length ? objects[componentIndex.Index] : null;
+            var parts = Parts();
+            return componentIndex.ComponentIndexType == ComponentIndexType.InstanceDefinitionPart && componentIndex.Index >= 0 && componentIndex.Index < parts.Count ? parts[componentIndex.Index] : null;
         }
 
         /// <summary>The definition's objects with their attributes and their transforms to world; nested blocks are
@@ -116,15 +132,17 @@ namespace Rhino.DocObjects
     public class ObjRef
     {
         readonly RhinoObject obj;
+        readonly ComponentIndex component = new ComponentIndex(ComponentIndexType.InvalidType, -1);
         public ObjRef(RhinoObject rhinoObject) { obj = rhinoObject; }
+        internal ObjRef(RhinoObject rhinoObject, ComponentIndex component) { obj = rhinoObject; this.component = component; }
         public RhinoObject Object() => obj;
         public Guid ObjectId => obj?.Id ?? Guid.Empty;
         public GeometryBase Geometry() => obj?.Geometry;
         public Curve Curve() => obj?.Geometry as Curve;
         public Point Point() => obj?.Geometry as Point;
         public Brep Brep() => obj?.Geometry as Brep;
-        /// <summary>A pick on the stand-in command line takes whole objects: no component.</summary>
-        public ComponentIndex GeometryComponentIndex => new ComponentIndex(ComponentIndexType.InvalidType, -1);
+        /// <summary>The block part of a #N/#M pick; no component for whole objects.</summary>
+        public ComponentIndex GeometryComponentIndex => component;
         /// <summary>A pick on the stand-in command line names objects, not places: there is no selection point.</summary>
         public Point3d SelectionPoint() => Point3d.Unset;
     }

@@ -9,7 +9,7 @@ using Rhino.DocObjects;
 
 namespace Rhino.Geometry
 {
-    public enum ComponentIndexType { InvalidType = 0, BrepVertex = 1, BrepFace = 3, SubdVertex = 0x41 }
+    public enum ComponentIndexType { InvalidType = 0, BrepVertex = 1, BrepFace = 3, InstanceDefinitionPart = 21, SubdVertex = 0x41 }
 
     public struct ComponentIndex
     {

@@ -20,6 +20,9 @@ namespace Rhino.Runtime
 
         public static IEnumerable<Command> Commands => commands.Values;
 
+        /// <summary>The commands running now, the innermost on top.</summary>
+        internal static readonly Stack<Command> Running = new Stack<Command>();
+
         public static List<string> Tokenize(string line)
         {
             var list = new List<string>();
@@ -109,6 +112,7 @@ namespace Rhino.Runtime
                 return Result.UnknownCommand;
             }
             var doc = RhinoDoc.ActiveDoc;
+            Running.Push(command);
             try
             {
                 var result = command.Run(doc, scripted ? RunMode.Scripted : RunMode.Interactive);
@@ -120,6 +124,7 @@ namespace Rhino.Runtime
                 RhinoApp.WriteLine(command.EnglishName + ": " + ex.GetType().Name + ": " + ex.Message);
                 return Result.Failure;
             }
+            finally { Running.Pop(); }
         }
 
         /// <summary>Pushes the macro in front of the stream and runs commands until its tokens are used up.</summary>

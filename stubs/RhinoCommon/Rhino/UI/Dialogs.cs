@@ -54,7 +54,7 @@ namespace Rhino.UI
         public static void ShowSemiModal(this Dialog dialog, RhinoDoc document, Window parent) => dialog.ShowModal(parent);
         public static T ShowSemiModal<T>(this Dialog<T> dialog, RhinoDoc document, Window parent) => dialog.ShowModal(parent);
 
-        /// <summary>No pixels are copied: the stand-in never makes a preview bitmap to convert.</summary>
+        /// <summary>No pixels are copied: the stand-in's preview bitmaps have none.</summary>
         public static Eto.Drawing.Bitmap ToEto(this System.Drawing.Bitmap bitmap) => bitmap == null ? null : new Eto.Drawing.Bitmap();
     }
 }

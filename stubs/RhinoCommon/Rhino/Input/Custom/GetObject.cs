@@ -1,4 +1,5 @@
-// Stand-in for RhinoCommon's GetObject (not the real library): takes all, last or #3,#5 on the stand-in command line;
+// Stand-in for RhinoCommon's GetObject (not the real library): takes all, last or #3,#5 on the stand-in command line,
+// and #3/#7 for part #7 of block instance #3 where sub-objects may be picked;
 // with GroupSelect a picked object brings the other members of its groups.
 using System;
 using System.Collections.Generic;
@@ -53,6 +54,13 @@ namespace Rhino.Input.Custom
             if (DeselectAllBeforePostSelect) doc.Objects.UnselectAll();
             return Ask(token =>
             {
+                if (SubObjectSelect && token.StartsWith("#") && token.Contains('/'))
+                {
+                    var part = ParsePart(doc, token);
+                    if (part == null) { RhinoApp.WriteLine("No block part " + token + " here."); return GetResult.NoResult; }
+                    picked.Add(part);
+                    return GetResult.Object;
+                }
                 var found = Parse(doc, token, maximumNumber == 1);
                 if (found == null || found.Count == 0) return found == null ? (GetResult?)null : GetResult.NoResult;
                 picked.AddRange(found.Select(o => new ObjRef(o)));
@@ -97,6 +105,15 @@ namespace Rhino.Input.Custom
                     foreach (int g in obj.Attributes.GetGroupList() ?? new int[0])
                         list.AddRange(doc.Groups.GroupMembers(g).Where(m => !list.Contains(m) && PostAccepts(m)));
             return list;
+        }
+
+        /// <summary>#N/#M: the part numbered M (as List prints the block definitions) of the block instance numbered N.</summary>
+        ObjRef ParsePart(RhinoDoc doc, string token)
+        {
+            var n = token.Split('/').Select(s => uint.TryParse(s.TrimStart('#'), NumberStyles.None, CultureInfo.InvariantCulture, out uint v) ? v : 0).ToArray();
+            if (n.Length != 2 || !(doc.Objects.FindBySerialNumber(n[0]) is InstanceObject instance) || !PostAccepts(instance)) return null;
+            int index = instance.Parts().FindIndex(p => p.RuntimeSerialNumber == n[1]);
+            return index < 0 ? null : new ObjRef(instance, new ComponentIndex(ComponentIndexType.InstanceDefinitionPart, index));
         }
 
         bool Accepts(RhinoObject obj) => obj.IsPickable() && (GeometryFilter & obj.ObjectType) != 0 &&
