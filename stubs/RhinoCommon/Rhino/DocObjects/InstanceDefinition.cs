@@ -43,14 +43,16 @@ namespace Rhino.DocObjects
         public System.Drawing.Bitmap CreatePreviewBitmap(Display.DefinedViewportProjection definedViewportProjection, DisplayMode displayMode, System.Drawing.Size bitmapSize) =>
             (System.Drawing.Bitmap)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(System.Drawing.Bitmap));
 
-        /// <summary>0: instances in the model; 1: those and the instances inside other definitions; 2: only the latter.</summary>
+        /// <summary>0: its instances in the model; 1: those and the model instances of the blocks that nest it;
+        /// 2: its instances inside other definitions.</summary>
         public InstanceObject[] GetReferences(int wheretoLook)
         {
-            var top = Document.Objects.OfType<InstanceObject>();
-            var nested = Document.InstanceDefinitions.Where(d => !d.IsDeleted).SelectMany(d => d.Objects).OfType<InstanceObject>();
-            var all = wheretoLook == 0 ? top : wheretoLook == 1 ? top.Concat(nested) : nested;
-            return all.Where(o => o.InstanceDefinition == this).ToArray();
+            if (wheretoLook == 2)
+                return Document.InstanceDefinitions.Where(d => !d.IsDeleted).SelectMany(d => d.Objects).OfType<InstanceObject>().Where(o => o.InstanceDefinition == this).ToArray();
+            return Document.Objects.OfType<InstanceObject>().Where(o => wheretoLook == 0 ? o.InstanceDefinition == this : o.InstanceDefinition.Uses(this)).ToArray();
         }
+
+        bool Uses(InstanceDefinition definition) => this == definition || Objects.OfType<InstanceObject>().Any(o => o.InstanceDefinition.Uses(definition));
     }
 }
 
