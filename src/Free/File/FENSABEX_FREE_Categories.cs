@@ -9,11 +9,11 @@ namespace VELBEREX
     {
         public static readonly System.Collections.Generic.List<FENSABEX_FREE_CategoryInfo> All = new()
         {
-            new FENSABEX_FREE_CategoryInfo { Label = "작업층",       FullName = "FENSABEX_Workingplane", Macro = "^FENSABEX_Workingplane ",   Recommended = "WP" },
-            new FENSABEX_FREE_CategoryInfo { Label = "개체속성",     FullName = "FENSABEX_ObjectInfo",   Macro = "^FENSABEX_ObjectInfo ",     Recommended = "IN" },
-            new FENSABEX_FREE_CategoryInfo { Label = "프로젝트 정리", FullName = "FENSABEX_WB",           Macro = "^FENSABEX_WB ",             Recommended = "WB" },
-            new FENSABEX_FREE_CategoryInfo { Label = "Spine",        FullName = "FENSABEX_Curve",        Macro = "^FENSABEX_Curve ",          Recommended = "SP" },
-            new FENSABEX_FREE_CategoryInfo { Label = "Editing",      FullName = "FENSABEX_Editting",     Macro = "^FENSABEX_Editting ",       Recommended = "ED" },
+            new FENSABEX_FREE_CategoryInfo { Label = "수정",   FullName = "FENSABEX_MODIFY", Macro = FENSABEX_FREE_Config.MACRO_MODIFY, Recommended = "JM" },
+            new FENSABEX_FREE_CategoryInfo { Label = "레이어", FullName = "FENSABEX_LAYER",  Macro = FENSABEX_FREE_Config.MACRO_LAYER,  Recommended = "JL" },
+            new FENSABEX_FREE_CategoryInfo { Label = "문자",   FullName = "FENSABEX_TEXT",   Macro = FENSABEX_FREE_Config.MACRO_TEXT,   Recommended = "JT" },
+            new FENSABEX_FREE_CategoryInfo { Label = "블록",   FullName = "FENSABEX_BLOCK",  Macro = FENSABEX_FREE_Config.MACRO_BLOCK,  Recommended = "JB" },
+            new FENSABEX_FREE_CategoryInfo { Label = "치수",   FullName = "FENSABEX_DIM",    Macro = FENSABEX_FREE_Config.MACRO_DIM,    Recommended = "JD" },
         };
     }
 }

@@ -5,21 +5,6 @@ using Rhino.ApplicationSettings;
 
 namespace VELBEREX
 {
-    /// <summary>
-    /// Result of applying one row to the alias list. Only Registered or Removed
-    /// change the alias list; everything else is a no-op or a surfaced conflict
-    /// that the caller decides how to handle.
-    /// </summary>
-    public enum FENSABEX_FREE_ApplyOutcome
-    {
-        Registered,
-        Skipped_NoChange,
-        Skipped_Empty,
-        Skipped_Conflict,
-        Removed,
-        Skipped_AlreadyOurs
-    }
-
     public class FENSABEX_FREE_ApplyResult
     {
         public FENSABEX_FREE_ApplyOutcome Outcome { get; set; }
