@@ -18,6 +18,13 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
+        public void Every_free_category_opens_a_registered_menu()
+        {
+            for (int button = 1; button <= 5; button++)
+                Assert.DoesNotContain("Unknown command", Run("JKKFREE " + button));
+        }
+
+        [Fact]
         public void Free_option_registers_an_alias_that_opens_the_menu()
         {
             Run("JKKFREE 7 1=jm 6 8");
