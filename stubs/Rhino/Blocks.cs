@@ -35,10 +35,8 @@ namespace RhinoHost
         public override string EnglishName => "SaveAs";
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
-            var gs = new GetString();
-            gs.SetCommandPrompt("Name of the file to save");
-            if (gs.Get() != GetResult.String) return Result.Cancel;
-            foreach (var type in DocumentFile.Write(doc, gs.StringResult())) RhinoApp.WriteLine("Not saved: " + type + " objects.");
+            if (!Ask.String("Name of the file to save", out var path)) return Result.Cancel;
+            foreach (var type in DocumentFile.Write(doc, path)) RhinoApp.WriteLine("Not saved: " + type + " objects.");
             return Result.Success;
         }
     }

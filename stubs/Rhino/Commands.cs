@@ -14,14 +14,22 @@ namespace RhinoHost
 {
     static class Ask
     {
-        internal static bool Point(string prompt, out Point3d point, bool acceptNothing = false)
+        internal static bool Point(string prompt, out Point3d point)
         {
             var gp = new GetPoint();
             gp.SetCommandPrompt(prompt);
-            gp.AcceptNothing(acceptNothing);
             var r = gp.Get();
             point = gp.Point();
             return r == GetResult.Point;
+        }
+
+        internal static bool String(string prompt, out string text)
+        {
+            var gs = new GetString();
+            gs.SetCommandPrompt(prompt);
+            var r = gs.Get();
+            text = gs.StringResult();
+            return r == GetResult.String;
         }
     }
 
@@ -76,12 +84,10 @@ namespace RhinoHost
         public override string EnglishName => "Layer";
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
-            var gs = new GetString();
-            gs.SetCommandPrompt("Name of layer to make current");
-            if (gs.Get() != GetResult.String) return Result.Cancel;
+            if (!Ask.String("Name of layer to make current", out var path)) return Result.Cancel;
             int index = -1;
             Guid parent = Guid.Empty;
-            foreach (var name in gs.StringResult().Split(new[] { "::" }, StringSplitOptions.None))
+            foreach (var name in path.Split(new[] { "::" }, StringSplitOptions.None))
             {
                 var layer = doc.Layers.FindName(name, parent);
                 index = layer?.Index ?? doc.Layers.Add(new Rhino.DocObjects.Layer { Name = name, ParentLayerId = parent });
@@ -99,11 +105,9 @@ namespace RhinoHost
         public override string EnglishName => "SetActiveViewport";
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
-            var gs = new GetString();
-            gs.SetCommandPrompt("Viewport to make active");
-            if (gs.Get() != GetResult.String) return Result.Cancel;
-            var view = doc.Views.Find(gs.StringResult(), false);
-            if (view == null) { RhinoApp.WriteLine("Viewport not found: " + gs.StringResult()); return Result.Failure; }
+            if (!Ask.String("Viewport to make active", out var name)) return Result.Cancel;
+            var view = doc.Views.Find(name, false);
+            if (view == null) { RhinoApp.WriteLine("Viewport not found: " + name); return Result.Failure; }
             doc.Views.ActiveView = view;
             return Result.Success;
         }
@@ -116,12 +120,10 @@ namespace RhinoHost
         public override string EnglishName => "Text";
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
-            var gs = new GetString();
-            gs.SetCommandPrompt("Text");
-            if (gs.Get() != GetResult.String || !Ask.Point("Start point", out var p)) return Result.Cancel;
+            if (!Ask.String("Text", out var content) || !Ask.Point("Start point", out var p)) return Result.Cancel;
             var plane = doc.Views.ActiveView.ActiveViewport.ConstructionPlane();
             plane.Origin = p;
-            var text = TextEntity.Create(gs.StringResult(), plane, doc.DimStyles.Current, false, 0, 0);
+            var text = TextEntity.Create(content, plane, doc.DimStyles.Current, false, 0, 0);
             if (double.TryParse(Rhino.Runtime.CommandLine.Peek, NumberStyles.Float, CultureInfo.InvariantCulture, out _))
             {
                 var gn = new GetNumber();

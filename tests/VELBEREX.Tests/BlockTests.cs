@@ -13,10 +13,8 @@ namespace VELBEREX.Tests
     public class BlockTests : PlugInTest
     {
         InstanceDefinition Def(string name) => Doc.InstanceDefinitions.Find(name);
-        RhinoObject Obj(uint n) => Doc.Objects.FindBySerialNumber(n);
         static Line[] Lines(InstanceDefinition d) => d.GetObjects().Select(o => o.Geometry).OfType<LineCurve>().Select(c => c.Line).ToArray();
         static Point3d At(RhinoObject o) => ((InstanceObject)o).InsertionPoint;
-        string LayerOf(RhinoObject o) => Doc.Layers[o.Attributes.LayerIndex].FullPath;
 
         /// <summary>Block Chair of the lines 0,0-10,0 and 0,0-0,5, based at their box centre 5,2.5: parts #3 #4, instance #5.</summary>
         void Chair() => Run("Line 0,0 10,0 Line 0,0 0,5 FENSABEX_FB all 1=Chair _Enter");

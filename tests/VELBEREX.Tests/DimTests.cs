@@ -12,7 +12,6 @@ namespace VELBEREX.Tests
     {
         const string LeaderKey = "FENSABEX_DPT2_LEADER";
 
-        RhinoObject Obj(uint n) => Doc.Objects.FindBySerialNumber(n);
         LinearDimension D(uint n) => (LinearDimension)Obj(n).Geometry;
         LinearDimension[] Dims => Doc.Objects.Select(o => o.Geometry).OfType<LinearDimension>().ToArray();
         RhinoObject[] Leaders => Doc.Objects.Where(o => o.Attributes.UserDictionary.ContainsKey(LeaderKey)).ToArray();

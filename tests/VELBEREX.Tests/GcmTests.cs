@@ -13,7 +13,6 @@ namespace VELBEREX.Tests
     {
         const string DistanceKey = "FENSABEX_GCM_Distance";
 
-        RhinoObject Obj(uint n) => Doc.Objects.FindBySerialNumber(n);
         Line LineOf(uint n) => ((LineCurve)Obj(n).Geometry).Line;
         string PolylineOf(uint n) => string.Join(" ", ((PolylineCurve)Obj(n).Geometry).ToPolyline());
         BoundingBox BoxOf(uint n) => Obj(n).Geometry.GetBoundingBox(true);

@@ -12,7 +12,6 @@ namespace VELBEREX.Tests
         /// <summary>Lines #1, #2 on Default and #3 on A; A is current.</summary>
         void ThreeLines() => Run("Line 0,0 1,0 Line 0,1 1,1 Layer A Line 0,2 1,2");
 
-        RhinoObject Obj(uint n) => Doc.Objects.FindBySerialNumber(n);
         ObjectMode Mode(uint n) => Obj(n).Attributes.Mode;
         Layer Layer(string name) => Doc.Layers.First(l => l.FullPath == name);
         int LiveGroups => Enumerable.Range(0, Doc.Groups.Count).Count(i => !Doc.Groups.FindIndex(i).IsDeleted);

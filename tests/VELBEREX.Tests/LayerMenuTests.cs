@@ -21,7 +21,7 @@ namespace VELBEREX.Tests
         }
 
         Layer Find(string path) => Doc.Layers.FirstOrDefault(l => !l.IsDeleted && l.FullPath == path);
-        string LayerOf(int serial) => Doc.Layers[Doc.Objects.First(o => o.RuntimeSerialNumber == (uint)serial).Attributes.LayerIndex].FullPath;
+        string LayerOf(int serial) => LayerOf(Obj((uint)serial));
         static string Slot1 => File.ReadAllText(Path.Combine(Slots, "ドキュメント1.csv"));
 
         [Fact]

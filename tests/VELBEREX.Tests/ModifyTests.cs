@@ -15,7 +15,6 @@ namespace VELBEREX.Tests
         static string SharedConfig(string file) => Config("Documents", "VELBEREX", "Config", file);
 
         RhinoObject[] Objects => Doc.Objects.ToArray();
-        string LayerOf(RhinoObject o) => Doc.Layers[o.Attributes.LayerIndex].FullPath;
         static BoundingBox Box(RhinoObject o) => o.Geometry.GetBoundingBox(true);
 
         [Fact]

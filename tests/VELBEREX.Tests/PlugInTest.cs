@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Rhino;
 using Rhino.ApplicationSettings;
+using Rhino.DocObjects;
 using RhinoHost;
 using Xunit;
 
@@ -41,6 +42,9 @@ namespace VELBEREX.Tests
             RhinoApp.RunScript(macro, false);
             return output.ToString();
         }
+
+        protected RhinoObject Obj(uint number) => Doc.Objects.FindBySerialNumber(number);
+        protected string LayerOf(RhinoObject o) => Doc.Layers[o.Attributes.LayerIndex].FullPath;
 
         public void Dispose() => Console.SetOut(console);
     }
