@@ -34,7 +34,7 @@ namespace VELBEREX
                 go.SetCommandPrompt("락업할 객체 선택 (Enter=확인, Esc=취소)");
                 go.GroupSelect = true;
                 go.SubObjectSelect = false;
-                go.EnablePreSelect(preSelect: true, allowSelectionGrips: true);
+                go.EnablePreSelect(true, true);
                 go.DeselectAllBeforePostSelect = false;
                 go.GetMultiple(1, 0);
 
@@ -154,7 +154,7 @@ namespace VELBEREX
                 go.SetCommandPrompt("LOCK 순서에 따라 해제할 객체 선택 (Enter=확인, Esc=취소)");
                 go.GroupSelect = false;  // 개별 선택만 허용
                 go.SubObjectSelect = false;
-                go.EnablePreSelect(preSelect: false, allowSelectionGrips: true);
+                go.EnablePreSelect(false, true);
                 go.DeselectAllBeforePostSelect = true;
                 go.GetMultiple(1, 0);  // Enter로 확인, Esc로 종료
 

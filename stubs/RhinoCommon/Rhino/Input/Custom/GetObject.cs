@@ -25,7 +25,7 @@ namespace Rhino.Input.Custom
         public bool DeselectAllBeforePostSelect { get; set; } = true;
         public bool AlreadySelectedObjectSelect { get; set; }
 
-        public void EnablePreSelect(bool preSelect, bool allowSelectionGrips) { this.preSelect = preSelect; }
+        public void EnablePreSelect(bool enable, bool ignoreUnacceptablePreselectedObjects) { preSelect = enable; }
         public void DisablePreSelect() { preSelect = false; }
         public void EnableClearObjectsOnEntry(bool enable) { clearOnEntry = enable; }
         public void EnableSelPrevious(bool enable) { }
