@@ -59,8 +59,8 @@ namespace VELBEREX.Tests
         public void Dpt_refuses_a_slanted_dimension_and_dimensions_of_two_axes()
         {
             Run("Dim 0,0 10,3 5,8 Dim 0,0 10,0 5,5 Dim 0,0 0,10 -4,5");
-            Run("FENSABEX_DPT #1 5,12");
-            Run("FENSABEX_DPT #2,#3 5,12");
+            Assert.Contains("FENSABEX_DPT 開射的兄調", Run("FENSABEX_DPT #1 5,12"));
+            Assert.Contains("FENSABEX_DPT 最 俬的期侘籺分", Run("FENSABEX_DPT #2,#3 5,12"));
             Assert.Equal(8, W(D(1), D(1).Arrowhead1End).Y);
             Assert.Equal(5, W(D(2), D(2).Arrowhead1End).Y);
         }
@@ -107,7 +107,7 @@ namespace VELBEREX.Tests
         public void Dpt3_refuses_a_slanted_dimension()
         {
             Run("Dim 0,0 10,0 5,5 Dim 0,0 10,3 5,8");
-            Run("JKKENGT #1,#2 13,2");
+            Assert.Contains("JKKENGT 删實中", Run("JKKENGT #1,#2 13,2"));
             Assert.Equal("10", D(1).PlainText);
         }
 
@@ -127,7 +127,7 @@ namespace VELBEREX.Tests
         public void Dcol_with_the_colour_dialog_cancelled_changes_nothing()
         {
             Run("Dim 0,0 10,0 5,5");
-            Run("FENSABEX_DCOL #1 Esc");
+            Assert.Contains("[Select Color]", Run("FENSABEX_DCOL #1 Esc"));
             Assert.Equal(ObjectColorSource.ColorFromLayer, Obj(1).Attributes.ColorSource);
         }
 

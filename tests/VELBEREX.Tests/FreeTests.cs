@@ -49,7 +49,9 @@ namespace VELBEREX.Tests
         [Fact]
         public void Free_cancel_and_Esc_close_the_menu_without_running_a_category()
         {
-            Run("JKKFREE 8 Line 0,0 1,0 JKKFREE Esc Line 0,1 1,1");
+            string printed = Run("JKKFREE 8 Line 0,0 1,0 JKKFREE Esc Line 0,1 1,1");
+            Assert.Contains("집캐드 Free: 8", printed);
+            Assert.Contains("집캐드 Free: Esc", printed);
             Assert.Equal(2, Doc.Objects.Count());
         }
 

@@ -91,7 +91,7 @@ namespace VELBEREX.Tests
         [Fact]
         public void Gcm_option_dialog_leaves_untouched_empty_rows_unregistered()
         {
-            Run("FENSABEX_GCM 5 3 6");
+            Assert.Contains("[GC / GM aliases]", Run("FENSABEX_GCM 5 3 6"));
             Assert.Empty(CommandAliasList.GetNames());
         }
 

@@ -56,7 +56,7 @@ namespace VELBEREX.Tests
         public void Sla_without_a_pick_cancels()
         {
             ThreeLayers();
-            Run("FENSABEX_SLA _Enter");
+            Assert.Contains("현재 레이어로 지정할 객체 선택", Run("FENSABEX_SLA _Enter"));
             Assert.Equal("B", Current);
         }
 
