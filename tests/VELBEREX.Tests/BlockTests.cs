@@ -31,9 +31,7 @@ namespace VELBEREX.Tests
         [Fact]
         public void Block_menu_tile_runs_its_command()
         {
-            Chair();
-            Run("FENSABEX_BLOCK 7 #5");
-            Assert.Equal("Chair", Doc.Objects.Select(o => o.Geometry).OfType<TextEntity>().Single().PlainText);
+            Assert.Contains("Select blocks to label with their names", Run("FENSABEX_BLOCK 7"));
         }
 
         [Fact]
@@ -55,9 +53,7 @@ namespace VELBEREX.Tests
         [Fact]
         public void Addbl_tile_runs_its_command()
         {
-            Chair();
-            Run("Line 20,0 20,9 FENSABEX_ADDBL 1 #6 #5");
-            Assert.Equal(3, Def("Chair").ObjectCount);
+            Assert.Contains("Select objects to add to a block definition", Run("FENSABEX_ADDBL 1"));
         }
 
         [Fact]

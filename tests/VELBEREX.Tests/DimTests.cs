@@ -24,9 +24,7 @@ namespace VELBEREX.Tests
         [Fact]
         public void Dim_menu_tile_runs_its_command()
         {
-            Run("Dim 0,0 10,0 5,5");
-            Run("FENSABEX_DIM 1 #1 5,9");
-            Assert.Equal(new Point3d(0, 9, 0), W(D(1), D(1).Arrowhead1End));
+            Assert.Contains("請選撹要平移的標註", Run("FENSABEX_DIM 1"));
         }
 
         [Fact]

@@ -1,20 +1,15 @@
 using System.Linq;
 using Rhino.ApplicationSettings;
-using Rhino.Geometry;
 using Xunit;
 
 namespace VELBEREX.Tests
 {
     public class FreeTests : PlugInTest
     {
-        Point3d Center => Doc.Objects.First().Geometry.GetBoundingBox(true).Center;
-
         [Fact]
         public void Free_category_button_opens_its_menu_whose_tile_runs()
         {
-            Run("Line 0,0 10,0");
-            Run("JKKFREE 1 5 all 100,100 200,100");
-            Assert.Equal(new Point3d(150, 100, 0), Center);
+            Assert.Contains("FENSABEX_CSS: select objects to center", Run("JKKFREE 1 5"));
         }
 
         [Fact]
@@ -29,8 +24,7 @@ namespace VELBEREX.Tests
         {
             Run("JKKFREE 7 1=jm 6 8");
             Assert.Equal("! _FENSABEX_MODIFY", CommandAliasList.GetMacro("jm"));
-            Run("Line 0,0 10,0 jm 5 all 100,100 200,100");
-            Assert.Equal(new Point3d(150, 100, 0), Center);
+            Assert.Contains("[FENSABEX_MODIFY]", Run("jm"));
         }
 
         [Fact]

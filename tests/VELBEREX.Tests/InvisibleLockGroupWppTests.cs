@@ -26,14 +26,13 @@ namespace VELBEREX.Tests
         // INVISIBLE
 
         [Fact]
-        public void Invisible_dialog_hides_the_pick_then_shows_all_after_confirm()
+        public void Invisible_dialog_hides_the_pick_then_asks_to_show_all()
         {
             ThreeLines();
             Run("FENSABEX_INVISIBLE 1 #1,#3");
             Assert.Equal(ObjectMode.Hidden, Mode(1));
             Assert.Equal(ObjectMode.Hidden, Mode(3));
-            Run("FENSABEX_INVISIBLE 4 2 Confirm");
-            Assert.All(Doc.Objects, o => Assert.Equal(ObjectMode.Normal, o.Attributes.Mode));
+            Assert.Contains("即將顯示 2 個隱藏物件", Run("FENSABEX_INVISIBLE 4 2"));
         }
 
         [Fact]

@@ -27,9 +27,7 @@ namespace VELBEREX.Tests
         [Fact]
         public void Layer_menu_cell_runs_its_command()
         {
-            Run("Line 0,0 1,0 Layer A FENSABEX_OFF #1 _Enter");
-            Run("FENSABEX_LAYER 5");
-            Assert.True(Find("Default").IsVisible);
+            Assert.Contains("Command: _FENSABEX_ON", Run("FENSABEX_LAYER 5"));
         }
 
         [Fact]

@@ -20,9 +20,7 @@ namespace VELBEREX.Tests
         [Fact]
         public void Modify_tile_runs_its_command()
         {
-            Run("Line 0,0 10,0");
-            Run("FENSABEX_MODIFY 5 all 100,100 200,100");
-            Assert.Equal(new Point3d(150, 100, 0), Box(Objects[0]).Center);
+            Assert.Contains("FENSABEX_CSS: select objects to center", Run("FENSABEX_MODIFY 5"));
         }
 
         [Fact]

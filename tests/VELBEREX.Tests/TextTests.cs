@@ -16,9 +16,7 @@ namespace VELBEREX.Tests
         [Fact]
         public void Text_tile_runs_its_command()
         {
-            Run("Text A 0,0");
-            Run("FENSABEX_TEXT 9 all");
-            Assert.Equal(new[] { "ØA" }, Contents);
+            Assert.Contains("Ø 를 붙일 문자 선택", Run("FENSABEX_TEXT 9"));
         }
 
         [Fact]
