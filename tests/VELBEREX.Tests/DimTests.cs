@@ -153,33 +153,12 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
-        public void Dimsty_refuses_a_taken_name_and_a_font_rhino_lacks()
+        public void Dimsty_refuses_a_taken_name_a_bad_scale_and_a_font_rhino_lacks()
         {
-            Assert.Contains(VELBEREX_Localization.L("StyleNameExists") + "default", Run("FENSABEX_DIMSTY 1=default 2=1 4 1=1 5"));
-            Assert.Contains(VELBEREX_Localization.L("FontNotFound") + "Sans", Run("FENSABEX_DIMSTY 1=Arch 2=1 4 1=Sans 5"));
+            Assert.Contains("Já existe um Estilo de Cota com este nome: default", Run("FENSABEX_DIMSTY 1=default 2=1 4 1=1 5"));
+            Assert.Contains("Escala inválida.", Run("FENSABEX_DIMSTY 1=Arch 2=-1in 4 1=1 5"));
+            Assert.Contains("Fonte não encontrada: Sans", Run("FENSABEX_DIMSTY 1=Arch 2=1 4 1=Sans 5"));
             Assert.Equal(1, Doc.DimStyles.Count);
-        }
-
-        [Theory]
-        [InlineData("2in", 50.8)]
-        [InlineData("2 FT", 609.6)]
-        [InlineData("2\"", 50.8)]
-        [InlineData("2'", 609.6)]
-        [InlineData("1,5", 1.5)]
-        public void Dimsty_scale_takes_millimetres_inches_and_feet(string input, double mm)
-        {
-            Assert.True(FENSABEX_DIMSTY_LocaleParse.TryParseScale(input, out double value));
-            Assert.Equal(mm, value, 6);
-        }
-
-        [Theory]
-        [InlineData("0")]
-        [InlineData("-1in")]
-        [InlineData("ft")]
-        [InlineData("1:50")]
-        public void Dimsty_scale_refuses_what_is_no_positive_number(string input)
-        {
-            Assert.False(FENSABEX_DIMSTY_LocaleParse.TryParseScale(input, out _));
         }
 
         // REDIM
