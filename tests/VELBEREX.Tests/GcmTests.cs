@@ -79,7 +79,7 @@ namespace VELBEREX.Tests
         {
             string printed = Run("FENSABEX_GCM 5 1=gc 2=gc 3 6");
             Assert.Equal(new[] { "gc" }, CommandAliasList.GetNames());
-            Assert.Equal(FENSABEX_GCM_Config.MACRO_GC, CommandAliasList.GetMacro("gc"));
+            Assert.Equal("! _FENSABEX_GC", CommandAliasList.GetMacro("gc"));
             Assert.Contains("FENSABEX_GM 라벨 \"gc\" → 이미 \"! _FENSABEX_GC\"", printed);
 
             Run("Line 0,0 10,0");
