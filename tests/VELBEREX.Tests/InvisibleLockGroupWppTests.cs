@@ -223,7 +223,9 @@ namespace VELBEREX.Tests
         public void Wpp_front_without_masks_counts_from_the_highest_order()
         {
             Run("Line 0,0 5,5 Line 0,5 5,0");
-            Obj(1).Attributes.DisplayOrder = 7;
+            var a = Obj(1).Attributes.Duplicate();
+            a.DisplayOrder = 7;
+            Doc.Objects.ModifyAttributes(Obj(1), a, true);
             Run("FENSABEX_WPP_FRONT #2");
             Assert.Equal(8, Obj(2).Attributes.DisplayOrder);
         }
