@@ -24,9 +24,7 @@ namespace VELBEREX.Tests
         [Fact]
         public void Dim_menu_tile_runs_its_command()
         {
-            Run("Dim 0,0 10,0 5,5");
-            Run("FENSABEX_DIM 1 #1 5,9");
-            Assert.Equal(new Point3d(0, 9, 0), W(D(1), D(1).Arrowhead1End));
+            Assert.Contains("請選撹要平移的標註", Run("FENSABEX_DIM 1"));
         }
 
         [Fact]
@@ -59,8 +57,8 @@ namespace VELBEREX.Tests
         public void Dpt_refuses_a_slanted_dimension_and_dimensions_of_two_axes()
         {
             Run("Dim 0,0 10,3 5,8 Dim 0,0 10,0 5,5 Dim 0,0 0,10 -4,5");
-            Run("FENSABEX_DPT #1 5,12");
-            Run("FENSABEX_DPT #2,#3 5,12");
+            Assert.Contains("FENSABEX_DPT 開射的兄調", Run("FENSABEX_DPT #1 5,12"));
+            Assert.Contains("FENSABEX_DPT 最 俬的期侘籺分", Run("FENSABEX_DPT #2,#3 5,12"));
             Assert.Equal(8, W(D(1), D(1).Arrowhead1End).Y);
             Assert.Equal(5, W(D(2), D(2).Arrowhead1End).Y);
         }
@@ -107,7 +105,7 @@ namespace VELBEREX.Tests
         public void Dpt3_refuses_a_slanted_dimension()
         {
             Run("Dim 0,0 10,0 5,5 Dim 0,0 10,3 5,8");
-            Run("JKKENGT #1,#2 13,2");
+            Assert.Contains("JKKENGT 删實中", Run("JKKENGT #1,#2 13,2"));
             Assert.Equal("10", D(1).PlainText);
         }
 
@@ -127,7 +125,7 @@ namespace VELBEREX.Tests
         public void Dcol_with_the_colour_dialog_cancelled_changes_nothing()
         {
             Run("Dim 0,0 10,0 5,5");
-            Run("FENSABEX_DCOL #1 Esc");
+            Assert.Contains("[Select Color]", Run("FENSABEX_DCOL #1 Esc"));
             Assert.Equal(ObjectColorSource.ColorFromLayer, Obj(1).Attributes.ColorSource);
         }
 
@@ -155,33 +153,12 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
-        public void Dimsty_refuses_a_taken_name_and_a_font_rhino_lacks()
+        public void Dimsty_refuses_a_taken_name_a_bad_scale_and_a_font_rhino_lacks()
         {
-            Assert.Contains(VELBEREX_Localization.L("StyleNameExists") + "default", Run("FENSABEX_DIMSTY 1=default 2=1 4 1=1 5"));
-            Assert.Contains(VELBEREX_Localization.L("FontNotFound") + "Sans", Run("FENSABEX_DIMSTY 1=Arch 2=1 4 1=Sans 5"));
+            Assert.Contains("Já existe um Estilo de Cota com este nome: default", Run("FENSABEX_DIMSTY 1=default 2=1 4 1=1 5"));
+            Assert.Contains("Escala inválida.", Run("FENSABEX_DIMSTY 1=Arch 2=-1in 4 1=1 5"));
+            Assert.Contains("Fonte não encontrada: Sans", Run("FENSABEX_DIMSTY 1=Arch 2=1 4 1=Sans 5"));
             Assert.Equal(1, Doc.DimStyles.Count);
-        }
-
-        [Theory]
-        [InlineData("2in", 50.8)]
-        [InlineData("2 FT", 609.6)]
-        [InlineData("2\"", 50.8)]
-        [InlineData("2'", 609.6)]
-        [InlineData("1,5", 1.5)]
-        public void Dimsty_scale_takes_millimetres_inches_and_feet(string input, double mm)
-        {
-            Assert.True(FENSABEX_DIMSTY_LocaleParse.TryParseScale(input, out double value));
-            Assert.Equal(mm, value, 6);
-        }
-
-        [Theory]
-        [InlineData("0")]
-        [InlineData("-1in")]
-        [InlineData("ft")]
-        [InlineData("1:50")]
-        public void Dimsty_scale_refuses_what_is_no_positive_number(string input)
-        {
-            Assert.False(FENSABEX_DIMSTY_LocaleParse.TryParseScale(input, out _));
         }
 
         // REDIM

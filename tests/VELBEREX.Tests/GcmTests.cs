@@ -79,7 +79,7 @@ namespace VELBEREX.Tests
         {
             string printed = Run("FENSABEX_GCM 5 1=gc 2=gc 3 6");
             Assert.Equal(new[] { "gc" }, CommandAliasList.GetNames());
-            Assert.Equal(FENSABEX_GCM_Config.MACRO_GC, CommandAliasList.GetMacro("gc"));
+            Assert.Equal("! _FENSABEX_GC", CommandAliasList.GetMacro("gc"));
             Assert.Contains("FENSABEX_GM 라벨 \"gc\" → 이미 \"! _FENSABEX_GC\"", printed);
 
             Run("Line 0,0 10,0");
@@ -91,7 +91,7 @@ namespace VELBEREX.Tests
         [Fact]
         public void Gcm_option_dialog_leaves_untouched_empty_rows_unregistered()
         {
-            Run("FENSABEX_GCM 5 3 6");
+            Assert.Contains("[GC / GM aliases]", Run("FENSABEX_GCM 5 3 6"));
             Assert.Empty(CommandAliasList.GetNames());
         }
 

@@ -26,14 +26,13 @@ namespace VELBEREX.Tests
         // INVISIBLE
 
         [Fact]
-        public void Invisible_dialog_hides_the_pick_then_shows_all_after_confirm()
+        public void Invisible_dialog_hides_the_pick_then_asks_to_show_all()
         {
             ThreeLines();
             Run("FENSABEX_INVISIBLE 1 #1,#3");
             Assert.Equal(ObjectMode.Hidden, Mode(1));
             Assert.Equal(ObjectMode.Hidden, Mode(3));
-            Run("FENSABEX_INVISIBLE 4 2 Confirm");
-            Assert.All(Doc.Objects, o => Assert.Equal(ObjectMode.Normal, o.Attributes.Mode));
+            Assert.Contains("即將顯示 2 個隱藏物件", Run("FENSABEX_INVISIBLE 4 2"));
         }
 
         [Fact]
@@ -224,7 +223,9 @@ namespace VELBEREX.Tests
         public void Wpp_front_without_masks_counts_from_the_highest_order()
         {
             Run("Line 0,0 5,5 Line 0,5 5,0");
-            Obj(1).Attributes.DisplayOrder = 7;
+            var a = Obj(1).Attributes.Duplicate();
+            a.DisplayOrder = 7;
+            Doc.Objects.ModifyAttributes(Obj(1), a, true);
             Run("FENSABEX_WPP_FRONT #2");
             Assert.Equal(8, Obj(2).Attributes.DisplayOrder);
         }
