@@ -188,11 +188,13 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
-        public void Cut_saves_the_depth_and_skips_what_the_kernel_cannot_cut()
+        public void Cut_pockets_the_box_to_the_saved_depth_and_deletes_the_curve()
         {
             Run("Box 0,0,0 100,100,20 Rectangle 20,20 40,40");
-            Assert.Contains("Hoppade over 1 element.", Run("FENSABEX_CUT 1=15 3 #2"));
-            Assert.Equal(2, Objects.Length);
+            Assert.DoesNotContain("Hoppade over", Run("FENSABEX_CUT 1=15 3 #2"));
+            var body = (Brep)Objects.Single().Geometry;
+            Assert.Equal(100 * 100 * 20 - 20 * 20 * 15, body.GetVolume(), 6);
+            Assert.Equal(16, body.Vertices.Count);
             Assert.Equal("DEPTH=15" + Environment.NewLine, SharedConfig("FENSABEX_CUT_CFG.TXT").TrimStart('\uFEFF'));
         }
 

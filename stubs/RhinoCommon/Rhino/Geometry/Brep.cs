@@ -235,8 +235,91 @@ namespace Rhino.Geometry
             return all.Components();
         }
 
-        /// <summary>Stand-in: booleans, splits by curves, lofts and patches are kernel work; they return Rhino's failure value.</summary>
-        public static Brep[] CreateBooleanDifference(Brep firstBrep, Brep secondBrep, double tolerance) => null;
+        /// <summary>Exact for a solid of straight-edged planar faces less a capped straight prism (Extrusion.ToBrep of a polygon,
+        /// caps last) that goes through two faces or ends inside through one, its sections strictly inside them, no corner of the
+        /// body inside it and no edge through its sides: one Brep, each holed face joined to its hole by a bridge edge.
+        /// Other cases are kernel work and give null, Rhino's failure value.</summary>
+        public static Brep[] CreateBooleanDifference(Brep firstBrep, Brep secondBrep, double tolerance)
+        {
+            var faces = secondBrep.FaceList;
+            int n = faces.Count;
+            if (!firstBrep.IsSolid || !secondBrep.IsSolid || n < 5 ||
+                firstBrep.FaceList.Concat(faces).Any(f => !f.IsPolygon || !f.TryGetPlane(out _, tolerance))) return null;
+            List<Point3d> top = faces[n - 2].Polygon(), bottom = faces[n - 1].Polygon();
+            var normal = Curve.NewellNormal(top);
+            normal.Unitize();
+            var axis = normal * ((top[0] - bottom[0]) * normal);
+            var prof = top.Select(p => p - axis).ToList();
+            if (axis * normal <= tolerance || prof.Count != n - 2 || bottom.Count != n - 2 ||
+                prof.Any(p => !bottom.Any(q => q.DistanceTo(p) <= tolerance))) return null;
+            var ends = new List<(BrepFace face, List<Point3d> section)>();
+            foreach (var f in firstBrep.FaceList)
+            {
+                var section = new List<Point3d>();
+                var hits = prof.Select(p => { int h = Crossing(f, p, p + axis, tolerance, out var x); section.Add(x); return h; }).ToList();
+                if (hits.All(h => h == 1)) ends.Add((f, section));
+                else if (hits.Any(h => h != 0)) return null;
+            }
+            if (firstBrep.FaceList.SelectMany(f => f.Loop).Any(c => secondBrep.IsPointInside(c.PointAtStart, tolerance, true) ||
+                faces.Take(n - 2).Any(w => Crossing(w, c.PointAtStart, c.PointAtEnd, tolerance, out _) != 0))) return null;
+            bool bottomIn = firstBrep.IsPointInside(prof[0], tolerance, false), topIn = firstBrep.IsPointInside(top[0], tolerance, false);
+            if (ends.Count == 1 && bottomIn != topIn) ends.Add((null, bottomIn ? prof : top));
+            else if (ends.Count != 2 || bottomIn || topIn) return null;
+            ends = ends.OrderBy(e => (e.section[0] - prof[0]) * axis).ToList();
+            List<Curve> Lines(List<Point3d> p) => p.Select((q, i) => (Curve)new LineCurve(q, p[(i + 1) % p.Count])).ToList();
+            var result = new Brep();
+            foreach (var f in firstBrep.FaceList)
+            {
+                var end = ends.FirstOrDefault(e => e.face == f);
+                if (end.face == null) { result.FaceList.Add(f.Clone()); continue; }
+                var outer = f.Polygon();
+                var loop = Bridged(outer, Curve.NewellNormal(outer) * axis > 0 ? Enumerable.Reverse(end.section).ToList() : end.section, tolerance);
+                if (loop == null || !result.AddPlanarFace(Lines(loop), tolerance)) return null;
+            }
+            List<Point3d> lo = ends[0].section, hi = ends[1].section;
+            for (int i = 0; i < prof.Count; i++)
+            {
+                int j = (i + 1) % prof.Count;
+                result.AddPlanarFace(Lines(new List<Point3d> { lo[i], hi[i], hi[j], lo[j] }), tolerance);
+            }
+            if (ends[0].face == null) result.AddPlanarFace(Lines(prof), tolerance);
+            if (ends[1].face == null) result.AddPlanarFace(Lines(Enumerable.Reverse(top).ToList()), tolerance);
+            return result.IsSolid ? new[] { result } : null;
+        }
+
+        /// <summary>Where segment a-b crosses the face's plane between its ends: 1 inside the loop, -1 on it, 0 off it or no crossing.</summary>
+        static int Crossing(BrepFace f, Point3d a, Point3d b, double tolerance, out Point3d x)
+        {
+            f.TryGetPlane(out var plane, tolerance);
+            double da = plane.DistanceTo(a), db = plane.DistanceTo(b);
+            var y = x = a + (b - a) * (da / (da - db));
+            if (Math.Abs(da) <= tolerance || Math.Abs(db) <= tolerance || da * db > 0) return 0;
+            var p = f.Polygon();
+            if (p.Select((q, i) => new Line(q, p[(i + 1) % p.Count]).DistanceTo(y, true)).Min() <= tolerance) return -1;
+            return f.ClosestPointOnFace(y).DistanceTo(y) <= tolerance ? 1 : 0;
+        }
+
+        /// <summary>The outer loop and the hole (turning the other way) as one loop, through a bridge from the nearest pair of
+        /// corners whose segment meets no other edge; null when no pair does.</summary>
+        static List<Point3d> Bridged(List<Point3d> outer, List<Point3d> hole, double tolerance)
+        {
+            var normal = Curve.NewellNormal(outer);
+            normal.Unitize();
+            double Side(Point3d a, Point3d b, Point3d c) => normal * Vector3d.CrossProduct(b - a, c - a) / (b - a).Length;
+            bool Apart(double s, double t) => (s > tolerance && t > tolerance) || (s < -tolerance && t < -tolerance);
+            bool Meet(Point3d a, Point3d b, Point3d c, Point3d d) => !Apart(Side(a, b, c), Side(a, b, d)) && !Apart(Side(c, d, a), Side(c, d, b));
+            var pairs = from k in Enumerable.Range(0, outer.Count) from j in Enumerable.Range(0, hole.Count) orderby outer[k].DistanceTo(hole[j]) select (k, j);
+            foreach (var (k, j) in pairs)
+            {
+                var edges = outer.Select((p, i) => (p, q: outer[(i + 1) % outer.Count], skip: i == k || (i + 1) % outer.Count == k))
+                    .Concat(hole.Select((p, i) => (p, q: hole[(i + 1) % hole.Count], skip: i == j || (i + 1) % hole.Count == j)));
+                if (!edges.Any(e => !e.skip && Meet(outer[k], hole[j], e.p, e.q)))
+                    return outer.Take(k + 1).Concat(hole.Skip(j)).Concat(hole.Take(j + 1)).Concat(outer.Skip(k)).ToList();
+            }
+            return null;
+        }
+
+        /// <summary>Stand-in: splits by curves, lofts and patches are kernel work; they return Rhino's failure value.</summary>
         public static Brep[] CreateFromLoft(IEnumerable<Curve> curves, Point3d start, Point3d end, LoftType loftType, bool closed) => new Brep[0];
         public static Brep CreatePatch(IEnumerable<GeometryBase> geometry, int uSpans, int vSpans, double tolerance) => null;
         public Brep[] Split(IEnumerable<Curve> splitters, double intersectionTolerance) => new Brep[0];
