@@ -93,7 +93,7 @@ namespace VELBEREX.Tests
             Assert.True(new[] { 1, 2, 3 }.All(n => LayerOf(n) == "E"));
             Assert.Null(Find("F"));
             Assert.Null(Find("F::G"));
-            Assert.Equal("E", Doc.Layers.CurrentLayer.FullPath);
+            Assert.Equal("E", Doc.Layers[Doc.Layers.CurrentLayerIndex].FullPath);
         }
 
         [Fact]

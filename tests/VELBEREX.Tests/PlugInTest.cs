@@ -31,7 +31,7 @@ namespace VELBEREX.Tests
         protected PlugInTest()
         {
             Doc = Host.NewDocument();
-            CommandAliasList.Clear();
+            foreach (string alias in CommandAliasList.GetNames()) CommandAliasList.Delete(alias);
             Console.SetOut(output);
         }
 

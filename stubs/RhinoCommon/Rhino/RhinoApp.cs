@@ -9,12 +9,7 @@ namespace Rhino
     public static class RhinoApp
     {
         public static void WriteLine(string message) => Console.WriteLine(message);
-        public static void WriteLine() => Console.WriteLine();
-        public static void WriteLine(string format, object arg0) => Console.WriteLine(format, arg0);
         public static void WriteLine(string format, object arg0, object arg1) => Console.WriteLine(format, arg0, arg1);
-        public static void WriteLine(string format, object arg0, object arg1, object arg2) => Console.WriteLine(format, arg0, arg1, arg2);
-        public static void WriteLine(string format, params object[] args) => Console.WriteLine(format, args);
-        public static void Write(string message) => Console.Write(message);
 
         /// <summary>A running command runs scripts only when its class has the ScriptRunner style, as in Rhino.</summary>
         public static bool RunScript(string script, bool echo)

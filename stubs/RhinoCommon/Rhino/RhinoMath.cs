@@ -13,7 +13,6 @@ namespace Rhino
 
         public static bool IsValidDouble(double x) => x != UnsetValue && !double.IsNaN(x) && !double.IsInfinity(x);
         public static double ToRadians(double degrees) => degrees * Math.PI / 180.0;
-        public static double ToDegrees(double radians) => radians * 180.0 / Math.PI;
 
         /// <summary>The factor that turns a length in one unit system into the other; 1 when either is None.</summary>
         public static double UnitScale(UnitSystem from, UnitSystem to) =>

@@ -16,7 +16,6 @@ namespace Eto.Drawing
         public int Bb { get => (int)Math.Round(B * 255); set => B = value / 255f; }
 
         public static Color FromArgb(int red, int green, int blue, int alpha = 255) => new Color(red / 255f, green / 255f, blue / 255f, alpha / 255f);
-        public static Color FromRgb(int argb) => FromArgb((argb >> 16) & 0xFF, (argb >> 8) & 0xFF, argb & 0xFF);
         public int ToArgb() => (Ab << 24) | (Rb << 16) | (Gb << 8) | Bb;
 
         /// <summary>Parses #RGB, #RRGGBB or #AARRGGBB.</summary>
@@ -37,8 +36,6 @@ namespace Eto.Drawing
         public string ToHex(bool includeAlpha = true) =>
             includeAlpha ? $"#{Ab:X2}{Rb:X2}{Gb:X2}{Bb:X2}" : $"#{Rb:X2}{Gb:X2}{Bb:X2}";
 
-        public static bool operator ==(Color a, Color b) => a.Equals(b);
-        public static bool operator !=(Color a, Color b) => !a.Equals(b);
         public bool Equals(Color other) => ToArgb() == other.ToArgb();
         public override bool Equals(object obj) => obj is Color c && Equals(c);
         public override int GetHashCode() => ToArgb();
@@ -47,7 +44,6 @@ namespace Eto.Drawing
 
     public static class Colors
     {
-        public static Color Transparent => Color.FromArgb(0, 0, 0, 0);
         public static Color White => Color.FromArgb(255, 255, 255);
         public static Color Black => Color.FromArgb(0, 0, 0);
         public static Color Red => Color.FromArgb(255, 0, 0);

@@ -6,7 +6,7 @@ namespace Eto.Drawing
 {
     public enum FontStyle { None = 0, Bold = 1 }
     public enum FontDecoration { None = 0 }
-    public enum SystemFont { Default, Bold }
+    public enum SystemFont { Bold = 1 }
 
     public class FontFamily
     {

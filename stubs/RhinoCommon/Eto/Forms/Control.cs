@@ -29,7 +29,6 @@ namespace Eto.Forms
         public virtual Size Size { get; set; } = new Size(-1, -1);
         public Color BackgroundColor { get; set; }
         public string ToolTip { get; set; }
-        public string ID { get; set; }
 
         public event EventHandler<MouseEventArgs> MouseDown, MouseUp, MouseDoubleClick;
         /// <summary>Nothing hovers over a control on the command line.</summary>
@@ -88,8 +87,8 @@ namespace Eto.Forms
         internal override IEnumerable<Control> Children => Content == null ? Enumerable.Empty<Control>() : new[] { Content };
     }
 
-    public enum TextAlignment { Left, Center, Right }
-    public enum WrapMode { None, Word, Character }
+    public enum TextAlignment { Center = 1 }
+    public enum WrapMode { Word = 1, Character = 2 }
 
     public abstract class TextControl : Control
     {

@@ -48,7 +48,7 @@ namespace Eto.Forms
         public bool Resizable { get; set; } = true;
     }
 
-    [Flags] public enum GridLines { None = 0, Horizontal = 1, Vertical = 2, Both = 3 }
+    [Flags] public enum GridLines { Horizontal = 1 }
 
     public class GridView : Control
     {

@@ -26,37 +26,6 @@ namespace Eto.Forms
         internal override bool SetText(string value) { if (ReadOnly) return false; Text = value; return true; }
     }
 
-    public class CheckBox : TextControl
-    {
-        bool? isChecked = false;
-        public event EventHandler<EventArgs> CheckedChanged;
-
-        public bool? Checked
-        {
-            get => isChecked;
-            set { if (value == isChecked) return; isChecked = value; CheckedChanged?.Invoke(this, EventArgs.Empty); }
-        }
-
-        internal override string Describe() => "CheckBox [" + (Checked == true ? "x" : " ") + "] " + Text;
-        internal override bool Activate() { Checked = Checked != true; return true; }
-        internal override bool SetText(string value)
-        {
-            if (!Flag(value, out bool b)) return false;
-            Checked = b;
-            return true;
-        }
-
-        internal static bool Flag(string value, out bool b)
-        {
-            switch (value.Trim().ToLowerInvariant())
-            {
-                case "1": case "true": case "yes": case "on": case "x": b = true; return true;
-                case "0": case "false": case "no": case "off": case "": b = false; return true;
-                default: b = false; return false;
-            }
-        }
-    }
-
     /// <summary>Radio buttons made with the same controller form one group: checking one unchecks the others.</summary>
     public class RadioButton : TextControl
     {
@@ -90,7 +59,6 @@ namespace Eto.Forms
     public class NumericStepper : Control
     {
         double value;
-        public event EventHandler<EventArgs> ValueChanged;
         public double MinValue { get; set; } = double.MinValue;
         public double MaxValue { get; set; } = double.MaxValue;
         public double Increment { get; set; } = 1;
@@ -98,13 +66,7 @@ namespace Eto.Forms
         public double Value
         {
             get => value;
-            set
-            {
-                double v = Math.Max(MinValue, Math.Min(MaxValue, value));
-                if (v == this.value) return;
-                this.value = v;
-                ValueChanged?.Invoke(this, EventArgs.Empty);
-            }
+            set => this.value = Math.Max(MinValue, Math.Min(MaxValue, value));
         }
 
         internal override string Describe() => "NumericStepper: " + Value.ToString(CultureInfo.InvariantCulture);

@@ -8,7 +8,7 @@ namespace Eto.Forms
 {
     public enum Orientation { Horizontal, Vertical }
     public enum HorizontalAlignment { Left, Center, Right, Stretch }
-    public enum VerticalAlignment { Top, Center, Bottom, Stretch }
+    public enum VerticalAlignment { Top, Center }
 
     public class StackLayoutItem
     {
@@ -59,7 +59,6 @@ namespace Eto.Forms
         public TableRow(params TableCell[] cells) { foreach (var c in cells ?? new TableCell[0]) Cells.Add(c); }
         public Collection<TableCell> Cells { get; } = new Collection<TableCell>();
         public bool ScaleHeight { get; set; }
-        public static implicit operator TableRow(Control control) => new TableRow(control);
     }
 
     public class TableLayout : Container
@@ -72,7 +71,7 @@ namespace Eto.Forms
             Rows.Where(r => r != null).SelectMany(r => r.Cells).Where(c => c?.Control != null).Select(c => c.Control);
     }
 
-    public enum BorderType { Bezel, Line, None }
+    public enum BorderType { Line = 1 }
 
     public class Scrollable : Panel
     {

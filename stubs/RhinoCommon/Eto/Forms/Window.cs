@@ -4,7 +4,7 @@ using Eto.Drawing;
 
 namespace Eto.Forms
 {
-    public enum DialogResult { None, Ok, Cancel }
+    public enum DialogResult { Ok = 1, Cancel = 2 }
 
     public abstract class Window : Panel
     {
@@ -43,7 +43,6 @@ namespace Eto.Forms
         internal override Button Default => DefaultButton;
         internal override Button Abortion => AbortButton;
 
-        public void ShowModal() => DialogDriver.Run(this);
         public void ShowModal(Control owner) => DialogDriver.Run(this);
     }
 
@@ -64,6 +63,5 @@ namespace Eto.Forms
 
     public class Form : Window
     {
-        public void Show() => DialogDriver.Run(this);
     }
 }

@@ -9,7 +9,6 @@ namespace Rhino.ApplicationSettings
     {
         static readonly Dictionary<string, string> aliases = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
-        public static int Count => aliases.Count;
         public static string[] GetNames() => aliases.Keys.ToArray();
         public static string GetMacro(string alias) => alias != null && aliases.TryGetValue(alias, out var m) ? m : null;
         public static bool IsAlias(string alias) => alias != null && aliases.ContainsKey(alias);
@@ -21,14 +20,6 @@ namespace Rhino.ApplicationSettings
             return true;
         }
 
-        public static bool SetMacro(string alias, string macro)
-        {
-            if (!IsAlias(alias)) return false;
-            aliases[alias] = macro ?? "";
-            return true;
-        }
-
         public static bool Delete(string alias) => alias != null && aliases.Remove(alias);
-        public static void Clear() => aliases.Clear();
     }
 }

@@ -4,12 +4,12 @@ using Rhino.PlugIns;
 
 namespace Rhino.Commands
 {
-    public enum Result { Success = 0, Cancel = 1, Nothing = 2, Failure = 3, UnknownCommand = 4, CancelModelessDialog = 5, ExitRhino = 0x0fffffff }
+    public enum Result { Success = 0, Cancel = 1, Nothing = 2, Failure = 3, UnknownCommand = 4 }
 
     public enum RunMode { Interactive = 0, Scripted = 1 }
 
     [Flags]
-    public enum Style { None = 0, Hidden = 1, ScriptRunner = 2, Transparent = 4, DoNotRepeat = 8, NotUndoable = 16 }
+    public enum Style { None = 0, ScriptRunner = 2 }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class CommandStyleAttribute : Attribute
@@ -21,7 +21,6 @@ namespace Rhino.Commands
     public abstract class Command
     {
         public abstract string EnglishName { get; }
-        public virtual string LocalName => EnglishName;
         public PlugIn PlugIn { get; internal set; }
 
         protected abstract Result RunCommand(RhinoDoc doc, RunMode mode);

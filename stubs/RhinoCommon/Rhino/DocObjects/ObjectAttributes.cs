@@ -9,8 +9,8 @@ namespace Rhino.DocObjects
     public enum ObjectMode { Normal = 0, Hidden = 1, Locked = 2 }
     public enum ObjectColorSource { ColorFromLayer = 0, ColorFromObject = 1, ColorFromMaterial = 2, ColorFromParent = 3 }
     public enum ObjectLinetypeSource { LinetypeFromLayer = 0, LinetypeFromObject = 1 }
-    public enum ObjectPlotColorSource { PlotColorFromLayer = 0, PlotColorFromObject = 1 }
-    public enum ObjectPlotWeightSource { PlotWeightFromLayer = 0, PlotWeightFromObject = 1 }
+    public enum ObjectPlotColorSource { PlotColorFromObject = 1 }
+    public enum ObjectPlotWeightSource { PlotWeightFromObject = 1 }
 
     public class ObjectAttributes
     {

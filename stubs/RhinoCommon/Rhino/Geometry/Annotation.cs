@@ -12,7 +12,7 @@ namespace Rhino.Geometry
     [Flags]
     public enum TextJustification
     {
-        None = 0, Left = 1, Center = 2, Right = 4, Bottom = 0x10000, Middle = 0x20000, Top = 0x40000,
+        Left = 1, Center = 2, Right = 4, Bottom = 0x10000, Middle = 0x20000, Top = 0x40000,
         BottomLeft = Bottom | Left, BottomCenter = Bottom | Center, BottomRight = Bottom | Right,
         MiddleLeft = Middle | Left, MiddleCenter = Middle | Center, MiddleRight = Middle | Right,
         TopLeft = Top | Left, TopCenter = Top | Center, TopRight = Top | Right

@@ -35,8 +35,6 @@ namespace Rhino.Geometry
             Union(other.Min); Union(other.Max);
         }
 
-        public static BoundingBox Union(BoundingBox a, BoundingBox b) { a.Union(b); return a; }
-
         public Point3d[] GetCorners()
         {
             if (!valid) return null;
@@ -64,17 +62,6 @@ namespace Rhino.Geometry
                 new Point3d(Math.Max(a.Min.X, b.Min.X), Math.Max(a.Min.Y, b.Min.Y), Math.Max(a.Min.Z, b.Min.Z)),
                 new Point3d(Math.Min(a.Max.X, b.Max.X), Math.Min(a.Max.Y, b.Max.Y), Math.Min(a.Max.Z, b.Max.Z)));
         }
-
-        public bool Contains(Point3d p) => valid && p.X >= Min.X && p.X <= Max.X && p.Y >= Min.Y && p.Y <= Max.Y && p.Z >= Min.Z && p.Z <= Max.Z;
-
-        public bool Transform(Transform xform)
-        {
-            if (!valid) return false;
-            var corners = GetCorners();
-            valid = false;
-            foreach (var c in corners) Union(xform * c);
-            return true;
-        }
     }
 
     public struct Interval
@@ -85,7 +72,6 @@ namespace Rhino.Geometry
         public double Max => Math.Max(T0, T1);
         public double Length => T1 - T0;
         public double Mid => (T0 + T1) / 2;
-        public bool IncludesParameter(double t) => t >= Min && t <= Max;
         public double ParameterAt(double normalizedParameter) => T0 + normalizedParameter * (T1 - T0);
     }
 }

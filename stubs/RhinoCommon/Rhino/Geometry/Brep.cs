@@ -18,7 +18,7 @@ namespace Rhino.Geometry
         public int Index { get; }
     }
 
-    public enum LoftType { Normal = 0, Loose = 1, Tight = 2, Straight = 3, Developable = 4, Uniform = 5 }
+    public enum LoftType { Loose = 1 }
 
     public class BrepVertex : Point
     {

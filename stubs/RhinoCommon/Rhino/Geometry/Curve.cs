@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Rhino.Geometry
 {
-    public enum CurveOffsetCornerStyle { None = 0, Sharp = 1, Round = 2, Smooth = 3, Chamfer = 4 }
+    public enum CurveOffsetCornerStyle { Sharp = 1 }
 
     public abstract partial class Curve
     {

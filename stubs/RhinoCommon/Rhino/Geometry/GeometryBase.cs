@@ -18,10 +18,6 @@ namespace Rhino.Geometry
 
         public bool Transform(Transform xform) { ApplyTransform(xform); return true; }
         public bool Translate(Vector3d translationVector) => Transform(Geometry.Transform.Translation(translationVector));
-        public bool Translate(double x, double y, double z) => Translate(new Vector3d(x, y, z));
-        public bool Rotate(double angleRadians, Vector3d rotationAxis, Point3d rotationCenter) =>
-            Transform(Geometry.Transform.Rotation(angleRadians, rotationAxis, rotationCenter));
-        public bool Scale(double scaleFactor) => Transform(Geometry.Transform.Scale(Point3d.Origin, scaleFactor));
 
         public GeometryBase Duplicate() => Copy();
 
@@ -75,14 +71,9 @@ namespace Rhino.Geometry
         public Polyline(IEnumerable<Point3d> collection) : base(collection) { }
 
         public bool IsClosed => Count > 2 && this[0].DistanceTo(this[Count - 1]) <= RhinoMath.SqrtEpsilon;
-        public int SegmentCount => Math.Max(0, Count - 1);
         public double Length { get { double l = 0; for (int i = 1; i < Count; i++) l += this[i - 1].DistanceTo(this[i]); return l; } }
-        public bool IsValid => Count >= 2;
 
-        public Line SegmentAt(int index) => new Line(this[index], this[index + 1]);
-        public PolylineCurve ToPolylineCurve() => new PolylineCurve(this);
         public NurbsCurve ToNurbsCurve() => Count < 2 ? null : new NurbsCurve(1, this);
-        public Polyline Duplicate() => new Polyline(this);
     }
 
     public partial class PolylineCurve : Curve
@@ -96,7 +87,6 @@ namespace Rhino.Geometry
         }
 
         public int PointCount => points.Count;
-        public Point3d Point(int index) => points[index];
         public Polyline ToPolyline() => new Polyline(points);
         public override Interval Domain { get => domain; set => domain = value; }
 

@@ -7,13 +7,10 @@ namespace Rhino.Geometry
     {
         public Point3d From, To;
         public Line(Point3d from, Point3d to) { From = from; To = to; }
-        public Line(Point3d start, Vector3d span) { From = start; To = start + span; }
 
         public double Length => From.DistanceTo(To);
         public Vector3d Direction => To - From;
-        public Vector3d UnitTangent { get { var v = Direction; v.Unitize(); return v; } }
         public bool IsValid => From.IsValid && To.IsValid && From != To;
-        public BoundingBox BoundingBox => new BoundingBox(new[] { From, To });
 
         public Point3d PointAt(double t) => From + (To - From) * t;
 
@@ -70,11 +67,9 @@ namespace Rhino.Geometry
             YAxis = Vector3d.CrossProduct(ZAxis, XAxis); YAxis.Unitize();
         }
 
-        public Plane(Point3d origin, Point3d xPoint, Point3d yPoint) : this(origin, xPoint - origin, yPoint - origin) { }
 
         public static Plane WorldXY => new Plane { Origin = Point3d.Origin, XAxis = Vector3d.XAxis, YAxis = Vector3d.YAxis, ZAxis = Vector3d.ZAxis };
         public static Plane WorldYZ => new Plane { Origin = Point3d.Origin, XAxis = Vector3d.YAxis, YAxis = Vector3d.ZAxis, ZAxis = Vector3d.XAxis };
-        public static Plane WorldZX => new Plane { Origin = Point3d.Origin, XAxis = Vector3d.ZAxis, YAxis = Vector3d.XAxis, ZAxis = Vector3d.YAxis };
         public static Plane Unset => new Plane { Origin = Point3d.Unset, XAxis = Vector3d.Unset, YAxis = Vector3d.Unset, ZAxis = Vector3d.Unset };
 
         public Vector3d Normal => ZAxis;

@@ -6,17 +6,11 @@ using Rhino.DocObjects;
 
 namespace Rhino.Geometry
 {
-    public class MeshingParameters
-    {
-        public static MeshingParameters Default => new MeshingParameters();
-    }
-
     public class MeshVertexList : IEnumerable<Point3f>
     {
         internal List<Point3f> Items = new List<Point3f>();
         public int Count => Items.Count;
         public Point3f this[int index] => Items[index];
-        public int Add(double x, double y, double z) { Items.Add(new Point3f((float)x, (float)y, (float)z)); return Items.Count - 1; }
         public bool SetVertex(int index, Point3d vertex) { Items[index] = new Point3f((float)vertex.X, (float)vertex.Y, (float)vertex.Z); return true; }
         public IEnumerator<Point3f> GetEnumerator() => Items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -25,9 +19,6 @@ namespace Rhino.Geometry
     public class MeshFaceList
     {
         internal List<int[]> Items = new List<int[]>();
-        public int Count => Items.Count;
-        public int AddFace(int vertex1, int vertex2, int vertex3) { Items.Add(new[] { vertex1, vertex2, vertex3 }); return Items.Count - 1; }
-        public int AddFace(int vertex1, int vertex2, int vertex3, int vertex4) { Items.Add(new[] { vertex1, vertex2, vertex3, vertex4 }); return Items.Count - 1; }
     }
 
     public class Mesh : GeometryBase
@@ -46,24 +37,9 @@ namespace Rhino.Geometry
             return m;
         }
         public Mesh DuplicateMesh() => (Mesh)Copy();
-
-        /// <summary>One mesh per face, of the face's triangles (a planar face's loop is fanned from its first corner).</summary>
-        public static Mesh[] CreateFromBrep(Brep brep, MeshingParameters meshingParameters) => brep.FaceList.Select(f =>
-        {
-            var m = new Mesh();
-            foreach (var t in f.Triangles())
-                m.Faces.AddFace(m.VertexIndex(t[0]), m.VertexIndex(t[1]), m.VertexIndex(t[2]));
-            return m;
-        }).ToArray();
-
-        int VertexIndex(Point3d p)
-        {
-            int i = Vertices.Items.FindIndex(v => ((Point3d)v).DistanceTo(p) <= 1e-6);
-            return i >= 0 ? i : Vertices.Add(p.X, p.Y, p.Z);
-        }
     }
 
-    public enum SubDComponentLocation { Unset = 0, ControlNet = 1, Surface = 2 }
+    public enum SubDComponentLocation { ControlNet = 1 }
 
     public class SubDVertex
     {
@@ -85,14 +61,6 @@ namespace Rhino.Geometry
     {
         public SubDVertexList Vertices { get; private set; } = new SubDVertexList();
         public override ObjectType ObjectType => ObjectType.SubD;
-
-        public static SubD CreateFromMesh(Mesh mesh)
-        {
-            if (mesh == null || mesh.Vertices.Count == 0) return null;
-            var s = new SubD();
-            s.SetNet(mesh.Vertices.Select(v => (Point3d)v));
-            return s;
-        }
 
         void SetNet(IEnumerable<Point3d> points)
         {

@@ -23,11 +23,9 @@ namespace Rhino.Geometry
         public static Vector3d operator -(Point3d a, Point3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Point3d operator +(Point3d a, Point3d b) => new Point3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Point3d operator *(Point3d p, double t) => new Point3d(p.X * t, p.Y * t, p.Z * t);
-        public static Point3d operator *(double t, Point3d p) => p * t;
         public static Point3d operator /(Point3d p, double t) => new Point3d(p.X / t, p.Y / t, p.Z / t);
         public static bool operator ==(Point3d a, Point3d b) => a.X == b.X && a.Y == b.Y && a.Z == b.Z;
         public static bool operator !=(Point3d a, Point3d b) => !(a == b);
-        public static implicit operator Point3d(Vector3d v) => new Point3d(v.X, v.Y, v.Z);
 
         public bool Equals(Point3d other) => this == other;
         public override bool Equals(object obj) => obj is Point3d p && this == p;
@@ -74,7 +72,6 @@ namespace Rhino.Geometry
             return true;
         }
 
-        public void Reverse() { X = -X; Y = -Y; Z = -Z; }
         public void Transform(Transform xform) => this = xform * this;
 
         public static Vector3d CrossProduct(Vector3d a, Vector3d b) =>

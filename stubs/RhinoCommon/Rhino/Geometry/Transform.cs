@@ -117,7 +117,6 @@ namespace Rhino.Geometry
             m.M10 * v.X + m.M11 * v.Y + m.M12 * v.Z,
             m.M20 * v.X + m.M21 * v.Y + m.M22 * v.Z);
 
-        public bool IsIdentity => Equals(Identity);
 
         /// <summary>Inverse by Gauss-Jordan elimination; false when the matrix is singular.</summary>
         public bool TryGetInverse(out Transform inverseTransform)

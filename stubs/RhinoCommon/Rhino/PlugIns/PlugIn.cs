@@ -1,7 +1,7 @@
 // Stand-in for RhinoCommon's Rhino.PlugIns (not the real library).
 namespace Rhino.PlugIns
 {
-    public enum LoadReturnCode { Success = 1, ErrorShowDialog = 0, ErrorNoDialog = -1 }
+    public enum LoadReturnCode { Success = 1, ErrorShowDialog = 0 }
 
     public abstract class PlugIn
     {

@@ -18,7 +18,6 @@ namespace Rhino.Runtime
         /// <summary>Prints each token that a prompt takes after the prompt.</summary>
         public static bool Echo = true;
 
-        public static IEnumerable<Command> Commands => commands.Values;
 
         /// <summary>The commands running now, the innermost on top.</summary>
         internal static readonly Stack<Command> Running = new Stack<Command>();

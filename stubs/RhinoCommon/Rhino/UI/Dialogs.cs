@@ -51,7 +51,6 @@ namespace Rhino.UI
 
     public static class EtoExtensions
     {
-        public static void ShowSemiModal(this Dialog dialog, RhinoDoc document, Window parent) => dialog.ShowModal(parent);
         public static T ShowSemiModal<T>(this Dialog<T> dialog, RhinoDoc document, Window parent) => dialog.ShowModal(parent);
 
         /// <summary>No pixels are copied: the stand-in's preview bitmaps have none.</summary>

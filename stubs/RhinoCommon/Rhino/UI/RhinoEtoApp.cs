@@ -6,9 +6,3 @@ namespace Rhino.UI
         public static Eto.Forms.Window MainWindow { get; } = new Eto.Forms.Form { Title = "Rhino" };
     }
 }
-
-// Rhino.UI.Controls holds Rhino's own Eto controls; src/ names the namespace in a using directive and calls none of them.
-namespace Rhino.UI.Controls
-{
-    internal static class Namespace { }
-}

@@ -10,7 +10,6 @@ namespace Rhino.DocObjects
     {
         public string Name { get; internal set; }
         public int Index { get; internal set; }
-        public Guid Id { get; } = Guid.NewGuid();
         public bool IsDeleted { get; internal set; }
     }
 }

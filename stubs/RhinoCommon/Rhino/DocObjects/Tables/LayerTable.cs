@@ -20,7 +20,6 @@ namespace Rhino.DocObjects.Tables
         public int Count => layers.Count;
         public Layer this[int index] => layers[index];
         public int CurrentLayerIndex { get; private set; }
-        public Layer CurrentLayer => layers[CurrentLayerIndex];
 
         public bool SetCurrentLayerIndex(int layerIndex, bool quiet)
         {

@@ -16,7 +16,6 @@ namespace Rhino.DocObjects.Tables
         internal ObjectTable(RhinoDoc doc) { Document = doc; }
 
         public RhinoDoc Document { get; }
-        public int Count => objects.Count(o => !o.IsDeleted);
 
         /// <summary>An object of a copy of the geometry, not yet in the table (block definitions hold such objects).
         /// No attributes: the current layer; a layer index out of range: the current layer.</summary>
@@ -40,10 +39,8 @@ namespace Rhino.DocObjects.Tables
         public Guid AddPoint(Point3d point) => Add(new Point(point));
         public Guid AddLine(Point3d from, Point3d to) => Add(new LineCurve(from, to));
         public Guid AddLine(Point3d from, Point3d to, ObjectAttributes attributes) => Add(new LineCurve(from, to), attributes);
-        public Guid AddLine(Line line) => Add(new LineCurve(line));
         public Guid AddLine(Line line, ObjectAttributes attributes) => Add(new LineCurve(line), attributes);
         public Guid AddPolyline(IEnumerable<Point3d> points) => Add(new PolylineCurve(points));
-        public Guid AddCurve(Curve curve) => Add(curve);
         public Guid AddCurve(Curve curve, ObjectAttributes attributes) => Add(curve, attributes);
         public Guid AddCircle(Circle circle, ObjectAttributes attributes) => Add(new ArcCurve(circle), attributes);
         public Guid AddBrep(Brep brep, ObjectAttributes attributes) => Add(brep, attributes);

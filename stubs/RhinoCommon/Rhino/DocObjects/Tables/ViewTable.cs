@@ -13,7 +13,6 @@ namespace Rhino.DocObjects.Tables
 
         internal ViewTable(RhinoDoc doc)
         {
-            Document = doc;
             var front = new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.ZAxis);
             views = new[]
             {
@@ -25,7 +24,6 @@ namespace Rhino.DocObjects.Tables
             ActiveView = views[0];
         }
 
-        public RhinoDoc Document { get; }
         public RhinoView ActiveView { get; set; }
 
         public RhinoView Find(string mainViewportName, bool compareCase) => views.FirstOrDefault(v => string.Equals(v.ActiveViewport.Name,

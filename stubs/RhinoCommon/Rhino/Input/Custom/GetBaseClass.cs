@@ -16,20 +16,16 @@ namespace Rhino.Input.Custom
         string promptDefault;
         string defaultToken;
         bool acceptNothing;
-        bool acceptNumber;
         internal GetResult result = GetResult.NoResult;
         CommandLineOption chosen;
         internal double number = RhinoMath.UnsetValue;
 
         public void SetCommandPrompt(string prompt) { this.prompt = prompt ?? ""; }
-        public void SetCommandPromptDefault(string defaultValue) { promptDefault = defaultValue; }
 
         /// <summary>Shows the default in the prompt; _Enter gives it where the prompt takes a number.</summary>
         public void SetDefaultInteger(int defaultValue) => SetDefault(defaultValue.ToString(CultureInfo.InvariantCulture));
         internal void SetDefault(string token) { promptDefault = defaultToken = token; }
         public void AcceptNothing(bool enable) { acceptNothing = enable; }
-        public void AcceptNumber(bool enable, bool acceptZero) { acceptNumber = enable; }
-        public void ClearCommandOptions() => options.Clear();
 
         public int AddOption(string englishOption) => AddOption(englishOption, null);
 
@@ -45,7 +41,6 @@ namespace Rhino.Input.Custom
             return options.Count;
         }
 
-        public GetResult Result() => result;
         public CommandLineOption Option() => chosen;
         public int OptionIndex() => chosen?.Index ?? -1;
         public double Number() => number;
@@ -73,8 +68,7 @@ namespace Rhino.Input.Custom
         }
 
         /// <summary>
-        /// Prints the prompt and takes tokens until one is an answer: _Enter, _Cancel/Esc, an option, a number when
-        /// numbers are accepted, or what <paramref name="take"/> accepts (it returns null for a token it does not know,
+        /// Prints the prompt and takes tokens until one is an answer: _Enter, _Cancel/Esc, an option, or what <paramref name="take"/> accepts (it returns null for a token it does not know,
         /// NoResult for one it refused with its own message). _Enter gives the default, if one is set and taken, or else
         /// nothing where that is accepted, or else the default number.
         /// </summary>
@@ -107,8 +101,6 @@ namespace Rhino.Input.Custom
                 var taken = take(token);
                 if (taken == GetResult.NoResult) continue;
                 if (taken.HasValue) return result = taken.Value;
-                if (acceptNumber && double.TryParse(token, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
-                    return result = GetResult.Number;
                 RhinoApp.WriteLine("Unknown input: " + token);
             }
         }
@@ -128,7 +120,6 @@ namespace Rhino.Input.Custom
         internal CommandLineOption(int index, string englishName) { Index = index; EnglishName = englishName; }
         public int Index { get; }
         public string EnglishName { get; }
-        public string LocalName => EnglishName;
         internal string Value;
 
         internal virtual string Describe() => Value == null ? EnglishName : EnglishName + "=" + Value;
