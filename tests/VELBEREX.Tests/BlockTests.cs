@@ -105,6 +105,23 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
+        public void Erase_whole_block_on_a_piece_of_the_picked_block_erases_that_piece_only()
+        {
+            Chair();
+            Run("FENSABEX_ERASE_BLOCK_OBJECT #5/#3 2");
+            Assert.Equal(new[] { new Line(new Point3d(-5, -2.5, 0), new Point3d(-5, 2.5, 0)) }, Lines(Def("Chair")));
+        }
+
+        [Fact]
+        public void Erase_block_object_erases_only_the_picked_nested_block()
+        {
+            Chair();
+            Doc.Objects.AddInstanceObject(Def("Chair").Index, Transform.Translation(50, 0, 0));
+            Run("FENSABEX_FB all 1=Room _Enter FENSABEX_ERASE_BLOCK_OBJECT #9/#7");
+            Assert.Single(Def("Room").GetObjects());
+        }
+
+        [Fact]
         public void Out_block_object_places_a_copy_of_the_piece_with_move()
         {
             Chair();

@@ -56,7 +56,7 @@ namespace VELBEREX
                     {
                         if (pick.IsLeafInstance)
                         {
-                            if (obj.Attributes.Name == pick.Leaf.Attributes.Name && obj is InstanceObject)
+                            if (obj.Id == pick.Leaf.Id)
                             {
                                 keptOne = true;
                                 continue;
@@ -69,7 +69,7 @@ namespace VELBEREX
                                 keptOne = true;
                                 continue;
                             }
-                            if (pick.IsLeafInOuterDef && obj.Attributes.Name == pick.Leaf.Attributes.Name && obj.GetType() == pick.Leaf.GetType())
+                            if (pick.IsLeafInOuterDef && obj.Id == pick.Leaf.Id)
                             {
                                 keptOne = true;
                                 continue;
