@@ -117,12 +117,10 @@ namespace VELBEREX
                                 newGeoms.Add(newRef);
                                 newAttrs.Add(obj.Attributes);
                             }
-                            // Geometry object in the outer def — if it matches the leaf's name and
-                            // is the same type as the leaf we picked, it's the leaf itself
+                            // Geometry object in the outer def — if it has the Id of the leaf
+                            // we picked, it's the leaf itself
                             // — translate it so the geometry in the outer def moves
-                            else if (pick.IsLeafInOuterDef &&
-                                     obj.Attributes.Name == pick.Leaf.Attributes.Name &&
-                                     obj.GetType() == pick.Leaf.GetType())
+                            else if (pick.IsLeafInOuterDef && obj.Id == pick.Leaf.Id)
                             {
                                 var g = obj.Geometry.Duplicate();
                                 g.Transform(Transform.Translation(defLocTranslation));

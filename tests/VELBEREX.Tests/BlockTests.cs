@@ -149,6 +149,15 @@ namespace VELBEREX.Tests
                 Lines(Def("Chair")));
         }
 
+        [Fact]
+        public void Move_whole_block_on_a_piece_of_the_picked_block_moves_that_piece_only()
+        {
+            Chair();
+            Run("FENSABEX_MOVE_BLOCK_OBJECT #5/#4 2 0,10");
+            Assert.Equal(new[] { new Line(new Point3d(-5, -2.5, 0), new Point3d(5, -2.5, 0)), new Line(new Point3d(-5, 5, 0), new Point3d(-5, 10, 0)) },
+                Lines(Def("Chair")));
+        }
+
         // CHB, CIB, BED
 
         [Fact]
