@@ -174,6 +174,7 @@ namespace VELBEREX
         /// </summary>
         public static InstanceDefinition FindLeafDefinition(RhinoDoc doc, RhinoObject leaf)
         {
+            for (int pass = 0; pass < 2; pass++)   // 1回目は Id、2回目は名前で探す
             foreach (var def in doc.InstanceDefinitions)
             {
                 if (def.IsDeleted)
@@ -182,10 +183,10 @@ namespace VELBEREX
                 var membersInDef = def.GetObjects();       // ← 列挙は1回だけ行う
                 foreach (var obj in membersInDef)
                 {
-                    if (obj.Id == leaf.Id)
+                    if (pass == 0 && obj.Id == leaf.Id)
                         return def;
 
-                    if (!string.IsNullOrEmpty(leaf.Attributes.Name) && obj.Attributes.Name == leaf.Attributes.Name &&
+                    if (pass == 1 && !string.IsNullOrEmpty(leaf.Attributes.Name) && obj.Attributes.Name == leaf.Attributes.Name &&
                         obj.GetType() == leaf.GetType())
                     {
                         return def;

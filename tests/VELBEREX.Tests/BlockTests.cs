@@ -122,6 +122,16 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
+        public void Erase_block_object_erases_from_the_clone_of_a_block_of_named_pieces()
+        {
+            Run("Line 0,0 10,0 Line 0,0 0,5");
+            foreach (var o in Doc.Objects) o.Attributes.Name = "leg";
+            Run("FENSABEX_FB all 1=Chair _Enter FENSABEX_CLB #5 _Enter 0,0 FENSABEX_ERASE_BLOCK_OBJECT #8/#6 1");
+            Assert.Equal(2, Def("Chair").ObjectCount);
+            Assert.Equal(1, Def("Chair-").ObjectCount);
+        }
+
+        [Fact]
         public void Out_block_object_places_a_copy_of_the_piece_with_move()
         {
             Chair();
