@@ -26,6 +26,15 @@ namespace VELBEREX.Tests
             Run("Line 20,0 30,0 FENSABEX_FB #5,#6 1=Room _Enter");
         }
 
+        /// <summary>Saves the document as lib.3dm in the block warehouse's folder, then opens a new document.</summary>
+        Rhino.RhinoDoc Library()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "VELBEREX", "Blocks");
+            Directory.CreateDirectory(folder);
+            Run("SaveAs \"" + Path.Combine(folder, "lib.3dm") + "\"");
+            return Host.NewDocument();
+        }
+
         // BLOCK menu
 
         [Fact]
@@ -143,6 +152,14 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
+        public void Out_block_object_cancelled_at_the_target_leaves_nothing()
+        {
+            Chair();
+            Run("FENSABEX_OUT_BLOCK_OBJECT #5/#3 1 Esc");
+            Assert.Single(Doc.Objects);
+        }
+
+        [Fact]
         public void Pieces_of_a_one_object_block_are_refused()
         {
             Run("Line 0,0 10,0 FENSABEX_FB #1 1=Bar _Enter");
@@ -242,6 +259,15 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
+        public void Clb_cancelled_at_the_target_removes_the_clone_and_its_definition()
+        {
+            Chair();
+            Run("FENSABEX_CLB #5 _Enter Esc");
+            Assert.Single(Doc.Objects);
+            Assert.Null(Def("Chair-"));
+        }
+
+        [Fact]
         public void Clb_proposes_a_free_name_and_refuses_a_taken_one()
         {
             Chair();
@@ -254,16 +280,22 @@ namespace VELBEREX.Tests
         public void Block_warehouse_inserts_a_definition_of_a_saved_file()
         {
             Chair();
-            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "VELBEREX", "Blocks");
-            Directory.CreateDirectory(folder);
-            Run("SaveAs \"" + Path.Combine(folder, "lib.3dm") + "\"");
-            var doc = Host.NewDocument();
+            var doc = Library();
             Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3 40,40");
             var chair = doc.InstanceDefinitions.Find("Chair");
             Assert.Equal("From: lib.3dm", chair.Description);
             Assert.Equal(new[] { new Line(new Point3d(-5, -2.5, 0), new Point3d(5, -2.5, 0)), new Line(new Point3d(-5, -2.5, 0), new Point3d(-5, 2.5, 0)) }, Lines(chair));
             Assert.Equal(new Point3d(40, 40, 0), At(doc.Objects.Single()));
             Assert.Contains("already exists in this document", Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3"));
+        }
+
+        [Fact]
+        public void Block_warehouse_cancelled_at_the_target_leaves_no_instance()
+        {
+            Chair();
+            var doc = Library();
+            Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3 Esc");
+            Assert.Empty(doc.Objects);
         }
 
         // BI, C0, BX, FB

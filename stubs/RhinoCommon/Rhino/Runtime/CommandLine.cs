@@ -127,19 +127,22 @@ namespace Rhino.Runtime
             finally { Running.Pop(); }
         }
 
-        /// <summary>Pushes the macro in front of the stream and runs commands until its tokens are used up.</summary>
+        /// <summary>Pushes the macro in front of the stream and runs commands until its tokens are used up; false when
+        /// one of them ends cancelled, failed or unknown.</summary>
         public static bool RunScript(string macro, bool echo)
         {
             int before = tokens.Count;
+            bool ok = true;
             Push(macro);
             while (tokens.Count > before)
             {
                 string t = tokens.First.Value;
                 tokens.RemoveFirst();
                 if (echo) Console.WriteLine("Command: " + t);
-                RunCommand(t);
+                var result = RunCommand(t);
+                ok &= result != Result.Cancel && result != Result.Failure && result != Result.UnknownCommand;
             }
-            return true;
+            return ok;
         }
     }
 }

@@ -118,7 +118,7 @@ namespace Rhino.Input.Custom
             value = null;
             string name = token.TrimStart('_');
             int eq = name.IndexOf('=');
-            if (eq > 0) { value = name.Substring(eq + 1); name = name.Substring(0, eq); }
+            if (eq > 0) { value = name.Substring(eq + 1).TrimStart('_'); name = name.Substring(0, eq); }
             return options.FirstOrDefault(o => string.Equals(o.EnglishName, name, StringComparison.OrdinalIgnoreCase));
         }
     }
