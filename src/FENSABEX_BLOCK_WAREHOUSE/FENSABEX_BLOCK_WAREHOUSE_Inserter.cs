@@ -50,7 +50,7 @@ namespace VELBEREX
                 if (idx < 0) { FENSABEX_BLOCK_WAREHOUSE_Msg.Error("Failed to import block definition from source file."); FENSABEX_BLOCK_WAREHOUSE_Msg.AutoPurgeAndReport(activeDoc); return false; }
 
                 // Create the instance object at the origin
-                instObjId = activeDoc.Objects.AddInstanceObject(idx, Transform.Identity);
+                instObjId = activeDoc.Objects.AddInstanceObject(idx, Transform.Scale(Point3d.Origin, RhinoMath.UnitScale(peek, activeDoc.ModelUnitSystem)));
                 if (instObjId == Guid.Empty)
                 { FENSABEX_BLOCK_WAREHOUSE_Msg.Error("Failed to add instance object."); FENSABEX_BLOCK_WAREHOUSE_Msg.AutoPurgeAndReport(activeDoc); return false; }
 

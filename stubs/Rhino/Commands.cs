@@ -270,7 +270,10 @@ namespace RhinoHost
                 case LinearDimension d:
                     return d.AnnotationType + " " + d.Plane.PointAt(d.ExtensionLine1End.X, d.ExtensionLine1End.Y) + " " + d.Plane.PointAt(d.ExtensionLine2End.X, d.ExtensionLine2End.Y) +
                         " line " + d.Plane.PointAt(d.Arrowhead1End.X, d.Arrowhead1End.Y) + " " + d.Plane.PointAt(d.Arrowhead2End.X, d.Arrowhead2End.Y) + " \"" + d.PlainText + "\" text " + d.Plane.PointAt(d.TextPosition.X, d.TextPosition.Y) + style;
-                case InstanceReferenceGeometry r: return "block " + doc.InstanceDefinitions.FirstOrDefault(d => d.Id == r.ParentIdefId)?.Name + " at " + (r.Xform * Point3d.Origin);
+                case InstanceReferenceGeometry r:
+                    double scale = (r.Xform * new Point3d(1, 0, 0) - r.Xform * Point3d.Origin).Length;
+                    return "block " + doc.InstanceDefinitions.FirstOrDefault(d => d.Id == r.ParentIdefId)?.Name + " at " + (r.Xform * Point3d.Origin) +
+                        (Math.Abs(scale - 1) < 1e-9 ? "" : " scale=" + scale.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 case TextDot dot: return "\"" + dot.Text + "\" at " + dot.Point;
                 case LineCurve l: return l.Line.From + " " + l.Line.To;
                 case PolylineCurve pl: return string.Join(" ", pl.ToPolyline());

@@ -298,6 +298,16 @@ namespace VELBEREX.Tests
             Assert.Empty(doc.Objects);
         }
 
+        [Fact]
+        public void Block_warehouse_scales_the_instance_from_the_file_units()
+        {
+            Chair();
+            Doc.ModelUnitSystem = Rhino.UnitSystem.Meters;
+            var doc = Library();
+            Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3 0,0");
+            Assert.Equal(new Point3d(1000, 0, 0), ((InstanceObject)doc.Objects.Single()).InstanceXform * new Point3d(1, 0, 0));
+        }
+
         // BI, C0, BX, FB
 
         [Fact]
