@@ -40,6 +40,7 @@ namespace VELBEREX
                     {
                         capturedGeo.Add(ro.Geometry.Duplicate());
                         capturedAttrs.Add(ro.Attributes.Duplicate());
+                        capturedAttrs[capturedAttrs.Count - 1].LayerIndex = DocumentLayer(activeDoc, peekDoc, peekDoc.Layers[ro.Attributes.LayerIndex]);
                     }
                 }
                 finally { if (peekDoc != null) { try { peekDoc.Dispose(); } catch { } } }
@@ -88,6 +89,15 @@ namespace VELBEREX
                 try { FENSABEX_BLOCK_WAREHOUSE_Msg.AutoPurgeAndReport(activeDoc); } catch { }
                 return false;
             }
+        }
+
+        // The document's layer of the source layer's full path, added (with its parents) when missing.
+        static int DocumentLayer(RhinoDoc activeDoc, RhinoDoc sourceDoc, Layer layer)
+        {
+            int index = activeDoc.Layers.FindByFullPath(layer.FullPath, -1);
+            if (index >= 0) return index;
+            var parent = sourceDoc.Layers.FindId(layer.ParentLayerId);
+            return activeDoc.Layers.Add(new Layer { Name = layer.Name, ParentLayerId = parent == null ? Guid.Empty : activeDoc.Layers[DocumentLayer(activeDoc, sourceDoc, parent)].Id });
         }
     }
 }

@@ -308,6 +308,16 @@ namespace VELBEREX.Tests
             Assert.Equal(new Point3d(1000, 0, 0), ((InstanceObject)doc.Objects.Single()).InstanceXform * new Point3d(1, 0, 0));
         }
 
+        [Fact]
+        public void Block_warehouse_puts_the_parts_on_the_document_layer_of_their_path()
+        {
+            Run("Layer Furn");
+            Chair();
+            var doc = Library();
+            Run("Layer Other Layer Default FENSABEX_BLOCK_WAREHOUSE 2=lib 3 0,0");
+            Assert.All(doc.InstanceDefinitions.Find("Chair").GetObjects(), o => Assert.Equal("Furn", doc.Layers[o.Attributes.LayerIndex].FullPath));
+        }
+
         // BI, C0, BX, FB
 
         [Fact]
