@@ -36,12 +36,7 @@ namespace VELBEREX
                     peek = peekDoc.ModelUnitSystem;
                     var idef = peekDoc.InstanceDefinitions.Find(blockName);
                     if (idef == null) { FENSABEX_BLOCK_WAREHOUSE_Msg.Error("Block '" + blockName + "' not found in source file."); FENSABEX_BLOCK_WAREHOUSE_Msg.AutoPurgeAndReport(activeDoc); return false; }
-                    foreach (var ro in idef.GetObjects())
-                    {
-                        capturedGeo.Add(ro.Geometry.Duplicate());
-                        capturedAttrs.Add(ro.Attributes.Duplicate());
-                        capturedAttrs[capturedAttrs.Count - 1].LayerIndex = DocumentLayer(activeDoc, peekDoc, peekDoc.Layers[ro.Attributes.LayerIndex]);
-                    }
+                    CopyParts(activeDoc, peekDoc, idef, "From: " + Path.GetFileName(sourceFile), capturedGeo, capturedAttrs);
                 }
                 finally { if (peekDoc != null) { try { peekDoc.Dispose(); } catch { } } }
                 if (activeDoc.ModelUnitSystem != peek) { FENSABEX_BLOCK_WAREHOUSE_Msg.Info("Source unit '" + activeDoc.ModelUnitSystem.ToString() + "' differs from block '" + peek.ToString() + "'. Geometry imported as-is; instance scale compensated."); }
@@ -91,6 +86,19 @@ namespace VELBEREX
             }
         }
 
+        // Copies the parts of a source definition for the active document: each part goes on the document's layer of
+        // the same full path, and each nested block points at the document's definition of the same name.
+        static void CopyParts(RhinoDoc activeDoc, RhinoDoc sourceDoc, InstanceDefinition idef, string description, List<GeometryBase> geo, List<ObjectAttributes> attrs)
+        {
+            foreach (var ro in idef.GetObjects())
+            {
+                var attr = ro.Attributes.Duplicate();
+                attr.LayerIndex = DocumentLayer(activeDoc, sourceDoc, sourceDoc.Layers[attr.LayerIndex]);
+                geo.Add(ro is InstanceObject nested ? new InstanceReferenceGeometry(DocumentDefinition(activeDoc, sourceDoc, nested.InstanceDefinition, description).Id, nested.InstanceXform) : ro.Geometry.Duplicate());
+                attrs.Add(attr);
+            }
+        }
+
         // The document's layer of the source layer's full path, added (with its parents) when missing.
         static int DocumentLayer(RhinoDoc activeDoc, RhinoDoc sourceDoc, Layer layer)
         {
@@ -98,6 +106,16 @@ namespace VELBEREX
             if (index >= 0) return index;
             var parent = sourceDoc.Layers.FindId(layer.ParentLayerId);
             return activeDoc.Layers.Add(new Layer { Name = layer.Name, ParentLayerId = parent == null ? Guid.Empty : activeDoc.Layers[DocumentLayer(activeDoc, sourceDoc, parent)].Id });
+        }
+
+        // The document's definition of a nested block's name, brought in from the source when missing.
+        static InstanceDefinition DocumentDefinition(RhinoDoc activeDoc, RhinoDoc sourceDoc, InstanceDefinition idef, string description)
+        {
+            if (activeDoc.InstanceDefinitions.Find(idef.Name) is InstanceDefinition found) return found;
+            var geo = new List<GeometryBase>();
+            var attrs = new List<ObjectAttributes>();
+            CopyParts(activeDoc, sourceDoc, idef, description, geo, attrs);
+            return activeDoc.InstanceDefinitions[activeDoc.InstanceDefinitions.Add(idef.Name, description, Point3d.Origin, geo, attrs)];
         }
     }
 }

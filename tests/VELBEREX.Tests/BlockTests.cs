@@ -318,6 +318,15 @@ namespace VELBEREX.Tests
             Assert.All(doc.InstanceDefinitions.Find("Chair").GetObjects(), o => Assert.Equal("Furn", doc.Layers[o.Attributes.LayerIndex].FullPath));
         }
 
+        [Fact]
+        public void Block_warehouse_brings_in_the_nested_definition()
+        {
+            Room();
+            var doc = Library();
+            Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 7 0,0");
+            Assert.Equal("Chair", ((InstanceObject)doc.InstanceDefinitions.Find("Room").GetObjects()[0]).InstanceDefinition?.Name);
+        }
+
         // BI, C0, BX, FB
 
         [Fact]

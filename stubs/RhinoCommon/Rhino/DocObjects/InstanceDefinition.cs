@@ -12,17 +12,11 @@ namespace Rhino.DocObjects
 
     public class InstanceDefinition
     {
-        /// <summary>Every definition made, so that a reference geometry finds the definition its id names.</summary>
-        static readonly Dictionary<Guid, InstanceDefinition> byId = new Dictionary<Guid, InstanceDefinition>();
-
         internal InstanceDefinition(RhinoDoc doc, int index)
         {
             Document = doc;
             Index = index;
-            lock (byId) byId[Id] = this;
         }
-
-        internal static InstanceDefinition FromId(Guid id) { lock (byId) return byId.TryGetValue(id, out var d) ? d : null; }
 
         internal RhinoDoc Document { get; }
         internal List<RhinoObject> Objects = new List<RhinoObject>();
@@ -68,7 +62,9 @@ namespace Rhino.Geometry
 
         public Guid ParentIdefId { get; }
         public Transform Xform { get; private set; }
-        internal InstanceDefinition Definition => InstanceDefinition.FromId(ParentIdefId);
+        /// <summary>The document of the object that holds it: the id names a definition of that document only.</summary>
+        internal RhinoDoc Document;
+        internal InstanceDefinition Definition => Document?.InstanceDefinitions.FirstOrDefault(d => d.Id == ParentIdefId);
 
         public override ObjectType ObjectType => ObjectType.InstanceReference;
         internal override IEnumerable<Point3d> ControlPoints() =>

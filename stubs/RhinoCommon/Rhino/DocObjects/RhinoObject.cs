@@ -32,7 +32,7 @@ namespace Rhino.DocObjects
         {
             switch (geometry)
             {
-                case InstanceReferenceGeometry _: return new InstanceObject(doc, geometry, attributes, serial);
+                case InstanceReferenceGeometry r: r.Document = doc; return new InstanceObject(doc, geometry, attributes, serial);
                 case AnnotationBase _: return new AnnotationObjectBase(doc, geometry, attributes, serial);
                 case Point _: return new PointObject(doc, geometry, attributes, serial);
                 case Curve _: return new CurveObject(doc, geometry, attributes, serial);
