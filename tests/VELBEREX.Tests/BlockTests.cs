@@ -327,6 +327,18 @@ namespace VELBEREX.Tests
             Assert.Equal("Chair", ((InstanceObject)doc.InstanceDefinitions.Find("Room").GetObjects()[0]).InstanceDefinition?.Name);
         }
 
+        [Fact]
+        public void Block_warehouse_purge_deletes_the_unused_dim_styles_but_the_current_one()
+        {
+            Chair();
+            var doc = Library();
+            doc.DimStyles.Add(new DimensionStyle { Name = "Used" }, false);
+            doc.DimStyles.Add(new DimensionStyle { Name = "Unused" }, false);
+            doc.Objects.AddText(TextEntity.Create("A", Plane.WorldXY, doc.DimStyles.FindName("Used"), false, 0, 0), null);
+            Assert.Contains("Unused text and dim styles deleted: 1", Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3 0,0"));
+            Assert.Null(doc.DimStyles.FindName("Unused"));
+        }
+
         // BI, C0, BX, FB
 
         [Fact]
