@@ -26,6 +26,15 @@ namespace VELBEREX.Tests
             Run("Line 20,0 30,0 FENSABEX_FB #5,#6 1=Room _Enter");
         }
 
+        /// <summary>Saves the document as lib.3dm in the block warehouse's folder, then opens a new document.</summary>
+        Rhino.RhinoDoc Library()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "VELBEREX", "Blocks");
+            Directory.CreateDirectory(folder);
+            Run("SaveAs \"" + Path.Combine(folder, "lib.3dm") + "\"");
+            return Host.NewDocument();
+        }
+
         // BLOCK menu
 
         [Fact]
@@ -101,6 +110,33 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
+        public void Erase_whole_block_on_a_piece_of_the_picked_block_erases_that_piece_only()
+        {
+            Chair();
+            Run("FENSABEX_ERASE_BLOCK_OBJECT #5/#3 2");
+            Assert.Equal(new[] { new Line(new Point3d(-5, -2.5, 0), new Point3d(-5, 2.5, 0)) }, Lines(Def("Chair")));
+        }
+
+        [Fact]
+        public void Erase_block_object_erases_only_the_picked_nested_block()
+        {
+            Chair();
+            Doc.Objects.AddInstanceObject(Def("Chair").Index, Transform.Translation(50, 0, 0));
+            Run("FENSABEX_FB all 1=Room _Enter FENSABEX_ERASE_BLOCK_OBJECT #9/#7");
+            Assert.Single(Def("Room").GetObjects());
+        }
+
+        [Fact]
+        public void Erase_block_object_erases_from_the_clone_of_a_block_of_named_pieces()
+        {
+            Run("Line 0,0 10,0 Line 0,0 0,5");
+            foreach (var o in Doc.Objects) o.Attributes.Name = "leg";
+            Run("FENSABEX_FB all 1=Chair _Enter FENSABEX_CLB #5 _Enter 0,0 FENSABEX_ERASE_BLOCK_OBJECT #8/#6 1");
+            Assert.Equal(2, Def("Chair").ObjectCount);
+            Assert.Equal(1, Def("Chair-").ObjectCount);
+        }
+
+        [Fact]
         public void Out_block_object_places_a_copy_of_the_piece_with_move()
         {
             Chair();
@@ -109,6 +145,14 @@ namespace VELBEREX.Tests
             Assert.Equal(new Line(new Point3d(-5, -20, 0), new Point3d(5, -20, 0)), ((LineCurve)copy.Geometry).Line);
             Assert.Equal("OUT_", copy.Attributes.Name);
             Assert.Equal(2, Def("Chair").ObjectCount);
+        }
+
+        [Fact]
+        public void Out_block_object_cancelled_at_the_target_leaves_nothing()
+        {
+            Chair();
+            Run("FENSABEX_OUT_BLOCK_OBJECT #5/#3 1 Esc");
+            Assert.Single(Doc.Objects);
         }
 
         [Fact]
@@ -124,6 +168,15 @@ namespace VELBEREX.Tests
         {
             Chair();
             Run("FENSABEX_MOVE_BLOCK_OBJECT #5/#4 1 0,10");
+            Assert.Equal(new[] { new Line(new Point3d(-5, -2.5, 0), new Point3d(5, -2.5, 0)), new Line(new Point3d(-5, 5, 0), new Point3d(-5, 10, 0)) },
+                Lines(Def("Chair")));
+        }
+
+        [Fact]
+        public void Move_whole_block_on_a_piece_of_the_picked_block_moves_that_piece_only()
+        {
+            Chair();
+            Run("FENSABEX_MOVE_BLOCK_OBJECT #5/#4 2 0,10");
             Assert.Equal(new[] { new Line(new Point3d(-5, -2.5, 0), new Point3d(5, -2.5, 0)), new Line(new Point3d(-5, 5, 0), new Point3d(-5, 10, 0)) },
                 Lines(Def("Chair")));
         }
@@ -202,6 +255,15 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
+        public void Clb_cancelled_at_the_target_removes_the_clone_and_its_definition()
+        {
+            Chair();
+            Run("FENSABEX_CLB #5 _Enter Esc");
+            Assert.Single(Doc.Objects);
+            Assert.Null(Def("Chair-"));
+        }
+
+        [Fact]
         public void Clb_proposes_a_free_name_and_refuses_a_taken_one()
         {
             Chair();
@@ -214,16 +276,63 @@ namespace VELBEREX.Tests
         public void Block_warehouse_inserts_a_definition_of_a_saved_file()
         {
             Chair();
-            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "VELBEREX", "Blocks");
-            Directory.CreateDirectory(folder);
-            Run("SaveAs \"" + Path.Combine(folder, "lib.3dm") + "\"");
-            var doc = Host.NewDocument();
+            var doc = Library();
             Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3 40,40");
             var chair = doc.InstanceDefinitions.Find("Chair");
             Assert.Equal("From: lib.3dm", chair.Description);
             Assert.Equal(new[] { new Line(new Point3d(-5, -2.5, 0), new Point3d(5, -2.5, 0)), new Line(new Point3d(-5, -2.5, 0), new Point3d(-5, 2.5, 0)) }, Lines(chair));
             Assert.Equal(new Point3d(40, 40, 0), At(doc.Objects.Single()));
             Assert.Contains("already exists in this document", Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3"));
+        }
+
+        [Fact]
+        public void Block_warehouse_cancelled_at_the_target_leaves_no_instance()
+        {
+            Chair();
+            var doc = Library();
+            Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3 Esc");
+            Assert.Empty(doc.Objects);
+        }
+
+        [Fact]
+        public void Block_warehouse_scales_the_instance_from_the_file_units()
+        {
+            Chair();
+            Doc.ModelUnitSystem = Rhino.UnitSystem.Meters;
+            var doc = Library();
+            Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3 0,0");
+            Assert.Equal(new Point3d(1000, 0, 0), ((InstanceObject)doc.Objects.Single()).InstanceXform * new Point3d(1, 0, 0));
+        }
+
+        [Fact]
+        public void Block_warehouse_puts_the_parts_on_the_document_layer_of_their_path()
+        {
+            Run("Layer Furn");
+            Chair();
+            var doc = Library();
+            Run("Layer Other Layer Default FENSABEX_BLOCK_WAREHOUSE 2=lib 3 0,0");
+            Assert.All(doc.InstanceDefinitions.Find("Chair").GetObjects(), o => Assert.Equal("Furn", doc.Layers[o.Attributes.LayerIndex].FullPath));
+        }
+
+        [Fact]
+        public void Block_warehouse_brings_in_the_nested_definition()
+        {
+            Room();
+            var doc = Library();
+            Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 7 0,0");
+            Assert.Equal("Chair", ((InstanceObject)doc.InstanceDefinitions.Find("Room").GetObjects()[0]).InstanceDefinition?.Name);
+        }
+
+        [Fact]
+        public void Block_warehouse_purge_deletes_the_unused_dim_styles_but_the_current_one()
+        {
+            Chair();
+            var doc = Library();
+            doc.DimStyles.Add(new DimensionStyle { Name = "Used" }, false);
+            doc.DimStyles.Add(new DimensionStyle { Name = "Unused" }, false);
+            doc.Objects.AddText(TextEntity.Create("A", Plane.WorldXY, doc.DimStyles.FindName("Used"), false, 0, 0), null);
+            Assert.Contains("Unused text and dim styles deleted: 1", Run("FENSABEX_BLOCK_WAREHOUSE 2=lib 3 0,0"));
+            Assert.Null(doc.DimStyles.FindName("Unused"));
         }
 
         // BI, C0, BX, FB
