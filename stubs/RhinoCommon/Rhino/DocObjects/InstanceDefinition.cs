@@ -37,16 +37,13 @@ namespace Rhino.DocObjects
         public System.Drawing.Bitmap CreatePreviewBitmap(Display.DefinedViewportProjection definedViewportProjection, DisplayMode displayMode, System.Drawing.Size bitmapSize) =>
             (System.Drawing.Bitmap)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(System.Drawing.Bitmap));
 
-        /// <summary>0: its instances in the model; 1: those and the model instances of the blocks that nest it;
-        /// 2: its instances inside other definitions.</summary>
+        /// <summary>0: its instances in the model; 2: its instances inside other definitions.</summary>
         public InstanceObject[] GetReferences(int wheretoLook)
         {
             if (wheretoLook == 2)
                 return Document.InstanceDefinitions.Where(d => !d.IsDeleted).SelectMany(d => d.Objects).OfType<InstanceObject>().Where(o => o.InstanceDefinition == this).ToArray();
-            return Document.Objects.OfType<InstanceObject>().Where(o => wheretoLook == 0 ? o.InstanceDefinition == this : o.InstanceDefinition.Uses(this)).ToArray();
+            return Document.Objects.OfType<InstanceObject>().Where(o => o.InstanceDefinition == this).ToArray();
         }
-
-        bool Uses(InstanceDefinition definition) => this == definition || Objects.OfType<InstanceObject>().Any(o => o.InstanceDefinition.Uses(definition));
     }
 }
 
