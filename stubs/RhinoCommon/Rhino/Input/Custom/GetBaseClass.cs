@@ -13,7 +13,6 @@ namespace Rhino.Input.Custom
     {
         internal readonly List<CommandLineOption> options = new List<CommandLineOption>();
         string prompt = "";
-        string promptDefault;
         string defaultToken;
         bool acceptNothing;
         internal GetResult result = GetResult.NoResult;
@@ -24,7 +23,7 @@ namespace Rhino.Input.Custom
 
         /// <summary>Shows the default in the prompt; _Enter gives it where the prompt takes a number.</summary>
         public void SetDefaultInteger(int defaultValue) => SetDefault(defaultValue.ToString(CultureInfo.InvariantCulture));
-        internal void SetDefault(string token) { promptDefault = defaultToken = token; }
+        internal void SetDefault(string token) { defaultToken = token; }
         public void AcceptNothing(bool enable) { acceptNothing = enable; }
 
         public int AddOption(string englishOption) => AddOption(englishOption, null);
@@ -61,7 +60,7 @@ namespace Rhino.Input.Custom
         string PromptText()
         {
             var sb = new StringBuilder(prompt);
-            if (!string.IsNullOrEmpty(promptDefault)) sb.Append(" <" + promptDefault + ">");
+            if (!string.IsNullOrEmpty(defaultToken)) sb.Append(" <" + defaultToken + ">");
             if (options.Count > 0)
                 sb.Append(" ( " + string.Join("  ", options.Select(o => o.Describe())) + " )");
             return sb.ToString();
