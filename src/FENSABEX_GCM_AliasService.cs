@@ -100,12 +100,16 @@ namespace VELBEREX
                 }
                 else
                 {
-                    CommandAliasList.Add(label, ourMacro);
+                    if (!CommandAliasList.Add(label, ourMacro))
+                    {
+                        result.Outcome = FENSABEX_GCM_ApplyOutcome.Skipped_NoChange;
+                        return result;
+                    }
                     result.Outcome = FENSABEX_GCM_ApplyOutcome.Registered;
                 }
 
                 // 라벨이 바뀌었던 경우만 원래 라벨을 지운다.
-                if (labelWas && !string.Equals(existing, label, StringComparison.Ordinal)
+                if (labelWas && !string.Equals(existing, label, StringComparison.OrdinalIgnoreCase)
                     && CommandAliasList.IsAlias(existing))
                 {
                     string m = CommandAliasList.GetMacro(existing) ?? "";
