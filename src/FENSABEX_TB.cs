@@ -359,6 +359,13 @@ namespace VELBEREX
         return curves;
       }
 
+      // 二重四角の場合は内側の四角を別カーブとして追加
+      if (shape == FENSABEX_TB_Shape.DoubleRect)
+      {
+        var innerCurve = AddShapeCurveForObject(bbox, FENSABEX_TB_Shape.Rectangle);
+        if (innerCurve != null) curves.Add(innerCurve);
+      }
+
       // 通常の図形
       var curve = AddShapeCurveForObject(bbox, shape);
       if (curve != null)
@@ -651,7 +658,7 @@ namespace VELBEREX
         new Point3d(minX - outerPadding, minY - outerPadding, 0)
       };
 
-      return CreatePolylineCurve(points);
+      return CreatePolylineCurve(points.Skip(5).ToArray());
     }
   }
 }

@@ -99,9 +99,9 @@ namespace VELBEREX.Tests
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), Doc.Objects.Last().Attributes.ObjectColor.ToArgb());
 
             Run("FENSABEX_TB #1 1=1 15");
-            var twice = (NurbsCurve)Curves.Last();
-            Assert.Equal(10, twice.Points.Count);
-            Assert.Equal(-0.395, twice.GetBoundingBox(true).Min.X, 9);
+            var twice = Curves.Skip(1).Cast<NurbsCurve>().ToArray();
+            Assert.Equal(new[] { 5, 5 }, twice.Select(c => c.Points.Count));
+            Assert.Equal(-0.395, twice[1].GetBoundingBox(true).Min.X, 9);
         }
 
         [Fact]
