@@ -244,11 +244,20 @@ namespace VELBEREX
                 return pick.Outer.InstanceXform; // leaf は原箱
             else
             {
+                bool found = false;
+                Transform best = Transform.Identity;
+                double bestDist = double.MaxValue;
                 foreach (var o in pick.Outer.InstanceDefinition.GetObjects())
                 {
                     if (o is InstanceObject io && io.InstanceDefinition.Index == pick.LeafDef.Index)
-                        return pick.Outer.InstanceXform * io.InstanceXform;
+                    {
+                        var xf = pick.Outer.InstanceXform * io.InstanceXform;
+                        double d = pick.Leaf.Geometry.GetBoundingBox(xf).ClosestPoint(pick.SelectionPoint).DistanceTo(pick.SelectionPoint);
+                        if (!found || d < bestDist) { best = xf; bestDist = d; found = true; }
+                    }
                 }
+                if (found)
+                    return best;
                 // 見つからないを破る保険
                 FENSABEX_ADDBL_Msg.Hint(ql.sc.h());
                 return pick.Outer.InstanceXform;
