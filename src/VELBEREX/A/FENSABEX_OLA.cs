@@ -36,6 +36,11 @@ namespace VELBEREX
                             continue;
                         SetOnlyThisLayer(ro.Attributes.LayerIndex, doc);
                     }
+                    foreach (RhinoObject ro in selected)
+                    {
+                        if (ro != null && ro.Attributes != null)
+                            ShowLayerWithParents(ro.Attributes.LayerIndex, doc);
+                    }
                     doc.Objects.UnselectAll(true);
                     doc.Views.Redraw();
                     OlaLog.Info(sc.oJ() + selected.Count.ToString() + sc.NW());
@@ -89,7 +94,7 @@ namespace VELBEREX
                 foreach (Layer lyr in doc.Layers)
                 {
                     if (lyr == null || lyr.IsDeleted) continue;
-                    if (lyr.Index != layerIndex)
+                    if (lyr.Index != layerIndex && !target.IsChildOf(lyr))
                         lyr.IsVisible = false;
                 }
 
@@ -98,6 +103,18 @@ namespace VELBEREX
             catch (Exception ex)
             {
                 OlaLog.Error(sc.ok(), ex.Message);
+            }
+        }
+
+        private static void ShowLayerWithParents(int layerIndex, RhinoDoc doc)
+        {
+            if (layerIndex < 0 || layerIndex >= doc.Layers.Count) return;
+            Layer target = doc.Layers[layerIndex];
+            target.IsVisible = true;
+            foreach (Layer lyr in doc.Layers)
+            {
+                if (lyr != null && !lyr.IsDeleted && target.IsChildOf(lyr))
+                    lyr.IsVisible = true;
             }
         }
     }

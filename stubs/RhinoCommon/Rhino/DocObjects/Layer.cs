@@ -23,6 +23,13 @@ namespace Rhino.DocObjects
 
         internal Layer Copy() => (Layer)MemberwiseClone();
 
+        /// <summary>True when otherLayer is this layer's parent, or the parent of one of its parents.</summary>
+        public bool IsChildOf(Layer otherLayer)
+        {
+            var parent = ParentLayerId == Guid.Empty ? null : Table?.FindId(ParentLayerId);
+            return parent != null && otherLayer != null && (parent.Id == otherLayer.Id || parent.IsChildOf(otherLayer));
+        }
+
         public string FullPath
         {
             get
