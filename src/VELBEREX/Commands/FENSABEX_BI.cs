@@ -137,13 +137,15 @@ namespace VELBEREX
             }
 
             // ModifyGeometry keeps reference placement (InstanceXform), so translate
-            // each reference's placement explicitly along irDelta (world).
+            // each reference's placement explicitly along BI_Delta_AO mapped by its own xform (world).
             var refs = def.GetReferences(0); // top-level references only
-            Transform biMove = Transform.Translation(irDelta);
             int refsOk = 0;
             foreach (InstanceObject r in refs)
             {
               if (r == null) continue;
+              Vector3d refDelta = biDelta;
+              refDelta.Transform(r.InstanceXform);
+              Transform biMove = Transform.Translation(refDelta);
               Guid moved = doc.Objects.Transform(r.Id, biMove, true);
               if (moved != Guid.Empty) refsOk++;
             }
