@@ -36,7 +36,7 @@ namespace VELBEREX
             // Step A: 全量扫描重引用
             if (doomedSet.Count > 0)
             {
-                var allObjs = doc.Objects.GetObjectList(ObjectType.Annotation).ToList();
+                var allObjs = doc.Objects.GetObjectList(new ObjectEnumeratorSettings { ObjectTypeFilter = ObjectType.Annotation, HiddenObjects = true }).ToList();
                 foreach (var obj in allObjs)
                 {
                     try
