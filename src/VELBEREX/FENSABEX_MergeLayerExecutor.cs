@@ -9,7 +9,7 @@ namespace VELBEREX
     /// <summary>
     /// 层合并执行器（FENSABEX_MergeLayer）：把待并入层及其子层上的物体移到目标层，
     /// 然后按 FullPath 长度倒序删除这些层。
-    ///   1. 目标层在待并入树中 → 跳过该层，不删
+    ///   1. 目标层在待并入树中 → 跳过该层及其上级层，不删
     ///   2. 当前层在待并入树中 → 切换当前层到目标层
     /// </summary>
     public static class FENSABEX_MergeLayerExecutor
@@ -22,9 +22,19 @@ namespace VELBEREX
             {
                 AddTree(doc, doomedRootIndex, doomedTreeIds);
             }
+            HashSet<int> sparedIds = new HashSet<int>();
             if (doomedTreeIds.Contains(targetLayerIndex))
             {
                 doomedTreeIds.Remove(targetLayerIndex);
+                Layer ancestor = doc.Layers.FindIndex(targetLayerIndex);
+                while (ancestor != null && ancestor.ParentLayerId != Guid.Empty)
+                {
+                    ancestor = doc.Layers.FindId(ancestor.ParentLayerId);
+                    if (ancestor != null && doomedTreeIds.Contains(ancestor.Index))
+                    {
+                        sparedIds.Add(ancestor.Index);
+                    }
+                }
                 FENSABEX_MergeLog.Skipped(ql.sc.oB());
             }
             if (doomedTreeIds.Contains(doc.Layers.CurrentLayerIndex))
@@ -56,7 +66,7 @@ namespace VELBEREX
             FENSABEX_MergeLog.Moved(ql.sc.oC() + movedCount + ql.sc.oc());
             List<Layer> sortedDoomed = doomedTreeIds
                 .Select(doc.Layers.FindIndex)
-                .Where((Layer lyr) => lyr != null && !lyr.IsDeleted)
+                .Where((Layer lyr) => lyr != null && !lyr.IsDeleted && !sparedIds.Contains(lyr.Index))
                 .OrderByDescending((Layer lyr) => lyr.FullPath.Length)
                 .ToList();
             int deletedCount = 0;
