@@ -71,7 +71,7 @@ namespace VELBEREX
         }
 
         // rename-away: delete old if still ours and different
-        if (have && cur != typed && CommandAliasList.IsAlias(cur))
+        if (have && !string.Equals(cur, typed, StringComparison.OrdinalIgnoreCase) && CommandAliasList.IsAlias(cur))
         {
           if ((CommandAliasList.GetMacro(cur) ?? "") == ourMacro) CommandAliasList.Delete(cur);
         }
