@@ -443,8 +443,10 @@ namespace VELBEREX
                     continue;
                 }
 
+                double currentLength = MeasureAlongAxis(rhinoObject, rotationOrigin);
                 double beta = RotationRowAngle(fromRow, previousLengths[index]);
-                double alpha = RotationRowAngle(toRow, previousLengths[index]) - beta;
+                double alpha = RotationRowAngle(toRow, currentLength) - beta;
+                previousLengths[index] = currentLength;
                 if (Math.Abs(alpha) < 1e-9)
                 {
                     continue;
@@ -453,6 +455,22 @@ namespace VELBEREX
                 Transform translate = Transform.Translation(rotationOrigin * alpha);
                 doc.Objects.Transform(rhinoObject.Id, translate, true);
             }
+        }
+
+        // measures object extent along the given axis from its bounding box corners
+        private static double MeasureAlongAxis(RhinoObject rhinoObject, Vector3d axis)
+        {
+            BoundingBox bounds = rhinoObject.Geometry.GetBoundingBox(true);
+            double minProjection = double.MaxValue;
+            double maxProjection = double.MinValue;
+            foreach (Point3d corner in bounds.GetCorners())
+            {
+                double projection = (corner - bounds.Center) * axis;
+                if (projection < minProjection) minProjection = projection;
+                if (projection > maxProjection) maxProjection = projection;
+            }
+
+            return Math.Abs(maxProjection - minProjection);
         }
 
         // returns offset along the construction axis for selected row index
