@@ -122,7 +122,7 @@ namespace VELBEREX
 
                 // ── Cleanup of a rename ──────────────────────────────────
                 if (existingFound &&
-                    !string.Equals(existingLabel, target, StringComparison.Ordinal) &&
+                    !string.Equals(existingLabel, target, StringComparison.OrdinalIgnoreCase) &&
                     CommandAliasList.IsAlias(existingLabel))
                 {
                     string m1 = CommandAliasList.GetMacro(existingLabel) ?? "";
