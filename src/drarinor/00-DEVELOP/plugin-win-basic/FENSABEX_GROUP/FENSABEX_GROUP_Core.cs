@@ -215,13 +215,13 @@ namespace VELBEREX
                 confirm.AcceptNothing(true);
 
                 var res = confirm.Get();
-                if (res == GetResult.Cancel || res == GetResult.Nothing)
+                if (res == GetResult.Cancel)
                 {
                     FENSABEX_GROUP_Config.Info("已取消");
                     return Result.Cancel;
                 }
-                if (res == GetResult.Option && confirm.OptionIndex() == optNo ||
-                    res != GetResult.Option || confirm.OptionIndex() != optOk)
+                if (res != GetResult.Nothing && (res == GetResult.Option && confirm.OptionIndex() == optNo ||
+                    res != GetResult.Option || confirm.OptionIndex() != optOk))
                 {
                     FENSABEX_GROUP_Config.Info("已取消");
                     return Result.Cancel;
