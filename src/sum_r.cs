@@ -209,6 +209,7 @@ namespace VELBEREX
                     }
                     List<List<Guid>> mirrorGroups = new List<List<Guid>>();
                     mirrorGroups.Add(selectedObjectIds);
+                    Dictionary<Guid, int[]> copySourceGroups = new Dictionary<Guid, int[]>();
                     try
                     {
                         for (int mIdx = 1; mIdx <= 3; mIdx++)
@@ -223,7 +224,10 @@ namespace VELBEREX
                                 {
                                     continue;
                                 }
-                                Guid newObjectId = activeDoc.Objects.Add(rObj.Geometry, rObj.Attributes);
+                                ObjectAttributes copyAttributes = rObj.Attributes.Duplicate();
+                                copyAttributes.RemoveFromAllGroups();
+                                Guid newObjectId = activeDoc.Objects.Add(rObj.Geometry, copyAttributes);
+                                copySourceGroups[newObjectId] = rObj.Attributes.GetGroupList();
                                 activeDoc.Objects.Transform(newObjectId, rotation, true);
                                 groupObjects.Add(newObjectId);
                                 allCreatedObjects.Add(newObjectId);
@@ -312,6 +316,14 @@ namespace VELBEREX
                             if (survivor == null)
                             {
                                 continue;
+                            }
+                            int[] sourceGroups;
+                            if (copySourceGroups.TryGetValue(survivorId, out sourceGroups) && sourceGroups != null)
+                            {
+                                foreach (int srcIdx in sourceGroups)
+                                {
+                                    survivor.Attributes.AddToGroup(srcIdx);
+                                }
                             }
                             foreach (int gIdx in createdGroupIndices)
                             {
