@@ -226,6 +226,7 @@ namespace VELBEREX
                     double[] baseAngles = new double[] { 90.0, -90.0 };
                     List<List<Guid>> mirrorGroups = new List<List<Guid>>();
                     mirrorGroups.Add(selectedObjectIds);
+                    Dictionary<Guid, int[]> copySourceGroups = new Dictionary<Guid, int[]>();
                     try
                     {
                         for (int mIdx = 0; mIdx < 2; mIdx++)
@@ -241,7 +242,10 @@ namespace VELBEREX
                                 {
                                     continue;
                                 }
-                                Guid newObjectId = activeDoc.Objects.Add(rObj.Geometry, rObj.Attributes);
+                                ObjectAttributes copyAttributes = rObj.Attributes.Duplicate();
+                                copyAttributes.RemoveFromAllGroups();
+                                Guid newObjectId = activeDoc.Objects.Add(rObj.Geometry, copyAttributes);
+                                copySourceGroups[newObjectId] = rObj.Attributes.GetGroupList();
                                 activeDoc.Objects.Transform(newObjectId, placement, true);
                                 groupObjects.Add(newObjectId);
                                 allCreatedObjects.Add(newObjectId);
@@ -342,6 +346,14 @@ namespace VELBEREX
                             if (survivor == null)
                             {
                                 continue;
+                            }
+                            int[] sourceGroups;
+                            if (copySourceGroups.TryGetValue(survivorId, out sourceGroups) && sourceGroups != null)
+                            {
+                                foreach (int srcIdx in sourceGroups)
+                                {
+                                    survivor.Attributes.AddToGroup(srcIdx);
+                                }
                             }
                             foreach (int gIdx in createdGroupIndices)
                             {
