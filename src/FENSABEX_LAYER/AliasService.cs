@@ -114,9 +114,13 @@ namespace VELBEREX
                 }
                 else
                 {
-                    CommandAliasList.Add(trimmed, ourMacro);
+                    if (!CommandAliasList.Add(trimmed, ourMacro))
+                    {
+                        result.Outcome = FENSABEX_LAYER_ApplyOutcome.Skipped_NoChange;
+                        return result;
+                    }
                 }
-                if (hadOrig && currentLabel != trimmed && CommandAliasList.IsAlias(currentLabel))
+                if (hadOrig && !string.Equals(currentLabel, trimmed, StringComparison.OrdinalIgnoreCase) && CommandAliasList.IsAlias(currentLabel))
                 {
                     string oldMacro = CommandAliasList.GetMacro(currentLabel) ?? ql.sc.J();
                     if (oldMacro == ourMacro)

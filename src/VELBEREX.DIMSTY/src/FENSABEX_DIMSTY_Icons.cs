@@ -194,11 +194,15 @@ namespace VELBEREX
                 }
                 else
                 {
-                    Rhino.ApplicationSettings.CommandAliasList.Add(trimmed, ourMacro);
+                    if (!Rhino.ApplicationSettings.CommandAliasList.Add(trimmed, ourMacro))
+                    {
+                        res.Outcome = FENSABEX_DM_ApplyOutcome.Skipped_NoChange;
+                        return res;
+                    }
                     res.Outcome = FENSABEX_DM_ApplyOutcome.Registered;
                 }
                 
-                if (hadPrev && existingDspNm != trimmed)
+                if (hadPrev && !string.Equals(existingDspNm, trimmed, StringComparison.OrdinalIgnoreCase))
                 {
                     if (Rhino.ApplicationSettings.CommandAliasList.IsAlias(existingDspNm))
                     {

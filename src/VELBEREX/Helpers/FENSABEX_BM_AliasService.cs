@@ -66,7 +66,7 @@ namespace VELBEREX
         }
         else
         {
-          CommandAliasList.Add(typed, ourMacro);
+          if (!CommandAliasList.Add(typed, ourMacro)) { r.Outcome = FENSABEX_BM_ApplyOutcome.Skipped_NoChange; return r; }
           r.Outcome = FENSABEX_BM_ApplyOutcome.Registered;
         }
 

@@ -138,12 +138,16 @@ public static class FENSABEX_EM_AliasService
       else
       {
         // ── Add ──
-        Rhino.ApplicationSettings.CommandAliasList.Add ( normalized , ourMacro );
+        if ( !Rhino.ApplicationSettings.CommandAliasList.Add ( normalized , ourMacro ) )
+        {
+          result.Outcome = FENSABEX_EM_ApplyOutcome.Skipped_NoChange;
+          return result;
+        }
         result.Outcome = FENSABEX_EM_ApplyOutcome.Registered;
       }
 
       // cleanup: previous label was ours and just changed — remove it now
-      if ( hasExisting && !string.Equals ( existing , normalized , StringComparison.Ordinal ) )
+      if ( hasExisting && !string.Equals ( existing , normalized , StringComparison.OrdinalIgnoreCase ) )
       {
         if ( Rhino.ApplicationSettings.CommandAliasList.IsAlias ( existing ) )
         {

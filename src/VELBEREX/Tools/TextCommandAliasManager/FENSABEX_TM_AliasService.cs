@@ -109,13 +109,17 @@ namespace VELBEREX
                 }
                 else
                 {
-                    Rhino.ApplicationSettings.CommandAliasList.Add(trimmed, ourMacro);
+                    if (!Rhino.ApplicationSettings.CommandAliasList.Add(trimmed, ourMacro))
+                    {
+                        result.Outcome = FENSABEX_TM_ApplyOutcome.Skipped_NoChange;
+                        return result;
+                    }
                     result.Outcome = FENSABEX_TM_ApplyOutcome.Registered;
                 }
 
                 // Drop our old Alias on rename — only if it still points at ourMacro.
                 if (currentExists
-                    && currentLabel != trimmed
+                    && !string.Equals(currentLabel, trimmed, StringComparison.OrdinalIgnoreCase)
                     && Rhino.ApplicationSettings.CommandAliasList.IsAlias(currentLabel))
                 {
                     string previousMacro =

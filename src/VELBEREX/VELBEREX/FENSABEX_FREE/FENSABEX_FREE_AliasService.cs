@@ -116,7 +116,11 @@ namespace VELBEREX
                 }
                 else
                 {
-                    CommandAliasList.Add(target, ourMacro);
+                    if (!CommandAliasList.Add(target, ourMacro))
+                    {
+                        result.Outcome = FENSABEX_FREE_ApplyOutcome.Skipped_NoChange;
+                        return result;
+                    }
                     result.Outcome = FENSABEX_FREE_ApplyOutcome.Registered;
                 }
 
