@@ -342,8 +342,10 @@ namespace VELBEREX.Tests
         {
             Room();
             var extra = Doc.Objects.AddInstanceObject(Def("Chair").Index, Transform.Translation(50, 0, 0));
+            var twice = Doc.Objects.AddInstanceObject(Def("Chair").Index, Transform.Translation(80, 0, 0) * Transform.Scale(Point3d.Origin, 2));
             Run("FENSABEX_BI #10 45,0");
             Assert.Equal(new Point3d(45, 0, 0), At(Doc.Objects.FindId(extra)));
+            Assert.Equal(new Point3d(70, 0, 0), At(Doc.Objects.FindId(twice)));
             Assert.Contains(new Line(new Point3d(0, -2.5, 0), new Point3d(10, -2.5, 0)), Lines(Def("Chair")));
             Assert.Equal(new Point3d(15, 2.5, 0), At(Obj(9)));
         }

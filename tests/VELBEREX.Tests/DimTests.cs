@@ -189,10 +189,11 @@ namespace VELBEREX.Tests
         {
             int a = Style("A"), b = Style("B");
             Doc.DimStyles.SetCurrent(b, true);
-            Run("Dim 0,0 10,0 5,5");
+            Run("Dim 0,0 10,0 5,5 Dim 0,0 10,0 5,8 FENSABEX_MAKE_INVISIBLE #2");
             Doc.DimStyles.SetCurrent(0, true);
             Run("FENSABEX_MERGEDIMSTYLE 1=1 2 5=1 6 9");
             Assert.Equal(Doc.DimStyles[a].Id, D(1).DimensionStyleId);
+            Assert.Equal(Doc.DimStyles[a].Id, D(2).DimensionStyleId);
             Assert.True(Doc.DimStyles[b].IsDeleted);
         }
 

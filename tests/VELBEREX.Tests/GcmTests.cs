@@ -176,6 +176,10 @@ namespace VELBEREX.Tests
             Run("FENSABEX_OBA #1 #2 1 2 3");
             Near(P(3, -1), BoxOf(2).Min);
             Near(P(5, 3), BoxOf(2).Max);
+
+            Run("Rectangle 2,3 6,5 FENSABEX_OBA #1 #3 2 1 3");
+            Near(P(3, 0), BoxOf(3).Min);
+            Near(P(5, 4), BoxOf(3).Max);
         }
 
         [Fact]

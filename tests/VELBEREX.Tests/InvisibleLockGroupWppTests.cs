@@ -159,6 +159,17 @@ namespace VELBEREX.Tests
             Assert.Contains("此檔案沒有任何聯組", Run("FENSABEX_UNGROUP 2"));
         }
 
+        [Fact]
+        public void Ungroup_2_takes_enter_as_its_prompt_asks()
+        {
+            ThreeLines();
+            Run("FENSABEX_MAKE_GROUP #1,#2 SelNone");
+            Run("FENSABEX_UNGROUP 2 Esc");
+            Assert.Equal(1, LiveGroups);
+            Run("FENSABEX_UNGROUP 2 _Enter");
+            Assert.Equal(0, LiveGroups);
+        }
+
         // WPP
 
         [Fact]

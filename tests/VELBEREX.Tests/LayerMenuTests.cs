@@ -49,6 +49,9 @@ namespace VELBEREX.Tests
             Assert.Contains(printed.Split('\n'), l => l.TrimStart().StartsWith("FENSABEX_OLA") && l.Contains("on") && l.Contains("_FENSABEX_ON"));
             Assert.Equal(new[] { "s" }, CommandAliasList.GetNames());
             Assert.Equal("_FENSABEX_SLA", CommandAliasList.GetMacro("s"));
+
+            Run("FENSABEX_LAYER 12 1=S 12 13");
+            Assert.Equal("_FENSABEX_SLA", CommandAliasList.GetMacro("s"));
         }
 
         [Fact]
@@ -94,6 +97,16 @@ namespace VELBEREX.Tests
             Assert.Null(Find("F"));
             Assert.Null(Find("F::G"));
             Assert.Equal("E", Doc.Layers[Doc.Layers.CurrentLayerIndex].FullPath);
+        }
+
+        [Fact]
+        public void MergeLayer_keeps_the_parents_of_a_target_inside_a_merged_tree()
+        {
+            Run("Layer F::G Line 0,1 1,1 Layer F Line 0,2 1,2 Layer E");
+            string printed = Run("FENSABEX_MergeLayer 1=4 2 5=3 6 _Enter");
+            Assert.DoesNotContain("Could not delete layer", printed);
+            Assert.Equal("F::G", LayerOf(2));
+            Assert.NotNull(Find("F"));
         }
 
         [Fact]

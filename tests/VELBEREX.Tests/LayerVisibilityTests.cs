@@ -35,6 +35,16 @@ namespace VELBEREX.Tests
         }
 
         [Fact]
+        public void Ola_keeps_the_layers_of_every_preselected_object_and_their_parents()
+        {
+            Run("Line 0,0 1,0 Layer A::B Line 0,1 1,1 Layer C");
+            Run("SelAll");
+            Run("FENSABEX_OLA");
+            Assert.True(Visible("Default") && Visible("A") && Visible("A::B"));
+            Assert.False(Visible("C"));
+        }
+
+        [Fact]
         public void On_shows_every_layer()
         {
             ThreeLayers();
