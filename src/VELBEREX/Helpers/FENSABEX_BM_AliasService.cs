@@ -66,12 +66,12 @@ namespace VELBEREX
         }
         else
         {
-          CommandAliasList.Add(typed, ourMacro);
+          if (!CommandAliasList.Add(typed, ourMacro)) { r.Outcome = FENSABEX_BM_ApplyOutcome.Skipped_NoChange; return r; }
           r.Outcome = FENSABEX_BM_ApplyOutcome.Registered;
         }
 
         // rename-away: delete old if still ours and different
-        if (have && cur != typed && CommandAliasList.IsAlias(cur))
+        if (have && !string.Equals(cur, typed, StringComparison.OrdinalIgnoreCase) && CommandAliasList.IsAlias(cur))
         {
           if ((CommandAliasList.GetMacro(cur) ?? "") == ourMacro) CommandAliasList.Delete(cur);
         }

@@ -116,13 +116,17 @@ namespace VELBEREX
                 }
                 else
                 {
-                    CommandAliasList.Add(target, ourMacro);
+                    if (!CommandAliasList.Add(target, ourMacro))
+                    {
+                        result.Outcome = FENSABEX_FREE_ApplyOutcome.Skipped_NoChange;
+                        return result;
+                    }
                     result.Outcome = FENSABEX_FREE_ApplyOutcome.Registered;
                 }
 
                 // ── Cleanup of a rename ──────────────────────────────────
                 if (existingFound &&
-                    !string.Equals(existingLabel, target, StringComparison.Ordinal) &&
+                    !string.Equals(existingLabel, target, StringComparison.OrdinalIgnoreCase) &&
                     CommandAliasList.IsAlias(existingLabel))
                 {
                     string m1 = CommandAliasList.GetMacro(existingLabel) ?? "";
