@@ -11,11 +11,11 @@ namespace VELBEREX
     public class FENSABEX_EM_OptionDialog : Dialog<bool>
     {
         private const int LabelWidth = 80;
-        private const int MacroWidth = 120;
+        private const int AliasWidth = 120;
 
         private readonly FENSABEX_EM_Session _session;
 
-        private readonly Dictionary<string, TextBox> _macroBoxes =
+        private readonly Dictionary<string, TextBox> _aliasBoxes =
             new Dictionary<string, TextBox>();
 
         private bool _userCancelled = true;
@@ -72,7 +72,7 @@ namespace VELBEREX
                 TextColor = FENSABEX_EM_DesignTokens.TextColor,
                 TextAlignment = TextAlignment.Center
             };
-            var arrow = new Label
+            var legendLabel = new Label
             {
                 Text = ql.sc.bL(),
                 TextColor = FENSABEX_EM_DesignTokens.TextColor,
@@ -90,9 +90,9 @@ namespace VELBEREX
                     Width = LabelWidth
                 };
 
-                var macro = FENSABEX_EM_AliasService.FindLabel(c.Macro, c.FullName);
-                var txt = new TextBox { Text = macro ?? ql.sc.J(), Width = MacroWidth };
-                _macroBoxes[c.FullName] = txt;
+                var currentAlias = FENSABEX_EM_AliasService.FindLabel(c.Macro, c.FullName);
+                var txt = new TextBox { Text = currentAlias ?? ql.sc.J(), Width = AliasWidth };
+                _aliasBoxes[c.FullName] = txt;
 
                 var rowItem = new StackLayout
                 {
@@ -140,7 +140,7 @@ namespace VELBEREX
 
             var root = new DynamicLayout { Spacing = new Size(6, 6) };
             root.AddRow(topLbl);
-            root.AddRow(arrow);
+            root.AddRow(legendLabel);
             root.AddRow(grid);
             root.AddRow((Control[])null);
             root.AddCentered(buttonRow);
@@ -156,7 +156,7 @@ namespace VELBEREX
 
                 foreach (var c in FENSABEX_EM_Commands.All)
                 {
-                    if (!_macroBoxes.TryGetValue(c.FullName, out var txt)) continue;
+                    if (!_aliasBoxes.TryGetValue(c.FullName, out var txt)) continue;
                     var label = (txt.Text ?? ql.sc.J()).Trim();
 
                     var outcome = FENSABEX_EM_AliasService.ApplyRow(c.Macro, label, c.FullName);

@@ -5,7 +5,7 @@ namespace VELBEREX
         private const string FENSABEX_DM_CHR_DialogTitle = "FENSABEX_DIM";
         private static string FENSABEX_DM_CHR_AliasDialogConstruction => ql.sc.bO();
         private static string FENSABEX_DM_CHR_AliasGetWindowLocation => ql.sc.bo();
-        private static string FENSABEX_DM_CHR_OkText => ql.sc.bP();
+        private static string FENSABEX_DM_CHR_OptionText => ql.sc.bP();
         private static string FENSABEX_DM_CHR_CancelText => ql.sc.n();
         private static string FENSABEX_DM_CHR_AliasConfirmSelection => ql.sc.QZ();
         private static string FENSABEX_DM_CHR_AliasRearrange => ql.sc.bp();

@@ -11,8 +11,8 @@ namespace VELBEREX
     public partial class FENSABEX_DM_MainDialog : Dialog<FENSABEX_DM_MainResult>
     {
         // Offset of the dialog from the top-left of the main Rhino window, in logical pixels.
-        private const int FENSABEX_DM_VAR_DialogWidth = 90;
-        private const int FENSABEX_DM_VAR_DialogHeight = 210;
+        private const int FENSABEX_DM_VAR_DialogOffsetX = 90;
+        private const int FENSABEX_DM_VAR_DialogOffsetY = 210;
 
         // 3 columns × 4 rows; cells without a command get a placeholder.
         private const int FENSABEX_DM_VAR_GridCols = 3;
@@ -54,18 +54,18 @@ namespace VELBEREX
                 var mainWindow = Rhino.UI.RhinoEtoApp.MainWindow;
                 if (mainWindow == null)
                 {
-                    return new Point(FENSABEX_DM_VAR_DialogWidth, FENSABEX_DM_VAR_DialogHeight);
+                    return new Point(FENSABEX_DM_VAR_DialogOffsetX, FENSABEX_DM_VAR_DialogOffsetY);
                 }
 
                 var mainLocation = mainWindow.Location;
                 return new Point(
-                    mainLocation.X + FENSABEX_DM_VAR_DialogWidth,
-                    mainLocation.Y + FENSABEX_DM_VAR_DialogHeight);
+                    mainLocation.X + FENSABEX_DM_VAR_DialogOffsetX,
+                    mainLocation.Y + FENSABEX_DM_VAR_DialogOffsetY);
             }
             catch (Exception ex)
             {
                 FENSABEX_DM_Config.Error(FENSABEX_DM_CHR_AliasGetWindowLocation, ex.Message);
-                return new Point(FENSABEX_DM_VAR_DialogWidth, FENSABEX_DM_VAR_DialogHeight);
+                return new Point(FENSABEX_DM_VAR_DialogOffsetX, FENSABEX_DM_VAR_DialogOffsetY);
             }
         }
         private void FENSABEX_DM_BuildLayout()
@@ -101,19 +101,19 @@ namespace VELBEREX
             }
 
             // Bottom row, left OPT, right CANCEL
-            var okButton = new Button
+            var optionButton = new Button
             {
-                Text = FENSABEX_DM_CHR_OkText,
+                Text = FENSABEX_DM_CHR_OptionText,
                 Size = new Size(52, 30)
             };
-            okButton.Click += FENSABEX_DM_OnOptionClicked;
+            optionButton.Click += FENSABEX_DM_OnOptionClicked;
 
             var cancelButton = new Button
             {
                 Text = FENSABEX_DM_CHR_CancelText,
                 Size = new Size(52, 30)
             };
-            cancelButton.Click += FENSABEX_DM_OnCancelStyleDispatcherc;
+            cancelButton.Click += FENSABEX_DM_OnCancelClicked;
             AbortButton = cancelButton;
 
             var bottomRow = new StackLayout
@@ -123,7 +123,7 @@ namespace VELBEREX
                 HorizontalContentAlignment = HorizontalAlignment.Center,
                 Items =
                 {
-                    okButton,
+                    optionButton,
                     cancelButton
                 }
             };
@@ -234,7 +234,7 @@ namespace VELBEREX
 
         private void FENSABEX_DM_OnOptionClicked(object sender, EventArgs e) => FENSABEX_DM_OpenOptionsDialog();
 
-        private void FENSABEX_DM_OnCancelStyleDispatcherc(object sender, EventArgs e)
+        private void FENSABEX_DM_OnCancelClicked(object sender, EventArgs e)
         {
             try { Close(FENSABEX_DM_MainResult.MakeCancel()); }
             catch (Exception ex) { FENSABEX_DM_Config.Error(FENSABEX_DM_CHR_AliasCancelButton, ex.Message); }

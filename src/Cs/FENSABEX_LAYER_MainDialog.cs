@@ -81,8 +81,8 @@ namespace VELBEREX
                 var btnOption = new Button { Text = ql.sc.bP(), Size = new Size(52, 30) };
                 btnOption.Click += OnOptionClick;
 
-                var btnOk = new Button { Text = ql.sc.n(), Size = new Size(52, 30) };
-                btnOk.Click += OnOkClick;
+                var btnCancel = new Button { Text = ql.sc.n(), Size = new Size(52, 30) };
+                btnCancel.Click += OnCancelClick;
 
                 var buttonRow = new TableLayout
                 {
@@ -92,7 +92,7 @@ namespace VELBEREX
                 buttonRow.Rows.Add(new TableRow(
                     new TableCell(null, true),
                     new TableCell(btnOption, false),
-                    new TableCell(btnOk, false),
+                    new TableCell(btnCancel, false),
                     new TableCell(null, true)));
 
                 var root = new DynamicLayout { Spacing = new Size(6, 6) };
@@ -175,7 +175,7 @@ namespace VELBEREX
             catch (Exception ex) { FENSABEX_LAYER_Log.Error(ql.sc.Nr(), ex.Message); }
         }
 
-        private void OnOkClick(object sender, EventArgs e)
+        private void OnCancelClick(object sender, EventArgs e)
         {
             try { Close(FENSABEX_LAYER_MainResult.MakeCancel()); }
             catch (Exception ex) { FENSABEX_LAYER_Log.Error(ql.sc.bN(), ex.Message); }

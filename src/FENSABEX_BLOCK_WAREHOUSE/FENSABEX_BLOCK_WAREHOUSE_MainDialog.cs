@@ -88,7 +88,7 @@ namespace VELBEREX
             cancelBtn = new Button { Text = "Cancel", Size = new Size(80, 28) };
             cancelBtn.Click += OnCancel;
 
-            var cancelLabel = new Label
+            var hintLabel = new Label
             {
                 Text = "Insert blocks at Origin | Double-click to insert",
                 TextColor = FENSABEX_BLOCK_WAREHOUSE_Tokens.TextColor,
@@ -103,7 +103,7 @@ namespace VELBEREX
                 Padding = new Padding(0, 6, 0, 0),
                 VerticalContentAlignment = VerticalAlignment.Center
             };
-            bottomRow.Items.Add(new StackLayoutItem(cancelLabel, false));
+            bottomRow.Items.Add(new StackLayoutItem(hintLabel, false));
             bottomRow.Items.Add(new StackLayoutItem(null, expand: true));
             bottomRow.Items.Add(cancelBtn);
             bottomRow.Items.Add(new StackLayoutItem(null, expand: true));
