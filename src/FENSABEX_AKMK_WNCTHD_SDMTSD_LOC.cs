@@ -744,11 +744,11 @@ namespace SurfaceProjection
                 return null;
             }
 
-            ConstructionPlane desired = v.GetConstructionPlane();
+            ConstructionPlane previous = v.GetConstructionPlane();
             var cp = new ConstructionPlane();
             cp.Plane = plane;
             v.SetConstructionPlane(cp);
-            return desired;
+            return previous;
         }
 
         // 저장해 둔 CPlane 을 활성 뷰포트에 되돌린다.

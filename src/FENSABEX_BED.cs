@@ -52,17 +52,17 @@ namespace VELBEREX
 
                 DimensionStyle dimstyle = doc.DimStyles.Current;
                 if (dimstyle == null) { FENSABEX_BED_Config.Error(ql.sc.aZ()); return Result.Failure; }
-                double dim = dimstyle.DimensionScale;
-                if (dim <= 0.0)
+                double dimScale = dimstyle.DimensionScale;
+                if (dimScale <= 0.0)
                 {
-                    FENSABEX_BED_Config.Log(ql.sc.az() + dim + ql.sc.BA());
-                    dim = 1.0;
+                    FENSABEX_BED_Config.Log(ql.sc.az() + dimScale + ql.sc.BA());
+                    dimScale = 1.0;
                 }
 
                 double finalHeightDoc = global::UnitConversion.MillimeterScale.ToModelUnits(doc, FENSABEX_BED_Config.FENSABEX_BED_VAR_TextHeightFinal);
                 double dist = global::UnitConversion.MillimeterScale.ToModelUnits(doc, FENSABEX_BED_Config.FENSABEX_BED_VAR_TextDistance);
-                double commandHeightDoc = finalHeightDoc / dim;
-                FENSABEX_BED_Config.Log(ql.sc.Ba() + dim + ql.sc.BB() + commandHeightDoc + ql.sc.Bb() + finalHeightDoc + ql.sc.N());
+                double commandHeightDoc = finalHeightDoc / dimScale;
+                FENSABEX_BED_Config.Log(ql.sc.Ba() + dimScale + ql.sc.BB() + commandHeightDoc + ql.sc.Bb() + finalHeightDoc + ql.sc.N());
                 // ----- 3) Ensure working layer -----
                 int layerIndex = FENSABEX_BED_Config.FENSABEX_BED_EnsureLayer(doc);
                 if (layerIndex < 0) return Result.Failure;
@@ -109,7 +109,7 @@ namespace VELBEREX
                     if (te == null) { FENSABEX_BED_Config.Error(ql.sc.Bf() + defName + ql.sc.E())
                             ; skipped++; continue; }
                     te.TextHeight = commandHeightDoc;
-                    te.DimensionScale = dim;
+                    te.DimensionScale = dimScale;
                     te.Justification = TextJustification.MiddleCenter;
 
                     ObjectAttributes oa = new ObjectAttributes();

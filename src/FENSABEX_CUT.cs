@@ -103,17 +103,17 @@ namespace VELBEREX
                     catch (Exception gex) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.fv() + gex.Message); return Result.Failure; }
 
                     Point3d p1 = pt1, p2 = pt2; if (p1.DistanceTo(p2) <= tol) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.Gb()); RhinoApp.WriteLine(ql.sc.fw()); return Result.Cancel; }
-                    double targetDim = 1.0; try { conduit = new FENSABEX_CS_ScalePromptConduit(); conduit.Message = ql.sc.GC() + (1.0).ToString(ql.sc.Gc(), System.Globalization.CultureInfo.InvariantCulture) + ql.sc.GD(); conduit.Enabled = true; rdoc.Views.Redraw(); if (RhinoGet.GetNumber(EnglishName + ql.sc.Gd(), true, ref targetDim, 2.3283064365386963e-10, RhinoMath.UnsetValue) != Result.Success) return Result.Cancel; } 
+                    double userFactor = 1.0; try { conduit = new FENSABEX_CS_ScalePromptConduit(); conduit.Message = ql.sc.GC() + (1.0).ToString(ql.sc.Gc(), System.Globalization.CultureInfo.InvariantCulture) + ql.sc.GD(); conduit.Enabled = true; rdoc.Views.Redraw(); if (RhinoGet.GetNumber(EnglishName + ql.sc.Gd(), true, ref userFactor, 2.3283064365386963e-10, RhinoMath.UnsetValue) != Result.Success) return Result.Cancel; } 
                     catch (Exception gex) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.GE() + gex.Message); return Result.Failure; } 
                     finally { if (conduit != null) { conduit.Enabled = false; rdoc.Views.Redraw(); } }
 
                     double dx = Math.Abs(p2.X - p1.X), dy = Math.Abs(p2.Y - p1.Y), dz = Math.Abs(p2.Z - p1.Z);
                     double objW_X = bb.Max.X - bb.Min.X, objW_Y = bb.Max.Y - bb.Min.Y, objW_Z = bb.Max.Z - bb.Min.Z;
-                    double targetWidth, currentWidth; if (dz <= dx && dz <= dy) { targetWidth = dx; currentWidth = dy; } else if (dy <= dx && dy <= dz) { targetWidth = dx; currentWidth = dz; } else { targetWidth = dy; currentWidth = dz; }
+                    double targetWidth, targetLength; if (dz <= dx && dz <= dy) { targetWidth = dx; targetLength = dy; } else if (dy <= dx && dy <= dz) { targetWidth = dx; targetLength = dz; } else { targetWidth = dy; targetLength = dz; }
                     double objWidth, objLength; if (dz <= dx && dz <= dy) { objWidth = objW_X; objLength = objW_Y; } else if (dy <= dx && dy <= dz) { objWidth = objW_X; objLength = objW_Z; } else { objWidth = objW_Y; objLength = objW_Z; }
                     if (objWidth <= tol || objLength <= tol) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.Ge()); RhinoApp.WriteLine(ql.sc.GF()); return Result.Cancel; }
 
-                    double scaleFactor = Math.Min(targetWidth / objWidth, currentWidth / objLength) * targetDim; 
+                    double scaleFactor = Math.Min(targetWidth / objWidth, targetLength / objLength) * userFactor; 
                     if (scaleFactor <= 0.0 || double.IsNaN(scaleFactor) || double.IsInfinity(scaleFactor)) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.Gf()); RhinoApp.WriteLine(ql.sc.GG()); return Result.Cancel; }
 
                     Point3d sPt = new Point3d((pt1.X + pt2.X) * 0.5, (pt1.Y + pt2.Y) * 0.5, (pt1.Z + pt2.Z) * 0.5);

@@ -87,7 +87,7 @@ namespace VELBEREX
                 {
                     Plane textPlane = ld.Plane;
                     textPlane.Origin = textWorld;
-                    double offsetDrawHeight = ld.TextHeight * ld.DimensionScale;
+                    double textHeight = ld.TextHeight * ld.DimensionScale;
                     // 必須先查 Font，因為 Draw3dText 的 fontName 不可為空字串
                     // DimensionStyle 內的字型只能透過 Font.LogfontName 取得（沒有單獨的 DimensionStyle.FontName 屬性）
                     string fontName = null;
@@ -107,7 +107,7 @@ namespace VELBEREX
                     {
                         // Draw3dText 的最後兩個參數都是必傳：height 與 fontName
                         e.Display.Draw3dText(displayText, _previewColor, textPlane,
-                                             offsetDrawHeight, fontName);
+                                             textHeight, fontName);
                     }
                     catch
                     {

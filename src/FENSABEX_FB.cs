@@ -149,28 +149,28 @@ namespace VELBEREX
 
                 // Etapa B6: Translate geometrias para tirar do base point
                 var translateMatrix = Rhino.Geometry.Transform.Translation(-basePoint.X, -basePoint.Y, -basePoint.Z);
-                var idef1Geoms = new List<GeometryBase>();
-                var idef1Attrs = new List<ObjectAttributes>();
+                var idefGeoms = new List<GeometryBase>();
+                var idefAttrs = new List<ObjectAttributes>();
 
                 foreach (var obj in rhinoObjects)
                 {
                     var geom = obj.Geometry.Duplicate();
                     geom.Transform(translateMatrix);
-                    idef1Geoms.Add(geom);
-                    idef1Attrs.Add(obj.Attributes.Duplicate());
+                    idefGeoms.Add(geom);
+                    idefAttrs.Add(obj.Attributes.Duplicate());
                 }
 
                 // Etapa B7: Add InstanceDefinition
-                int idef1Id = doc.InstanceDefinitions.Add(finalBlockName, "", Point3d.Origin, idef1Geoms, idef1Attrs);
-                if (idef1Id < 0)
+                int idefIndex = doc.InstanceDefinitions.Add(finalBlockName, "", Point3d.Origin, idefGeoms, idefAttrs);
+                if (idefIndex < 0)
                 {
-                    RhinoApp.WriteLine("✗ ERRO: InstanceDefinitions.Add falhou. ID: " + idef1Id.ToString() + " (ok)");
+                    RhinoApp.WriteLine("✗ ERRO: InstanceDefinitions.Add falhou. ID: " + idefIndex.ToString() + " (ok)");
                     return Result.Failure;
                 }
 
                 // Etapa B8: AddInstanceObject para inserir em coordenada original
                 var translateBack = Rhino.Geometry.Transform.Translation(basePoint.X, basePoint.Y, basePoint.Z);
-                var instanceId = doc.Objects.AddInstanceObject(idef1Id, translateBack);
+                var instanceId = doc.Objects.AddInstanceObject(idefIndex, translateBack);
                 if (instanceId == Guid.Empty)
                 {
                     RhinoApp.WriteLine("✗ ERRO: doc.Objects.AddInstanceObject falhou.");
@@ -190,7 +190,7 @@ namespace VELBEREX
                 // Redraw
                 doc.Views.Redraw();
 
-                RhinoApp.WriteLine("✓ \"" + finalBlockName + "\" (ok) adicionado na InstanceDefinitions com o ID " + idef1Id.ToString() + " e substituido por " + deletedCount.ToString() + " objetos.");
+                RhinoApp.WriteLine("✓ \"" + finalBlockName + "\" (ok) adicionado na InstanceDefinitions com o ID " + idefIndex.ToString() + " e substituido por " + deletedCount.ToString() + " objetos.");
                 return Result.Success;
             }
             catch (Exception err)

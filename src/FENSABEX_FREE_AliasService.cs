@@ -66,16 +66,16 @@ namespace VELBEREX
                 string target = (newLabel ?? "").Trim();
                 string existingLabel = FindLabel(ourMacro, fullName);
                 bool existingFound = !string.IsNullOrEmpty(existingLabel);
-                bool targetOccupied = !string.IsNullOrEmpty(target);
+                bool hasTarget = !string.IsNullOrEmpty(target);
 
-                if (!existingFound && !targetOccupied)
+                if (!existingFound && !hasTarget)
                 {
                     result.Outcome = FENSABEX_FREE_ApplyOutcome.Skipped_Empty;
                     return result;
                 }
 
                 // ── Removal branch ─────────────────────────────────────
-                if (existingFound && !targetOccupied)
+                if (existingFound && !hasTarget)
                 {
                     if (CommandAliasList.IsAlias(existingLabel))
                     {
@@ -92,7 +92,7 @@ namespace VELBEREX
                 }
 
                 // ── Unchanged label ──────────────────────────────────────
-                if (existingFound && targetOccupied &&
+                if (existingFound && hasTarget &&
                     string.Equals(existingLabel, target, StringComparison.Ordinal))
                 {
                     result.Outcome = FENSABEX_FREE_ApplyOutcome.Skipped_NoChange;

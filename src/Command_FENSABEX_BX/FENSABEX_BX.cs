@@ -117,18 +117,18 @@ namespace VELBEREX
                     return Rhino.Commands.Result.Cancel;
                 }
 
-                bool explodeUp;
+                bool explodeNested;
                 if (modeResult == ql.sc.cJ())
-                    explodeUp = true;
+                    explodeNested = true;
                 else if (modeResult == ql.sc.cj())
-                    explodeUp = false;
+                    explodeNested = false;
                 else
                 {
                     FENSABEX_BX_Config.Error(ql.sc.cq() + modeResult);
                     return Rhino.Commands.Result.Failure;
                 }
 
-                FENSABEX_BX_Config.Log(ql.sc.cR() + modeResult + ql.sc.cr() + explodeUp.ToString() + ql.sc.N());
+                FENSABEX_BX_Config.Log(ql.sc.cR() + modeResult + ql.sc.cr() + explodeNested.ToString() + ql.sc.N());
 
                 // 4) Undo 包裹：包括删除原实例 + 添加炸开对象
                 undoRecord = doc.BeginUndoRecord(ql.sc.bC());
@@ -138,7 +138,7 @@ namespace VELBEREX
                 Rhino.DocObjects.RhinoObject[] explode;
                 Rhino.DocObjects.ObjectAttributes[] atts;
                 Rhino.Geometry.Transform[] xforms;
-                inst.Explode(explodeUp, out explode, out atts, out xforms);
+                inst.Explode(explodeNested, out explode, out atts, out xforms);
 
                 if (explode == null || explode.Length == 0)
                 {

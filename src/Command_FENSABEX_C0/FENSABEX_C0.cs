@@ -117,7 +117,7 @@ namespace VELBEREX
 
                 // 4) 处理所有选中的块实例
                 int totalProcessed = 0;
-                int totalDepth = 0;
+                int totalObjects = 0;
                 var visitedDefinitions = new System.Collections.Generic.HashSet<int>();
 
                 foreach (var instance in selectedInstances)
@@ -126,7 +126,7 @@ namespace VELBEREX
                     if (idef != null)
                     {
                         int layerIdx = instance.Attributes.LayerIndex;
-                        ProcessBlockDefinitionRecursive(doc, idef, processMode, layerIdx, visitedDefinitions, ref totalProcessed, ref totalDepth);
+                        ProcessBlockDefinitionRecursive(doc, idef, processMode, layerIdx, visitedDefinitions, ref totalProcessed, ref totalObjects);
                     }
                 }
 
@@ -135,7 +135,7 @@ namespace VELBEREX
                 undoOpen = false;
 
                 // 5) 输出结果
-                FENSABEX_C0_Config.Log(ql.sc.Dc() + totalProcessed.ToString() + ql.sc.DD() + totalDepth.ToString() + ql.sc.Bc());
+                FENSABEX_C0_Config.Log(ql.sc.Dc() + totalProcessed.ToString() + ql.sc.DD() + totalObjects.ToString() + ql.sc.Bc());
 
                 return Result.Success;
             }
@@ -165,7 +165,7 @@ namespace VELBEREX
             int instanceLayerIndex,  // 实例所在的层（关键：VISUAL 模式需要这个）
             System.Collections.Generic.HashSet<int> visitedDefinitions,
             ref int totalProcessed,
-            ref int maxDepth)
+            ref int objectCount)
         {
             if (blockDef == null) 
                 return;
@@ -193,12 +193,12 @@ namespace VELBEREX
                 // 根据模式处理对象的颜色和层
                 // 关键：传入 instanceLayerIndex（实例所在的层），因为 VISUAL 模式需要用它
                 ProcessObjectColor(doc, obj, mode, instanceLayerIndex);
-                maxDepth++;
+                objectCount++;
 
                 // 如果是嵌套块实例，递归处理
                 if (obj is Rhino.DocObjects.InstanceObject nestedInstance)
                 {
-                    ProcessBlockDefinitionRecursive(doc, nestedInstance.InstanceDefinition, mode, instanceLayerIndex, visitedDefinitions, ref totalProcessed, ref maxDepth);
+                    ProcessBlockDefinitionRecursive(doc, nestedInstance.InstanceDefinition, mode, instanceLayerIndex, visitedDefinitions, ref totalProcessed, ref objectCount);
                 }
             }
         }

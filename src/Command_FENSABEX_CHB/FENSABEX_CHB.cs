@@ -57,7 +57,7 @@ namespace VELBEREX
 
                 int instanceCount = goInstances.ObjectCount;
                 int successCount = 0;
-                int failCount = 0;
+                int alreadyTemplateCount = 0;
                 int invalidCount = 0;
                 int replaceFailCount = 0;
 
@@ -73,7 +73,7 @@ namespace VELBEREX
                     // 跳过已经是目标定义的实例
                     if (instBlock.InstanceDefinition.Index == targetBlockDefIndex)
                     {
-                        failCount++;
+                        alreadyTemplateCount++;
                         continue;
                     }
 
@@ -91,7 +91,7 @@ namespace VELBEREX
                 doc.Views.Redraw();
 
                 // 输出统计信息
-                Rhino.RhinoApp.WriteLine(ql.sc.DI() + instanceCount.ToString() + ql.sc.Di() + successCount.ToString() + ql.sc.DJ() + failCount.ToString() + ql.sc.Dj() + invalidCount.ToString() + ql.sc.DK() + replaceFailCount.ToString() + ql.sc.DH());
+                Rhino.RhinoApp.WriteLine(ql.sc.DI() + instanceCount.ToString() + ql.sc.Di() + successCount.ToString() + ql.sc.DJ() + alreadyTemplateCount.ToString() + ql.sc.Dj() + invalidCount.ToString() + ql.sc.DK() + replaceFailCount.ToString() + ql.sc.DH());
 
                 return Result.Success;
             }

@@ -27,26 +27,26 @@ namespace VELBEREX
                 // PRE-FLIGHT: peek at block via headless; capture geometry for cross-unit merge
                 var capturedGeo = new List<GeometryBase>();
                 var capturedAttrs = new List<ObjectAttributes>();
-                UnitSystem peek = UnitSystem.None;
+                UnitSystem sourceUnits = UnitSystem.None;
                 RhinoDoc peekDoc = null;
                 try
                 {
                     peekDoc = RhinoDoc.OpenHeadless(sourceFile);
                     if (peekDoc == null) { FENSABEX_BLOCK_WAREHOUSE_Msg.Error("Cannot open source file: " + sourceFile); FENSABEX_BLOCK_WAREHOUSE_Msg.AutoPurgeAndReport(activeDoc); return false; }
-                    peek = peekDoc.ModelUnitSystem;
+                    sourceUnits = peekDoc.ModelUnitSystem;
                     var idef = peekDoc.InstanceDefinitions.Find(blockName);
                     if (idef == null) { FENSABEX_BLOCK_WAREHOUSE_Msg.Error("Block '" + blockName + "' not found in source file."); FENSABEX_BLOCK_WAREHOUSE_Msg.AutoPurgeAndReport(activeDoc); return false; }
                     CopyParts(activeDoc, peekDoc, idef, "From: " + Path.GetFileName(sourceFile), capturedGeo, capturedAttrs);
                 }
                 finally { if (peekDoc != null) { try { peekDoc.Dispose(); } catch { } } }
-                if (activeDoc.ModelUnitSystem != peek) { FENSABEX_BLOCK_WAREHOUSE_Msg.Info("Source unit '" + activeDoc.ModelUnitSystem.ToString() + "' differs from block '" + peek.ToString() + "'. Geometry imported as-is; instance scale compensated."); }
+                if (activeDoc.ModelUnitSystem != sourceUnits) { FENSABEX_BLOCK_WAREHOUSE_Msg.Info("Source unit '" + activeDoc.ModelUnitSystem.ToString() + "' differs from block '" + sourceUnits.ToString() + "'. Geometry imported as-is; instance scale compensated."); }
 
                 if (activeDoc.InstanceDefinitions.Find(blockName) != null) { Eto.Forms.MessageBox.Show("Block '" + blockName + "' already exists in this document.", "Block Library", Eto.Forms.MessageBoxButtons.OK, Eto.Forms.MessageBoxType.Warning, Eto.Forms.MessageBoxDefaultButton.Default); FENSABEX_BLOCK_WAREHOUSE_Msg.Info("Insert cancelled: block '" + blockName + "' already exists in this document."); return false; }
                 var idx = activeDoc.InstanceDefinitions.Add(blockName, "From: " + Path.GetFileName(sourceFile), Point3d.Origin, capturedGeo, capturedAttrs);
                 if (idx < 0) { FENSABEX_BLOCK_WAREHOUSE_Msg.Error("Failed to import block definition from source file."); FENSABEX_BLOCK_WAREHOUSE_Msg.AutoPurgeAndReport(activeDoc); return false; }
 
                 // Create the instance object at the origin
-                instObjId = activeDoc.Objects.AddInstanceObject(idx, Transform.Scale(Point3d.Origin, RhinoMath.UnitScale(peek, activeDoc.ModelUnitSystem)));
+                instObjId = activeDoc.Objects.AddInstanceObject(idx, Transform.Scale(Point3d.Origin, RhinoMath.UnitScale(sourceUnits, activeDoc.ModelUnitSystem)));
                 if (instObjId == Guid.Empty)
                 { FENSABEX_BLOCK_WAREHOUSE_Msg.Error("Failed to add instance object."); FENSABEX_BLOCK_WAREHOUSE_Msg.AutoPurgeAndReport(activeDoc); return false; }
 

@@ -67,7 +67,7 @@ namespace VELBEREX
         /// </summary>
         private static Result RunCommand_Add(RhinoDoc doc)
         {
-            int iLayer = EnsureLayer_CIB_MODEL_LINE(doc);
+            int iLayer = EnsureCheckLayer(doc);
             if (iLayer < 0)
             {
                 RhinoApp.WriteLine(ql.sc.DO());
@@ -121,15 +121,15 @@ namespace VELBEREX
                         continue;
                     }
 
-                    double offset = bbox.Min.DistanceTo(bbox.Max) / 2.0 * 0.5;
-                    if (offset <= 0)
+                    double radius = bbox.Min.DistanceTo(bbox.Max) / 2.0 * 0.5;
+                    if (radius <= 0)
                     {
                         RhinoApp.WriteLine(ql.sc.Dr());
                         continue;
                     }
 
                     Plane basePlane = new Plane(basePointWorld, constructionPlane.XAxis, constructionPlane.YAxis);
-                    Circle circle = new Circle(basePlane, offset);
+                    Circle circle = new Circle(basePlane, radius);
 
                     ObjectAttributes attr = new ObjectAttributes();
                     attr.LayerIndex = iLayer;
@@ -253,13 +253,13 @@ namespace VELBEREX
         private static Result RunCommand_Delete_ByPicking(RhinoDoc doc, int iLayer)
         {
             // Define object filter
-            Func<RhinoObject, GeometryBase, ComponentIndex, bool> isTargetObject = (objRef, geometry, componentIndex) =>
+            Func<RhinoObject, GeometryBase, ComponentIndex, bool> isTargetObject = (rhObj, geometry, componentIndex) =>
             {
                 // Check if object exists and belongs to CIB_MODEL_LINE layer
-                if (objRef == null)
+                if (rhObj == null)
                     return false;
                 
-                return objRef.Attributes.LayerIndex == iLayer;
+                return rhObj.Attributes.LayerIndex == iLayer;
             };
 
             GetObject go = new GetObject();
@@ -301,7 +301,7 @@ namespace VELBEREX
         /// <summary>
         /// Ensures the CIB_MODEL_LINE layer exists. Returns its layer index, or -1 on failure.
         /// </summary>
-        private static int EnsureLayer_CIB_MODEL_LINE(RhinoDoc doc)
+        private static int EnsureCheckLayer(RhinoDoc doc)
         {
             string fullPath = ql.sc.DT();
 

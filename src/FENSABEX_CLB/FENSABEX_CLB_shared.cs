@@ -87,8 +87,8 @@ namespace VELBEREX
             }
 
             // Duplicate check (ignore deleted definitions)
-            InstanceDefinition exists = rdoc.InstanceDefinitions.Find(candidate);
-            if (exists != null && !exists.IsDeleted)
+            InstanceDefinition existing = rdoc.InstanceDefinitions.Find(candidate);
+            if (existing != null && !existing.IsDeleted)
                 return Reason.Duplicate;
 
             return Reason.OK;
@@ -110,8 +110,8 @@ namespace VELBEREX
 
             for (int i = 0; i < FENSABEX_CLB_VAR.MAX_SUFFIX_ITERATIONS; i++)
             {
-                InstanceDefinition exists = rdoc.InstanceDefinitions.Find(candidate);
-                if (exists == null || exists.IsDeleted)
+                InstanceDefinition existing = rdoc.InstanceDefinitions.Find(candidate);
+                if (existing == null || existing.IsDeleted)
                     return candidate;
 
                 candidate += FENSABEX_CLB_VAR.SUFFIX;

@@ -51,14 +51,14 @@ namespace VELBEREX
                     var def = pick.Outer.InstanceDefinition;
                     var newGeo = new List<GeometryBase>();
                     var newAttr = new List<ObjectAttributes>();
-                    bool keptOne = false;
+                    bool erasedOne = false;
                     foreach (var obj in def.GetObjects())
                     {
                         if (pick.IsLeafInstance)
                         {
                             if (obj.Id == pick.Leaf.Id)
                             {
-                                keptOne = true;
+                                erasedOne = true;
                                 continue;
                             }
                         }
@@ -66,19 +66,19 @@ namespace VELBEREX
                         {
                             if (obj is InstanceObject oi && oi.InstanceDefinition.Index == pick.LeafDef.Index)
                             {
-                                keptOne = true;
+                                erasedOne = true;
                                 continue;
                             }
                             if (pick.IsLeafInOuterDef && obj.Id == pick.Leaf.Id)
                             {
-                                keptOne = true;
+                                erasedOne = true;
                                 continue;
                             }
                         }
                         newGeo.Add(obj.Geometry);
                         newAttr.Add(obj.Attributes);
                     }
-                    if (!keptOne)
+                    if (!erasedOne)
                     {
                         FENSABEX_ADDBL_Msg.Hint(ql.sc.y());
                         return Result.Cancel;
