@@ -36,11 +36,11 @@ namespace VELBEREX
             {
                 if (pressed) { pressed = false; Invalidate(); }
             };
-            Paint += (b, c) =>
+            Paint += (s, e) =>
             {
                 try
                 {
-                    var g = c.Graphics;
+                    var g = e.Graphics;
                     var rect = new RectangleF(0, 0, Width - 1, Height - 1);
                     Color bg = pressed ? Colors.Black : Colors.White;
                     Color fg = pressed ? Colors.White : Colors.Black;

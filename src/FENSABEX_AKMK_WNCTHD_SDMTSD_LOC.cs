@@ -227,14 +227,14 @@ namespace SurfaceProjection
             {
                 return null;
             }
-            Vector3d l;
-            Vector3d l2;
-            BuildTangentAxes(normal, refX, out l, out l2);
+            Vector3d xAxis;
+            Vector3d yAxis;
+            BuildTangentAxes(normal, refX, out xAxis, out yAxis);
 
             var pts = new List<Point3d>();
-            foreach (var plta in local2D)
+            foreach (var p2d in local2D)
             {
-                pts.Add(cp + (l * plta[0]) + (l2 * plta[1]));
+                pts.Add(cp + (xAxis * p2d[0]) + (yAxis * p2d[1]));
             }
             return new PolylineCurve(pts);
         }
@@ -243,21 +243,21 @@ namespace SurfaceProjection
         private static Curve MapToSphere(Sphere sphere, BrepFace face, double u, double v, List<double[]> local2D, Vector3d refX)
         {
             Point3d c = face.PointAt(u, v);
-            Vector3d zY = c - sphere.Center;
-            if (!zY.Unitize())
+            Vector3d normal = c - sphere.Center;
+            if (!normal.Unitize())
             {
                 return null;
             }
             double R = sphere.Radius;
 
-            Vector3d axY;
-            Vector3d ayX;
-            BuildTangentAxes(zY, refX, out axY, out ayX);
+            Vector3d xAxis;
+            Vector3d yAxis;
+            BuildTangentAxes(normal, refX, out xAxis, out yAxis);
             var pts = new List<Point3d>();
-            foreach (var plta in local2D)
+            foreach (var p2d in local2D)
             {
-                double uAng = plta[0];
-                double vAng = plta[1];
+                double uAng = p2d[0];
+                double vAng = p2d[1];
                 double uLen = Math.Sqrt(uAng * uAng + vAng * vAng);
                 if (uLen < 1e-9)
                 {
@@ -266,8 +266,8 @@ namespace SurfaceProjection
                 }
 
                 double angle = uLen / R;
-                Vector3d dir = axY * (uAng / uLen) + ayX * (vAng / uLen);
-                pts.Add(sphere.Center + (zY * (Math.Cos(angle) * R)) + (dir * (Math.Sin(angle) * R)));
+                Vector3d dir = xAxis * (uAng / uLen) + yAxis * (vAng / uLen);
+                pts.Add(sphere.Center + (normal * (Math.Cos(angle) * R)) + (dir * (Math.Sin(angle) * R)));
             }
             return new PolylineCurve(pts);
         }
@@ -284,18 +284,18 @@ namespace SurfaceProjection
                 return null;
             }
 
-            Vector3d zY = Vector3d.CrossProduct(de[0], de[1]);
-            if (!zY.Unitize())
+            Vector3d normal = Vector3d.CrossProduct(de[0], de[1]);
+            if (!normal.Unitize())
             {
                 return null;
             }
-            Vector3d axY;
-            Vector3d ayX;
-            BuildTangentAxes(zY, refX, out axY, out ayX);
+            Vector3d xAxis;
+            Vector3d yAxis;
+            BuildTangentAxes(normal, refX, out xAxis, out yAxis);
             var pts = new List<Point3d>();
-            foreach (var plta in local2D)
+            foreach (var p2d in local2D)
             {
-                Point3d t1 = c + (axY * plta[0]) + (ayX * plta[1]);
+                Point3d t1 = c + (xAxis * p2d[0]) + (yAxis * p2d[1]);
                 if (srf.ClosestPoint(t1, out double ru, out double rv))
                 {
                     pts.Add(srf.PointAt(ru, rv));
@@ -322,14 +322,14 @@ namespace SurfaceProjection
 
             Vector3d du = de[0];
             Vector3d dv = de[1];
-            Vector3d zY = Vector3d.CrossProduct(du, dv);
-            if (!zY.Unitize())
+            Vector3d normal = Vector3d.CrossProduct(du, dv);
+            if (!normal.Unitize())
             {
                 return null;
             }
-            Vector3d axY;
-            Vector3d ayX;
-            BuildTangentAxes(zY, refX, out axY, out ayX);
+            Vector3d xAxis;
+            Vector3d yAxis;
+            BuildTangentAxes(normal, refX, out xAxis, out yAxis);
 
             double bu = du * du;
             double bv = du * dv;
@@ -346,10 +346,10 @@ namespace SurfaceProjection
             }
 
             var pts = new List<Point3d>();
-            foreach (var plta in local2D)
+            foreach (var p2d in local2D)
             {
-                double uAng = plta[0];
-                double vAng = plta[1];
+                double uAng = p2d[0];
+                double vAng = p2d[1];
                 double hyp = Math.Sqrt(uAng * uAng + vAng * vAng);
                 if (hyp < 1e-9)
                 {
@@ -357,7 +357,7 @@ namespace SurfaceProjection
                     continue;
                 }
 
-                Vector3d dir = axY * (uAng / hyp) + ayX * (vAng / hyp);
+                Vector3d dir = xAxis * (uAng / hyp) + yAxis * (vAng / hyp);
                 double aPart = dir * du;
                 double bPart = dir * dv;
 
@@ -535,15 +535,15 @@ namespace SurfaceProjection
                 frame.HostSphere = sph;
                 frame.Origin = face.PointAt(u0, v0);
                 // 구 중심에서 기준점 방향을 법선으로 사용.
-                Vector3d cpod = frame.Origin - sph.Center;
-                if (!cpod.Unitize())
+                Vector3d radial = frame.Origin - sph.Center;
+                if (!radial.Unitize())
                 {
                     return false;
                 }
-                frame.Normal = cpod;
+                frame.Normal = radial;
                 Vector3d xa;
                 Vector3d ya;
-                BuildTangentAxes(cpod, Vector3d.XAxis, out xa, out ya);
+                BuildTangentAxes(radial, Vector3d.XAxis, out xa, out ya);
                 frame.XAxis = xa;
                 frame.YAxis = ya;
             }
@@ -574,7 +574,7 @@ namespace SurfaceProjection
                 frame.YAxis = ya;
             }
 
-            var cvz = new List<double[]>();
+            var samples2D = new List<double[]>();
             double cu = 0;
             double cv = 0;
             foreach (var pt in samples)
@@ -583,17 +583,17 @@ namespace SurfaceProjection
                 {
                     return false;
                 }
-                cvz.Add(new[] { pu, pv });
+                samples2D.Add(new[] { pu, pv });
                 cu += pu;
                 cv += pv;
             }
 
-            cu /= cvz.Count;
-            cv /= cvz.Count;
+            cu /= samples2D.Count;
+            cv /= samples2D.Count;
 
             // 2D 무게중심을 빼서 원점 중심 윤곽으로 만든다.
             local2D = new List<double[]>();
-            foreach (var pt in cvz)
+            foreach (var pt in samples2D)
             {
                 local2D.Add(new[] { pt[0] - cu, pt[1] - cv });
             }
@@ -616,7 +616,7 @@ namespace SurfaceProjection
         public static Brep FindNearestBrep(RhinoDoc doc, Curve curve, Guid excludeId, out double distance)
         {
             distance = double.MaxValue;
-            Brep th = null;
+            Brep nearest = null;
 
             Point3d[] sample;
             curve.DivideByCount(16, true, out sample);
@@ -685,11 +685,11 @@ namespace SurfaceProjection
                 if (avg < distance)
                 {
                     distance = avg;
-                    th = candidate;
+                    nearest = candidate;
                 }
             }
 
-            return th;
+            return nearest;
         }
 
         // 점에 가장 가까운 Face 와 그 평면(평면이 아니면 중앙 접평면)을 구한다.

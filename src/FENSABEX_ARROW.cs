@@ -19,15 +19,15 @@ namespace VELBEREX
         {
             try
             {
-                RhinoDoc doc2 = RhinoDoc.ActiveDoc;
+                RhinoDoc activeDoc = RhinoDoc.ActiveDoc;
 
-                if (doc2 == null)
+                if (activeDoc == null)
                 {
                     RhinoApp.WriteLine("No active Rhino document.");
                     return Result.Failure;
                 }
 
-                FENSABEX_ARROW_Result initial = FENSABEX_ARROW_CfgIO.Load(doc2);
+                FENSABEX_ARROW_Result initial = FENSABEX_ARROW_CfgIO.Load(activeDoc);
                 FENSABEX_ARROW_Dialog dialog = new FENSABEX_ARROW_Dialog(initial);
                 FENSABEX_ARROW_Result result = dialog.ShowModal(RhinoEtoApp.MainWindow);
 
@@ -36,7 +36,7 @@ namespace VELBEREX
                     return Result.Cancel;
                 }
 
-                FENSABEX_ARROW_CfgIO.Save(doc2, result);
+                FENSABEX_ARROW_CfgIO.Save(activeDoc, result);
 
                 Arc arc;
                 if (!GetTargetArc(out arc))
@@ -75,9 +75,9 @@ namespace VELBEREX
                 }
 
                 ObjectAttributes attr = new ObjectAttributes();
-                attr.LayerIndex = doc2.Layers.CurrentLayerIndex;
+                attr.LayerIndex = activeDoc.Layers.CurrentLayerIndex;
 
-                Guid addedId = doc2.Objects.AddCurve(arrow, attr);
+                Guid addedId = activeDoc.Objects.AddCurve(arrow, attr);
 
                 if (addedId == Guid.Empty)
                 {
@@ -85,7 +85,7 @@ namespace VELBEREX
                     return Result.Failure;
                 }
 
-                doc2.Views.Redraw();
+                activeDoc.Views.Redraw();
                 return Result.Success;
             }
             catch (Exception ex)

@@ -86,9 +86,9 @@ namespace VELBEREX
                     {
                         foreach (var id in sel)
                         {
-                            RhinoObject oo = rdoc.Objects.FindId(id); if (oo is null) continue;
-                            BoundingBox tmp = oo.Geometry.GetBoundingBox(true); if (!tmp.IsValid) continue;
-                            if (!bb.IsValid) bb = tmp; else bb.Union(tmp);
+                            RhinoObject obj = rdoc.Objects.FindId(id); if (obj is null) continue;
+                            BoundingBox objBox = obj.Geometry.GetBoundingBox(true); if (!objBox.IsValid) continue;
+                            if (!bb.IsValid) bb = objBox; else bb.Union(objBox);
                         }
                         if (!bb.IsValid) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.fs()); RhinoApp.WriteLine(ql.sc.fT()); return Result.Cancel; }
                         bboxCenter = bb.Center;

@@ -46,9 +46,9 @@ namespace VELBEREX
 
         }
 
-        private static PointF Pt(RectangleF rect, float li, float va)
+        private static PointF Pt(RectangleF rect, float xPct, float yPct)
         {
-            return new PointF(rect.X + rect.Width * (li / 100f), rect.Y + rect.Height * ((100f - va) / 100f));
+            return new PointF(rect.X + rect.Width * (xPct / 100f), rect.Y + rect.Height * ((100f - yPct) / 100f));
         }
 
         private static void Ln(Graphics graphics, RectangleF rectangleF, float x1, float y1, float x2, float y2, Color color, float strokeWidth = 1.2f)

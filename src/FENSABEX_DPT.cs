@@ -245,14 +245,14 @@ namespace VELBEREX
                 // 之後所有其他標註都必須跟第一條同一軸向
                 for (int i = 1; i < dims.Count; ++i)
                 {
-                    bool? tmp = FENSABEX_DPT_Validator.GetMoveAxisIsY(dims[i], 0.0001);
-                    if (tmp == null)
+                    bool? isY = FENSABEX_DPT_Validator.GetMoveAxisIsY(dims[i], 0.0001);
+                    if (isY == null)
                     {
                         RhinoApp.WriteLine("J " + EnglishName + " \u958B\u5C04\u7684\u5144\u8ABF");
                         RhinoApp.WriteLine("\u2043\u9700\u8ACB\u5148\u628A\u4E0D\u5BED\u5411\u7684\u680D\u91CD\u8207\u5143\u5E73\u6848\u95DC\u79FB\u5206\u958B");
                         return Result.Failure;
                     }
-                    if (tmp.Value != moveAxisIsY)
+                    if (isY.Value != moveAxisIsY)
                     {
                         RhinoApp.WriteLine("J " + EnglishName + " \u6700 \u503C\u7684\u671F\u4F98\u7B7E");
                         RhinoApp.WriteLine("\u8ACB\u64B9\u8981\u79FB\u7E0E\u5F8C\u7684\u671F\u4F98\u7C7A");

@@ -18,15 +18,15 @@ namespace VELBEREX
             // 深色风格，保持与工作台命令一致
             BackgroundColor = Eto.Drawing.Color.Parse(ql.sc.Bu());
 
-            var btnA = new Eto.Forms.Button { Text = ql.sc.ch(), Size = new Eto.Drawing.Size(140, 36) };
-            var btnB = new Eto.Forms.Button { Text = ql.sc.cI(), Size = new Eto.Drawing.Size(140, 36), Enabled = hasNested };
-            var btnC = new Eto.Forms.Button { Text = ql.sc.n(), Size = new Eto.Drawing.Size(140, 32) };
+            var btnOuter = new Eto.Forms.Button { Text = ql.sc.ch(), Size = new Eto.Drawing.Size(140, 36) };
+            var btnAll = new Eto.Forms.Button { Text = ql.sc.cI(), Size = new Eto.Drawing.Size(140, 36), Enabled = hasNested };
+            var btnCancel = new Eto.Forms.Button { Text = ql.sc.n(), Size = new Eto.Drawing.Size(140, 32) };
 
-            btnA.Click += (s, e) => { Close(ql.sc.cj()); };
-            btnB.Click += (s, e) => { Close(ql.sc.cJ()); };
-            btnC.Click += (s, e) => { Close(null); };
+            btnOuter.Click += (s, e) => { Close(ql.sc.cj()); };
+            btnAll.Click += (s, e) => { Close(ql.sc.cJ()); };
+            btnCancel.Click += (s, e) => { Close(null); };
 
-            AbortButton = btnC;
+            AbortButton = btnCancel;
 
             var tip = new Eto.Forms.Label
             {
@@ -45,11 +45,11 @@ namespace VELBEREX
                 Spacing = 8,
                 Items =
                 {
-                    btnA,
-                    btnB,
+                    btnOuter,
+                    btnAll,
                     tip,
                     new Eto.Forms.Panel { Height = 6 },
-                    btnC
+                    btnCancel
                 }
             };
         }

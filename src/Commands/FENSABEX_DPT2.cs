@@ -255,9 +255,9 @@ namespace VELBEREX
 
                 for (int i = 1; i < lds.Count; i++)
                 {
-                    bool? on = FENSABEX_DPT2_Validator.GetExtIsAlongX(lds[i], 1e-4);
-                    if (on == null) { RhinoApp.WriteLine("[✗] " + EnglishName + " — Selected dimension is not a pure vertical distance"); RhinoApp.WriteLine("[✗] Select dimensions (horizontal/vertical) and retry!"); return Result.Failure; }
-                    if (on.Value != extIsAlongX) { RhinoApp.WriteLine("[✗] " + EnglishName + " — Please select dimensions that are either all horizontal distances or all vertical distances"); RhinoApp.WriteLine("[✗] Select dimensions (all horizontal distances or all vertical distances)"); return Result.Failure; }
+                    bool? alongX = FENSABEX_DPT2_Validator.GetExtIsAlongX(lds[i], 1e-4);
+                    if (alongX == null) { RhinoApp.WriteLine("[✗] " + EnglishName + " — Selected dimension is not a pure vertical distance"); RhinoApp.WriteLine("[✗] Select dimensions (horizontal/vertical) and retry!"); return Result.Failure; }
+                    if (alongX.Value != extIsAlongX) { RhinoApp.WriteLine("[✗] " + EnglishName + " — Please select dimensions that are either all horizontal distances or all vertical distances"); RhinoApp.WriteLine("[✗] Select dimensions (all horizontal distances or all vertical distances)"); return Result.Failure; }
                     if (!FENSABEX_DPT2_Validator.SameWorldDirection(lds[0], lds[i], 1e-4)) { RhinoApp.WriteLine("[✗] " + EnglishName + " — Extension line directions differ across selected dimensions"); RhinoApp.WriteLine("[✗] Select dimensions from the same group"); return Result.Failure; }
                 }
 
