@@ -28,8 +28,7 @@ namespace VELBEREX
                 }
 
                 FENSABEX_ARROW_Result initial = FENSABEX_ARROW_CfgIO.Load(activeDoc);
-                FENSABEX_ARROW_Dialog dialog = new FENSABEX_ARROW_Dialog(initial);
-                FENSABEX_ARROW_Result result = dialog.ShowModal(RhinoEtoApp.MainWindow);
+                FENSABEX_ARROW_Result result = new FENSABEX_ARROW_Dialog(initial).ShowModal(RhinoEtoApp.MainWindow);
 
                 if (result == null || result.Accepted != true)
                 {

@@ -200,7 +200,7 @@ namespace VELBEREX
 
             _fullNameLabels[def.FullName] = label;
 
-            StackLayout entry = new StackLayout()
+            return new StackLayout()
             {
                 Orientation = Orientation.Vertical,
                 Spacing = 2,
@@ -211,8 +211,6 @@ namespace VELBEREX
                     new StackLayoutItem(label, HorizontalAlignment.Center)
                 }
             };
-
-            return entry;
         }
 
         /// <summary>
@@ -229,7 +227,7 @@ namespace VELBEREX
                 TextAlignment = TextAlignment.Center
             };
 
-            StackLayout entry = new StackLayout()
+            return new StackLayout()
             {
                 Orientation = Orientation.Vertical,
                 Spacing = 2,
@@ -240,8 +238,6 @@ namespace VELBEREX
                     new StackLayoutItem(label, HorizontalAlignment.Center)
                 }
             };
-
-            return entry;
         }
 
         #endregion

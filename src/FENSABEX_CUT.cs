@@ -75,7 +75,7 @@ namespace VELBEREX
                     {
                         if (sel.Count > 1)
                         {
-                            try { int newGid = rdoc.Groups.Add(ql.sc.GA(), sel); tempGroups.Add(newGid); } 
+                            try { tempGroups.Add(rdoc.Groups.Add(ql.sc.GA(), sel)); } 
                             catch (Exception gex) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.fr() + gex.Message); RhinoApp.WriteLine(ql.sc.fS()); }
                         }
                     }

@@ -39,8 +39,7 @@ namespace VELBEREX
                 var rhinoObjects = new List<RhinoObject>();
                 for (int i = 0; i < itemCount; i++)
                 {
-                    var objRef = getObj.Object(i);
-                    rhinoObjects.Add(objRef.Object());
+                    rhinoObjects.Add(getObj.Object(i).Object());
                 }
 
                 RhinoApp.WriteLine("Selecionados: " + itemCount.ToString() + " objetos.");

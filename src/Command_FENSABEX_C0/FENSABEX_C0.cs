@@ -71,8 +71,7 @@ namespace VELBEREX
                 var selectedInstances = new System.Collections.Generic.List<Rhino.DocObjects.InstanceObject>();
                 for (int i = 0; i < go.ObjectCount; i++)
                 {
-                    var ro = go.Object(i).Object();
-                    var inst = ro as Rhino.DocObjects.InstanceObject;
+                    var inst = go.Object(i).Object() as Rhino.DocObjects.InstanceObject;
                     if (inst != null)
                     {
                         selectedInstances.Add(inst);

@@ -230,8 +230,7 @@ namespace VELBEREX
                 var dimObjs = new List<RhinoObject>();
                 for (int i = 0; i < go.ObjectCount; i++)
                 {
-                    var roRef = go.Object(i);
-                    var ro = roRef.Object();
+                    var ro = go.Object(i).Object();
                     var ld = ro.Geometry as LinearDimension;
                     if (ld == null) { continue; }
                     // Only aligned and rotated linear dimensions are processed

@@ -190,10 +190,9 @@ namespace VELBEREX
                 TextAlignment = TextAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Center
             };
-            var layout = new TableLayout(
+            thumbnailPanel.Content = new TableLayout(
                 new TableRow(new TableCell(lbl, true))
             );
-            thumbnailPanel.Content = layout;
         }
 
         private void ShowThumbnails(List<FENSABEX_BLOCK_WAREHOUSE_BlockItem> blocks)
@@ -219,8 +218,7 @@ namespace VELBEREX
                     };
                     outer.Items.Add(row);
                 }
-                var cell = BuildThumbCell(blocks[i]);
-                row.Items.Add(cell);
+                row.Items.Add(BuildThumbCell(blocks[i]));
             }
 
             thumbnailPanel.Content = outer;

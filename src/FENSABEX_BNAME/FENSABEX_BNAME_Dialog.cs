@@ -71,7 +71,7 @@ namespace VELBEREX
                 Items = { new StackLayoutItem(okButton, expand: false), new StackLayoutItem(cancelButton, expand: false) }
             };
 
-            var stack = new StackLayout
+            Content = new StackLayout
             {
                 Orientation = Orientation.Vertical,
                 Spacing = 8,
@@ -84,8 +84,6 @@ namespace VELBEREX
                     new StackLayoutItem(buttonRow, HorizontalAlignment.Center, expand: false)
                 }
             };
-
-            Content = stack;
         }
 
         private void OnRename(object s, System.EventArgs e)

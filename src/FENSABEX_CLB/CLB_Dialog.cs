@@ -103,14 +103,12 @@ namespace VELBEREX
                 }
             };
 
-            var layout = new StackLayout
+            Content = new StackLayout
             {
                 Spacing = 6,
                 @HorizontalContentAlignment = HorizontalAlignment.Stretch,
                 Items = { rowOld, rowNew, rowButtons }
             };
-
-            Content = layout;
         }
 
         /// <summary>Event subscriptions.</summary>
