@@ -217,7 +217,7 @@ namespace VELBEREX
 
                 List<FENSABEX_DPT3_DimInfo> infos = new List<FENSABEX_DPT3_DimInfo>();
                 bool? extIsXAxis = null;
-                double tol = 1.0E-04;
+                double tol = FENSABEX_DPT3_Tokens.FENSABEX_DPT3_VAR_AxisTolerance;
 
                 for (int i = 0; i < gsDims.ObjectCount; i++)
                 {

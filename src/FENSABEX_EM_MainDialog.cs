@@ -27,7 +27,7 @@ namespace VELBEREX
             try
             {
                 this.Title = ql.sc.JF();
-                this.Padding = new Padding(6);
+                this.Padding = new Padding(DialogPadding);
                 this.Topmost = true;
                 this.Resizable = false;
                 this.BackgroundColor = FENSABEX_EM_DesignTokens.DialogBg;

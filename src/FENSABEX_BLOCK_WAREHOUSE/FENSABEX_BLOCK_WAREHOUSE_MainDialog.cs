@@ -35,7 +35,7 @@ namespace VELBEREX
         private void BuildUI()
         {
             Title = "Block Warehouse";
-            ClientSize = new Size(880, 650);
+            ClientSize = new Size(FENSABEX_BLOCK_WAREHOUSE_Config.DIALOG_WIDTH, FENSABEX_BLOCK_WAREHOUSE_Config.DIALOG_HEIGHT);
             Padding = new Padding(10);
             Resizable = true;
             BackgroundColor = FENSABEX_BLOCK_WAREHOUSE_Tokens.DialogBg;
@@ -67,7 +67,7 @@ namespace VELBEREX
             folderRow.Items.Add(new StackLayoutItem(pathLabel, expand: true));
             folderRow.Items.Add(browseBtn);
 
-            fileList = new ListBox { Width = 260 };
+            fileList = new ListBox { Width = FENSABEX_BLOCK_WAREHOUSE_Config.LEFT_PANEL_WIDTH };
             fileList.SelectedIndexChanged += OnFileSelected;
 
             thumbnailPanel = new Panel();
@@ -197,7 +197,7 @@ namespace VELBEREX
 
         private void ShowThumbnails(List<FENSABEX_BLOCK_WAREHOUSE_BlockItem> blocks)
         {
-            int cols = 5;
+            int cols = FENSABEX_BLOCK_WAREHOUSE_Config.GRID_COLUMNS;
             var outer = new StackLayout
             {
                 Orientation = Orientation.Vertical,
@@ -226,7 +226,7 @@ namespace VELBEREX
 
         private Control BuildThumbCell(FENSABEX_BLOCK_WAREHOUSE_BlockItem block)
         {
-            int thumbSize = 96;
+            int thumbSize = FENSABEX_BLOCK_WAREHOUSE_Config.THUMB_SIZE;
             var iv = new ImageView
             {
                 Image = block.Preview,
@@ -238,7 +238,7 @@ namespace VELBEREX
                 TextAlignment = TextAlignment.Center,
                 TextColor = FENSABEX_BLOCK_WAREHOUSE_Tokens.TextColor,
                 Width = thumbSize,
-                Height = 32,
+                Height = FENSABEX_BLOCK_WAREHOUSE_Config.GRID_LABEL_HEIGHT,
                 Wrap = WrapMode.Character,
                 ToolTip = block.Name
             };
@@ -247,7 +247,7 @@ namespace VELBEREX
                 Orientation = Orientation.Vertical,
                 Spacing = 2,
                 HorizontalContentAlignment = HorizontalAlignment.Center,
-                Padding = new Padding(6)
+                Padding = new Padding(FENSABEX_BLOCK_WAREHOUSE_Config.GRID_CELL_PAD)
             };
             innerPanel.Items.Add(new StackLayoutItem(iv, false));
             innerPanel.Items.Add(new StackLayoutItem(nameLabel, false));
