@@ -161,10 +161,10 @@ namespace VELBEREX
 
         #endregion
 
-        #region 서브레이블 소유권 분담 협약 (분담 1: 저장 + 사용자 인지)
+        #region 충돌 스킵 행 (저장 + 사용자 인지)
 
         /// <summary>
-        /// 충돌로 등록이 스킵된 행 목록. 분담 2 (메인 창) 가 다이얼로그 종료 직후 조회.
+        /// 충돌로 등록이 스킵된 행 목록. 메인 창이 다이얼로그 종료 직후 조회.
         /// </summary>
         public IReadOnlyList<FENSABEX_BM_SkippedRow> SkippedRows => _skippedRows;
 

@@ -242,7 +242,7 @@ namespace VELBEREX
 
         #endregion
 
-        #region 서브레이블 소유권 분담 협약 (분담 2: UI 통합)
+        #region 옵션 / 취소 처리
 
         private void OnOption(object sender, EventArgs e)
         {

@@ -21,7 +21,7 @@ namespace VELBEREX
 
             try
             {
-                // Etapa B2: GetMultiple de objetos
+                // GetMultiple de objetos
                 var getObj = new GetObject();
                 getObj.SetCommandPrompt("Selecionar geometrias ou nomes para compor o bloco");
                 getObj.GroupSelect = true;
@@ -44,7 +44,7 @@ namespace VELBEREX
 
                 RhinoApp.WriteLine("Selecionados: " + itemCount.ToString() + " objetos.");
 
-                // Etapa B3: Dialog loop
+                // Dialog loop
                 string initialName = FastBlockDialog.GenerateBlockName();
                 int nameMode = 0; // 0=auto, 1=manual
                 string finalBlockName = initialName;
@@ -106,7 +106,7 @@ namespace VELBEREX
                     finalBlockName = plainText;
                 }
 
-                // Etapa B4: Calcular bounding box união
+                // Calcular bounding box união
                 var combinedBbox = BoundingBox.Empty;
                 foreach (var obj in rhinoObjects)
                 {
@@ -123,7 +123,7 @@ namespace VELBEREX
                     return Result.Failure;
                 }
 
-                // Etapa B5: Ponto base (bbox center ou GetPoint)
+                // Ponto base (bbox center ou GetPoint)
                 Point3d basePoint;
                 if (nameMode == 0)
                 {
@@ -146,7 +146,7 @@ namespace VELBEREX
                     RhinoApp.WriteLine("Ponto-base escolhido: " + basePoint.ToString() + " (ok)");
                 }
 
-                // Etapa B6: Translate geometrias para tirar do base point
+                // Translate geometrias para tirar do base point
                 var translateMatrix = Rhino.Geometry.Transform.Translation(-basePoint.X, -basePoint.Y, -basePoint.Z);
                 var idefGeoms = new List<GeometryBase>();
                 var idefAttrs = new List<ObjectAttributes>();
@@ -159,7 +159,7 @@ namespace VELBEREX
                     idefAttrs.Add(obj.Attributes.Duplicate());
                 }
 
-                // Etapa B7: Add InstanceDefinition
+                // Add InstanceDefinition
                 int idefIndex = doc.InstanceDefinitions.Add(finalBlockName, "", Point3d.Origin, idefGeoms, idefAttrs);
                 if (idefIndex < 0)
                 {
@@ -167,7 +167,7 @@ namespace VELBEREX
                     return Result.Failure;
                 }
 
-                // Etapa B8: AddInstanceObject para inserir em coordenada original
+                // AddInstanceObject para inserir em coordenada original
                 var translateBack = Rhino.Geometry.Transform.Translation(basePoint.X, basePoint.Y, basePoint.Z);
                 var instanceId = doc.Objects.AddInstanceObject(idefIndex, translateBack);
                 if (instanceId == Guid.Empty)
@@ -176,7 +176,7 @@ namespace VELBEREX
                     return Result.Failure;
                 }
 
-                // Etapa B9: Deletar objetos originais
+                // Deletar objetos originais
                 int deletedCount = 0;
                 foreach (var obj in rhinoObjects)
                 {

@@ -116,7 +116,7 @@ namespace VELBEREX
         OpenCategory,
     }
 
-    /// <summary>공용 변경 폼 적용 결과(FENSABEX_FREE §4).</summary>
+    /// <summary>공용 변경 폼 적용 결과(FENSABEX_FREE).</summary>
     public enum FENSABEX_FREE_ApplyOutcome
     {
         Skipped_Empty,
