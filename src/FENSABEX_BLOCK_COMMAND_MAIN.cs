@@ -200,7 +200,7 @@ namespace VELBEREX
 
             _fullNameLabels[def.FullName] = label;
 
-            StackLayout entry = new StackLayout()
+            return new StackLayout()
             {
                 Orientation = Orientation.Vertical,
                 Spacing = 2,
@@ -211,8 +211,6 @@ namespace VELBEREX
                     new StackLayoutItem(label, HorizontalAlignment.Center)
                 }
             };
-
-            return entry;
         }
 
         /// <summary>
@@ -229,7 +227,7 @@ namespace VELBEREX
                 TextAlignment = TextAlignment.Center
             };
 
-            StackLayout entry = new StackLayout()
+            return new StackLayout()
             {
                 Orientation = Orientation.Vertical,
                 Spacing = 2,
@@ -240,13 +238,11 @@ namespace VELBEREX
                     new StackLayoutItem(label, HorizontalAlignment.Center)
                 }
             };
-
-            return entry;
         }
 
         #endregion
 
-        #region 서브레이블 소유권 분담 협약 (분담 2: UI 통합)
+        #region 옵션 / 취소 처리
 
         private void OnOption(object sender, EventArgs e)
         {

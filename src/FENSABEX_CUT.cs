@@ -75,7 +75,7 @@ namespace VELBEREX
                     {
                         if (sel.Count > 1)
                         {
-                            try { int newGid = rdoc.Groups.Add(ql.sc.GA(), sel); tempGroups.Add(newGid); } 
+                            try { tempGroups.Add(rdoc.Groups.Add(ql.sc.GA(), sel)); } 
                             catch (Exception gex) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.fr() + gex.Message); RhinoApp.WriteLine(ql.sc.fS()); }
                         }
                     }
@@ -86,34 +86,34 @@ namespace VELBEREX
                     {
                         foreach (var id in sel)
                         {
-                            RhinoObject oo = rdoc.Objects.FindId(id); if (oo is null) continue;
-                            BoundingBox tmp = oo.Geometry.GetBoundingBox(true); if (!tmp.IsValid) continue;
-                            if (!bb.IsValid) bb = tmp; else bb.Union(tmp);
+                            RhinoObject obj = rdoc.Objects.FindId(id); if (obj is null) continue;
+                            BoundingBox objBox = obj.Geometry.GetBoundingBox(true); if (!objBox.IsValid) continue;
+                            if (!bb.IsValid) bb = objBox; else bb.Union(objBox);
                         }
                         if (!bb.IsValid) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.fs()); RhinoApp.WriteLine(ql.sc.fT()); return Result.Cancel; }
                         bboxCenter = bb.Center;
                     }
                     catch (Exception gex) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.ft() + gex.Message); return Result.Failure; }
 
-                    Point3d pt1; try { GetPoint getPtA = new GetPoint(); getPtA.SetCommandPrompt(EnglishName + ql.sc.Ga()); getPtA.DynamicDraw += (sender, e) => { try { Transform worldToScreen = e.Viewport.GetTransform(CoordinateSystem.World, CoordinateSystem.Screen); Point3d cur = e.CurrentPoint; cur.Transform(worldToScreen); Point2d offsetScreen = new Point2d(cur.X + 18.0, cur.Y + 22.0); e.Display.Draw2dText(ql.sc.qB(), FENSABEX_CS_Defaults.CursorTextColor, offsetScreen, false, 14); } catch { } }; getPtA.Get(); if (getPtA.CommandResult() != Result.Success) return Result.Cancel; pt1 = getPtA.Point(); } 
+                    Point3d pt1; try { GetPoint getPtA = new GetPoint(); getPtA.SetCommandPrompt(EnglishName + ql.sc.Ga()); getPtA.DynamicDraw += (sender, e) => { try { Transform worldToScreen = e.Viewport.GetTransform(CoordinateSystem.World, CoordinateSystem.Screen); Point3d cur = e.CurrentPoint; cur.Transform(worldToScreen); Point2d offsetScreen = new Point2d(cur.X + FENSABEX_CS_Defaults.CursorOffsetX, cur.Y + FENSABEX_CS_Defaults.CursorOffsetY); e.Display.Draw2dText(ql.sc.qB(), FENSABEX_CS_Defaults.CursorTextColor, offsetScreen, false, FENSABEX_CS_Defaults.CursorTextSize); } catch { } }; getPtA.Get(); if (getPtA.CommandResult() != Result.Success) return Result.Cancel; pt1 = getPtA.Point(); } 
                     catch (Exception gex) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.fu() + gex.Message); return Result.Failure; }
 
                     var pA = pt1;
-                    Point3d pt2; try { GetPoint getPtB = new GetPoint(); getPtB.SetCommandPrompt(EnglishName + ql.sc.GB()); getPtB.SetBasePoint(pt1, true); getPtB.DrawLineFromPoint(pt1, true); getPtB.DynamicDraw += (sender, e) => { try { var cur = e.CurrentPoint; double absZ = Math.Abs(cur.Z - pA.Z), absY = Math.Abs(cur.Y - pA.Y), absX = Math.Abs(cur.X - pA.X); if (absZ <= absY && absZ <= absX) { double zMid = (pA.Z + cur.Z) * 0.5; var c0 = new Point3d(pA.X, pA.Y, zMid); var c1 = new Point3d(cur.X, pA.Y, zMid); var c2 = new Point3d(cur.X, cur.Y, zMid); var c3 = new Point3d(pA.X, cur.Y, zMid); DrawBox(e, c0, c1, c2, c3); } else if (absY <= absZ && absY <= absX) { double yMid = (pA.Y + cur.Y) * 0.5; var c0 = new Point3d(pA.X, yMid, pA.Z); var c1 = new Point3d(cur.X, yMid, pA.Z); var c2 = new Point3d(cur.X, yMid, cur.Z); var c3 = new Point3d(pA.X, yMid, cur.Z); DrawBox(e, c0, c1, c2, c3); } else { double xMid = (pA.X + cur.X) * 0.5; var c0 = new Point3d(xMid, pA.Y, pA.Z); var c1 = new Point3d(xMid, cur.Y, pA.Z); var c2 = new Point3d(xMid, cur.Y, cur.Z); var c3 = new Point3d(xMid, pA.Y, cur.Z); DrawBox(e, c0, c1, c2, c3); } Transform worldToScreen = e.Viewport.GetTransform(CoordinateSystem.World, CoordinateSystem.Screen); Point3d curNow = e.CurrentPoint; Point3d curScreen = curNow; curScreen.Transform(worldToScreen); Point2d offsetScreen = new Point2d(curScreen.X + 18.0, curScreen.Y + 22.0); e.Display.Draw2dText(ql.sc.qb(), FENSABEX_CS_Defaults.CursorTextColor, offsetScreen, false, 14); } catch { } }; getPtB.Get(); if (getPtB.CommandResult() != Result.Success) return Result.Cancel; pt2 = getPtB.Point(); }
+                    Point3d pt2; try { GetPoint getPtB = new GetPoint(); getPtB.SetCommandPrompt(EnglishName + ql.sc.GB()); getPtB.SetBasePoint(pt1, true); getPtB.DrawLineFromPoint(pt1, true); getPtB.DynamicDraw += (sender, e) => { try { var cur = e.CurrentPoint; double absZ = Math.Abs(cur.Z - pA.Z), absY = Math.Abs(cur.Y - pA.Y), absX = Math.Abs(cur.X - pA.X); if (absZ <= absY && absZ <= absX) { double zMid = (pA.Z + cur.Z) * 0.5; var c0 = new Point3d(pA.X, pA.Y, zMid); var c1 = new Point3d(cur.X, pA.Y, zMid); var c2 = new Point3d(cur.X, cur.Y, zMid); var c3 = new Point3d(pA.X, cur.Y, zMid); DrawBox(e, c0, c1, c2, c3); } else if (absY <= absZ && absY <= absX) { double yMid = (pA.Y + cur.Y) * 0.5; var c0 = new Point3d(pA.X, yMid, pA.Z); var c1 = new Point3d(cur.X, yMid, pA.Z); var c2 = new Point3d(cur.X, yMid, cur.Z); var c3 = new Point3d(pA.X, yMid, cur.Z); DrawBox(e, c0, c1, c2, c3); } else { double xMid = (pA.X + cur.X) * 0.5; var c0 = new Point3d(xMid, pA.Y, pA.Z); var c1 = new Point3d(xMid, cur.Y, pA.Z); var c2 = new Point3d(xMid, cur.Y, cur.Z); var c3 = new Point3d(xMid, pA.Y, cur.Z); DrawBox(e, c0, c1, c2, c3); } Transform worldToScreen = e.Viewport.GetTransform(CoordinateSystem.World, CoordinateSystem.Screen); Point3d curNow = e.CurrentPoint; Point3d curScreen = curNow; curScreen.Transform(worldToScreen); Point2d offsetScreen = new Point2d(curScreen.X + FENSABEX_CS_Defaults.CursorOffsetX, curScreen.Y + FENSABEX_CS_Defaults.CursorOffsetY); e.Display.Draw2dText(ql.sc.qb(), FENSABEX_CS_Defaults.CursorTextColor, offsetScreen, false, FENSABEX_CS_Defaults.CursorTextSize); } catch { } }; getPtB.Get(); if (getPtB.CommandResult() != Result.Success) return Result.Cancel; pt2 = getPtB.Point(); }
                     catch (Exception gex) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.fv() + gex.Message); return Result.Failure; }
 
                     Point3d p1 = pt1, p2 = pt2; if (p1.DistanceTo(p2) <= tol) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.Gb()); RhinoApp.WriteLine(ql.sc.fw()); return Result.Cancel; }
-                    double targetDim = 1.0; try { conduit = new FENSABEX_CS_ScalePromptConduit(); conduit.Message = ql.sc.GC() + (1.0).ToString(ql.sc.Gc(), System.Globalization.CultureInfo.InvariantCulture) + ql.sc.GD(); conduit.Enabled = true; rdoc.Views.Redraw(); if (RhinoGet.GetNumber(EnglishName + ql.sc.Gd(), true, ref targetDim, 2.3283064365386963e-10, RhinoMath.UnsetValue) != Result.Success) return Result.Cancel; } 
+                    double userFactor = FENSABEX_CS_Defaults.DefaultUserFactor; try { conduit = new FENSABEX_CS_ScalePromptConduit(); conduit.Message = ql.sc.GC() + FENSABEX_CS_Defaults.DefaultUserFactor.ToString(ql.sc.Gc(), System.Globalization.CultureInfo.InvariantCulture) + ql.sc.GD(); conduit.Enabled = true; rdoc.Views.Redraw(); if (RhinoGet.GetNumber(EnglishName + ql.sc.Gd(), true, ref userFactor, RhinoMath.ZeroTolerance, RhinoMath.UnsetValue) != Result.Success) return Result.Cancel; } 
                     catch (Exception gex) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.GE() + gex.Message); return Result.Failure; } 
                     finally { if (conduit != null) { conduit.Enabled = false; rdoc.Views.Redraw(); } }
 
                     double dx = Math.Abs(p2.X - p1.X), dy = Math.Abs(p2.Y - p1.Y), dz = Math.Abs(p2.Z - p1.Z);
                     double objW_X = bb.Max.X - bb.Min.X, objW_Y = bb.Max.Y - bb.Min.Y, objW_Z = bb.Max.Z - bb.Min.Z;
-                    double targetWidth, currentWidth; if (dz <= dx && dz <= dy) { targetWidth = dx; currentWidth = dy; } else if (dy <= dx && dy <= dz) { targetWidth = dx; currentWidth = dz; } else { targetWidth = dy; currentWidth = dz; }
+                    double targetWidth, targetLength; if (dz <= dx && dz <= dy) { targetWidth = dx; targetLength = dy; } else if (dy <= dx && dy <= dz) { targetWidth = dx; targetLength = dz; } else { targetWidth = dy; targetLength = dz; }
                     double objWidth, objLength; if (dz <= dx && dz <= dy) { objWidth = objW_X; objLength = objW_Y; } else if (dy <= dx && dy <= dz) { objWidth = objW_X; objLength = objW_Z; } else { objWidth = objW_Y; objLength = objW_Z; }
                     if (objWidth <= tol || objLength <= tol) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.Ge()); RhinoApp.WriteLine(ql.sc.GF()); return Result.Cancel; }
 
-                    double scaleFactor = Math.Min(targetWidth / objWidth, currentWidth / objLength) * targetDim; 
+                    double scaleFactor = Math.Min(targetWidth / objWidth, targetLength / objLength) * userFactor; 
                     if (scaleFactor <= 0.0 || double.IsNaN(scaleFactor) || double.IsInfinity(scaleFactor)) { RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.Gf()); RhinoApp.WriteLine(ql.sc.GG()); return Result.Cancel; }
 
                     Point3d sPt = new Point3d((pt1.X + pt2.X) * 0.5, (pt1.Y + pt2.Y) * 0.5, (pt1.Z + pt2.Z) * 0.5);

@@ -21,7 +21,7 @@ namespace VELBEREX
 
             try
             {
-                // Etapa B2: GetMultiple de objetos
+                // GetMultiple de objetos
                 var getObj = new GetObject();
                 getObj.SetCommandPrompt("Selecionar geometrias ou nomes para compor o bloco");
                 getObj.GroupSelect = true;
@@ -39,13 +39,12 @@ namespace VELBEREX
                 var rhinoObjects = new List<RhinoObject>();
                 for (int i = 0; i < itemCount; i++)
                 {
-                    var objRef = getObj.Object(i);
-                    rhinoObjects.Add(objRef.Object());
+                    rhinoObjects.Add(getObj.Object(i).Object());
                 }
 
                 RhinoApp.WriteLine("Selecionados: " + itemCount.ToString() + " objetos.");
 
-                // Etapa B3: Dialog loop
+                // Dialog loop
                 string initialName = FastBlockDialog.GenerateBlockName();
                 int nameMode = 0; // 0=auto, 1=manual
                 string finalBlockName = initialName;
@@ -107,7 +106,7 @@ namespace VELBEREX
                     finalBlockName = plainText;
                 }
 
-                // Etapa B4: Calcular bounding box união
+                // Calcular bounding box união
                 var combinedBbox = BoundingBox.Empty;
                 foreach (var obj in rhinoObjects)
                 {
@@ -124,7 +123,7 @@ namespace VELBEREX
                     return Result.Failure;
                 }
 
-                // Etapa B5: Ponto base (bbox center ou GetPoint)
+                // Ponto base (bbox center ou GetPoint)
                 Point3d basePoint;
                 if (nameMode == 0)
                 {
@@ -147,37 +146,37 @@ namespace VELBEREX
                     RhinoApp.WriteLine("Ponto-base escolhido: " + basePoint.ToString() + " (ok)");
                 }
 
-                // Etapa B6: Translate geometrias para tirar do base point
+                // Translate geometrias para tirar do base point
                 var translateMatrix = Rhino.Geometry.Transform.Translation(-basePoint.X, -basePoint.Y, -basePoint.Z);
-                var idef1Geoms = new List<GeometryBase>();
-                var idef1Attrs = new List<ObjectAttributes>();
+                var idefGeoms = new List<GeometryBase>();
+                var idefAttrs = new List<ObjectAttributes>();
 
                 foreach (var obj in rhinoObjects)
                 {
                     var geom = obj.Geometry.Duplicate();
                     geom.Transform(translateMatrix);
-                    idef1Geoms.Add(geom);
-                    idef1Attrs.Add(obj.Attributes.Duplicate());
+                    idefGeoms.Add(geom);
+                    idefAttrs.Add(obj.Attributes.Duplicate());
                 }
 
-                // Etapa B7: Add InstanceDefinition
-                int idef1Id = doc.InstanceDefinitions.Add(finalBlockName, "", Point3d.Origin, idef1Geoms, idef1Attrs);
-                if (idef1Id < 0)
+                // Add InstanceDefinition
+                int idefIndex = doc.InstanceDefinitions.Add(finalBlockName, "", Point3d.Origin, idefGeoms, idefAttrs);
+                if (idefIndex < 0)
                 {
-                    RhinoApp.WriteLine("✗ ERRO: InstanceDefinitions.Add falhou. ID: " + idef1Id.ToString() + " (ok)");
+                    RhinoApp.WriteLine("✗ ERRO: InstanceDefinitions.Add falhou. ID: " + idefIndex.ToString() + " (ok)");
                     return Result.Failure;
                 }
 
-                // Etapa B8: AddInstanceObject para inserir em coordenada original
+                // AddInstanceObject para inserir em coordenada original
                 var translateBack = Rhino.Geometry.Transform.Translation(basePoint.X, basePoint.Y, basePoint.Z);
-                var instanceId = doc.Objects.AddInstanceObject(idef1Id, translateBack);
+                var instanceId = doc.Objects.AddInstanceObject(idefIndex, translateBack);
                 if (instanceId == Guid.Empty)
                 {
                     RhinoApp.WriteLine("✗ ERRO: doc.Objects.AddInstanceObject falhou.");
                     return Result.Failure;
                 }
 
-                // Etapa B9: Deletar objetos originais
+                // Deletar objetos originais
                 int deletedCount = 0;
                 foreach (var obj in rhinoObjects)
                 {
@@ -190,7 +189,7 @@ namespace VELBEREX
                 // Redraw
                 doc.Views.Redraw();
 
-                RhinoApp.WriteLine("✓ \"" + finalBlockName + "\" (ok) adicionado na InstanceDefinitions com o ID " + idef1Id.ToString() + " e substituido por " + deletedCount.ToString() + " objetos.");
+                RhinoApp.WriteLine("✓ \"" + finalBlockName + "\" (ok) adicionado na InstanceDefinitions com o ID " + idefIndex.ToString() + " e substituido por " + deletedCount.ToString() + " objetos.");
                 return Result.Success;
             }
             catch (Exception err)

@@ -35,7 +35,7 @@ namespace VELBEREX
         private void BuildUI()
         {
             Title = "Block Warehouse";
-            ClientSize = new Size(880, 650);
+            ClientSize = new Size(FENSABEX_BLOCK_WAREHOUSE_Config.DIALOG_WIDTH, FENSABEX_BLOCK_WAREHOUSE_Config.DIALOG_HEIGHT);
             Padding = new Padding(10);
             Resizable = true;
             BackgroundColor = FENSABEX_BLOCK_WAREHOUSE_Tokens.DialogBg;
@@ -67,7 +67,7 @@ namespace VELBEREX
             folderRow.Items.Add(new StackLayoutItem(pathLabel, expand: true));
             folderRow.Items.Add(browseBtn);
 
-            fileList = new ListBox { Width = 260 };
+            fileList = new ListBox { Width = FENSABEX_BLOCK_WAREHOUSE_Config.LEFT_PANEL_WIDTH };
             fileList.SelectedIndexChanged += OnFileSelected;
 
             thumbnailPanel = new Panel();
@@ -88,7 +88,7 @@ namespace VELBEREX
             cancelBtn = new Button { Text = "Cancel", Size = new Size(80, 28) };
             cancelBtn.Click += OnCancel;
 
-            var cancelLabel = new Label
+            var hintLabel = new Label
             {
                 Text = "Insert blocks at Origin | Double-click to insert",
                 TextColor = FENSABEX_BLOCK_WAREHOUSE_Tokens.TextColor,
@@ -103,7 +103,7 @@ namespace VELBEREX
                 Padding = new Padding(0, 6, 0, 0),
                 VerticalContentAlignment = VerticalAlignment.Center
             };
-            bottomRow.Items.Add(new StackLayoutItem(cancelLabel, false));
+            bottomRow.Items.Add(new StackLayoutItem(hintLabel, false));
             bottomRow.Items.Add(new StackLayoutItem(null, expand: true));
             bottomRow.Items.Add(cancelBtn);
             bottomRow.Items.Add(new StackLayoutItem(null, expand: true));
@@ -190,15 +190,14 @@ namespace VELBEREX
                 TextAlignment = TextAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Center
             };
-            var layout = new TableLayout(
+            thumbnailPanel.Content = new TableLayout(
                 new TableRow(new TableCell(lbl, true))
             );
-            thumbnailPanel.Content = layout;
         }
 
         private void ShowThumbnails(List<FENSABEX_BLOCK_WAREHOUSE_BlockItem> blocks)
         {
-            int cols = 5;
+            int cols = FENSABEX_BLOCK_WAREHOUSE_Config.GRID_COLUMNS;
             var outer = new StackLayout
             {
                 Orientation = Orientation.Vertical,
@@ -219,8 +218,7 @@ namespace VELBEREX
                     };
                     outer.Items.Add(row);
                 }
-                var cell = BuildThumbCell(blocks[i]);
-                row.Items.Add(cell);
+                row.Items.Add(BuildThumbCell(blocks[i]));
             }
 
             thumbnailPanel.Content = outer;
@@ -228,7 +226,7 @@ namespace VELBEREX
 
         private Control BuildThumbCell(FENSABEX_BLOCK_WAREHOUSE_BlockItem block)
         {
-            int thumbSize = 96;
+            int thumbSize = FENSABEX_BLOCK_WAREHOUSE_Config.THUMB_SIZE;
             var iv = new ImageView
             {
                 Image = block.Preview,
@@ -240,7 +238,7 @@ namespace VELBEREX
                 TextAlignment = TextAlignment.Center,
                 TextColor = FENSABEX_BLOCK_WAREHOUSE_Tokens.TextColor,
                 Width = thumbSize,
-                Height = 32,
+                Height = FENSABEX_BLOCK_WAREHOUSE_Config.GRID_LABEL_HEIGHT,
                 Wrap = WrapMode.Character,
                 ToolTip = block.Name
             };
@@ -249,7 +247,7 @@ namespace VELBEREX
                 Orientation = Orientation.Vertical,
                 Spacing = 2,
                 HorizontalContentAlignment = HorizontalAlignment.Center,
-                Padding = new Padding(6)
+                Padding = new Padding(FENSABEX_BLOCK_WAREHOUSE_Config.GRID_CELL_PAD)
             };
             innerPanel.Items.Add(new StackLayoutItem(iv, false));
             innerPanel.Items.Add(new StackLayoutItem(nameLabel, false));
