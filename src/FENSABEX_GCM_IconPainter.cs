@@ -14,7 +14,7 @@ namespace VELBEREX
         private static readonly Color BlockEdgeColor = Color.Parse("#5C4A3A");
 
         // 화살표 가로선
-        private static readonly Color DiameterColor = Colors.Red;
+        private static readonly Color ArrowColor = Colors.Red;
 
         public static void Paint(Graphics g, RectangleF rect, FENSABEX_GCM_IconKind kind)
         {
@@ -57,14 +57,14 @@ namespace VELBEREX
                 }
 
                 // 두 사각형 사이의 화살표.
-                using (var diaP = new Pen(DiameterColor, 1.4f))
+                using (var arrowPen = new Pen(ArrowColor, 1.4f))
                 {
                     PointF a2 = P(rect, 25 + rs + 2, 50);
                     PointF b2 = P(rect, 75 - rs - 2, 50);
-                    g.DrawLine(diaP, a2, b2);
+                    g.DrawLine(arrowPen, a2, b2);
                     float al = rect.Width * 0.05f;
-                    g.DrawLine(diaP, b2, new PointF(b2.X - al, b2.Y - al));
-                    g.DrawLine(diaP, b2, new PointF(b2.X - al, b2.Y + al));
+                    g.DrawLine(arrowPen, b2, new PointF(b2.X - al, b2.Y - al));
+                    g.DrawLine(arrowPen, b2, new PointF(b2.X - al, b2.Y + al));
                 }
             }
             catch (Exception ex)

@@ -63,7 +63,7 @@ namespace VELBEREX
                 VerticalAlignment = VerticalAlignment.Center
             };
 
-            var lblHogPoints = new Label  { Text = ql.sc.Hr(), TextColor = FENSABEX_GCM_DesignTokens.TextColor };
+            var lblPreview = new Label  { Text = ql.sc.Hr(), TextColor = FENSABEX_GCM_DesignTokens.TextColor };
             var rdoLineOnly  = new RadioButton { Text = ql.sc.HS() };
             var rdoFullObj   = new RadioButton(rdoLineOnly) { Text = ql.sc.Hs() };
             rdoLineOnly.TextColor = FENSABEX_GCM_DesignTokens.TextColor;
@@ -124,8 +124,8 @@ namespace VELBEREX
                 }
             };
 
-            var okBtn = new Button { Text = ql.sc.bP(), Size = new Size(51, 35) };
-            okBtn.Click += (s, e) => OpenOptionDialog();
+            var optionBtn = new Button { Text = ql.sc.bP(), Size = new Size(51, 35) };
+            optionBtn.Click += (s, e) => OpenOptionDialog();
 
             var cancelBtn = new Button { Text = ql.sc.n(), Size = new Size(51, 35) };
             cancelBtn.Click += (s, e) => Close(false);
@@ -135,23 +135,23 @@ namespace VELBEREX
                 new TableCell(gcColumn, true),
                 new TableCell(gmColumn, true)));
 
-            var lblSep = new StackLayout {
+            var buttonRow = new StackLayout {
                 Orientation             = Orientation.Horizontal,
                 Spacing                 = 24,
                 HorizontalContentAlignment = HorizontalAlignment.Center,
                 Items = {
-                    new StackLayoutItem(okBtn),
+                    new StackLayoutItem(optionBtn),
                     new StackLayoutItem(cancelBtn),
                 }
             };
 
             var mainContent = new DynamicLayout { Spacing = new Size(6, 4) };
             mainContent.Add(_lblDistance);
-            mainContent.Add(lblHogPoints);
+            mainContent.Add(lblPreview);
             mainContent.Add(rdoLineOnly);
             mainContent.Add(rdoFullObj);
             mainContent.Add(buildActionLayout);
-            mainContent.AddCentered(lblSep);
+            mainContent.AddCentered(buttonRow);
 
             Content = mainContent;
         }

@@ -113,17 +113,17 @@ namespace VELBEREX
                 snap = FENSABEX_GROUP_StateHelper.OpenAll(rdoc);
 
                 // 選取所有 group 成員（暫時 unhide 後）
-                var envelopeIds = CollectAllGroupMemberIds(rdoc);
-                if (envelopeIds.Count == 0)
+                var groupMemberIds = CollectAllGroupMemberIds(rdoc);
+                if (groupMemberIds.Count == 0)
                 {
                     FENSABEX_GROUP_Config.Info("沒有可聯組的物件");
                     return Result.Nothing;
                 }
 
                 rdoc.Objects.UnselectAll();
-                foreach (var gid in envelopeIds)
+                foreach (var memberId in groupMemberIds)
                 {
-                    var ro = rdoc.Objects.Find(gid);
+                    var ro = rdoc.Objects.Find(memberId);
                     if (ro != null) ro.Select(true);
                 }
                 rdoc.Views.Redraw();

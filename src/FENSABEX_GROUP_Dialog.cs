@@ -27,7 +27,7 @@ namespace VELBEREX
                 Topmost         = true;
                 Resizable       = false;
                 BackgroundColor = FENSABEX_GROUP_DesignTokens.DialogBg;
-                Location        = CenterWithOffset();
+                Location        = OffsetFromMainWindow();
                 BuildUi();
             }
             catch (Exception ex)
@@ -36,7 +36,7 @@ namespace VELBEREX
             }
         }
 
-        static Point CenterWithOffset()
+        static Point OffsetFromMainWindow()
         {
             try
             {

@@ -53,7 +53,7 @@ namespace VELBEREX
     public static class FENSABEX_GROUP_StateHelper
     {
         // 对象枚举设置（含锁定和隐藏对象）
-        static Rhino.DocObjects.ObjectEnumeratorSettings _FENSABEXSet()
+        static Rhino.DocObjects.ObjectEnumeratorSettings AllObjectsSettings()
         {
             return new Rhino.DocObjects.ObjectEnumeratorSettings {
                 NormalObjects  = true,
@@ -99,7 +99,7 @@ namespace VELBEREX
             }
 
             // 2. 保存对象状态
-            var settings = _FENSABEXSet();
+            var settings = AllObjectsSettings();
             foreach (var obj in rdoc.Objects.GetObjectList(settings))
             {
                 if (obj == null) continue;
@@ -153,7 +153,7 @@ namespace VELBEREX
             if (rdoc == null || snap == null) return;
 
             // 1. 还原对象模式
-            var settings = _FENSABEXSet();
+            var settings = AllObjectsSettings();
             foreach (var obj in rdoc.Objects.GetObjectList(settings))
             {
                 try

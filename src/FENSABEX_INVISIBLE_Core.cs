@@ -52,9 +52,9 @@ namespace VELBEREX
                 List<Guid> selectedIds = new List<Guid>();
                 for (int li = 0; li < go.ObjectCount; li++)
                 {
-                    RhinoObject liObj = go.Object(li).Object();
-                    if (liObj != null)
-                        selectedIds.Add(liObj.Id);
+                    RhinoObject pickedObj = go.Object(li).Object();
+                    if (pickedObj != null)
+                        selectedIds.Add(pickedObj.Id);
                 }
 
                 if (selectedIds.Count == 0)
@@ -231,8 +231,8 @@ namespace VELBEREX
                 goVisibleMode.SetCommandPrompt(
                     ql.sc.hz() + invisibleCount.ToString() + ql.sc.IA());
 
-                int optPartial = goVisibleMode.AddOption(ql.sc.hI());
-                int optAll     = goVisibleMode.AddOption(ql.sc.hi());
+                int optConfirm = goVisibleMode.AddOption(ql.sc.hI());
+                int optCancel  = goVisibleMode.AddOption(ql.sc.hi());
 
                 goVisibleMode.AcceptNothing(true);
 
@@ -247,8 +247,8 @@ namespace VELBEREX
 
                 int optionIndex = goVisibleMode.OptionIndex();
                 if (goVisibleModeResult != GetResult.Option ||
-                    optionIndex == optAll ||
-                    optionIndex != optPartial)
+                    optionIndex == optCancel ||
+                    optionIndex != optConfirm)
                 {
                     FENSABEX_INVISIBLE_Config.Info(ql.sc.Ia());
                     return Rhino.Commands.Result.Cancel;

@@ -25,10 +25,10 @@ namespace VELBEREX
                 switch (result.Action)
                 {
                     case FENSABEX_LAYER_MainAction.OpenChild:
-                        string macro = result.SelectedChildFullName;
-                        if (!string.IsNullOrEmpty(macro))
+                        string fullName = result.SelectedChildFullName;
+                        if (!string.IsNullOrEmpty(fullName))
                         {
-                            RhinoApp.RunScript(ql.sc.v() + macro, true);
+                            RhinoApp.RunScript(ql.sc.v() + fullName, true);
                             return Result.Success;
                         }
                         return Result.Cancel;

@@ -101,10 +101,10 @@ namespace VELBEREX
             {
                 Directory.CreateDirectory(FENSABEX_MakeLayer_Config.CfgFolder);
 
-                string crlf = Environment.NewLine;
+                string newLine = Environment.NewLine;
                 var sb = new StringBuilder();
-                sb.Append(ql.sc.MD()).Append(FENSABEX_MakeLayer_RuleValueExt.ToToken(opt.Color)).Append(crlf);
-                sb.Append(ql.sc.nG()).Append(FENSABEX_MakeLayer_RuleValueExt.ToToken(opt.Linetype)).Append(crlf);
+                sb.Append(ql.sc.MD()).Append(FENSABEX_MakeLayer_RuleValueExt.ToToken(opt.Color)).Append(newLine);
+                sb.Append(ql.sc.nG()).Append(FENSABEX_MakeLayer_RuleValueExt.ToToken(opt.Linetype)).Append(newLine);
 
                 var encWithBom = new UTF8Encoding(true);
                 File.WriteAllText(FENSABEX_MakeLayer_Config.OptionsFilePath, sb.ToString(), encWithBom);

@@ -8,13 +8,13 @@ namespace VELBEREX
         private static readonly Color Cyan = Color.Parse(ql.sc.bI());
         private static readonly Color Red = Colors.Red;
 
-        private const float CyanStrokeWidth = 2f;
-        private const float CenterDotPct = 25f;
-        private const float ConnectorStartPct = 50f;
-        private const float ConnectorEndX = 8f;
-        private const float RedEndPct = 72f;
-        private const float RedEndY = 50f;
-        private const float RedIconRadius = 22f;
+        private const float StrokeWidth = 2f;
+        private const float SmallCircleXPct = 25f;
+        private const float CircleYPct = 50f;
+        private const float SmallCircleRadiusPct = 8f;
+        private const float LargeCircleXPct = 72f;
+        private const float LargeCircleYPct = 50f;
+        private const float LargeCircleRadiusPct = 22f;
 
         public static void Paint(Graphics g, RectangleF rect, FENSABEX_TANGENT_IconKind kind)
         {
@@ -45,7 +45,7 @@ namespace VELBEREX
 
         private static void Line(Graphics g, RectangleF rect,
                                 float x1, float y1, float x2, float y2,
-                                Color c, float w = CyanStrokeWidth)
+                                Color c, float w = StrokeWidth)
         {
             using (var pen = new Pen(c, w))
             {
@@ -55,7 +55,7 @@ namespace VELBEREX
 
         private static void Circle(Graphics g, RectangleF rect,
                                    float xPct, float yPct, float rPct,
-                                   Color c, float w = CyanStrokeWidth)
+                                   Color c, float w = StrokeWidth)
         {
             float rPx = rect.Width * rPct / 100f;
             float rPy = rect.Height * rPct / 100f;
@@ -68,16 +68,16 @@ namespace VELBEREX
 
         private static void PaintExternal(Graphics g, RectangleF rect)
         {
-            Circle(g, rect, CenterDotPct, ConnectorStartPct, ConnectorEndX, Cyan);
-            Circle(g, rect, RedEndPct, RedEndY, RedIconRadius, Cyan);
+            Circle(g, rect, SmallCircleXPct, CircleYPct, SmallCircleRadiusPct, Cyan);
+            Circle(g, rect, LargeCircleXPct, LargeCircleYPct, LargeCircleRadiusPct, Cyan);
             Line(g, rect, 22.62f, 57.64f, 65.45f, 71f, Red);
             Line(g, rect, 22.62f, 42.36f, 65.45f, 29f, Red);
         }
 
         private static void PaintInternal(Graphics g, RectangleF rect)
         {
-            Circle(g, rect, CenterDotPct, ConnectorStartPct, ConnectorEndX, Cyan);
-            Circle(g, rect, RedEndPct, RedEndY, RedIconRadius, Cyan);
+            Circle(g, rect, SmallCircleXPct, CircleYPct, SmallCircleRadiusPct, Cyan);
+            Circle(g, rect, LargeCircleXPct, LargeCircleYPct, LargeCircleRadiusPct, Cyan);
             Line(g, rect, 30.11f, 56.16f, 57.96f, 33.06f, Red);
             Line(g, rect, 30.11f, 43.84f, 57.96f, 66.94f, Red);
         }

@@ -48,9 +48,9 @@ namespace VELBEREX
             {
                 Graphics graphics = e.Graphics;
                 RectangleF rectangleF = new RectangleF(0f, 0f, Width - 1, Height - 1);
-                Color color = (m_cmd.IsPending ? s_pendingBackground : ((!m_pressed) ? Colors.White : Colors.Black));
-                Color color2 = (m_cmd.IsPending ? Colors.Black : ((!m_pressed) ? Colors.Black : Colors.White));
-                graphics.FillRectangle(color, rectangleF);
+                Color fillColor = (m_cmd.IsPending ? s_pendingBackground : ((!m_pressed) ? Colors.White : Colors.Black));
+                Color textColor = (m_cmd.IsPending ? Colors.Black : ((!m_pressed) ? Colors.Black : Colors.White));
+                graphics.FillRectangle(fillColor, rectangleF);
                 graphics.DrawRectangle(Colors.Black, rectangleF);
                 string text = FENSABEX_LAYER_Session.Instance.LabelFor(m_cmd.Key);
                 if (!string.IsNullOrEmpty(text))
@@ -59,7 +59,7 @@ namespace VELBEREX
                     SizeF sizeF = graphics.MeasureString(font, text);
                     float x = (float)(Width - sizeF.Width) / 2f;
                     float y = (float)(Height - sizeF.Height) / 2f;
-                    graphics.DrawText(font, color2, x, y, text);
+                    graphics.DrawText(font, textColor, x, y, text);
                 }
             }
             catch (Exception ex)

@@ -185,7 +185,7 @@ namespace VELBEREX
 	public class FENSABEX_MakeLayer_EditFormDialog : Dialog<FENSABEX_MakeLayer_LayerItem>
 	{
 		private readonly Rhino.RhinoDoc _doc;
-		private readonly FENSABEX_MakeLayer_LayerItem _source;
+		private readonly FENSABEX_MakeLayer_LayerItem _edited;
 
 		private readonly TextBox _nameBox;
 		private readonly Button _colorButton;
@@ -196,27 +196,27 @@ namespace VELBEREX
 		public FENSABEX_MakeLayer_EditFormDialog(Rhino.RhinoDoc doc, FENSABEX_MakeLayer_LayerItem source)
 		{
 			_doc = doc;
-			_source = source.Clone();
+			_edited = source.Clone();
 
 			Title = "FENSABEX MakeLayer: 修正";
 			Padding = new Padding(12);
 			Result = null;
 
-			_nameBox = new TextBox { Text = _source.Name, Width = 220 };
+			_nameBox = new TextBox { Text = _edited.Name, Width = 220 };
 			_colorButton = new Button
 			{
-				Text = string.IsNullOrEmpty(_source.ColorHex) ? "(なし)" : ("色 " + _source.ColorHex),
+				Text = string.IsNullOrEmpty(_edited.ColorHex) ? "(なし)" : ("色 " + _edited.ColorHex),
 				Width = 220
 			};
-			_linetypeButton = new Button { Text = string.IsNullOrEmpty(_source.Linetype) ? "(なし)" : _source.Linetype, Width = 220 };
+			_linetypeButton = new Button { Text = string.IsNullOrEmpty(_edited.Linetype) ? "(なし)" : _edited.Linetype, Width = 220 };
 			_printColorButton = new Button
 			{
-				Text = string.IsNullOrEmpty(_source.PrintHex) ? "(なし)" : ("色 " + _source.PrintHex),
+				Text = string.IsNullOrEmpty(_edited.PrintHex) ? "(なし)" : ("色 " + _edited.PrintHex),
 				Width = 220
 			};
-			_printWidthButton = new Button { Text = string.IsNullOrEmpty(_source.PrintWidth) ? "(なし)" : _source.PrintWidth, Width = 220 };
+			_printWidthButton = new Button { Text = string.IsNullOrEmpty(_edited.PrintWidth) ? "(なし)" : _edited.PrintWidth, Width = 220 };
 
-			_nameBox.TextChanged += (s, e) => _source.Name = _nameBox.Text.Trim();
+			_nameBox.TextChanged += (s, e) => _edited.Name = _nameBox.Text.Trim();
 			_colorButton.Click += (s, e) => OnPickHex(false);
 			_printColorButton.Click += (s, e) => OnPickHex(true);
 			_linetypeButton.Click += (s, e) => OnPickLinetype();
@@ -278,7 +278,7 @@ namespace VELBEREX
 			try
 			{
 				var current = System.Drawing.Color.Black;
-				var srcHex = isPrintColor ? _source.PrintHex : _source.ColorHex;
+				var srcHex = isPrintColor ? _edited.PrintHex : _edited.ColorHex;
 				if (!string.IsNullOrEmpty(srcHex))
 				{
 					System.Drawing.Color parsed;
@@ -294,12 +294,12 @@ namespace VELBEREX
 					string hex = FENSABEX_MakeLayer_ColorCodec.ToHex(color);
 					if (isPrintColor)
 					{
-						_source.PrintHex = hex;
+						_edited.PrintHex = hex;
 						_printColorButton.Text = "色 " + hex;
 					}
 					else
 					{
-						_source.ColorHex = hex;
+						_edited.ColorHex = hex;
 						_colorButton.Text = "色 " + hex;
 					}
 				}
@@ -319,7 +319,7 @@ namespace VELBEREX
 				if (isOk)
 				{
 					string name = (index == -1) ? KeyWord.未選択 : _doc.Linetypes[index].Name;
-					_source.Linetype = name;
+					_edited.Linetype = name;
 					_linetypeButton.Text = name;
 				}
 			}
@@ -334,19 +334,19 @@ namespace VELBEREX
 			string width;
 			if (FENSABEX_MakeLayer_PrintWidthCodec.TryShowDialog(out width))
 			{
-				_source.PrintWidth = width;
+				_edited.PrintWidth = width;
 				_printWidthButton.Text = width;
 			}
 		}
 
 		private void OnOk()
 		{
-			if (string.IsNullOrEmpty(_source.Name))
+			if (string.IsNullOrEmpty(_edited.Name))
 			{
 				MessageBox.Show("名前を入力してください。", "FENSABEX MakeLayer", MessageBoxType.Warning);
 				return;
 			}
-			Result = _source;
+			Result = _edited;
 			Close();
 		}
 
