@@ -16,7 +16,7 @@ namespace VELBEREX
         //  메인진입
         public static Rhino.Commands.Result FENSABEX_FT_Run(RhinoDoc rdoc)
         {
-            uint n = rdoc.BeginUndoRecord(FENSABEX_FT_Config.CMD_FT);
+            uint undoRecord = rdoc.BeginUndoRecord(FENSABEX_FT_Config.CMD_FT);
             try
             {
                 GetOption opt = new GetOption();
@@ -65,7 +65,7 @@ namespace VELBEREX
             }
             finally
             {
-                rdoc.EndUndoRecord(n);
+                rdoc.EndUndoRecord(undoRecord);
             }
         }
 

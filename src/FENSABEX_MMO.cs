@@ -168,7 +168,7 @@ namespace VELBEREX
                         RhinoApp.WriteLine(ql.sc.iD());
                         return Result.Failure;
                     }
-                    Point3d mirrorPoint;
+                    Point3d rotationCentre;
                     Plane constructionPlane;
                     try
                     {
@@ -191,7 +191,7 @@ namespace VELBEREX
                         {
                             return Result.Cancel;
                         }
-                        mirrorPoint = getPoint.Point();
+                        rotationCentre = getPoint.Point();
                         RhinoView pointView = getPoint.View();
                         if (pointView == null)
                         {
@@ -207,8 +207,8 @@ namespace VELBEREX
                         RhinoApp.WriteLine(ql.sc.@in());
                         return Result.Failure;
                     }
-                    List<List<Guid>> mirrorGroups = new List<List<Guid>>();
-                    mirrorGroups.Add(selectedObjectIds);
+                    List<List<Guid>> copySets = new List<List<Guid>>();
+                    copySets.Add(selectedObjectIds);
                     Dictionary<Guid, int[]> copySourceGroups = new Dictionary<Guid, int[]>();
                     try
                     {
@@ -216,7 +216,7 @@ namespace VELBEREX
                         {
                             List<Guid> groupObjects = new List<Guid>();
                             Transform rotation = Transform.Rotation(RhinoMath.ToRadians(-90.0 * mIdx),
-                                constructionPlane.ZAxis, mirrorPoint);
+                                constructionPlane.ZAxis, rotationCentre);
                             foreach (Guid sId in selectedObjectIds)
                             {
                                 RhinoObject rObj = activeDoc.Objects.FindId(sId);
@@ -237,7 +237,7 @@ namespace VELBEREX
                                 int newGroupIndex = activeDoc.Groups.Add(groupObjects);
                                 createdGroupIndices.Add(newGroupIndex);
                             }
-                            mirrorGroups.Add(groupObjects);
+                            copySets.Add(groupObjects);
                         }
                         activeDoc.Views.Redraw();
                     }
@@ -264,7 +264,7 @@ namespace VELBEREX
                         }
                         Guid refClickId = selectDuplicate.Object(0).ObjectId;
                         chosenGroup = null;
-                        foreach (List<Guid> mGroup in mirrorGroups)
+                        foreach (List<Guid> mGroup in copySets)
                         {
                             if (mGroup.Contains(refClickId))
                             {
@@ -279,7 +279,7 @@ namespace VELBEREX
                             return Result.Cancel;
                         }
                         HashSet<Guid> removedCopies = new HashSet<Guid>();
-                        foreach (List<Guid> mGroup in mirrorGroups)
+                        foreach (List<Guid> mGroup in copySets)
                         {
                             if (ReferenceEquals(mGroup, chosenGroup))
                             {

@@ -41,9 +41,9 @@ namespace VELBEREX
                     RhinoApp.WriteLine(ql.sc.IT());
                     return Result.Failure;
                 }
-                RhinoViewport activeViewportDocal = activeView.ActiveViewport;
-                string activeViewportName = activeViewportDocal.Name;
-                if (!activeViewportDocal.IsPerspectiveProjection)
+                RhinoViewport activeViewport = activeView.ActiveViewport;
+                string activeViewportName = activeViewport.Name;
+                if (!activeViewport.IsPerspectiveProjection)
                 {
                     RhinoApp.WriteLine(ql.sc.B() + EnglishName + ql.sc.It());
                     RhinoApp.WriteLine(ql.sc.IU() + activeViewportName + ql.sc.Iu());
@@ -224,8 +224,8 @@ namespace VELBEREX
                     }
                     Vector3d[] axes = new Vector3d[] { Vector3d.XAxis, Vector3d.YAxis };
                     double[] baseAngles = new double[] { 90.0, -90.0 };
-                    List<List<Guid>> mirrorGroups = new List<List<Guid>>();
-                    mirrorGroups.Add(selectedObjectIds);
+                    List<List<Guid>> copySets = new List<List<Guid>>();
+                    copySets.Add(selectedObjectIds);
                     Dictionary<Guid, int[]> copySourceGroups = new Dictionary<Guid, int[]>();
                     try
                     {
@@ -255,7 +255,7 @@ namespace VELBEREX
                                 int newGroupIndex = activeDoc.Groups.Add(groupObjects);
                                 createdGroupIndices.Add(newGroupIndex);
                             }
-                            mirrorGroups.Add(groupObjects);
+                            copySets.Add(groupObjects);
                         }
                         activeDoc.Views.Redraw();
                     }
@@ -282,11 +282,11 @@ namespace VELBEREX
                         }
                         Guid refClickId = selectDuplicate.Object(0).ObjectId;
                         chosenGroup = null;
-                        for (int gIdx = 1; gIdx < mirrorGroups.Count; gIdx++)
+                        for (int gIdx = 1; gIdx < copySets.Count; gIdx++)
                         {
-                            if (mirrorGroups[gIdx].Contains(refClickId))
+                            if (copySets[gIdx].Contains(refClickId))
                             {
-                                chosenGroup = mirrorGroups[gIdx];
+                                chosenGroup = copySets[gIdx];
                                 break;
                             }
                         }
@@ -297,9 +297,9 @@ namespace VELBEREX
                             return Result.Cancel;
                         }
                         HashSet<Guid> removedCopies = new HashSet<Guid>();
-                        for (int gIdx = 1; gIdx < mirrorGroups.Count; gIdx++)
+                        for (int gIdx = 1; gIdx < copySets.Count; gIdx++)
                         {
-                            List<Guid> obsoleteGroup = mirrorGroups[gIdx];
+                            List<Guid> obsoleteGroup = copySets[gIdx];
                             if (ReferenceEquals(obsoleteGroup, chosenGroup))
                             {
                                 continue;

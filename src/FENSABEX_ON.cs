@@ -26,10 +26,10 @@ namespace VELBEREX
                     return Result.Failure;
                 }
 
-                foreach (Layer l1 in doc.Layers)
+                foreach (Layer layer in doc.Layers)
                 {
-                    if (l1 == null || l1.IsDeleted) continue;
-                    l1.IsVisible = true;
+                    if (layer == null || layer.IsDeleted) continue;
+                    layer.IsVisible = true;
                 }
 
                 doc.Views.Redraw();

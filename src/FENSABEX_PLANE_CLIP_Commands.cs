@@ -88,9 +88,9 @@ namespace VELBEREX
         public double FENSABEX_PLANE_MOVE_VAR_LastAngle;
         public bool FENSABEX_PLANE_MOVE_VAR_HasLast;
 
-        public FENSABEX_PLANE_MOVE_RotateGetPoint(Brep host, List<double[]> local2D, Vector3d refX, double tol, Point3d anchor, Vector3d t1, Vector3d t2)
+        public FENSABEX_PLANE_MOVE_RotateGetPoint(Brep host, List<double[]> local2D, Vector3d refX, double tol, Point3d anchor, Vector3d axisX, Vector3d axisY)
         {
-            _host = host; _local2D = Resample(local2D, PreviewSampleCount); _refX = refX; _tol = tol; _anchor = anchor; _axisX = t1; _axisY = t2;
+            _host = host; _local2D = Resample(local2D, PreviewSampleCount); _refX = refX; _tol = tol; _anchor = anchor; _axisX = axisX; _axisY = axisY;
             _hasStartAngle = false; FENSABEX_PLANE_MOVE_VAR_HasLast = false; FENSABEX_PLANE_MOVE_VAR_LastAngle = 0;
         }
 

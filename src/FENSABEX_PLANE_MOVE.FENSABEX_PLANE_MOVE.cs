@@ -16,8 +16,8 @@ namespace VELBEREX
             try
             {
                 F sel;
-                using (var fig = new FENSABEX_PLANE_MOVE_Dialog())
-                    sel = fig.ShowModal(RhinoEtoApp.MainWindow);
+                using (var dlg = new FENSABEX_PLANE_MOVE_Dialog())
+                    sel = dlg.ShowModal(RhinoEtoApp.MainWindow);
 
                 switch (sel)
                 {

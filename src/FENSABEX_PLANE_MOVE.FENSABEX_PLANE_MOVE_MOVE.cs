@@ -39,8 +39,8 @@ namespace VELBEREX
                     return Result.Nothing;
                 }
 
-                double _areaCurveBefore;
-                Brep brepA = ProjectionLogic.FindNearestBrep(doc, curveSource, curveObj.Id, out _areaCurveBefore);
+                double distance;
+                Brep brepA = ProjectionLogic.FindNearestBrep(doc, curveSource, curveObj.Id, out distance);
                 if (brepA == null)
                 {
                     FENSABEX_LOG.Info("无法从当前截面自动构出 Brep");
@@ -48,8 +48,8 @@ namespace VELBEREX
                 }
 
                 List<double[]> aLocalCurvePoints;
-                ProjectionFrame sectionBox;
-                if (!ProjectionLogic.TryBuildFrame(brepA, curveSource, tol, out aLocalCurvePoints, out sectionBox))
+                ProjectionFrame frame;
+                if (!ProjectionLogic.TryBuildFrame(brepA, curveSource, tol, out aLocalCurvePoints, out frame))
                 {
                     FENSABEX_LOG.Info("从当前截面自动构出的 Brep 不是与截面匹配的平面区域");
                     return Result.Nothing;
@@ -65,7 +65,7 @@ namespace VELBEREX
                 double startLocalX;
                 double startLocalY;
 
-                if (!sectionBox.ToLocal(p, out startLocalX, out startLocalY))
+                if (!frame.ToLocal(p, out startLocalX, out startLocalY))
                 {
                     startLocalX = 0.0;
                     startLocalY = 0.0;

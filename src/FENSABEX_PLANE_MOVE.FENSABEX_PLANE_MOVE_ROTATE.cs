@@ -40,8 +40,8 @@ namespace VELBEREX
                     return Result.Nothing;
                 }
 
-                double _areaCurveBefore;
-                Brep brepA = ProjectionLogic.FindNearestBrep(doc, curveSource, curveObj.Id, out _areaCurveBefore);
+                double distance;
+                Brep brepA = ProjectionLogic.FindNearestBrep(doc, curveSource, curveObj.Id, out distance);
                 if (brepA == null)
                 {
                     FENSABEX_LOG.Info("无法从当前截面自动构出 Brep");
@@ -49,14 +49,14 @@ namespace VELBEREX
                 }
 
                 List<double[]> aLocalCurvePoints;
-                ProjectionFrame sectionBox;
-                if (!ProjectionLogic.TryBuildFrame(brepA, curveSource, tol, out aLocalCurvePoints, out sectionBox))
+                ProjectionFrame frame;
+                if (!ProjectionLogic.TryBuildFrame(brepA, curveSource, tol, out aLocalCurvePoints, out frame))
                 {
                     FENSABEX_LOG.Info("从当前截面自动构出的 Brep 不是与截面匹配的平面区域");
                     return Result.Nothing;
                 }
 
-                Point3d startPt = sectionBox.Origin;
+                Point3d startPt = frame.Origin;
 
                 bool hadOsnap = Rhino.ApplicationSettings.ModelAidSettings.Osnap;
                 Rhino.ApplicationSettings.ModelAidSettings.Osnap = false;
@@ -68,14 +68,14 @@ namespace VELBEREX
                     Vector3d.XAxis,
                     tol,
                     startPt,
-                    sectionBox.XAxis,
-                    sectionBox.YAxis
+                    frame.XAxis,
+                    frame.YAxis
                 );
 
                 try
                 {
                     gp.SetCommandPrompt("选择旋转角度，再次点击确定。");
-                    var basePlane = new Plane(startPt, sectionBox.XAxis, sectionBox.YAxis);
+                    var basePlane = new Plane(startPt, frame.XAxis, frame.YAxis);
                     gp.Constrain(basePlane, false);
                     gp.AcceptNothing(true);
 
@@ -95,9 +95,9 @@ namespace VELBEREX
                     return Result.Nothing;
                 }
 
-                double rotate = gp.FENSABEX_PLANE_MOVE_VAR_LastAngle;
-                double C = Math.Cos(rotate);
-                double S = Math.Sin(rotate);
+                double angle = gp.FENSABEX_PLANE_MOVE_VAR_LastAngle;
+                double C = Math.Cos(angle);
+                double S = Math.Sin(angle);
 
                 List<double[]> rotLocalCurvePoints = new List<double[]>(aLocalCurvePoints.Count);
                 foreach (var local in aLocalCurvePoints)

@@ -26,9 +26,9 @@ namespace VELBEREX
         {
             try
             {
-                Rhino.RhinoDoc doc2 = Rhino.RhinoDoc.ActiveDoc;
+                Rhino.RhinoDoc activeDoc = Rhino.RhinoDoc.ActiveDoc;
 
-                if (doc2 == null)
+                if (activeDoc == null)
                 {
                     Rhino.RhinoApp.WriteLine(
                         "활성화된 Rhino 문서가 없습니다.");
@@ -85,7 +85,7 @@ namespace VELBEREX
                 }
 
                 uint undoRecord =
-                    doc2.BeginUndoRecord(EnglishName);
+                    activeDoc.BeginUndoRecord(EnglishName);
 
                 try
                 {
@@ -95,7 +95,7 @@ namespace VELBEREX
                     foreach (Guid dimensionId in dimensionIds)
                     {
                         Rhino.DocObjects.RhinoObject rhinoObject =
-                            doc2.Objects.FindId(dimensionId);
+                            activeDoc.Objects.FindId(dimensionId);
 
                         Rhino.Geometry.LinearDimension
                             linearDimension =
@@ -124,7 +124,7 @@ namespace VELBEREX
                     foreach (Guid dimensionId in dimensionIds)
                     {
                         Rhino.DocObjects.RhinoObject rhinoObject =
-                            doc2.Objects.FindId(dimensionId);
+                            activeDoc.Objects.FindId(dimensionId);
 
                         Rhino.Geometry.LinearDimension
                             linearDimension =
@@ -144,7 +144,7 @@ namespace VELBEREX
                         new List<Guid>();
 
                     foreach (Rhino.DocObjects.RhinoObject rhinoObject
-                        in doc2.Objects)
+                        in activeDoc.Objects)
                     {
                         Rhino.Geometry.LineCurve lineCurve =
                             rhinoObject.Geometry as Rhino.Geometry.LineCurve;
@@ -189,15 +189,15 @@ namespace VELBEREX
 
                     foreach (Guid leaderId in leaderIdsToDelete)
                     {
-                        doc2.Objects.Delete(leaderId, true);
+                        activeDoc.Objects.Delete(leaderId, true);
                     }
                 }
                 finally
                 {
-                    doc2.EndUndoRecord(undoRecord);
+                    activeDoc.EndUndoRecord(undoRecord);
                 }
 
-                doc2.Views.Redraw();
+                activeDoc.Views.Redraw();
 
                 return Rhino.Commands.Result.Success;
             }

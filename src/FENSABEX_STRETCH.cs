@@ -643,10 +643,10 @@ namespace VELBEREX
             }
         }
 
-        private static string StretchRhinoObject(RhinoDoc doc, RhinoObject rhinoObj, List<Point3d> movingPtsInPrimary, Vector3d moveVec, double tolerance, out int numAffected, out string errorMsg)
+        private static string StretchRhinoObject(RhinoDoc doc, RhinoObject rhinoObj, List<Point3d> caughtPoints, Vector3d moveVec, double tolerance, out int numAffected, out string errorMsg)
         {
             numAffected = 0; errorMsg = null;
-            var isMovable = new Func<Point3d, bool>(p => movingPtsInPrimary.Any(cp => p.DistanceTo(cp) <= tolerance));
+            var isMovable = new Func<Point3d, bool>(p => caughtPoints.Any(cp => p.DistanceTo(cp) <= tolerance));
 
             if (rhinoObj.Geometry is InstanceReferenceGeometry)
             {

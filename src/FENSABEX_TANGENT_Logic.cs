@@ -112,14 +112,14 @@ namespace VELBEREX
                         return false;
                     if (samePlane != null)
                     {
-                        Circle tmp;
-                        if (!arc.TryGetCircle(out tmp))
+                        Circle candidate;
+                        if (!arc.TryGetCircle(out candidate))
                             return false;
                         Plane refPlane = samePlane.Value;
                         double tol = RhinoDoc.ActiveDoc?.ModelAbsoluteTolerance ?? 1e-3;
-                        if (!tmp.Plane.Normal.IsParallelTo(refPlane.Normal, tol).Equals(1))
-                        { if (tmp.Plane.Normal.IsParallelTo(refPlane.Normal, tol) == 0) return false; }
-                        double d = Math.Abs(refPlane.DistanceTo(tmp.Center));
+                        if (!candidate.Plane.Normal.IsParallelTo(refPlane.Normal, tol).Equals(1))
+                        { if (candidate.Plane.Normal.IsParallelTo(refPlane.Normal, tol) == 0) return false; }
+                        double d = Math.Abs(refPlane.DistanceTo(candidate.Center));
                         if (d > tol) return false;
                     }
                     return true;
@@ -184,10 +184,10 @@ namespace VELBEREX
             }
             else
             {
-                double deltaR = R + r;
-                double inner = D * D - deltaR * deltaR;
+                double sumR = R + r;
+                double inner = D * D - sumR * sumR;
                 if (inner < 0) return false;
-                phi = Math.Atan2(Math.Sqrt(inner), deltaR);
+                phi = Math.Atan2(Math.Sqrt(inner), sumR);
 
                 tA1 = EvalCircle(plane, uA, vA, R, gamma + phi);
                 tB1 = EvalCircle(plane, uB, vB, r, gamma + phi + Math.PI);

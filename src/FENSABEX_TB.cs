@@ -174,7 +174,7 @@ namespace VELBEREX
           {
             if (!(rhinoObj.Geometry is TextEntity)) continue;
 
-            var frameCurves = AddFrameCurveForTextObject(doc, rhinoObj, shape, scale, constructionPlane);
+            var frameCurves = BuildFrameCurvesForTextObject(doc, rhinoObj, shape, scale, constructionPlane);
             if (frameCurves == null || frameCurves.Count == 0) continue;
 
             // 外枠カーブの属性を設定（赤色）
@@ -211,7 +211,7 @@ namespace VELBEREX
       return createdCount;
     }
 
-    private static List<Curve> AddFrameCurveForTextObject(
+    private static List<Curve> BuildFrameCurvesForTextObject(
         RhinoDoc doc,
         RhinoObject textObj,
         FENSABEX_TB_Shape shape,
@@ -355,19 +355,19 @@ namespace VELBEREX
       // リボンの場合は特殊処理
       if (shape == FENSABEX_TB_Shape.Ribbon)
       {
-        CreateArrowFrameCurves(bbox, curves);
+        CreateRibbonFrameCurves(bbox, curves);
         return curves;
       }
 
       // 二重四角の場合は内側の四角を別カーブとして追加
       if (shape == FENSABEX_TB_Shape.DoubleRect)
       {
-        var innerCurve = AddShapeCurveForObject(bbox, FENSABEX_TB_Shape.Rectangle);
+        var innerCurve = CreateShapeCurve(bbox, FENSABEX_TB_Shape.Rectangle);
         if (innerCurve != null) curves.Add(innerCurve);
       }
 
       // 通常の図形
-      var curve = AddShapeCurveForObject(bbox, shape);
+      var curve = CreateShapeCurve(bbox, shape);
       if (curve != null)
       {
         curves.Add(curve);
@@ -402,7 +402,7 @@ namespace VELBEREX
       }
     }
 
-    private static Curve AddShapeCurveForObject(BoundingBox bbox, FENSABEX_TB_Shape shape)
+    private static Curve CreateShapeCurve(BoundingBox bbox, FENSABEX_TB_Shape shape)
     {
         // バウンディングボックスを取得して図形を追加
 
@@ -543,7 +543,7 @@ namespace VELBEREX
           return CreatePolygonCurve(bboxCenter, width, height, 3, Math.PI / 2.0);
 
         case FENSABEX_TB_Shape.DoubleRect:
-          return CreateMIFrameCurves(bbox);
+          return CreateOuterRectCurve(bbox);
 
         default:
           return null;
@@ -584,7 +584,7 @@ namespace VELBEREX
       return CreatePolylineCurve(points);
     }
 
-    private static void CreateArrowFrameCurves(BoundingBox bbox, List<Curve> curves)
+    private static void CreateRibbonFrameCurves(BoundingBox bbox, List<Curve> curves)
     {
       double minX = bbox.Min.X;
       double minY = bbox.Min.Y;
@@ -634,7 +634,7 @@ namespace VELBEREX
       if (rightCurve != null) curves.Add(rightCurve);
     }
 
-    private static Curve CreateMIFrameCurves(BoundingBox bbox)
+    private static Curve CreateOuterRectCurve(BoundingBox bbox)
     {
       double minX = bbox.Min.X;
       double maxX = bbox.Max.X;

@@ -64,13 +64,13 @@ public class FENSABEX_TGM : Command
             var dlg = new FENSABEX_TGM_Dialog();
             if (!dlg.ShowModal(Rhino.UI.RhinoEtoApp.MainWindow) || dlg.UserCancelled || dlg.ResultMode == FENSABEX_TGM_Mode.None)
                 return Result.Cancel;
-            var mode2 = dlg.ResultMode;
+            var maskMode = dlg.ResultMode;
 
             // (3) 사용자 지정 색상 — Rhino 표준 컬러 다이얼로그.
             //     첫 객체의 현재 MaskColor 를 초기값으로 하여 사용자가 이전 색 참조 가능.
             //     취소 시 작업 중단 (명령 취소).
             var useColor = Color.White;   // 기본 흰색
-            if (mode2 == FENSABEX_TGM_Mode.Custom)
+            if (maskMode == FENSABEX_TGM_Mode.Custom)
             {
                 if (pickedObjects[0].Geometry is AnnotationBase firstAb)
                     useColor = firstAb.MaskColor;
@@ -90,7 +90,7 @@ public class FENSABEX_TGM : Command
                         var objAb = obj as AnnotationObjectBase;   // CommitChanges 호출용 (다이멘션·문자)
                         if (ab == null || objAb == null) { failed++; continue; }
 
-                        switch (mode2)
+                        switch (maskMode)
                         {
                             case FENSABEX_TGM_Mode.Background:
                                 ab.MaskEnabled = true;
