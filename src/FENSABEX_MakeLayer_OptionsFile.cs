@@ -106,8 +106,7 @@ namespace VELBEREX
                 sb.Append(ql.sc.MD()).Append(FENSABEX_MakeLayer_RuleValueExt.ToToken(opt.Color)).Append(newLine);
                 sb.Append(ql.sc.nG()).Append(FENSABEX_MakeLayer_RuleValueExt.ToToken(opt.Linetype)).Append(newLine);
 
-                var encWithBom = new UTF8Encoding(true);
-                File.WriteAllText(FENSABEX_MakeLayer_Config.OptionsFilePath, sb.ToString(), encWithBom);
+                File.WriteAllText(FENSABEX_MakeLayer_Config.OptionsFilePath, sb.ToString(), new UTF8Encoding(true));
             }
             catch (Exception ex)
             {

@@ -695,8 +695,7 @@ namespace VELBEREX
             InstanceObject instObj = rhinoObj as InstanceObject;
             if (instObj == null) { errorMsg = ql.sc.LS(); return ql.sc.kz(); }
             if (!isMovable(instObj.InsertionPoint)) return ql.sc.kZ();
-            Transform trans = Transform.Translation(moveVec);
-            if (doc.Objects.Transform(rhinoObj, trans, true) == Guid.Empty) { errorMsg = ql.sc.Ls(); return ql.sc.kz(); }
+            if (doc.Objects.Transform(rhinoObj, Transform.Translation(moveVec), true) == Guid.Empty) { errorMsg = ql.sc.Ls(); return ql.sc.kz(); }
             numAffected = 1;
             return ql.sc.La();
         }
@@ -741,8 +740,7 @@ namespace VELBEREX
                 if (isMovable(v.Location)) { vtxAffected.Add(v.ComponentIndex()); numAffected++; }
             }
             if (numAffected == 0) return ql.sc.kZ();
-            Transform trans = Transform.Translation(moveVec);
-            if (!dupBrep.TransformComponent(vtxAffected, trans, doc.ModelAbsoluteTolerance, 1.0, true)) { errorMsg = ql.sc.LU(); return ql.sc.kz(); }
+            if (!dupBrep.TransformComponent(vtxAffected, Transform.Translation(moveVec), doc.ModelAbsoluteTolerance, 1.0, true)) { errorMsg = ql.sc.LU(); return ql.sc.kz(); }
             if (!dupBrep.IsValid) { errorMsg = ql.sc.Lu(); return ql.sc.kz(); }
             if (!doc.Objects.Replace(rhinoObj.Id, dupBrep)) { errorMsg = ql.sc.Lt(); return ql.sc.kz(); }
             return ql.sc.La();
@@ -760,8 +758,7 @@ namespace VELBEREX
                 if (isMovable(v.Location)) { vtxAffected.Add(v.ComponentIndex()); numAffected++; }
             }
             if (numAffected == 0) return ql.sc.kZ();
-            Transform trans = Transform.Translation(moveVec);
-            if (!extrusionBrep.TransformComponent(vtxAffected, trans, doc.ModelAbsoluteTolerance, 1.0, true)) { errorMsg = ql.sc.LU(); return ql.sc.kz(); }
+            if (!extrusionBrep.TransformComponent(vtxAffected, Transform.Translation(moveVec), doc.ModelAbsoluteTolerance, 1.0, true)) { errorMsg = ql.sc.LU(); return ql.sc.kz(); }
             if (!extrusionBrep.IsValid) { errorMsg = ql.sc.Lu(); return ql.sc.kz(); }
             if (!doc.Objects.Replace(rhinoObj.Id, extrusionBrep)) { errorMsg = ql.sc.Lt(); return ql.sc.kz(); }
             return ql.sc.La();
@@ -798,8 +795,7 @@ namespace VELBEREX
             }
 
             if (numAffected == 0) return ql.sc.kZ();
-            Transform trans = Transform.Translation(moveVec);
-            if (dupSubd.TransformComponents(vtxAffected, trans, SubDComponentLocation.ControlNet) == 0) { errorMsg = ql.sc.Lw(); return ql.sc.kz(); }
+            if (dupSubd.TransformComponents(vtxAffected, Transform.Translation(moveVec), SubDComponentLocation.ControlNet) == 0) { errorMsg = ql.sc.Lw(); return ql.sc.kz(); }
 
             try { dupSubd.ClearEvaluationCache(); } catch { }
             if (!doc.Objects.Replace(rhinoObj.Id, dupSubd)) { errorMsg = ql.sc.Lt(); return ql.sc.kz(); }

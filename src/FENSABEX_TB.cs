@@ -429,8 +429,7 @@ namespace VELBEREX
             double rx = (width / 2.0) * 1.5;
             double ry = height / 2.0;
             var ellipsePlane = new Plane(bboxCenter, Vector3d.ZAxis);
-            var ellipse = new Ellipse(ellipsePlane, rx, ry);
-            return ellipse.ToNurbsCurve();
+            return new Ellipse(ellipsePlane, rx, ry).ToNurbsCurve();
           }
 
         case FENSABEX_TB_Shape.RoundedRect:
@@ -526,8 +525,7 @@ namespace VELBEREX
           {
             double radius = CalculateCircleRadius(width, height);
             var plane = new Plane(bboxCenter, Vector3d.ZAxis);
-            var circle = new Circle(plane, radius);
-            return circle.ToNurbsCurve();
+            return new Circle(plane, radius).ToNurbsCurve();
           }
 
         case FENSABEX_TB_Shape.Pentagon:
@@ -552,8 +550,7 @@ namespace VELBEREX
 
     private static Curve CreatePolylineCurve(Point3d[] points)
     {
-      var polyline = new Polyline(points);
-      return polyline.ToNurbsCurve();
+      return new Polyline(points).ToNurbsCurve();
     }
 
     private static double CalculateCircleRadius(double width, double height)

@@ -83,8 +83,7 @@ public class FENSABEX_TE : Command
                     string cur = te.PlainText ?? ql.sc.J();
                     if (!cur.Contains(find)) { notFound++; continue; }
 
-                    string updated = cur.Replace(find, replace);
-                    te.PlainText = updated;
+                    te.PlainText = cur.Replace(find, replace);
                     if (doc.Objects.Replace(ro.Id, te)) replaced++;
                 }
             }

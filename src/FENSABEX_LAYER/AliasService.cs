@@ -43,8 +43,7 @@ namespace VELBEREX
                     return null;
                 }
                 Array.Sort(names, StringComparer.OrdinalIgnoreCase);
-                string[] array = names;
-                foreach (string name in array)
+                foreach (string name in names)
                 {
                     if (string.IsNullOrEmpty(name))
                     {
