@@ -212,10 +212,10 @@ namespace VELBEREX
                     Dictionary<Guid, int[]> copySourceGroups = new Dictionary<Guid, int[]>();
                     try
                     {
-                        for (int mIdx = 1; mIdx <= 3; mIdx++)
+                        for (int mIdx = 1; mIdx <= FENSABEX_MMO_Defaults.CopyCount; mIdx++)
                         {
                             List<Guid> groupObjects = new List<Guid>();
-                            Transform rotation = Transform.Rotation(RhinoMath.ToRadians(-90.0 * mIdx),
+                            Transform rotation = Transform.Rotation(RhinoMath.ToRadians(FENSABEX_MMO_Defaults.StepDegrees * mIdx),
                                 constructionPlane.ZAxis, rotationCentre);
                             foreach (Guid sId in selectedObjectIds)
                             {

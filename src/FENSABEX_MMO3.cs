@@ -214,7 +214,7 @@ namespace VELBEREX
                             return Result.Failure;
                         }
                         sourceCenter = combinedBox.Center;
-                        offsetStep = Math.Max(combinedBox.Diagonal.X, combinedBox.Diagonal.Y) * 1.3;
+                        offsetStep = Math.Max(combinedBox.Diagonal.X, combinedBox.Diagonal.Y) * FENSABEX_MMO3_Defaults.FENSABEX_MMO3_VAR2_StepFactor;
                     }
                     catch (Exception ex)
                     {
@@ -229,7 +229,7 @@ namespace VELBEREX
                     Dictionary<Guid, int[]> copySourceGroups = new Dictionary<Guid, int[]>();
                     try
                     {
-                        for (int mIdx = 0; mIdx < 2; mIdx++)
+                        for (int mIdx = 0; mIdx < FENSABEX_MMO3_Defaults.FENSABEX_MMO3_VAR1_CopyCount; mIdx++)
                         {
                             Transform rotation = Transform.Rotation(RhinoMath.ToRadians(baseAngles[mIdx]),
                                 axes[mIdx], sourceCenter);

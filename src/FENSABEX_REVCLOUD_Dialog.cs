@@ -50,7 +50,7 @@ namespace VELBEREX
                     Mode = FENSABEX_REVCLOUD_Mode.Add,
                     Range = FENSABEX_REVCLOUD_Range.DrawRect,
                     Style = FENSABEX_REVCLOUD_Style.Normal,
-                    BulgePct = 7,
+                    BulgePct = FENSABEX_REVCLOUD_Defaults.DEFAULT_BULGE_PCT,
                     BaseName = FENSABEX_REVCLOUD_Defaults.DEFAULT_BASE_NAME,
                 };
             }
