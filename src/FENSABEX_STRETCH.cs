@@ -34,7 +34,7 @@ namespace VELBEREX
 
             try
             {
-                // J-01 [V]: Orthoモードを無効化
+                // Orthoモードを無効化
                 try
                 {
                     originalOrthoMode = Rhino.ApplicationSettings.ModelAidSettings.Ortho;
@@ -50,7 +50,7 @@ namespace VELBEREX
                     RhinoApp.WriteLine(ql.sc.kI() + settingEx.Message);
                 }
 
-                // J-02 [V]: グリッドスナップを無効化
+                // グリッドスナップを無効化
                 try
                 {
                     originalGridSnapState = Rhino.ApplicationSettings.ModelAidSettings.GridSnap;
