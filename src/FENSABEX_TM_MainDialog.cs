@@ -49,7 +49,7 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
             // 다이얼로그 전면 배경색 고정 (TGM 패턴 동일).
             BackgroundColor = FENSABEX_TM_DesignTokens.DialogBg;
             // 메인창 위치 기준으로 배치 후 modal로 띄움.
-            Location   = ComputeTopRightLocation();
+            Location   = ComputeOffsetLocation();
             BuildUi();
         }
         catch (Exception ex)
@@ -59,7 +59,7 @@ public class FENSABEX_TM_MainDialog : Eto.Forms.Dialog<FENSABEX_TM_MainResult>
     }
 
     // 메인창 위치에서 Offset 만큼 오른쪽·아래 배치 (메인창 없으면 Offset 자체 좌표)
-    private static Eto.Drawing.Point ComputeTopRightLocation()
+    private static Eto.Drawing.Point ComputeOffsetLocation()
     {
         try
         {

@@ -6,7 +6,7 @@ namespace VELBEREX
 {
     public class FENSABEX_WPP_IconButton : Drawable
     {
-        private static readonly Color BorderColor = Colors.Black;
+        private static readonly Color NormalColor = Colors.Black;
         private static readonly Color HighlightColor = Color.Parse(ql.sc.lM());
 
         private readonly FENSABEX_WPP_IconKind _kind;
@@ -36,7 +36,7 @@ namespace VELBEREX
                 base.OnPaint(e);
                 var g = e.Graphics;
 
-                Color bg = _pressed ? HighlightColor : BorderColor;
+                Color bg = _pressed ? HighlightColor : NormalColor;
                 g.FillRectangle(bg, new RectangleF(0, 0, Width, Height));
 
                 float margin = 4f;

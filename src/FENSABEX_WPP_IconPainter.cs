@@ -67,11 +67,10 @@ namespace VELBEREX
 
         private static void StrokeText(Graphics g, RectangleF rect,
                                        float xPct, float yPct, string text,
-                                       Color textColor, float sizePct, bool bold)
+                                       Color textColor, float sizePt, bool bold)
         {
             try
             {
-                float sizePt = sizePct;
                 FontStyle style = bold ? FontStyle.Bold : FontStyle.None;
                 using (var font = new Font(ql.sc.eN(), sizePt, style, FontDecoration.None))
                 {
@@ -98,9 +97,9 @@ namespace VELBEREX
             float step = (x2 - x1) / (count + 1);
             for (int i = 1; i <= count; i++)
             {
-                float px = x1 + step * i;
-                float py = x2 - (px - x1);
-                LinePct(g, rect, px, y2, py, y1, c, 1f);
+                float startX = x1 + step * i;
+                float endX = x2 - (startX - x1);
+                LinePct(g, rect, startX, y2, endX, y1, c, 1f);
             }
         }
 

@@ -55,7 +55,7 @@ namespace VELBEREX
 
         private void BuildControls()
         {
-            pnColor = new Panel { Size = new Eto.Drawing.Size(60, 24), BackgroundColor = ColorPreviewBrush() };
+            pnColor = new Panel { Size = new Eto.Drawing.Size(60, 24), BackgroundColor = ColorPreviewColor() };
             btnColorReset = new Button { Text = "BYLAYER" }; btnColorReset.Size = new Eto.Drawing.Size(70, 24);
             btnColor = new Button { Text = "R" }; btnColor.Size = new Eto.Drawing.Size(30, 24);
 
@@ -175,7 +175,7 @@ namespace VELBEREX
             catch { return System.Drawing.Color.Cyan; }
         }
 
-        private Eto.Drawing.Color ColorPreviewBrush()
+        private Eto.Drawing.Color ColorPreviewColor()
         {
             if (FENSABEX_XLINE_ColorCodec.IsByLayer(opt.Color))
                 return FENSABEX_XLINE_ColorCodec.ToEto(CurrentLayerColorOrFallback());

@@ -65,7 +65,7 @@ namespace VELBEREX
             var label = new Label { Text = "Nome do bloco: ", Width = 90, VerticalAlignment = VerticalAlignment.Center };
 
             var nameTextBox = new TextBox { Text = name, Width = 260 };
-            var okButton = new Button { Text = "Continuar", Width = 160 };
+            var continueButton = new Button { Text = "Continuar", Width = 160 };
             var rbAutomatico = new RadioButton { Text = "Automatico" };
             var rbManual = new RadioButton(rbAutomatico) { Text = "Manual" };
 
@@ -113,7 +113,7 @@ namespace VELBEREX
                 Items =
                 {
                     new StackLayoutItem(nameRow),
-                    new StackLayoutItem(okButton, HorizontalAlignment.Center),
+                    new StackLayoutItem(continueButton, HorizontalAlignment.Center),
                     new StackLayoutItem(new Label { Text = "Nomear o bloco:" }),
                     new StackLayoutItem(rbAutomatico),
                     new StackLayoutItem(rbManual),
@@ -124,7 +124,7 @@ namespace VELBEREX
 
             this.Content = layout;
 
-            okButton.Click += (sender, e) =>
+            continueButton.Click += (sender, e) =>
             {
                 try
                 {
@@ -145,10 +145,10 @@ namespace VELBEREX
                 {
                     var str = (nameTextBox.Text ?? "").Trim();
                     // Validação do nome informado.
-                    var val = ValidateBlockName(str, RhinoDoc.ActiveDoc);
-                    if (val.Length > 0)
+                    var error = ValidateBlockName(str, RhinoDoc.ActiveDoc);
+                    if (error.Length > 0)
                     {
-                        errorLabel.Text = val;
+                        errorLabel.Text = error;
                     }
                     else
                     {

@@ -78,10 +78,10 @@ namespace VELBEREX
 
         private void OnRelease(object sender, MouseEventArgs e)
         {
-            bool inside = _isPressed;
+            bool wasPressed = _isPressed;
             _isPressed = false;
             Invalidate();
-            if (inside)
+            if (wasPressed)
                 Clicked?.Invoke(this, EventArgs.Empty);
         }
     }

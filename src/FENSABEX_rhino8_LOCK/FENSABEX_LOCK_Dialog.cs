@@ -49,11 +49,11 @@ namespace VELBEREX
         {
             try
             {
-                var mainWindowBounds = RhinoEtoApp.MainWindow;
-                if (mainWindowBounds == null)
+                var mainWindow = RhinoEtoApp.MainWindow;
+                if (mainWindow == null)
                     return new Eto.Drawing.Point(OffsetX, OffsetY);
 
-                var origin = mainWindowBounds.Location;
+                var origin = mainWindow.Location;
                 return new Eto.Drawing.Point(origin.X + OffsetX, origin.Y + OffsetY);
             }
             catch (Exception ex)

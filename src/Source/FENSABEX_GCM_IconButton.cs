@@ -12,8 +12,8 @@ namespace VELBEREX
     public class FENSABEX_GCM_IconButton : Drawable
     {
         private readonly FENSABEX_GCM_IconKind _kind;
-        private static readonly Color _fg = Colors.Black;
-        private static readonly Color _bg = Colors.White;
+        private static readonly Color _normalBg = Colors.Black;
+        private static readonly Color _pressedBg = Colors.White;
         private bool _isPressed;
 
         public event EventHandler Clicked;
@@ -49,7 +49,7 @@ namespace VELBEREX
             {
                 base.OnPaint(e);
                 var g = e.Graphics;
-                Color bg = _isPressed ? _bg : _fg;
+                Color bg = _isPressed ? _pressedBg : _normalBg;
                 g.FillRectangle(bg, new RectangleF(
                     0f, 0f, Width, Height));
 

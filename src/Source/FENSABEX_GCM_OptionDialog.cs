@@ -57,7 +57,7 @@ namespace VELBEREX
             var labelMove = new Label { Text = FENSABEX_GCM_Strings.LBL_GCM_OPTION_MOVE, TextColor = FENSABEX_GCM_DesignTokens.TextColor, TextAlignment = TextAlignment.Center };
             var labelCopy = new Label { Text = FENSABEX_GCM_Strings.LBL_GCM_OPTION_COPY, TextColor = FENSABEX_GCM_DesignTokens.TextColor, TextAlignment = TextAlignment.Center};
 
-            var iconCopy = new Label
+            var copyAliasLabel = new Label
             {
                 Text = _session.GcLabel + " " + FENSABEX_GCM_Strings.LBL_GCM_COLON,
                 TextColor = FENSABEX_GCM_DesignTokens.TextColor,
@@ -69,7 +69,7 @@ namespace VELBEREX
                 Width = 120
             };
 
-            var iconMove = new Label
+            var moveAliasLabel = new Label
             {
                 Text = _session.GmLabel + " " + FENSABEX_GCM_Strings.LBL_GCM_COLON,
                 TextColor = FENSABEX_GCM_DesignTokens.TextColor,
@@ -92,14 +92,14 @@ namespace VELBEREX
                 Orientation = Orientation.Horizontal,
                 Spacing = 6,
                 VerticalContentAlignment = VerticalAlignment.Center,
-                Items = { iconCopy, _tbCopy }
+                Items = { copyAliasLabel, _tbCopy }
             };
             var moveRow = new StackLayout
             {
                 Orientation = Orientation.Horizontal,
                 Spacing = 6,
                 VerticalContentAlignment = VerticalAlignment.Center,
-                Items = { iconMove, _tbMove }
+                Items = { moveAliasLabel, _tbMove }
             };
             var btnRow = new StackLayout
             {
@@ -138,11 +138,11 @@ namespace VELBEREX
             }
         }
 
-        private void ApplyAndTally(string fullName, string machineId, string labelInput,
+        private void ApplyAndTally(string macro, string fullName, string labelInput,
             ref int ok, ref int removed, ref int skip)
         {
             string trimmed = (labelInput ?? FENSABEX_GCM_Strings.LBL_DASH).Trim();
-            FENSABEX_GCM_ApplyResult result = FENSABEX_GCM_AliasService.ApplyRow(fullName, trimmed, machineId);
+            FENSABEX_GCM_ApplyResult result = FENSABEX_GCM_AliasService.ApplyRow(macro, trimmed, fullName);
             switch (result.Outcome)
             {
                 case FENSABEX_GCM_ApplyOutcome.Registered:
@@ -155,7 +155,7 @@ namespace VELBEREX
                     skip++;
                     _skipped.Add(new FENSABEX_GCM_SkippedRow
                     {
-                        FullName = machineId,
+                        FullName = fullName,
                         AttemptedLabel = trimmed,
                         ExistingMacro = result.ExistingMacro
                     });

@@ -76,10 +76,10 @@ namespace VELBEREX
                     Width = LabelWidth,
                 };
 
-                var isRegistered = FENSABEX_FREE_AliasService.FindLabel(cat.Macro, cat.FullName);
+                var currentLabel = FENSABEX_FREE_AliasService.FindLabel(cat.Macro, cat.FullName);
                 var tb = new TextBox
                 {
-                    Text = isRegistered ?? string.Empty,
+                    Text = currentLabel ?? string.Empty,
                     Width = TextBoxWidth,
                 };
                 _textBoxes[cat.FullName] = tb;

@@ -43,7 +43,7 @@ namespace VELBEREX
     public class FENSABEX_DM_CommandDef
     {
         // Повна назва команди.
-        private readonly string _endoname;
+        private readonly string _fullName;
         // Рекомендований псевдонім, що пропонується, якщо власного псевдоніма немає.
         private readonly string _recommended;
         // Макрос, що викликає команду.
@@ -52,7 +52,7 @@ namespace VELBEREX
         private readonly FENSABEX_DM_IconKind _iconKind;
 
         // Повертає повну назву команди.
-        public string FullName { get { return _endoname; } }
+        public string FullName { get { return _fullName; } }
         // Повертає рекомендований псевдонім.
         public string Recommended { get { return _recommended; } }
         // Повертає повний макрос, що передається до реєстру псевдонімів.
@@ -63,7 +63,7 @@ namespace VELBEREX
         // Зберігає назву, рекомендований псевдонім, тип іконки і будує макрос із повної назви.
         public FENSABEX_DM_CommandDef(string fullName, string recommended, FENSABEX_DM_IconKind iconKind)
         {
-            _endoname = fullName;
+            _fullName = fullName;
             _recommended = recommended;
             _iconKind = iconKind;
             _macro = "_^" + fullName;
@@ -145,8 +145,8 @@ namespace VELBEREX
             try
             {
                 string trimmed = (newLabel ?? "").Trim();
-                string existingDspNm = FindLabel(ourMacro, fullName);
-                bool hadPrev = !string.IsNullOrEmpty(existingDspNm);
+                string existingLabel = FindLabel(ourMacro, fullName);
+                bool hadPrev = !string.IsNullOrEmpty(existingLabel);
                 bool nowNonEmpty = !string.IsNullOrEmpty(trimmed);
                 
                 if (!hadPrev && !nowNonEmpty)
@@ -157,12 +157,12 @@ namespace VELBEREX
                 
                 if (hadPrev && !nowNonEmpty)
                 {
-                    if (Rhino.ApplicationSettings.CommandAliasList.IsAlias(existingDspNm))
+                    if (Rhino.ApplicationSettings.CommandAliasList.IsAlias(existingLabel))
                     {
-                        string m = Rhino.ApplicationSettings.CommandAliasList.GetMacro(existingDspNm) ?? "";
+                        string m = Rhino.ApplicationSettings.CommandAliasList.GetMacro(existingLabel) ?? "";
                         if (m == ourMacro)
                         {
-                            Rhino.ApplicationSettings.CommandAliasList.Delete(existingDspNm);
+                            Rhino.ApplicationSettings.CommandAliasList.Delete(existingLabel);
                             res.Outcome = FENSABEX_DM_ApplyOutcome.Removed;
                             return res;
                         }
@@ -171,7 +171,7 @@ namespace VELBEREX
                     return res;
                 }
                 
-                if (hadPrev && nowNonEmpty && string.Equals(existingDspNm, trimmed, StringComparison.Ordinal))
+                if (hadPrev && nowNonEmpty && string.Equals(existingLabel, trimmed, StringComparison.Ordinal))
                 {
                     res.Outcome = FENSABEX_DM_ApplyOutcome.Skipped_NoChange;
                     return res;
@@ -202,13 +202,13 @@ namespace VELBEREX
                     res.Outcome = FENSABEX_DM_ApplyOutcome.Registered;
                 }
                 
-                if (hadPrev && !string.Equals(existingDspNm, trimmed, StringComparison.OrdinalIgnoreCase))
+                if (hadPrev && !string.Equals(existingLabel, trimmed, StringComparison.OrdinalIgnoreCase))
                 {
-                    if (Rhino.ApplicationSettings.CommandAliasList.IsAlias(existingDspNm))
+                    if (Rhino.ApplicationSettings.CommandAliasList.IsAlias(existingLabel))
                     {
-                        if ((Rhino.ApplicationSettings.CommandAliasList.GetMacro(existingDspNm) ?? "") == ourMacro)
+                        if ((Rhino.ApplicationSettings.CommandAliasList.GetMacro(existingLabel) ?? "") == ourMacro)
                         {
-                            Rhino.ApplicationSettings.CommandAliasList.Delete(existingDspNm);
+                            Rhino.ApplicationSettings.CommandAliasList.Delete(existingLabel);
                         }
                     }
                 }
