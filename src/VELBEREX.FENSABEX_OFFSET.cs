@@ -39,28 +39,28 @@ namespace VELBEREX
                 FENSABEX_OFFSET_CfgIO.Save(activeDoc, dlgResult);
                 double offsetDist = dlgResult.Width * 0.5;
 
-                var goNull = new GetObject();
-                goNull.SetCommandPrompt("点击截面以执行 FENSABEX 偏移");
-                goNull.GeometryFilter = ObjectType.Curve;
-                goNull.GroupSelect = true;
-                goNull.SubObjectSelect = false;
-                goNull.GetMultiple(1, 0);
+                var getCurves = new GetObject();
+                getCurves.SetCommandPrompt("点击截面以执行 FENSABEX 偏移");
+                getCurves.GeometryFilter = ObjectType.Curve;
+                getCurves.GroupSelect = true;
+                getCurves.SubObjectSelect = false;
+                getCurves.GetMultiple(1, 0);
 
-                if (goNull.CommandResult() != Result.Success)
-                    return goNull.CommandResult();
+                if (getCurves.CommandResult() != Result.Success)
+                    return getCurves.CommandResult();
 
                 uint undoRecord = activeDoc.BeginUndoRecord("FENSABEX_Offset");
                 int curveCreated = 0;
-                int openFailed = 0;
+                int skippedCount = 0;
 
                 try
                 {
-                    foreach (var objRef in goNull.Objects())
+                    foreach (var objRef in getCurves.Objects())
                     {
                         if (FENSABEX_OffsetSingle(activeDoc, objRef, offsetDist, tol))
                             curveCreated++;
                         else
-                            openFailed++;
+                            skippedCount++;
                     }
                 }
                 finally
@@ -68,9 +68,9 @@ namespace VELBEREX
                     activeDoc.EndUndoRecord(undoRecord);
                 }
 
-                if (openFailed > 0)
+                if (skippedCount > 0)
                 {
-                    RhinoApp.WriteLine("有 " + openFailed + " 条曲线跳过：偏移失败或选点不在有效一侧。");
+                    RhinoApp.WriteLine("有 " + skippedCount + " 条曲线跳过：偏移失败或选点不在有效一侧。");
                     RhinoApp.WriteLine("开放曲线请选择与偏移方向一致的一侧。");
                 }
 

@@ -119,10 +119,10 @@ namespace VELBEREX
                     return lt.Add(layer);
                 };
 
-                int mikelayerind = _get_or_create_layer(L._026, System.Drawing.Color.Red);
+                int markerLayerIndex = _get_or_create_layer(L._026, System.Drawing.Color.Red);
                 var markerAttr = new ObjectAttributes
                 {
-                    LayerIndex = mikelayerind,
+                    LayerIndex = markerLayerIndex,
                     ColorSource = ObjectColorSource.ColorFromLayer
                 };
 
@@ -298,8 +298,8 @@ namespace VELBEREX
                     {
                         double objT = Vector3d.Multiply(startPoint - ray.Position, ray.Direction);
                         double objSpan = Math.Abs(Vector3d.Multiply(objBB.Max - objBB.Min, direction));
-                        double bufferFt = 300.0 * scale;
-                        double extTotal = maxHit - objT + bufferFt;
+                        double buffer = 300.0 * scale;
+                        double extTotal = maxHit - objT + buffer;
 
                         if (objSpan < 1e-6)
                         {
@@ -344,15 +344,15 @@ namespace VELBEREX
                     }
 
                     Brep selectedTrim = null;
-                    double minDobjist = double.MaxValue;
+                    double minDist = double.MaxValue;
 
                     foreach (var tb in trimmedBreps)
                     {
                         Point3d tCenter = tb.GetBoundingBox(true).Center;
                         double dd = cutPlane.DistanceTo(tCenter);
-                        if (dd < minDobjist)
+                        if (dd < minDist)
                         {
-                            minDobjist = dd;
+                            minDist = dd;
                             selectedTrim = tb;
                         }
                     }

@@ -5,115 +5,115 @@ namespace VELBEREX.Logging
 {
     internal static class OlaLog
     {
-        public static void Info(string o) { }
+        public static void Info(string msg) { }
 
-        public static void Warn(string o)
+        public static void Warn(string msg)
         {
-            RhinoApp.WriteLine(sc.ol() + o);
+            RhinoApp.WriteLine(sc.ol() + msg);
         }
 
-        public static void Debug(string o)
+        public static void Debug(string msg)
         {
         }
 
-        public static void Error(string o, string p)
+        public static void Error(string where, string msg)
         {
-            RhinoApp.WriteLine(sc.B() + o + sc.b() + p);
+            RhinoApp.WriteLine(sc.B() + where + sc.b() + msg);
         }
 
-        public static void Hint(string o)
+        public static void Hint(string msg)
         {
-            RhinoApp.WriteLine(sc.oM() + o);
+            RhinoApp.WriteLine(sc.oM() + msg);
         }
     }
 
     internal static class LayerLog
     {
-        public static void Info(string o)
+        public static void Info(string msg)
         {
         }
 
-        public static void Warn(string o)
+        public static void Warn(string msg)
         {
-            RhinoApp.WriteLine(sc.oI() + o);
+            RhinoApp.WriteLine(sc.oI() + msg);
         }
 
-        public static void Notice(string o)
+        public static void Notice(string msg)
         {
-            RhinoApp.WriteLine(sc.oI() + o);
+            RhinoApp.WriteLine(sc.oI() + msg);
         }
 
-        public static void Debug(string o)
+        public static void Debug(string msg)
         {
         }
 
-        public static void Error(string o, string p)
+        public static void Error(string where, string msg)
         {
-            RhinoApp.WriteLine(sc.B() + o + sc.b() + p);
+            RhinoApp.WriteLine(sc.B() + where + sc.b() + msg);
         }
 
-        public static void Hint(string o)
+        public static void Hint(string msg)
         {
-            RhinoApp.WriteLine(sc.oi() + o);
+            RhinoApp.WriteLine(sc.oi() + msg);
         }
     }
 
     internal static class SlaLog
     {
-        public static void Info(string o) { }
+        public static void Info(string msg) { }
 
-        public static void Warn(string o)
+        public static void Warn(string msg)
         {
-            RhinoApp.WriteLine(sc.op() + o);
+            RhinoApp.WriteLine(sc.op() + msg);
         }
 
-        public static void Debug(string o)
+        public static void Debug(string msg)
         {
         }
 
-        public static void Error(string o, string p)
+        public static void Error(string where, string msg)
         {
-            RhinoApp.WriteLine(sc.B() + o + sc.b() + p);
+            RhinoApp.WriteLine(sc.B() + where + sc.b() + msg);
         }
 
-        public static void Hint(string o)
+        public static void Hint(string msg)
         {
-            RhinoApp.WriteLine(sc.oQ() + o);
+            RhinoApp.WriteLine(sc.oQ() + msg);
         }
     }
 
     internal static class OnLog
     {
-        public static void Info(string o) { }
+        public static void Info(string msg) { }
 
-        public static void Error(string o, string p)
+        public static void Error(string where, string msg)
         {
-            RhinoApp.WriteLine(sc.B() + o + sc.b() + p);
+            RhinoApp.WriteLine(sc.B() + where + sc.b() + msg);
         }
 
-        public static void Warn(string o)
+        public static void Warn(string msg)
         {
-            RhinoApp.WriteLine(sc.oN() + o);
+            RhinoApp.WriteLine(sc.oN() + msg);
         }
     }
 
     internal static class UlaLog
     {
-        public static void Info(string o)
+        public static void Info(string msg)
         {
-            RhinoApp.WriteLine(sc.os() + o);
+            RhinoApp.WriteLine(sc.os() + msg);
         }
 
-        public static void Success(string o) { }
+        public static void Success(string msg) { }
 
-        public static void Error(string o, string p)
+        public static void Error(string where, string msg)
         {
-            RhinoApp.WriteLine(sc.B() + o + sc.b() + p);
+            RhinoApp.WriteLine(sc.B() + where + sc.b() + msg);
         }
 
-        public static void Hint(string o)
+        public static void Hint(string msg)
         {
-            RhinoApp.WriteLine(sc.oT() + o);
+            RhinoApp.WriteLine(sc.oT() + msg);
         }
     }
 }

@@ -96,7 +96,7 @@ namespace VELBEREX
                     FENSABEX_ADDBL_Msg.Hint(ql.sc.aE());
                 }
 
-                bool placed = PlaceBlockDolToWih(doc, newId, basePoint);
+                bool placed = PlaceBlock(doc, newId, basePoint);
                 doc.Views.Redraw();
                 return placed ? Result.Success : Result.Cancel;
             }
@@ -107,7 +107,7 @@ namespace VELBEREX
             }
         }
 
-        private static bool PlaceBlockDolToWih(
+        private static bool PlaceBlock(
             RhinoDoc doc,
             Guid newBlockId,
             Point3d basePoint)

@@ -51,8 +51,8 @@ namespace VELBEREX
                     return Result.Failure;
                 }
 
-                Rhino.DocObjects.Font fo = Rhino.DocObjects.Font.FromQuartetProperties(dialog.ResultFontName, false, false);
-                if (fo == null)
+                Rhino.DocObjects.Font font = Rhino.DocObjects.Font.FromQuartetProperties(dialog.ResultFontName, false, false);
+                if (font == null)
                 {
                     RhinoApp.WriteLine(VELBEREX_Localization.L("FontNotFound") + dialog.ResultFontName);
                     RhinoApp.WriteLine(VELBEREX_Localization.L("FontNotFoundHint"));
@@ -60,14 +60,14 @@ namespace VELBEREX
                 }
                 
                 // Розрахунок розмірів тексту та стрілок відносно одиниць документа.
-                double hid = FENSABEX_DIMSTY_Units.BaseSize(doc);
+                double baseSize = FENSABEX_DIMSTY_Units.BaseSize(doc);
 
                 DimensionStyle ds = new DimensionStyle();
                 ds.Name = dialog.ResultName;
                 ds.DimensionScale = dialog.ResultScale;
-                ds.TextHeight = hid;
-                ds.ArrowLength = hid;
-                ds.Font = fo;
+                ds.TextHeight = baseSize;
+                ds.ArrowLength = baseSize;
+                ds.Font = font;
 
                 int idx = doc.DimStyles.Add(ds, false);
                 if (idx < 0)

@@ -101,7 +101,7 @@ namespace VELBEREX
                 }
                 try
                 {
-                    UnlockOrShowLayerAndChildren(doc, srcIndex);
+                    UnlockAndShowLayerAndChildren(doc, srcIndex);
                     l.Name = newName;
                     renamedCount++;
                     FENSABEX_AddLayer_Log.Renamed(string.Format(ql.sc.mR(), oldName, newName));
@@ -205,7 +205,7 @@ namespace VELBEREX
             return false;
         }
 
-        private static void UnlockOrShowLayerAndChildren(RhinoDoc doc, int layerIndex)
+        private static void UnlockAndShowLayerAndChildren(RhinoDoc doc, int layerIndex)
         {
             Layer l = doc.Layers.FindIndex(layerIndex);
             if (l == null || l.IsDeleted)
@@ -224,7 +224,7 @@ namespace VELBEREX
             {
                 if (child != null && !child.IsDeleted && !(child.ParentLayerId != l.Id))
                 {
-                    UnlockOrShowLayerAndChildren(doc, child.Index);
+                    UnlockAndShowLayerAndChildren(doc, child.Index);
                 }
             }
         }
@@ -238,10 +238,10 @@ namespace VELBEREX
                 FENSABEX_AddLayer_Log.MergeBlocked(ql.sc.mv());
                 return 0;
             }
-            UnlockOrShowLayerAndChildren(doc, targetLayerIndex);
+            UnlockAndShowLayerAndChildren(doc, targetLayerIndex);
             foreach (int idx in subtree)
             {
-                UnlockOrShowLayerAndChildren(doc, idx);
+                UnlockAndShowLayerAndChildren(doc, idx);
             }
             int moved = 0;
             foreach (RhinoObject o in doc.Objects.ToList())
