@@ -141,8 +141,7 @@ namespace VELBEREX
                 Guid textEntityId;
                 try
                 {
-                    ObjectAttributes attributes = new ObjectAttributes();
-                    textEntityId = doc.Objects.AddText(textEntity, attributes);
+                    textEntityId = doc.Objects.AddText(textEntity, new ObjectAttributes());
                 }
                 finally
                 {

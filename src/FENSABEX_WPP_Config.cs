@@ -101,8 +101,7 @@ namespace VELBEREX
                 sb.Append(ql.sc.li() + col.G + ql.sc.FZ());
                 sb.Append(ql.sc.lJ() + col.B + ql.sc.FZ());
 
-                var enc = new UTF8Encoding(true);
-                File.WriteAllText(path, sb.ToString(), enc);
+                File.WriteAllText(path, sb.ToString(), new UTF8Encoding(true));
             }
             catch (Exception ex)
             {

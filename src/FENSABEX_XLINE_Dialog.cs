@@ -138,8 +138,7 @@ namespace VELBEREX
 
                 if (Rhino.UI.Dialogs.ShowColorDialog(ref cur))
                 {
-                    string token = FENSABEX_XLINE_ColorCodec.ToHex(cur);
-                    opt.Color = token;
+                    opt.Color = FENSABEX_XLINE_ColorCodec.ToHex(cur);
                     pnColor.BackgroundColor = FENSABEX_XLINE_ColorCodec.ToEto(cur);
                 }
             }

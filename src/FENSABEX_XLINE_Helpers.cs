@@ -20,8 +20,7 @@ namespace VELBEREX
             int idx = d.Layers.FindByFullPath(FENSABEX_XLINE_Defaults.FIXED_LAYER, -1);
             if (idx >= 0) return idx;
 
-            Layer l = new Layer { Name = FENSABEX_XLINE_Defaults.FIXED_LAYER, Color = System.Drawing.Color.Cyan };
-            return d.Layers.Add(l);
+            return d.Layers.Add(new Layer { Name = FENSABEX_XLINE_Defaults.FIXED_LAYER, Color = System.Drawing.Color.Cyan });
         }
 
         /// <summary>

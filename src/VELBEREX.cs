@@ -145,7 +145,7 @@ namespace VELBEREX
                     }
 
                     var leafDef = FindLeafDefinition(doc, leaf);
-                    var leafDi = new FENSABEX_ADDBL_PickResult
+                    return new FENSABEX_ADDBL_PickResult
                     {
                         Outer = outer,
                         Leaf = leaf,
@@ -155,7 +155,6 @@ namespace VELBEREX
                         IsLeafInOuterDef = (leafDef != null && leafDef.Index == outer.InstanceDefinition.Index),
                         SelectionPoint = objRef.SelectionPoint(),
                     };
-                    return leafDi;
                 }
                 finally
                 {

@@ -29,8 +29,7 @@ namespace VELBEREX
 
             try
             {
-                var lines = File.ReadAllLines(path, Encoding.UTF8);
-                foreach (var raw in lines)
+                foreach (var raw in File.ReadAllLines(path, Encoding.UTF8))
                 {
                     var line = raw == null ? ql.sc.J() : raw.Trim();
                     if (line.Length == 0) continue;

@@ -115,8 +115,7 @@ namespace VELBEREX
                     if (idx >= 0) return idx;
 
                     var lt = rhDoc.Layers;
-                    var layer = new Layer { Name = name, Color = col };
-                    return lt.Add(layer);
+                    return lt.Add(new Layer { Name = name, Color = col });
                 };
 
                 int markerLayerIndex = _get_or_create_layer(L._026, System.Drawing.Color.Red);
@@ -132,8 +131,7 @@ namespace VELBEREX
                     {
                         var bb = b.GetBoundingBox(true);
                         var center = bb.Center;
-                        var tdot = new TextDot(L._027, center);
-                        doc.Objects.AddTextDot(tdot, markerAttr);
+                        doc.Objects.AddTextDot(new TextDot(L._027, center), markerAttr);
                     }
                     catch { }
                     RhinoApp.WriteLine(L._028 + reason);

@@ -127,8 +127,7 @@ namespace VELBEREX
 
                 doc.Objects.UnselectAll();
                 doc.Objects.Select(newBlockId);
-                string script = ql.sc.aG() + point;
-                bool ok = RhinoApp.RunScript(script, echo: false);
+                bool ok = RhinoApp.RunScript(ql.sc.aG() + point, echo: false);
                 if (!ok)
                 {
                     doc.Objects.Delete(newBlockId, true);
