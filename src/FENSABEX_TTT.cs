@@ -31,7 +31,7 @@ namespace VELBEREX
                     return Result.Failure;
                 }
 
-                double textHeight = FENSABEX_TTT_Config.GetDefaultTextHeight(doc, 100.0);
+                double textHeight = FENSABEX_TTT_Config.GetDefaultTextHeight(doc, FENSABEX_TTT_Config.DEFAULT_HEIGHT);
                 string heightInput = ql.sc.J();
                 Result heightResult = RhinoGet.GetString(ql.sc.Qr() + textHeight.ToString(System.Globalization.CultureInfo.InvariantCulture) + ql.sc.QS(), true, ref heightInput);
                 if (heightResult == Result.Cancel)
@@ -110,7 +110,7 @@ namespace VELBEREX
                         double textHeight3 = textHeight2;
                         if (textHeight3 <= 0)
                         {
-                            textHeight3 = 100.0;
+                            textHeight3 = FENSABEX_TTT_Config.DEFAULT_HEIGHT;
                         }
                         Plane plane = new Plane(e.CurrentPoint, construction2.XAxis, construction2.YAxis);
                         e.Display.Draw3dText(text2, FENSABEX_TTT_Config.PREVIEW_COLOR, plane, textHeight3, font2, false, false, TextHorizontalAlignment.Left, TextVerticalAlignment.Bottom);

@@ -15,7 +15,7 @@ namespace VELBEREX
       {
         Title = ql.sc.QP();
         Resizable = false;
-        Padding = new Padding(20);
+        Padding = new Padding(FENSABEX_TTT_Config.DIALOG_PADDING);
 
         _tb = new TextBox
         {

@@ -31,7 +31,7 @@ namespace VELBEREX
         public static string GenerateBlockName()
         {
             DateTime now = DateTime.Now;
-            int suffix = new Random().Next((int)Math.Pow(10.0, 5.0), (int)Math.Pow(10.0, 6.0));
+            int suffix = new Random().Next((int)Math.Pow(10.0, SuffixDigits - 1), (int)Math.Pow(10.0, SuffixDigits));
             return now.ToString("yyyyMMdd_HHmmss_fff") + "_" + suffix.ToString();
         }
 

@@ -29,7 +29,7 @@ namespace VELBEREX
         Rhino.ApplicationSettings.OsnapModes savedOsnapModes = Rhino.ApplicationSettings.ModelAidSettings.OsnapModes;
         Rhino.ApplicationSettings.ModelAidSettings.Osnap = true;
         Rhino.ApplicationSettings.ModelAidSettings.OsnapModes =
-            (Rhino.ApplicationSettings.OsnapModes)(2763360);
+            FENSABEX_BI_Config.FENSABEX_BI_VAR3;
         FENSABEX_BI_Config.Log("system osnap saved (" + savedOsnap + ", " + savedOsnapModes);
 
         FENSABEX_BI_Conduit conduit = null;
