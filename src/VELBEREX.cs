@@ -29,7 +29,7 @@ namespace VELBEREX
     public class FENSABEX_ADDBL_PickResult
     {
         public InstanceObject Outer;          // ピックしたブロック（外側）
-        public RhinoObject Leaf;               // ネスト先の孫原箱
+        public RhinoObject Leaf;               // ネスト先の孫ブロック
         public ComponentIndex Ci;              // 越したパス成分
         public InstanceDefinition LeafDef;           // 孫が属する定義
         public bool IsLeafInstance;       // 孫自体がブロックかどうか
@@ -169,7 +169,7 @@ namespace VELBEREX
         }
 
         /// <summary>
-        /// 孫原箱（leaf）が属するインスタンス定義を探す。見つからないは null （念のため）
+        /// 孫ブロック（leaf）が属するインスタンス定義を探す。見つからないは null （念のため）
         /// </summary>
         public static InstanceDefinition FindLeafDefinition(RhinoDoc doc, RhinoObject leaf)
         {
@@ -240,7 +240,7 @@ namespace VELBEREX
         public static Transform GetLeafToWorldXform(FENSABEX_ADDBL_PickResult pick)
         {
             if (pick.IsLeafInOuterDef)
-                return pick.Outer.InstanceXform; // leaf は原箱
+                return pick.Outer.InstanceXform; // leaf はブロック
             else
             {
                 bool found = false;
