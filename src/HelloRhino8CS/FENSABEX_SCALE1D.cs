@@ -115,14 +115,13 @@ namespace VELBEREX
                     if (idx >= 0) return idx;
 
                     var lt = rhDoc.Layers;
-                    var layer = new Layer { Name = name, Color = col };
-                    return lt.Add(layer);
+                    return lt.Add(new Layer { Name = name, Color = col });
                 };
 
-                int mikelayerind = _get_or_create_layer(L._026, System.Drawing.Color.Red);
+                int markerLayerIndex = _get_or_create_layer(L._026, System.Drawing.Color.Red);
                 var markerAttr = new ObjectAttributes
                 {
-                    LayerIndex = mikelayerind,
+                    LayerIndex = markerLayerIndex,
                     ColorSource = ObjectColorSource.ColorFromLayer
                 };
 
@@ -132,8 +131,7 @@ namespace VELBEREX
                     {
                         var bb = b.GetBoundingBox(true);
                         var center = bb.Center;
-                        var tdot = new TextDot(L._027, center);
-                        doc.Objects.AddTextDot(tdot, markerAttr);
+                        doc.Objects.AddTextDot(new TextDot(L._027, center), markerAttr);
                     }
                     catch { }
                     RhinoApp.WriteLine(L._028 + reason);
@@ -298,8 +296,8 @@ namespace VELBEREX
                     {
                         double objT = Vector3d.Multiply(startPoint - ray.Position, ray.Direction);
                         double objSpan = Math.Abs(Vector3d.Multiply(objBB.Max - objBB.Min, direction));
-                        double bufferFt = 300.0 * scale;
-                        double extTotal = maxHit - objT + bufferFt;
+                        double buffer = 300.0 * scale;
+                        double extTotal = maxHit - objT + buffer;
 
                         if (objSpan < 1e-6)
                         {
@@ -344,15 +342,15 @@ namespace VELBEREX
                     }
 
                     Brep selectedTrim = null;
-                    double minDobjist = double.MaxValue;
+                    double minDist = double.MaxValue;
 
                     foreach (var tb in trimmedBreps)
                     {
                         Point3d tCenter = tb.GetBoundingBox(true).Center;
                         double dd = cutPlane.DistanceTo(tCenter);
-                        if (dd < minDobjist)
+                        if (dd < minDist)
                         {
-                            minDobjist = dd;
+                            minDist = dd;
                             selectedTrim = tb;
                         }
                     }

@@ -8,10 +8,10 @@ using Rhino.Geometry;
 namespace VELBEREX
 {
     // ================================================================
-    // OUT_BLOCK_OBJECT  ――  ドール置き
+    // OUT_BLOCK_OBJECT  ――  ブロックから取り出して配置
     //
-    //   選択された部材（原箱の中身）を、そのまま文書の元位置へ
-    //   置き、スクリプトで原箱化する。
+    //   選択された部材（ブロックの中身）を、そのまま文書の元位置へ
+    //   置き、スクリプトで配置する。
     //
     //   挿入点は、新しい部材の境界ボックス（作業平面基準）の中心を
     //   使用する。スクリプトが失敗した場合は、置いた部材を削除する。
@@ -96,7 +96,7 @@ namespace VELBEREX
                     FENSABEX_ADDBL_Msg.Hint(ql.sc.aE());
                 }
 
-                bool placed = PlaceBlockDolToWih(doc, newId, basePoint);
+                bool placed = PlaceBlock(doc, newId, basePoint);
                 doc.Views.Redraw();
                 return placed ? Result.Success : Result.Cancel;
             }
@@ -107,7 +107,7 @@ namespace VELBEREX
             }
         }
 
-        private static bool PlaceBlockDolToWih(
+        private static bool PlaceBlock(
             RhinoDoc doc,
             Guid newBlockId,
             Point3d basePoint)
@@ -127,8 +127,7 @@ namespace VELBEREX
 
                 doc.Objects.UnselectAll();
                 doc.Objects.Select(newBlockId);
-                string script = ql.sc.aG() + point;
-                bool ok = RhinoApp.RunScript(script, echo: false);
+                bool ok = RhinoApp.RunScript(ql.sc.aG() + point, echo: false);
                 if (!ok)
                 {
                     doc.Objects.Delete(newBlockId, true);
