@@ -61,8 +61,8 @@ namespace VELBEREX
                 }
 
                 // 3) Build a world -> local-def transform
-                Transform worldToDef = target.InstanceXform;
-                if (!worldToDef.TryGetInverse(out Transform defLocalInv))
+                Transform defToWorld = target.InstanceXform;
+                if (!defToWorld.TryGetInverse(out Transform worldToDef))
                 { FENSABEX_ADDBL_Msg.Error(ql.sc.P(), ql.sc.aP()); return Result.Failure; }
 
                 // 4) Merge: current def objects + picked objects (converted to def-local)
@@ -74,7 +74,7 @@ namespace VELBEREX
                 foreach (RhinoObject obj in toAdd)
                 {
                     GeometryBase g = obj.Geometry.Duplicate();
-                    g.Transform(defLocalInv);
+                    g.Transform(worldToDef);
                     newGeoms.Add(g);
                     ObjectAttributes a = obj.Attributes.Duplicate(); newAttrs.Add(a);
                     toDelete.Add(obj.Id);

@@ -23,9 +23,9 @@ namespace VELBEREX
         {
             try
             {
-                Plane world = Plane.WorldXY;
-                world.Origin = MarkerPos;
-                Circle markerCircle = new Circle(world, Radius);
+                Plane markerPlane = Plane.WorldXY;
+                markerPlane.Origin = MarkerPos;
+                Circle markerCircle = new Circle(markerPlane, Radius);
                 e.Display.DrawCircle(markerCircle, MarkColor, 2);
 
                 // crosshair for extra visibility in busy geometry

@@ -65,11 +65,11 @@ namespace VELBEREX
                     {
                         // Convert the leaf-level translation into the leaf's def-local space
                         // and translate the matching geometry in its def
-                        Transform worldToLeaf = FENSABEX_ADDBL_Common.GetLeafToWorldXform(pick);
-                        if (!worldToLeaf.TryGetInverse(out Transform leafToWorld))
+                        Transform leafToWorld = FENSABEX_ADDBL_Common.GetLeafToWorldXform(pick);
+                        if (!leafToWorld.TryGetInverse(out Transform worldToLeaf))
                         { FENSABEX_ADDBL_Msg.Error(ql.sc.aK(), ql.sc.ak()); return Result.Failure; }
                         Vector3d defLocalTranslation = translation;
-                        defLocalTranslation.Transform(leafToWorld);
+                        defLocalTranslation.Transform(worldToLeaf);
 
                         InstanceDefinition leafDef = pick.LeafDef;
                         List<GeometryBase> newGeoms = new List<GeometryBase>();
@@ -94,11 +94,11 @@ namespace VELBEREX
                         // Translate every object in the outer def's geometry list that belongs to leafDef
                         // Simplest approach: convert to outer-def-local and translate InstanceReferenceGeometry entries
                         // and, when the leaf sits directly in the outer def, the matching geometry entries.
-                        Transform worldToDef = pick.Outer.InstanceXform; // outer-def's instance xform placed it in modelspace
-                        if (!worldToDef.TryGetInverse(out Transform defLocalInv))
+                        Transform defToWorld = pick.Outer.InstanceXform; // outer-def's instance xform placed it in modelspace
+                        if (!defToWorld.TryGetInverse(out Transform worldToDef))
                         { FENSABEX_ADDBL_Msg.Error(ql.sc.aL(), ql.sc.al()); return Result.Failure; }
                         Vector3d defLocTranslation = translation;
-                        defLocTranslation.Transform(defLocalInv);
+                        defLocTranslation.Transform(worldToDef);
 
                         InstanceDefinition defOuter = pick.Outer.InstanceDefinition;
                         List<GeometryBase> newGeoms = new List<GeometryBase>();

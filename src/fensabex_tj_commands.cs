@@ -286,24 +286,24 @@ namespace VELBEREX
         }
 
         var lines = insertText.Split('\n');
-        string t1 = keepDirection ? string.Join(ql.sc.kc(), lines) : string.Join(ql.sc.EN(), lines);
+        string joinedText = keepDirection ? string.Join(ql.sc.kc(), lines) : string.Join(ql.sc.EN(), lines);
 
         var srcJust = sourceJust;
 
         var (vPref, hPref) = SplitJustification(srcJust);
 
-        var align = ToVerticalAlignment(vPref); // Top/Middle/Bottom
+        var vertAlign = ToVerticalAlignment(vPref); // Top/Middle/Bottom
         var horizAlign = ToHorizontalAlignment(hPref); // Left/Center/Right
 
         var gp = new Rhino.Input.Custom.GetPoint();
         gp.SetCommandPrompt(ql.sc.Qb());
 
         Plane plane = refPlane;
-        string draw1 = t1;
+        string draw1 = joinedText;
         double height1 = textHeight;
         string font1 = fontName;
         var horiz1 = horizAlign;
-        var vert1 = align;
+        var vert1 = vertAlign;
 
         gp.DynamicDraw += (sender, ev) =>
         {
@@ -337,7 +337,7 @@ namespace VELBEREX
         if (gpRes == GetResult.Point)
         {
           var p = gp.Point();
-          AddText(doc, sourceText, sourceAttr, t1, srcJust, p, plane, baseHeight, scale);
+          AddText(doc, sourceText, sourceAttr, joinedText, srcJust, p, plane, baseHeight, scale);
 
           foreach (var id in hiddenObjects)
             doc.Objects.Delete(id, true);
@@ -417,12 +417,12 @@ namespace VELBEREX
 
       if (flipHorizontal)
       {
-        string v = (horizontal == ql.sc.Qf()) ? ql.sc.QE() : ((horizontal == ql.sc.QE()) ? ql.sc.QG() : ql.sc.Qf());
-        return ComposeJustification(preferredVertical, v);
+        string flippedHorizontal = (horizontal == ql.sc.Qf()) ? ql.sc.QE() : ((horizontal == ql.sc.QE()) ? ql.sc.QG() : ql.sc.Qf());
+        return ComposeJustification(preferredVertical, flippedHorizontal);
       }
 
-      string h = (vertical == ql.sc.Qe()) ? ql.sc.Qd() : ((vertical == ql.sc.Qd()) ? ql.sc.QF() : ql.sc.Qe());
-      return ComposeJustification(h, preferredHorizontal);
+      string flippedVertical = (vertical == ql.sc.Qe()) ? ql.sc.Qd() : ((vertical == ql.sc.Qd()) ? ql.sc.QF() : ql.sc.Qe());
+      return ComposeJustification(flippedVertical, preferredHorizontal);
     }
 
     private static TextJustification ComposeJustification(string vertical, string horizontal)

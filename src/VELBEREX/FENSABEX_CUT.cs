@@ -507,7 +507,7 @@ namespace VELBEREX
             }
             Point3d curveCenter = closedCurve.GetBoundingBox(true).Center;
             BrepFace rightFace = DistanceToFaceCenter(firstCurvedFace, curveCenter) <= DistanceToFaceCenter(secondCurvedFace, curveCenter) ? firstCurvedFace : secondCurvedFace;
-            BrepFace planarFace = object.ReferenceEquals(rightFace, firstCurvedFace) ? secondCurvedFace : firstCurvedFace;
+            BrepFace oppositeFace = object.ReferenceEquals(rightFace, firstCurvedFace) ? secondCurvedFace : firstCurvedFace;
             Surface rightSurface = rightFace.UnderlyingSurface();
             Curve baseCurve = rightSurface.Pullback(closedCurve, tolerance);
             if (baseCurve == null)
@@ -537,24 +537,24 @@ namespace VELBEREX
             }
             else
             {
-                Surface planarSurface = planarFace.UnderlyingSurface();
+                Surface oppositeSurface = oppositeFace.UnderlyingSurface();
                 Interval rightU = rightFace.Domain(0);
                 Interval rightV = rightFace.Domain(1);
-                Interval planarU = planarFace.Domain(0);
-                Interval planarV = planarFace.Domain(1);
+                Interval oppositeU = oppositeFace.Domain(0);
+                Interval oppositeV = oppositeFace.Domain(1);
                 if (rightU.Length <= 0.0 || rightV.Length <= 0.0)
                 {
                     return false;
                 }
-                double xScale = planarU.Length / rightU.Length;
-                double yScale = planarV.Length / rightV.Length;
-                Transform fit = Transform.Translation(planarU.Min, planarV.Min, 0.0) * Transform.Scale(Plane.WorldXY, xScale, yScale, 1.0) * Transform.Translation(-rightU.Min, -rightV.Min, 0.0);
+                double xScale = oppositeU.Length / rightU.Length;
+                double yScale = oppositeV.Length / rightV.Length;
+                Transform fit = Transform.Translation(oppositeU.Min, oppositeV.Min, 0.0) * Transform.Scale(Plane.WorldXY, xScale, yScale, 1.0) * Transform.Translation(-rightU.Min, -rightV.Min, 0.0);
                 Curve fittedCurve = baseCurve.DuplicateCurve();
                 if (!fittedCurve.Transform(fit))
                 {
                     return false;
                 }
-                executedHoleBoundary = planarSurface.Pushup(fittedCurve, tolerance);
+                executedHoleBoundary = oppositeSurface.Pushup(fittedCurve, tolerance);
             }
             if (executedHoleBoundary == null)
             {
@@ -578,15 +578,15 @@ namespace VELBEREX
         {
             try
             {
-                Surface option = surface.Offset(depth, tolerance);
-                Surface option2 = surface.Offset(-depth, tolerance);
-                if (option != null && originalBody.IsPointInside(option.PointAt(depthScanCenter.X, depthScanCenter.Y), tolerance, false))
+                Surface offsetPositive = surface.Offset(depth, tolerance);
+                Surface offsetNegative = surface.Offset(-depth, tolerance);
+                if (offsetPositive != null && originalBody.IsPointInside(offsetPositive.PointAt(depthScanCenter.X, depthScanCenter.Y), tolerance, false))
                 {
-                    return option;
+                    return offsetPositive;
                 }
-                if (option2 != null && originalBody.IsPointInside(option2.PointAt(depthScanCenter.X, depthScanCenter.Y), tolerance, false))
+                if (offsetNegative != null && originalBody.IsPointInside(offsetNegative.PointAt(depthScanCenter.X, depthScanCenter.Y), tolerance, false))
                 {
-                    return option2;
+                    return offsetNegative;
                 }
                 return null;
             }

@@ -346,9 +346,9 @@ namespace VELBEREX
             try
             {
                 if (_targetId == Guid.Empty) return;
-                var idx = _gvDoomedAvail.SelectedRows.ToList();
-                if (idx.Count == 0) return;
-                foreach (var i in idx)
+                var selectedIndices = _gvDoomedAvail.SelectedRows.ToList();
+                if (selectedIndices.Count == 0) return;
+                foreach (var i in selectedIndices)
                 {
                     if (i >= 0 && i < _doomedAvailRows.Count)
                         _doomedSet.Add(_doomedAvailRows[i].StyleId);
@@ -363,9 +363,9 @@ namespace VELBEREX
         {
             try
             {
-                var idx = _gvDoomedList.SelectedRows.ToList();
-                if (idx.Count == 0) return;
-                foreach (var i in idx)
+                var selectedIndices = _gvDoomedList.SelectedRows.ToList();
+                if (selectedIndices.Count == 0) return;
+                foreach (var i in selectedIndices)
                 {
                     if (i >= 0 && i < _doomedListRows.Count)
                         _doomedSet.Remove(_doomedListRows[i].StyleId);

@@ -19,8 +19,8 @@ namespace VELBEREX
 
         private GridView m_vLeft;
         private GridView m_vRight;
-        private GridView m_vModesTop;
-        private GridView m_vModesBottom;
+        private GridView m_vCandidates;
+        private GridView m_vDoomed;
         private Button m_btnL2R;
         private Button m_btnR2L;
         private Button m_btnM2T;
@@ -93,15 +93,15 @@ namespace VELBEREX
                     )
                 }
             };
-            m_vModesTop = CreateGrid(multi: true);
-            m_vModesBottom = CreateGrid(multi: true);
-            m_vModesTop.SelectionChanged += TopModesSelectionChanged;
-            m_vModesBottom.SelectionChanged += BottomModesSelectionChanged;
+            m_vCandidates = CreateGrid(multi: true);
+            m_vDoomed = CreateGrid(multi: true);
+            m_vCandidates.SelectionChanged += CandidatesSelectionChanged;
+            m_vDoomed.SelectionChanged += DoomedSelectionChanged;
             m_btnM2T = new Button { Text = ql.sc.Fe(), Width = 40 };
             m_btnM2B = new Button { Text = ql.sc.FF(), Width = 40 };
             m_btnM2T.Click += OnM2T;
             m_btnM2B.Click += OnM2B;
-            StackLayout modeButtons = new StackLayout
+            StackLayout doomedButtons = new StackLayout
             {
                 Orientation = Orientation.Vertical,
                 HorizontalContentAlignment = Eto.Forms.HorizontalAlignment.Center,
@@ -109,7 +109,7 @@ namespace VELBEREX
                 Spacing = 8,
                 Items = { m_btnM2T, m_btnM2B }
             };
-            TableLayout modes = new TableLayout
+            TableLayout doomedTable = new TableLayout
             {
                 Spacing = new Size(6, 6),
                 Rows =
@@ -120,9 +120,9 @@ namespace VELBEREX
                         new TableCell(new Label { Text = ql.sc.OX() }, scaleWidth: true)
                     ),
                     new TableRow(
-                        new TableCell(m_vModesTop, scaleWidth: true),
-                        new TableCell(modeButtons, scaleWidth: false),
-                        new TableCell(m_vModesBottom, scaleWidth: true)
+                        new TableCell(m_vCandidates, scaleWidth: true),
+                        new TableCell(doomedButtons, scaleWidth: false),
+                        new TableCell(m_vDoomed, scaleWidth: true)
                     )
                 }
             };
@@ -156,7 +156,7 @@ namespace VELBEREX
                             Font = Eto.Drawing.SystemFonts.Bold()
                         }, false),
                     new StackLayoutItem(middle, true),
-                    new StackLayoutItem(modes, true),
+                    new StackLayoutItem(doomedTable, true),
                     new StackLayoutItem(bottomBar, false)
                 }
             };
@@ -228,7 +228,7 @@ namespace VELBEREX
                     FullPath = GetPath(id)
                 }).ToList()
                 : new List<FENSABEX_MergeLayer_Row>();
-            m_vModesTop.DataStore = m_candidateRows;
+            m_vCandidates.DataStore = m_candidateRows;
 
             m_doomedRows = m_doomed
                 .OrderBy((int id) => GetPath(id))
@@ -237,7 +237,7 @@ namespace VELBEREX
                     LayerIndex = id,
                     FullPath = GetPath(id)
                 }).ToList();
-            m_vModesBottom.DataStore = m_doomedRows;
+            m_vDoomed.DataStore = m_doomedRows;
         }
 
         private string GetPath(int layerIndex)
@@ -254,13 +254,13 @@ namespace VELBEREX
         {
             bool leftSelected = m_vLeft.SelectedRows.Any();
             bool rightSelected = m_vRight.SelectedRows.Any();
-            bool topSelected = m_vModesTop.SelectedRows.Any();
-            bool bottomSelected = m_vModesBottom.SelectedRows.Any();
+            bool topSelected = m_vCandidates.SelectedRows.Any();
+            bool bottomSelected = m_vDoomed.SelectedRows.Any();
             bool hasTarget = m_target >= 0;
             m_btnL2R.Enabled = leftSelected && !hasTarget;
             m_btnR2L.Enabled = rightSelected;
-            m_vModesTop.Enabled = hasTarget;
-            m_vModesBottom.Enabled = hasTarget;
+            m_vCandidates.Enabled = hasTarget;
+            m_vDoomed.Enabled = hasTarget;
             m_btnM2T.Enabled = hasTarget && topSelected;
             m_btnM2B.Enabled = hasTarget && bottomSelected;
             m_btnOK.Enabled = hasTarget && m_doomed.Count > 0;
@@ -330,7 +330,7 @@ namespace VELBEREX
                 {
                     return;
                 }
-                List<int> rows = m_vModesTop.SelectedRows.ToList();
+                List<int> rows = m_vCandidates.SelectedRows.ToList();
                 if (rows.Count == 0)
                 {
                     return;
@@ -355,7 +355,7 @@ namespace VELBEREX
         {
             try
             {
-                List<int> rows = m_vModesBottom.SelectedRows.ToList();
+                List<int> rows = m_vDoomed.SelectedRows.ToList();
                 if (rows.Count == 0)
                 {
                     return;
@@ -399,12 +399,12 @@ namespace VELBEREX
             }
         }
 
-        private void TopModesSelectionChanged(object sender, EventArgs e)
+        private void CandidatesSelectionChanged(object sender, EventArgs e)
         {
             SyncButtons();
         }
 
-        private void BottomModesSelectionChanged(object sender, EventArgs e)
+        private void DoomedSelectionChanged(object sender, EventArgs e)
         {
             SyncButtons();
         }

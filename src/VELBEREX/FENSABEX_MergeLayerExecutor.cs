@@ -17,35 +17,35 @@ namespace VELBEREX
         /// <summary>主入口。</summary>
         public static void Execute(RhinoDoc doc, int targetLayerIndex, List<int> doomedRootIndices)
         {
-            HashSet<int> doomedTreeIds = new HashSet<int>();
+            HashSet<int> doomedTreeIndices = new HashSet<int>();
             foreach (int doomedRootIndex in doomedRootIndices)
             {
-                AddTree(doc, doomedRootIndex, doomedTreeIds);
+                AddTree(doc, doomedRootIndex, doomedTreeIndices);
             }
-            HashSet<int> sparedIds = new HashSet<int>();
-            if (doomedTreeIds.Contains(targetLayerIndex))
+            HashSet<int> sparedIndices = new HashSet<int>();
+            if (doomedTreeIndices.Contains(targetLayerIndex))
             {
-                doomedTreeIds.Remove(targetLayerIndex);
+                doomedTreeIndices.Remove(targetLayerIndex);
                 Layer ancestor = doc.Layers.FindIndex(targetLayerIndex);
                 while (ancestor != null && ancestor.ParentLayerId != Guid.Empty)
                 {
                     ancestor = doc.Layers.FindId(ancestor.ParentLayerId);
-                    if (ancestor != null && doomedTreeIds.Contains(ancestor.Index))
+                    if (ancestor != null && doomedTreeIndices.Contains(ancestor.Index))
                     {
-                        sparedIds.Add(ancestor.Index);
+                        sparedIndices.Add(ancestor.Index);
                     }
                 }
                 FENSABEX_MergeLog.Skipped(ql.sc.oB());
             }
-            if (doomedTreeIds.Contains(doc.Layers.CurrentLayerIndex))
+            if (doomedTreeIndices.Contains(doc.Layers.CurrentLayerIndex))
             {
                 doc.Layers.SetCurrentLayerIndex(targetLayerIndex, quiet: true);
                 FENSABEX_MergeLog.Switched(ql.sc.ob());
             }
             CleanLayer(doc, targetLayerIndex);
-            foreach (int doomedId in doomedTreeIds)
+            foreach (int doomedIndex in doomedTreeIndices)
             {
-                CleanLayer(doc, doomedId);
+                CleanLayer(doc, doomedIndex);
             }
             int movedCount = 0;
             foreach (RhinoObject obj in doc.Objects.ToList())
@@ -54,7 +54,7 @@ namespace VELBEREX
                 {
                     continue;
                 }
-                if (!doomedTreeIds.Contains(obj.Attributes.LayerIndex))
+                if (!doomedTreeIndices.Contains(obj.Attributes.LayerIndex))
                 {
                     continue;
                 }
@@ -64,9 +64,9 @@ namespace VELBEREX
                 movedCount++;
             }
             FENSABEX_MergeLog.Moved(ql.sc.oC() + movedCount + ql.sc.oc());
-            List<Layer> sortedDoomed = doomedTreeIds
+            List<Layer> sortedDoomed = doomedTreeIndices
                 .Select(doc.Layers.FindIndex)
-                .Where((Layer lyr) => lyr != null && !lyr.IsDeleted && !sparedIds.Contains(lyr.Index))
+                .Where((Layer lyr) => lyr != null && !lyr.IsDeleted && !sparedIndices.Contains(lyr.Index))
                 .OrderByDescending((Layer lyr) => lyr.FullPath.Length)
                 .ToList();
             int deletedCount = 0;

@@ -21,23 +21,23 @@ namespace VELBEREX
             try
             {
                 if (rdoc == null) return mm;
-                double units = RhinoMath.UnitScale(UnitSystem.Millimeters, rdoc.ModelUnitSystem);
-                if (units <= 0 || double.IsNaN(units) || double.IsInfinity(units)) return mm;
-                return mm * units;
+                double scale = RhinoMath.UnitScale(UnitSystem.Millimeters, rdoc.ModelUnitSystem);
+                if (scale <= 0 || double.IsNaN(scale) || double.IsInfinity(scale)) return mm;
+                return mm * scale;
             }
             catch (Exception ex) { RhinoApp.WriteLine(ql.sc.MC() + ex.Message); return mm; }
         }
 
-        public static double ModelUnitsToMm(RhinoDoc rdoc, double u)
+        public static double ModelUnitsToMm(RhinoDoc rdoc, double modelValue)
         {
             try
             {
-                if (rdoc == null) return u;
-                double units = RhinoMath.UnitScale(rdoc.ModelUnitSystem, UnitSystem.Millimeters);
-                if (units <= 0 || double.IsNaN(units) || double.IsInfinity(units)) return u;
-                return u * units;
+                if (rdoc == null) return modelValue;
+                double scale = RhinoMath.UnitScale(rdoc.ModelUnitSystem, UnitSystem.Millimeters);
+                if (scale <= 0 || double.IsNaN(scale) || double.IsInfinity(scale)) return modelValue;
+                return modelValue * scale;
             }
-            catch (Exception ex) { RhinoApp.WriteLine(ql.sc.Mc() + ex.Message); return u; }
+            catch (Exception ex) { RhinoApp.WriteLine(ql.sc.Mc() + ex.Message); return modelValue; }
         }
     }
 }

@@ -70,7 +70,7 @@ namespace VELBEREX
                         var attr = new ObjectAttributes();
                         attr.LayerIndex = layerIdx;
 
-                        int groupId = activeDoc.Groups.Add();
+                        int groupIndex = activeDoc.Groups.Add();
 
                         var added = new List<Guid>();
                         foreach (var br in breps)
@@ -80,7 +80,7 @@ namespace VELBEREX
                             if (id != Guid.Empty) added.Add(id);
                         }
 
-                        if (added.Count > 0) activeDoc.Groups.AddToGroup(groupId, added);
+                        if (added.Count > 0) activeDoc.Groups.AddToGroup(groupIndex, added);
                     }
                     else
                     {
@@ -111,15 +111,15 @@ namespace VELBEREX
             {
                 Rhino.ApplicationSettings.ModelAidSettings.Ortho = false;
 
-                var pt1 = new GetPoint();
-                pt1.SetCommandPrompt("구름을 생성할 영역의 첫 번째 코너 지정");
-                if (pt1.Get() != GetResult.Point) return false;
-                Point3d p1 = pt1.Point();
+                var gp1 = new GetPoint();
+                gp1.SetCommandPrompt("구름을 생성할 영역의 첫 번째 코너 지정");
+                if (gp1.Get() != GetResult.Point) return false;
+                Point3d p1 = gp1.Point();
 
-                var pt2 = new GetPoint();
-                pt2.SetCommandPrompt("구름을 생성할 영역의 두 번째 코너 지정 (직각/대각)");
-                pt2.PermitOrthoSnap(false);
-                pt2.DynamicDraw += (sender, e) =>
+                var gp2 = new GetPoint();
+                gp2.SetCommandPrompt("구름을 생성할 영역의 두 번째 코너 지정 (직각/대각)");
+                gp2.PermitOrthoSnap(false);
+                gp2.DynamicDraw += (sender, e) =>
                 {
                     Point3d cur = e.CurrentPoint;
                     double dx = Math.Abs(cur.X - p1.X);
@@ -160,8 +160,8 @@ namespace VELBEREX
                     e.Display.DrawLine(c4, c1, edgeColor, 2);
                 };
 
-                if (pt2.Get() != GetResult.Point) return false;
-                Point3d p2 = pt2.Point();
+                if (gp2.Get() != GetResult.Point) return false;
+                Point3d p2 = gp2.Point();
 
                 double dx2 = Math.Abs(p2.X - p1.X);
                 double dy2 = Math.Abs(p2.Y - p1.Y);
@@ -283,7 +283,7 @@ namespace VELBEREX
             lay.IsVisible = true;
             return doc.Layers.Add(lay);
         }
-        private static void GetRectCorners(BoundingBox b, FENSABEX_REVCLOUD_FlatAxis axis, out Point3d c0, out Point3d c1, out Point3d c2, out Point3d c3, out Vector3d j, out Vector3d k, out double a, out double bLen)
+        private static void GetRectCorners(BoundingBox b, FENSABEX_REVCLOUD_FlatAxis axis, out Point3d c0, out Point3d c1, out Point3d c2, out Point3d c3, out Vector3d uAxis, out Vector3d vAxis, out double width, out double height)
         {
             switch (axis)
             {
@@ -295,9 +295,9 @@ namespace VELBEREX
                         c1 = new Point3d(b.Max.X, b.Min.Y, z);
                         c2 = new Point3d(b.Max.X, b.Max.Y, z);
                         c3 = new Point3d(b.Min.X, b.Max.Y, z);
-                        j = Vector3d.XAxis; k = Vector3d.YAxis;
-                        a = b.Max.X - b.Min.X;
-                        bLen = b.Max.Y - b.Min.Y;
+                        uAxis = Vector3d.XAxis; vAxis = Vector3d.YAxis;
+                        width = b.Max.X - b.Min.X;
+                        height = b.Max.Y - b.Min.Y;
                         break;
                     }
                 case FENSABEX_REVCLOUD_FlatAxis.Y:
@@ -307,9 +307,9 @@ namespace VELBEREX
                         c1 = new Point3d(b.Max.X, y, b.Min.Z);
                         c2 = new Point3d(b.Max.X, y, b.Max.Z);
                         c3 = new Point3d(b.Min.X, y, b.Max.Z);
-                        j = Vector3d.XAxis; k = Vector3d.ZAxis;
-                        a = b.Max.X - b.Min.X;
-                        bLen = b.Max.Z - b.Min.Z;
+                        uAxis = Vector3d.XAxis; vAxis = Vector3d.ZAxis;
+                        width = b.Max.X - b.Min.X;
+                        height = b.Max.Z - b.Min.Z;
                         break;
                     }
                 default: // X
@@ -319,9 +319,9 @@ namespace VELBEREX
                         c1 = new Point3d(x, b.Max.Y, b.Min.Z);
                         c2 = new Point3d(x, b.Max.Y, b.Max.Z);
                         c3 = new Point3d(x, b.Min.Y, b.Max.Z);
-                        j = Vector3d.YAxis; k = Vector3d.ZAxis;
-                        a = b.Max.Y - b.Min.Y;
-                        bLen = b.Max.Z - b.Min.Z;
+                        uAxis = Vector3d.YAxis; vAxis = Vector3d.ZAxis;
+                        width = b.Max.Y - b.Min.Y;
+                        height = b.Max.Z - b.Min.Z;
                         break;
                     }
             }
@@ -329,18 +329,18 @@ namespace VELBEREX
         private static void AddArcSegments(List<Arc> arcs, Point3d a, Point3d b, int n, double bulge, Vector3d bulgeDir)
         {
             if (n < 1) n = 1;
-            Vector3d diag = (b - a);
-            double L = diag.Length;
+            Vector3d dir = (b - a);
+            double L = dir.Length;
             if (L <= 0) return;
-            diag.Unitize();
+            dir.Unitize();
 
             // 한 변당 구름 개수 = n
             double seg = L / n;
 
             for (int i = 0; i < n; i++)
             {
-                Point3d s = a + diag * (seg * i);
-                Point3d e = a + diag * (seg * (i + 1));
+                Point3d s = a + dir * (seg * i);
+                Point3d e = a + dir * (seg * (i + 1));
                 Point3d m = new Point3d((s.X + e.X) * 0.5, (s.Y + e.Y) * 0.5, (s.Z + e.Z) * 0.5);
                 Point3d mb = m + bulgeDir * bulge;
 
@@ -348,7 +348,7 @@ namespace VELBEREX
                 if (arc.IsValid) arcs.Add(arc);
             }
         }
-        private static void AddOneArcSegment(
+        private static void AddArcBandSegments(
             List<Brep> res,
             Point3d a,
             Point3d b,
@@ -360,19 +360,19 @@ namespace VELBEREX
         {
             if (n < 1) n = 1;
 
-            Vector3d diag = (b - a);
-            double L = diag.Length;
+            Vector3d dir = (b - a);
+            double L = dir.Length;
             if (L <= 0) return;
 
-            diag.Unitize();
+            dir.Unitize();
 
             // 한 변당 구름 개수 = n
             double seg = L / n;
 
             for (int i = 0; i < n; i++)
             {
-                Point3d s = a + diag * (seg * i);
-                Point3d e = a + diag * (seg * (i + 1));
+                Point3d s = a + dir * (seg * i);
+                Point3d e = a + dir * (seg * (i + 1));
 
                 Point3d m = new Point3d((s.X + e.X) * 0.5, (s.Y + e.Y) * 0.5, (s.Z + e.Z) * 0.5);
 
@@ -467,10 +467,10 @@ namespace VELBEREX
 
             double tol = doc != null ? doc.ModelAbsoluteTolerance : 0.001;
 
-            AddOneArcSegment(res, p0, p1, nW, bulge, inner, -k, tol);
-            AddOneArcSegment(res, p1, p2, nH, bulge, inner, j, tol);
-            AddOneArcSegment(res, p2, p3, nW, bulge, inner, k, tol);
-            AddOneArcSegment(res, p3, p0, nH, bulge, inner, -j, tol);
+            AddArcBandSegments(res, p0, p1, nW, bulge, inner, -k, tol);
+            AddArcBandSegments(res, p1, p2, nH, bulge, inner, j, tol);
+            AddArcBandSegments(res, p2, p3, nW, bulge, inner, k, tol);
+            AddArcBandSegments(res, p3, p0, nH, bulge, inner, -j, tol);
 
             return res;
         }

@@ -40,11 +40,11 @@ namespace VELBEREX
       {
         string typed = (newLabel ?? "").Trim();
         string cur = FindLabel(ourMacro, fullName);
-        bool have = !string.IsNullOrEmpty(cur);
-        bool user = !string.IsNullOrEmpty(typed);
+        bool hasCurrent = !string.IsNullOrEmpty(cur);
+        bool hasTyped = !string.IsNullOrEmpty(typed);
 
-        if (!have && !user) { r.Outcome = FENSABEX_BM_ApplyOutcome.Skipped_Empty; return r; }
-        if (have && !user)
+        if (!hasCurrent && !hasTyped) { r.Outcome = FENSABEX_BM_ApplyOutcome.Skipped_Empty; return r; }
+        if (hasCurrent && !hasTyped)
         {
           // delete ONLY if still ours
           if (CommandAliasList.IsAlias(cur) && (CommandAliasList.GetMacro(cur) ?? "") == ourMacro)
@@ -55,7 +55,7 @@ namespace VELBEREX
           else r.Outcome = FENSABEX_BM_ApplyOutcome.Skipped_NoChange;
           return r;
         }
-        if (have && user && string.Equals(cur, typed, StringComparison.Ordinal))
+        if (hasCurrent && hasTyped && string.Equals(cur, typed, StringComparison.Ordinal))
         { r.Outcome = FENSABEX_BM_ApplyOutcome.Skipped_NoChange; return r; }
 
         if (CommandAliasList.IsAlias(typed))
@@ -71,7 +71,7 @@ namespace VELBEREX
         }
 
         // rename-away: delete old if still ours and different
-        if (have && !string.Equals(cur, typed, StringComparison.OrdinalIgnoreCase) && CommandAliasList.IsAlias(cur))
+        if (hasCurrent && !string.Equals(cur, typed, StringComparison.OrdinalIgnoreCase) && CommandAliasList.IsAlias(cur))
         {
           if ((CommandAliasList.GetMacro(cur) ?? "") == ourMacro) CommandAliasList.Delete(cur);
         }

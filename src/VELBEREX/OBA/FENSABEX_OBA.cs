@@ -167,8 +167,8 @@ namespace VELBEREX
 
                 Vector3d rotationNormal = rotationPlane.Normal;
                 rotationNormal.Unitize();
-                Vector3d rotationOrigin = Vector3d.CrossProduct(rotationNormal, normalizedRefSegment);
-                rotationOrigin.Unitize();
+                Vector3d constructionAxis = Vector3d.CrossProduct(rotationNormal, normalizedRefSegment);
+                constructionAxis.Unitize();
 
                 List<double> initialLengths = new List<double>();
                 foreach (RhinoObject selectedObject in rhinoObjects)
@@ -180,7 +180,7 @@ namespace VELBEREX
                         continue;
                     }
 
-                    RotateToReferenceLine(activeDoc, targetObject, rotationPlane, normalizedRefSegment, rotationOrigin, rotationNormal);
+                    RotateToReferenceLine(activeDoc, targetObject, rotationPlane, normalizedRefSegment, constructionAxis, rotationNormal);
                     targetObject = activeDoc.Objects.Find(selectedObject.Id);
                     if (targetObject == null)
                     {
@@ -194,7 +194,7 @@ namespace VELBEREX
                     double maxProjection = double.MinValue;
                     foreach (Point3d corner in bounds.GetCorners())
                     {
-                        double projection = (corner - targetCenter) * rotationOrigin;
+                        double projection = (corner - targetCenter) * constructionAxis;
                         if (projection < minProjection) minProjection = projection;
                         if (projection > maxProjection) maxProjection = projection;
                     }
@@ -212,12 +212,12 @@ namespace VELBEREX
                 activeDoc.Views.Redraw();
 
                 // positioning window
-                int posChoice = 0;
-                int rotationSteps = 0;
+                int quarterTurns = 0;
+                int shiftRow = 0;
                 bool cancelled = false;
                 List<RhinoObject> rhinoObjectsCapture = rhinoObjects;
                 List<double> initialLengthsCapture = initialLengths;
-                Vector3d rotationOriginCapture = rotationOrigin;
+                Vector3d constructionAxisCapture = constructionAxis;
                 Vector3d rotationNormalCapture = rotationNormal;
                 RhinoDoc docCapture = activeDoc;
                 Dialog<bool> dialog = new Dialog<bool>();
@@ -245,11 +245,11 @@ namespace VELBEREX
                 {
                     try
                     {
-                        int oldRow = rotationSteps;
-                        rotationSteps = (rotationSteps + 1) % 4;
-                        ApplyRotationStep(docCapture, rhinoObjectsCapture, initialLengthsCapture, rotationOriginCapture, oldRow, rotationSteps);
+                        int oldRow = shiftRow;
+                        shiftRow = (shiftRow + 1) % 4;
+                        ApplyRowShift(docCapture, rhinoObjectsCapture, initialLengthsCapture, constructionAxisCapture, oldRow, shiftRow);
                         docCapture.Views.Redraw();
-                        choiceLabel.Text = ql.sc.qc() + rotationSteps.ToString() + ql.sc.qD() + (posChoice * 90).ToString();
+                        choiceLabel.Text = ql.sc.qc() + shiftRow.ToString() + ql.sc.qD() + (quarterTurns * 90).ToString();
                     }
                     catch (Exception ex)
                     {
@@ -262,10 +262,10 @@ namespace VELBEREX
                 {
                     try
                     {
-                        ApplyRotationChoice2(docCapture, rhinoObjectsCapture, rotationNormalCapture);
-                        posChoice = (posChoice + 1) % 4;
+                        RotateQuarterTurn(docCapture, rhinoObjectsCapture, rotationNormalCapture);
+                        quarterTurns = (quarterTurns + 1) % 4;
                         docCapture.Views.Redraw();
-                        choiceLabel.Text = ql.sc.qc() + rotationSteps.ToString() + ql.sc.qD() + (posChoice * 90).ToString();
+                        choiceLabel.Text = ql.sc.qc() + shiftRow.ToString() + ql.sc.qD() + (quarterTurns * 90).ToString();
                     }
                     catch (Exception ex)
                     {
@@ -433,7 +433,7 @@ namespace VELBEREX
         }
 
         // shifts objects along the construction axis from the previous row offset to the new one
-        private static void ApplyRotationStep(RhinoDoc doc, List<RhinoObject> sourceObjects, List<double> previousLengths, Vector3d rotationOrigin, int fromRow, int toRow)
+        private static void ApplyRowShift(RhinoDoc doc, List<RhinoObject> sourceObjects, List<double> previousLengths, Vector3d constructionAxis, int fromRow, int toRow)
         {
             for (int index = 0; index < sourceObjects.Count; index++)
             {
@@ -443,16 +443,16 @@ namespace VELBEREX
                     continue;
                 }
 
-                double currentLength = MeasureAlongAxis(rhinoObject, rotationOrigin);
-                double beta = RotationRowAngle(fromRow, previousLengths[index]);
-                double alpha = RotationRowAngle(toRow, currentLength) - beta;
+                double currentLength = MeasureAlongAxis(rhinoObject, constructionAxis);
+                double beta = RowOffset(fromRow, previousLengths[index]);
+                double alpha = RowOffset(toRow, currentLength) - beta;
                 previousLengths[index] = currentLength;
                 if (Math.Abs(alpha) < 1e-9)
                 {
                     continue;
                 }
 
-                Transform translate = Transform.Translation(rotationOrigin * alpha);
+                Transform translate = Transform.Translation(constructionAxis * alpha);
                 doc.Objects.Transform(rhinoObject.Id, translate, true);
             }
         }
@@ -474,25 +474,25 @@ namespace VELBEREX
         }
 
         // returns offset along the construction axis for selected row index
-        private static double RotationRowAngle(int row, double rotationLength)
+        private static double RowOffset(int row, double length)
         {
             switch (row)
             {
                 case 0:
                     return 0.0;
                 case 1:
-                    return rotationLength * 0.5;
+                    return length * 0.5;
                 case 2:
                     return 0.0;
                 case 3:
-                    return -rotationLength * 0.5;
+                    return -length * 0.5;
                 default:
                     return 0.0;
             }
         }
 
         // rotates all objects by 90° around the rotation plane normal
-        private static void ApplyRotationChoice2(RhinoDoc doc, List<RhinoObject> rhinoObjects, Vector3d planeNormal)
+        private static void RotateQuarterTurn(RhinoDoc doc, List<RhinoObject> rhinoObjects, Vector3d planeNormal)
         {
             const double RIGHT_ANGLE = Math.PI / 2.0;
             foreach (RhinoObject sourceObject in rhinoObjects)

@@ -15,13 +15,13 @@ namespace VELBEREX
                     return value;
                 }
 
-                double converted = RhinoMath.UnitScale(UnitSystem.Millimeters, doc.ModelUnitSystem);
-                if (converted <= 0.0 || double.IsNaN(converted) || double.IsInfinity(converted))
+                double scale = RhinoMath.UnitScale(UnitSystem.Millimeters, doc.ModelUnitSystem);
+                if (scale <= 0.0 || double.IsNaN(scale) || double.IsInfinity(scale))
                 {
                     return value;
                 }
 
-                return value * converted;
+                return value * scale;
             }
             catch (Exception ex)
             {
@@ -39,13 +39,13 @@ namespace VELBEREX
                     return value;
                 }
 
-                double converted = RhinoMath.UnitScale(doc.ModelUnitSystem, UnitSystem.Millimeters);
-                if (converted <= 0.0 || double.IsNaN(converted) || double.IsInfinity(converted))
+                double scale = RhinoMath.UnitScale(doc.ModelUnitSystem, UnitSystem.Millimeters);
+                if (scale <= 0.0 || double.IsNaN(scale) || double.IsInfinity(scale))
                 {
                     return value;
                 }
 
-                return value * converted;
+                return value * scale;
             }
             catch (Exception ex)
             {

@@ -19,16 +19,16 @@ namespace VELBEREX
                 if (names == null || names.Length == 0) return null;
                 Array.Sort(names,
                     System.StringComparer.OrdinalIgnoreCase);
-                foreach (string an in names)
+                foreach (string aliasName in names)
                 {
-                    string um = Rhino.ApplicationSettings.CommandAliasList.GetMacro(an);
-                    if (um == null) continue;
-                    if (um != macro) continue;
+                    string aliasMacro = Rhino.ApplicationSettings.CommandAliasList.GetMacro(aliasName);
+                    if (aliasMacro == null) continue;
+                    if (aliasMacro != macro) continue;
                     if (!string.IsNullOrEmpty(fullName)
-                        && string.Equals(an, fullName,
+                        && string.Equals(aliasName, fullName,
                                          System.StringComparison.OrdinalIgnoreCase))
                         continue;
-                    return an;
+                    return aliasName;
                 }
                 return null;
             }
