@@ -76,7 +76,7 @@ namespace VELBEREX
                     GeometryBase g = obj.Geometry.Duplicate();
                     g.Transform(worldToDef);
                     newGeoms.Add(g);
-                    ObjectAttributes a = obj.Attributes.Duplicate(); newAttrs.Add(a);
+                    newAttrs.Add(obj.Attributes.Duplicate());
                     toDelete.Add(obj.Id);
                 }
 

@@ -25,8 +25,7 @@ namespace VELBEREX
             {
                 Plane markerPlane = Plane.WorldXY;
                 markerPlane.Origin = MarkerPos;
-                Circle markerCircle = new Circle(markerPlane, Radius);
-                e.Display.DrawCircle(markerCircle, MarkColor, 2);
+                e.Display.DrawCircle(new Circle(markerPlane, Radius), MarkColor, 2);
 
                 // crosshair for extra visibility in busy geometry
                 double chHalf = Radius * 1.3;

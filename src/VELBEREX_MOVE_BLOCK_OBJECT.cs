@@ -111,10 +111,9 @@ namespace VELBEREX
                                 innerInst.InstanceDefinition.Index == pick.LeafDef.Index)
                             {
                                 // Move this instance reference
-                                var newRef = new InstanceReferenceGeometry(
+                                newGeoms.Add(new InstanceReferenceGeometry(
                                     innerInst.InstanceDefinition.Id,
-                                    Transform.Translation(defLocTranslation) * innerInst.InstanceXform);
-                                newGeoms.Add(newRef);
+                                    Transform.Translation(defLocTranslation) * innerInst.InstanceXform));
                                 newAttrs.Add(obj.Attributes);
                             }
                             // Geometry object in the outer def — if it has the Id of the leaf

@@ -603,8 +603,7 @@ namespace VELBEREX
             {
                 return double.MaxValue;
             }
-            Point3d p = face.PointAt(u, v);
-            return p.DistanceTo(point);
+            return face.PointAt(u, v).DistanceTo(point);
         }
         private static int EnsureOpeningLayer(RhinoDoc doc)
         {
@@ -613,8 +612,7 @@ namespace VELBEREX
             {
                 return existing;
             }
-            Layer layer = new Layer { Name = "OPENINGS", Color = FENSABEX_CUT_Defaults.OPENING_LAYER_COLOR };
-            return doc.Layers.Add(layer);
+            return doc.Layers.Add(new Layer { Name = "OPENINGS", Color = FENSABEX_CUT_Defaults.OPENING_LAYER_COLOR });
         }
     }
 }

@@ -121,9 +121,8 @@ namespace VELBEREX
 
                         string prefix = original.Substring(0, m.Index);
                         string suffix = original.Substring(m.Index + m.Length);
-                        string replaced = prefix + filled + suffix;
 
-                        te.PlainText = replaced;
+                        te.PlainText = prefix + filled + suffix;
                         bool ok = doc.Objects.Replace(objref.ObjectId, te);
 
                         if (ok)

@@ -321,8 +321,7 @@ namespace VELBEREX
                 if (selected.Count == 0) return;
                 var idx = selected[0];
                 if (idx < 0 || idx >= _srcAvailRows.Count) return;
-                var srcId = _srcAvailRows[idx].StyleId;
-                _targetId = srcId;
+                _targetId = _srcAvailRows[idx].StyleId;
                 RefreshAll();
                 UpdateButtons();
             }

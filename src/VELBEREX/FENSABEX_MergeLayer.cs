@@ -16,8 +16,7 @@ namespace VELBEREX
         {
             try
             {
-                var layers = doc.Layers.Where(l => !l.IsDeleted).Select(l => l.Index).ToList();
-                var dlg = new FENSABEX_MergeLayerDialog(doc, layers);
+                var dlg = new FENSABEX_MergeLayerDialog(doc, doc.Layers.Where(l => !l.IsDeleted).Select(l => l.Index).ToList());
                 if (!dlg.ShowModal(Rhino.UI.RhinoEtoApp.MainWindow))
                     return Result.Cancel;
 

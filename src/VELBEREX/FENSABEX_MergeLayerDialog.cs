@@ -166,7 +166,7 @@ namespace VELBEREX
 
         private GridView CreateGrid(bool multi)
         {
-            GridView grid = new GridView
+            return new GridView
             {
                 Height = 180,
                 ShowHeader = false,
@@ -184,7 +184,6 @@ namespace VELBEREX
                     }
                 }
             };
-            return grid;
         }
 
         private void InitData()

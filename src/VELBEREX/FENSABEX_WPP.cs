@@ -61,8 +61,7 @@ namespace VELBEREX
                     RhinoApp.WriteLine(ql.sc.bV() + EnglishName + ql.sc.Bc());
                     return Result.Failure;
                 }
-                var col = FENSABEX_WPP_Config.LoadMakeColor();
-                return FENSABEX_WPP_Logic.RunMakePublic(rdoc, col);
+                return FENSABEX_WPP_Logic.RunMakePublic(rdoc, FENSABEX_WPP_Config.LoadMakeColor());
             }
             catch (Exception ex)
             {

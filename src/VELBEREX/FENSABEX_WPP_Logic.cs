@@ -197,8 +197,7 @@ namespace VELBEREX
                 for (int i = 0; i < gd.ObjectCount; i++)
                 {
                     var objRef = gd.Object(i);
-                    var id = objRef.ObjectId;
-                    if (rdoc.Objects.Delete(id, true))
+                    if (rdoc.Objects.Delete(objRef.ObjectId, true))
                         deleted++;
                 }
                 rdoc.EndUndoRecord(undo);

@@ -128,8 +128,7 @@ namespace VELBEREX
         {
             try
             {
-                var fillCol = Eto.Drawing.Color.FromArgb(makeColor.R, makeColor.G, makeColor.B, makeColor.A);
-                g.FillRectangle(fillCol, new Eto.Drawing.RectangleF(0, 0, 36, 24));
+                g.FillRectangle(Eto.Drawing.Color.FromArgb(makeColor.R, makeColor.G, makeColor.B, makeColor.A), new Eto.Drawing.RectangleF(0, 0, 36, 24));
 
                 // Thin black outline so white colours are still visible.
                 using (var pen = new Eto.Drawing.Pen(Eto.Drawing.Colors.Black, 1f))
@@ -194,7 +193,7 @@ namespace VELBEREX
                 TextAlignment = TextAlignment.Center
             };
 
-            var col = new StackLayout
+            return new StackLayout
             {
                 Orientation = Orientation.Vertical,
                 Spacing = 2,
@@ -205,7 +204,6 @@ namespace VELBEREX
                     new StackLayoutItem(caption, HorizontalAlignment.Center)
                 }
             };
-            return col;
         }
 
         void OnCloseClicked(object s, EventArgs e)

@@ -31,8 +31,7 @@ namespace VELBEREX
                 RhinoDoc activeDoc = RhinoDoc.ActiveDoc;
                 if (activeDoc == null) { RhinoApp.WriteLine("Rhino 문서가 없습니다."); return Result.Failure; }
 
-                var cfg = FENSABEX_REVCLOUD_CfgIO.Load();
-                var dlgResult = new FENSABEX_REVCLOUD_Dialog(cfg).ShowModal(RhinoEtoApp.MainWindow);
+                var dlgResult = new FENSABEX_REVCLOUD_Dialog(FENSABEX_REVCLOUD_CfgIO.Load()).ShowModal(RhinoEtoApp.MainWindow);
                 if (dlgResult == null || !dlgResult.Accepted) return Result.Cancel;
 
                 FENSABEX_REVCLOUD_CfgIO.Save(dlgResult);

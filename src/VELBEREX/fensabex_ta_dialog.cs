@@ -99,11 +99,10 @@ namespace VELBEREX
                     g.TranslateTransform(centerX, centerY); // 回転中心を移動
                     float skewAngleRadians = (float)(15.0f * Math.PI / 180.0);
                     float tanSkew = (float)Math.Tan(skewAngleRadians);
-                    var skewMatrix = Eto.Drawing.Matrix.Create(
+                    g.MultiplyTransform(Eto.Drawing.Matrix.Create(
                         1f, 0f,
                         -tanSkew, 1f,
-                        0f, 0f);
-                    g.MultiplyTransform(skewMatrix);
+                        0f, 0f));
                     g.ScaleTransform(0.85f, 1.15f);
                     /*
                      * 縦横比を変更するスケーリング処理

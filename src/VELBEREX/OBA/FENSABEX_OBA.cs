@@ -204,8 +204,7 @@ namespace VELBEREX
                     if (refCurve.ClosestPoint(targetCenter, out double curveParam))
                     {
                         Point3d curvePoint = refCurve.PointAt(curveParam);
-                        Transform centerAlign = Transform.Translation(curvePoint - targetCenter);
-                        activeDoc.Objects.Transform(targetObject.Id, centerAlign, true);
+                        activeDoc.Objects.Transform(targetObject.Id, Transform.Translation(curvePoint - targetCenter), true);
                     }
                 }
 
@@ -387,8 +386,7 @@ namespace VELBEREX
                     }
 
                     double angle = Vector3d.VectorAngle(inPlaneAxis, refAxis, rotationPlane);
-                    Transform rot = Transform.Rotation(angle, rotationNormal, pivot);
-                    doc.Objects.Transform(rhinoObject.Id, rot, true);
+                    doc.Objects.Transform(rhinoObject.Id, Transform.Rotation(angle, rotationNormal, pivot), true);
                     return;
                 }
 
@@ -421,8 +419,7 @@ namespace VELBEREX
 
                     double angle = Vector3d.VectorAngle(inPlaneSeg, refAxis, rotationPlane);
                     Point3d center = polylineCurve.GetBoundingBox(true).Center;
-                    Transform rot = Transform.Rotation(angle, rotationNormal, center);
-                    doc.Objects.Transform(rhinoObject.Id, rot, true);
+                    doc.Objects.Transform(rhinoObject.Id, Transform.Rotation(angle, rotationNormal, center), true);
                     return;
                 }
             }
@@ -452,8 +449,7 @@ namespace VELBEREX
                     continue;
                 }
 
-                Transform translate = Transform.Translation(constructionAxis * alpha);
-                doc.Objects.Transform(rhinoObject.Id, translate, true);
+                doc.Objects.Transform(rhinoObject.Id, Transform.Translation(constructionAxis * alpha), true);
             }
         }
 
@@ -504,8 +500,7 @@ namespace VELBEREX
                 }
 
                 Point3d center = targetObject.Geometry.GetBoundingBox(true).Center;
-                Transform rotate = Transform.Rotation(RIGHT_ANGLE, planeNormal, center);
-                doc.Objects.Transform(targetObject.Id, rotate, true);
+                doc.Objects.Transform(targetObject.Id, Transform.Rotation(RIGHT_ANGLE, planeNormal, center), true);
             }
         }
     }

@@ -95,18 +95,16 @@ namespace VELBEREX
                 var attrs = rhObj.Attributes.Duplicate();
                 if (opt.Color == FENSABEX_MakeLayer_RuleValue.Keep)
                 {
-                    var fixedCol = rhObj.Attributes.DrawColor(doc);
-                    attrs.ObjectColor = fixedCol;
+                    attrs.ObjectColor = rhObj.Attributes.DrawColor(doc);
                     attrs.ColorSource = ObjectColorSource.ColorFromObject;
                 }
                 else attrs.ColorSource = ObjectColorSource.ColorFromLayer;
 
                 if (opt.Linetype == FENSABEX_MakeLayer_RuleValue.Keep)
                 {
-                    int fixedLtype = (attrs.LinetypeSource == ObjectLinetypeSource.LinetypeFromLayer)
+                    attrs.LinetypeIndex = (attrs.LinetypeSource == ObjectLinetypeSource.LinetypeFromLayer)
                         ? doc.Layers[attrs.LayerIndex].LinetypeIndex
                         : attrs.LinetypeIndex;
-                    attrs.LinetypeIndex = fixedLtype;
                     attrs.LinetypeSource = ObjectLinetypeSource.LinetypeFromObject;
                 }
                 else attrs.LinetypeSource = ObjectLinetypeSource.LinetypeFromLayer;
