@@ -91,7 +91,7 @@ namespace VELBEREX
                             skipped++;
                             continue;
                         }
-                        elementBox.Inflate(doc.ModelAbsoluteTolerance * 100.0);
+                        elementBox.Inflate(doc.ModelAbsoluteTolerance * FENSABEX_CUT_Defaults.BBOX_INFLATE_FACTOR);
                         List<Guid> intersectingIds = new List<Guid>();
                         bool hasGenuineOpening = false;
                         ObjectEnumeratorSettings settings = new ObjectEnumeratorSettings

@@ -27,12 +27,12 @@ namespace VELBEREX
                                  .OrderBy(Path.GetFileName, StringComparer.OrdinalIgnoreCase)
                                  .ToList();
 
-            if (files.Count < 5)
+            if (files.Count < FENSABEX_MakeLayer_Config.SLOT_COUNT)
             {
                 // デフォルト CSV を生成
                 var existing = new System.Collections.Generic.HashSet<string>(
                     files.Select(Path.GetFileName), StringComparer.OrdinalIgnoreCase);
-                for (int i = 1; i <= 5 && existing.Count < 5; i++)
+                for (int i = 1; i <= FENSABEX_MakeLayer_Config.SLOT_COUNT && existing.Count < FENSABEX_MakeLayer_Config.SLOT_COUNT; i++)
                 {
                     string fname = $"ドキュメント{i}.csv";
                     if (existing.Contains(fname)) continue;
@@ -52,10 +52,10 @@ namespace VELBEREX
                                  .ToList();
             }
 
-            if (files.Count > 5)
+            if (files.Count > FENSABEX_MakeLayer_Config.SLOT_COUNT)
             {
-                FENSABEX_MakeLayer_Config.ErrorLog("CsvStore: " + files.Count.ToString() + " CSV file(s) found; ignoring " + (files.Count - 5).ToString() + " extra file(s).");
-                files = files.Take(5).ToList();
+                FENSABEX_MakeLayer_Config.ErrorLog("CsvStore: " + files.Count.ToString() + " CSV file(s) found; ignoring " + (files.Count - FENSABEX_MakeLayer_Config.SLOT_COUNT).ToString() + " extra file(s).");
+                files = files.Take(FENSABEX_MakeLayer_Config.SLOT_COUNT).ToList();
             }
 
             var slots = new System.Collections.Generic.List<FENSABEX_MakeLayer_CsvSlot>();
