@@ -195,7 +195,7 @@ namespace VELBEREX
         hiddenObjects.Add(textObj.Id);
         doc.Views.Redraw();
 
-        // 第二/三步：選擇性追加文字（可空）
+        // 選擇性追加文字（可空）
         conduit = new FENSABEX_TJ_PreviewConduit
         {
           PreviewText = insertText,
@@ -265,7 +265,7 @@ namespace VELBEREX
         conduit.Enabled = false;
         mouseCb.Enabled = false;
 
-        // 第四/五步：方向 + 位置
+        // 方向 + 位置
         var goDir = new GetOption();
         goDir.SetCommandPrompt(ql.sc.pz());
 
