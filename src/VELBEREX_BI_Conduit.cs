@@ -23,10 +23,9 @@ namespace VELBEREX
         {
             try
             {
-                Plane world = Plane.WorldXY;
-                world.Origin = MarkerPos;
-                Circle markerCircle = new Circle(world, Radius);
-                e.Display.DrawCircle(markerCircle, MarkColor, 2);
+                Plane markerPlane = Plane.WorldXY;
+                markerPlane.Origin = MarkerPos;
+                e.Display.DrawCircle(new Circle(markerPlane, Radius), MarkColor, 2);
 
                 // crosshair for extra visibility in busy geometry
                 double chHalf = Radius * 1.3;

@@ -321,8 +321,7 @@ namespace VELBEREX
                 if (selected.Count == 0) return;
                 var idx = selected[0];
                 if (idx < 0 || idx >= _srcAvailRows.Count) return;
-                var srcId = _srcAvailRows[idx].StyleId;
-                _targetId = srcId;
+                _targetId = _srcAvailRows[idx].StyleId;
                 RefreshAll();
                 UpdateButtons();
             }
@@ -346,9 +345,9 @@ namespace VELBEREX
             try
             {
                 if (_targetId == Guid.Empty) return;
-                var idx = _gvDoomedAvail.SelectedRows.ToList();
-                if (idx.Count == 0) return;
-                foreach (var i in idx)
+                var selectedIndices = _gvDoomedAvail.SelectedRows.ToList();
+                if (selectedIndices.Count == 0) return;
+                foreach (var i in selectedIndices)
                 {
                     if (i >= 0 && i < _doomedAvailRows.Count)
                         _doomedSet.Add(_doomedAvailRows[i].StyleId);
@@ -363,9 +362,9 @@ namespace VELBEREX
         {
             try
             {
-                var idx = _gvDoomedList.SelectedRows.ToList();
-                if (idx.Count == 0) return;
-                foreach (var i in idx)
+                var selectedIndices = _gvDoomedList.SelectedRows.ToList();
+                if (selectedIndices.Count == 0) return;
+                foreach (var i in selectedIndices)
                 {
                     if (i >= 0 && i < _doomedListRows.Count)
                         _doomedSet.Remove(_doomedListRows[i].StyleId);
