@@ -190,16 +190,7 @@ namespace VELBEREX
 
                     BoundingBox bounds = targetObject.Geometry.GetBoundingBox(true);
                     Point3d targetCenter = bounds.Center;
-                    double minProjection = double.MaxValue;
-                    double maxProjection = double.MinValue;
-                    foreach (Point3d corner in bounds.GetCorners())
-                    {
-                        double projection = (corner - targetCenter) * constructionAxis;
-                        if (projection < minProjection) minProjection = projection;
-                        if (projection > maxProjection) maxProjection = projection;
-                    }
-
-                    initialLengths.Add(Math.Abs(maxProjection - minProjection));
+                    initialLengths.Add(MeasureAlongAxis(targetObject, constructionAxis));
 
                     if (refCurve.ClosestPoint(targetCenter, out double curveParam))
                     {
